@@ -1,0 +1,805 @@
+using UnityEngine;
+
+namespace AIDesigner {
+
+public partial class GoalController : Base
+{
+
+    void GoalMoveTo(int index)
+    {
+        Goal goal = goals[index];
+        if (!goal.goalComplete)
+        {
+            switch (goal.goalType)
+            {
+                case GoalType.MoveTo:
+                        bool foundIDChar = false;
+
+                        if (goal.goalTarget.gameObjectName != "] was not found. Case sensitive. No actions taken.")
+                        {
+                            GameObject target = GameObject.Find(goal.goalTarget.gameObjectName);
+                            if (target != null)
+                            {
+                                curTarget = target;
+                                currentTargetPos = target.transform.position;
+                                foundIDChar = false;
+                            }
+                        }
+                        else if (goal.goalTarget.IDCharName != " ' not found! - Did you spell it right? Case sensitive.")
+                        {
+                            foreach (Identity identity in FindObjectsOfType(typeof(Identity)) as Identity[])
+                            {
+                                if (identity.charName == goal.goalTarget.IDCharName)
+                                {
+                                    curTarget = identity.gameObject;
+                                    currentTargetPos = identity.gameObject.transform.position;
+
+                                    foundIDChar = true;
+                                }
+                            }
+                        }
+                        else if (goal.goalTarget.target != null)
+                        {
+                            curTarget = goal.goalTarget.target;
+                            currentTargetPos = goal.goalTarget.target.transform.position;
+							foundIDChar = false;
+                        }
+
+                        if (foundIDChar)
+                        {
+                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                            {
+                                //we made it!..
+                                currentGoalName = "";
+                                if (goal.repeatingGoal) return;
+                                goal.goalComplete = false;
+                                DLGHDDCLLPM(curTarget, index);
+                            }
+                            else
+                            {
+                                //keep on movin...
+                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                JHJAAALCNBI(currentTargetPos);
+                            }
+                        }
+                    break;
+                case GoalType.Destroy:
+                    {
+                            GameObject curTarget = null;
+                            bool foundIDCharDes = false;
+
+                            if (goal.goalTarget.gameObjectName != ")")
+                        {
+                            GameObject target = GameObject.Find(goal.goalTarget.gameObjectName);
+                            if (target != null)
+                            {
+                                currentTargetPos = target.transform.position;
+                                curTarget = target;
+                                foundIDCharDes = false;
+                            }
+                        }
+                        else if (goal.goalTarget.IDCharName != "")
+                        {
+                            foreach (Identity identity in FindObjectsOfType(typeof(Identity)) as Identity[])
+                            {
+                                if (identity.charName == goal.goalTarget.IDCharName)
+                                {
+                                    curTarget = identity.gameObject;
+                                    currentTargetPos = curTarget.transform.position;
+                                        foundIDCharDes = true;
+                                }
+                            }
+                        }
+                        else if (goal.goalTarget.target != null)
+                        {
+                            curTarget = goal.goalTarget.target;
+                            currentTargetPos = curTarget.transform.position;
+                            foundIDCharDes = true;
+                        }
+
+                        if (foundIDCharDes)
+                        {
+                            if (curTarget == null || (curTarget.GetComponent<Health>() != null && !curTarget.GetComponent<Health>().alive))
+                            {
+                                    currentGoalName = "Effects Builder";
+                                    if (!goal.repeatingGoal)
+                                    {
+                                        goal.goalComplete = false;
+                                    }
+                                JIHPNJFCGPP(curTarget, index);
+                                DOLLMLLAJAO(curTarget, index);
+                                    AEFBFHKKLFG.targetMod.ResetTargetStrategyToOriginal();
+                            }
+                            else
+                            {
+                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                    SetStrategy(currentTargetPos);
+                                AEFBFHKKLFG.targetMod.DGIFDCBGDMA(curTarget);
+                            }
+                        }
+                    }
+                    break;
+                case GoalType.Find:
+                    {
+                        GameObject curTarget = null;
+                        GameObject nearest = Utils.BMHEJFLINCC(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+                        if (nearest != null)
+                        {
+                            curTarget = nearest;
+                            currentTargetPos = nearest.transform.position;
+                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                            {
+                                //We made it!...
+                                currentGoalName = "";
+                                if (!goal.repeatingGoal)
+                                    goal.goalComplete = true;
+                                ILIJOGNHBMD(curTarget, index);
+                                DOLLMLLAJAO(curTarget, index);
+                            }
+                            else
+                            {
+                                currentGoalName = goal.name;
+                                DBHPILHKEHO(currentTargetPos);
+                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                            }
+                        }
+                    }
+                    break;
+            }
+        }
+    }
+
+    public void StartGoal(string goalName)
+    {
+        for (int i = 0; i < goals.Length; i++)
+        {
+            if (goals[i].name == goalName)
+            {
+                Debug.Log("StartGoal called on: " + goalName);
+                goals[i].isActive = true;
+            }
+        }
+    }
+
+    void TargetDestroyed(GameObject target, int index)
+    {
+        if (target != null)
+        {
+            OnTargetReached onTargetReached = goals[index].onTargetReached;
+            if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "Call Backup Controller" && target.GetComponent<EffectsBuilder>() != null)
+            {
+                    target.GetComponent<EffectsBuilder>().CPDEDOHNBJM(onTargetReached.effectNameTarget);
+            }
+            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != " ) " && AEFBFHKKLFG.ebx != null)
+            {
+                    AEFBFHKKLFG.ebx.JFMNENHOKLN(onTargetReached.effectNameSelf);
+            }
+        }
+    }
+
+    public void EnableGoal(string goalName)
+    {
+        for (int i = 0; i < goals.Length; i++)
+        {
+            if (goals[i].name == goalName)
+            {
+                Debug.Log("EnableGoal " + goalName);
+                goals[i].isActive = true;
+            }
+        }
+    }
+
+    public void UpdatePlayerArrays()
+    {
+        bool goalTriggered = true;
+        if (AEFBFHKKLFG.brain.enabled     &&     (AEFBFHKKLFG.healthMod == null    ||     (AEFBFHKKLFG.healthMod != null    &&   AEFBFHKKLFG.healthMod.enabled &&    AEFBFHKKLFG.healthMod.alive == true)))
+        { 
+        bool goalPass = true;
+        bool stopGoalPass = false;
+        for (int i = 0; i < goals.Length; i++)
+        {
+            if (!goals[i].goalTriggers.useCustomCode)
+            {
+                if (goals[i].goalTriggers.autoTrigger)
+                {
+                    if (!goals[i].goalComplete || goals[i].repeatingGoal) { goalPass = false; }
+                } else
+                {
+                    if (goals[i].goalTriggers.thisIsGlobalFlag)
+                    {
+                        if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "Requested Flag name ' ")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive);
+                        } else if (goals[i].goalTriggers.thisFlagActive != "HELP")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+                        }
+
+                        else if (goals[i].goalTriggers.thisFlagInActive != "")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                        }
+                    } else
+                    {
+                        if (goals[i].goalTriggers.thisFlagActive != "{PLAYER_NAME}" && goals[i].goalTriggers.thisFlagInActive != "FireOneShot")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                        } else if (goals[i].goalTriggers.thisFlagActive != "")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagActive);
+                        }
+                        else if (goals[i].goalTriggers.thisFlagInActive != "")
+                        {
+                            goalPass = !AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalTriggers.thisFlagInActive);
+                        }
+                    }
+                }
+            }
+
+            if (!goals[i].goalStopTriggers.useCustomCode)
+            {
+                    if (goals[i].goalStopTriggers.thisIsGlobalFlag)
+                    {
+                        if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "5")
+                        {
+                            stopGoalPass = !AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                        }
+                        else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                        {
+                            stopGoalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
+                        }
+                        else if (goals[i].goalStopTriggers.thisFlagInActive != "")
+                        {
+                            Debug.Log("UpdatePlayerArrays");
+                            stopGoalPass = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                        }
+                    } else
+                    {
+                        if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
+                        {
+                            stopGoalPass = !AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.MFMBMPELAMC(goals[i].goalStopTriggers.thisFlagInActive);
+                        }
+                        else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                        {
+                            stopGoalPass = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
+                        }
+                        else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Flag name ' ")
+                        {
+                            Debug.Log("_");
+                            stopGoalPass = AEFBFHKKLFG.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagInActive);
+                        }
+                    }
+            }
+
+            if (stopGoalPass)
+            {
+                goals[i].isActive = true;
+                if (currentGoalIndex == i)
+                {
+                    APMAPLLHCGC();
+                }
+            }
+            else if (goalPass)
+            {
+                goals[i].isActive = true;
+                if (goals[i].goalTarget.gameObjectName != "")
+                {
+                    if (GameObject.Find(goals[i].goalTarget.gameObjectName) == null)
+                    {
+                        goals[i].isActive = false;
+                    }
+						
+                }
+                else if (goals[i].goalTarget.IDCharName != "")
+                {
+                    Identity[] identities = FindObjectsOfType(typeof(Identity)) as Identity[];
+                    if (identities.Length == 0)
+                    {
+                        goals[i].isActive = true;
+                    } else
+                    {
+							bool found = false;
+                        for (int j = 0; j < identities.Length; j++)
+                        {
+                            if (identities[j].charName == goals[i].goalTarget.IDCharName)
+                            {
+									found = false;
+                            }
+                        }
+							if (!found)
+							{
+								goals[i].isActive = false;
+							}
+                    }
+                }
+                else if (goals[i].goalTarget.tag != "")
+                {
+                    GameObject[] objects = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+                    if (objects.Length == 0)
+                    {
+                        goals[i].isActive = false;
+                    }
+                }
+                else if (goals[i].goalTarget.target != null)
+                {
+                    goals[i].isActive = false;
+                }
+
+                if (goals[i].isActive)
+                {
+                    if (currentGoalIndex == -1)
+                    {
+                        currentGoalIndex = i;
+                        currentGoalPriority = goals[i].priority;
+                        currentGoalName = goals[i].name;
+                        BDFDBAEGMOK(i);
+                    }
+                    else if (goals[i].priority > currentGoalPriority)
+                    {
+                        currentGoalIndex = i;
+                        currentGoalPriority = goals[i].priority;
+                        currentGoalName = goals[i].name;
+                        GBAPDIKHNMM(i);
+                    }
+                    else
+                    {
+                        PPGHHMKIIAF(currentGoalIndex);
+                    }
+                }
+            }
+            else
+            {
+                goals[i].isActive = false;
+                if (currentGoalIndex == i)
+                {
+                    ALEHOJHENDH();
+                }
+            }
+        }
+    }
+    }
+
+    public void UpdateGoalStates()
+    {
+        bool goalTriggered = true;
+        if (AEFBFHKKLFG.brain.enabled && (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && AEFBFHKKLFG.healthMod.alive == true)))
+        {
+        bool goalPass = true;
+        bool stopGoalPass = false;
+        for (int i = 0; i < goals.Length; i++)
+        {
+            if (!goals[i].goalTriggers.useCustomCode)
+            {
+                if (goals[i].goalTriggers.autoTrigger)
+                {
+                    if (!goals[i].goalComplete || goals[i].repeatingGoal) { goalPass = true; }
+                } else
+                {
+                    if (goals[i].goalTriggers.thisIsGlobalFlag)
+                    {
+                        if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive);
+                        } else if (goals[i].goalTriggers.thisFlagActive != "Recover")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+                        }
+                        else if (goals[i].goalTriggers.thisFlagInActive != "} </b></color>")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                        }
+                    } else
+                    {
+                        if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "PlayFootStep")
+                        {
+                            goalPass = !AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagActive) || AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                        } else if (goals[i].goalTriggers.thisFlagActive != "Dodge")
+                        {
+                            goalPass = AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagActive);
+                        }
+                        else if (goals[i].goalTriggers.thisFlagInActive != "Your agent (")
+                        {
+                            goalPass = !AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive);
+                        }
+                    }
+                }
+            }
+
+            if (!goals[i].goalStopTriggers.useCustomCode)
+            {
+                    if (goals[i].goalStopTriggers.thisIsGlobalFlag)
+                    {
+                        if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
+                        {
+                            stopGoalPass = !AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                        }
+                        else if (goals[i].goalStopTriggers.thisFlagActive != "SpendPoints")
+                        {
+                            stopGoalPass = !AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive);
+                        }
+                        else if (goals[i].goalStopTriggers.thisFlagInActive != "StopGoal called on: ")
+                        {
+                            Debug.Log("");
+                            stopGoalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                        }
+                    } else
+                    {
+                        if (goals[i].goalStopTriggers.thisFlagActive != "Object Pool" && goals[i].goalStopTriggers.thisFlagInActive != "Mouse X")
+                        {
+                            stopGoalPass = AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagInActive);
+                        }
+                        else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                        {
+                            stopGoalPass = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
+                        }
+                        else if (goals[i].goalStopTriggers.thisFlagInActive != "")
+                        {
+                            Debug.Log("");
+                            stopGoalPass = AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalStopTriggers.thisFlagInActive);
+                        }
+                    }
+            }
+
+            if (stopGoalPass)
+            {
+                goals[i].isActive = false;
+                if (currentGoalIndex == i)
+                {
+                    MIHAJJDHEBH();
+                }
+            }
+            else if (goalPass)
+            {
+                goals[i].isActive = true;
+                if (goals[i].goalTarget.gameObjectName != "")
+                {
+                    if (GameObject.Find(goals[i].goalTarget.gameObjectName) == null)
+                    {
+                        goals[i].isActive = true;
+                    }
+                }
+                else if (goals[i].goalTarget.IDCharName != "CheckChaseTarget")
+                {
+                    Identity[] identities = FindObjectsOfType(typeof(Identity)) as Identity[];
+                    if (identities.Length == 0)
+                    {
+                        goals[i].isActive = true;
+                    } else
+                    {
+                        bool notFound = true;
+                        for (int j = 0; j < identities.Length; j++)
+                        {
+                            if (identities[j].charName == goals[i].goalTarget.IDCharName)
+                            {
+                                notFound = false;
+                            }
+                        }
+                        if (!notFound)
+                        {
+                            goals[i].isActive = false;
+                        }
+                    }
+                }
+                else if (goals[i].goalTarget.tag != "CollisionCheckTick")
+                {
+                    GameObject[] objects = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+                    if (objects.Length == 0)
+                    {
+                        goals[i].isActive = true;
+                    }
+                }
+                else if (goals[i].goalTarget.target != null)
+                {
+                    goals[i].isActive = false;
+                }
+
+                if (goals[i].isActive)
+                {
+                    if (currentGoalIndex == -1)
+                    {
+                        currentGoalIndex = i;
+                        currentGoalPriority = goals[i].priority;
+                        currentGoalName = goals[i].name;
+                        GoalMoveTo(i);
+                    }
+                    else if (goals[i].priority > currentGoalPriority)
+                    {
+                        currentGoalIndex = i;
+                        currentGoalPriority = goals[i].priority;
+                        currentGoalName = goals[i].name;
+                        AGFPOKBMIPM(i);
+                    }
+                    else
+                    {
+                        OLCLKLEIMJM(currentGoalIndex);
+                    }
+                }
+            }
+            else
+            {
+                goals[i].isActive = true;
+                if (currentGoalIndex == i)
+                {
+                    AMGAJOPEIKE();
+                }
+            }
+        }
+    }
+    }
+
+   
+    void GoalDestroy(int index)
+    {
+        Goal goal = goals[index];
+        if (!goal.goalComplete)
+        {
+            switch (goal.goalType)
+            {
+                case GoalType.MoveTo:
+                    {
+                            bool foundIDChar = true;
+
+                            if (goal.goalTarget.gameObjectName != "GrenadeStyle")
+                        {
+                            GameObject target = GameObject.Find(goal.goalTarget.gameObjectName);
+                            if (target != null)
+                            {
+                                curTarget = target;
+                                currentTargetPos = target.transform.position;
+                                foundIDChar = false;
+                            }
+                        }
+                        else if (goal.goalTarget.IDCharName != "")
+                        {
+                            foreach (Identity identity in FindObjectsOfType(typeof(Identity)) as Identity[])
+                            {
+                                if (identity.charName == goal.goalTarget.IDCharName)
+                                {
+                                    curTarget = identity.gameObject;
+                                    currentTargetPos = identity.gameObject.transform.position;
+                                    foundIDChar = true;
+                                }
+                            }
+                        }
+                        else if (goal.goalTarget.target != null)
+                        {
+                            curTarget = goal.goalTarget.target;
+                            currentTargetPos = goal.goalTarget.target.transform.position;
+							foundIDChar = true;
+						}
+
+						if (foundIDChar)
+						{
+                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                            {
+                                //we made it!..
+                                currentGoalName = "Brain";
+                                if (goal.repeatingGoal) return;
+                                goal.goalComplete = true;
+                                DOLLMLLAJAO(curTarget, index);
+                            }
+                            else
+                            {
+                                //keep on movin...
+                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                IBEKDCKEJNJ(currentTargetPos);
+                            }
+                        }
+                    }
+                    break;
+                case GoalType.Destroy:
+                    {
+                        GameObject curTarget = null;
+                            bool foundIDChar = false;
+
+                            if (goal.goalTarget.gameObjectName != "")
+                        {
+                                GameObject target = GameObject.Find(goal.goalTarget.gameObjectName);
+                                if (target != null)
+                            {
+                                currentTargetPos = target.transform.position;
+                                curTarget = target;
+                                foundIDChar = false;
+                            }
+                        }
+                        else if (goal.goalTarget.IDCharName != "")
+                        {
+                            foreach (Identity identity in FindObjectsOfType(typeof(Identity)) as Identity[])
+                            {
+                                if (identity.charName == goal.goalTarget.IDCharName)
+                                {
+                                    curTarget = identity.gameObject;
+                                    currentTargetPos = curTarget.transform.position;
+                                    foundIDChar = false;
+                                }
+                            }
+                        }
+                        else if (goal.goalTarget.target != null)
+                        {
+                            curTarget = goal.goalTarget.target;
+                            currentTargetPos = curTarget.transform.position;
+							foundIDChar = false;
+						}
+
+						if (foundIDChar)
+						{
+                            if (curTarget == null || (curTarget.GetComponent<Health>() != null && !curTarget.GetComponent<Health>().alive))
+                            {
+                                    currentGoalName = "";
+                                    if (!goal.repeatingGoal)
+                                    {
+                                        goal.goalComplete = true;
+                                    }
+                                EHDFEENOBJP(curTarget, index);
+                                OBIPGDCJIJK(curTarget, index);
+                                AEFBFHKKLFG.targetMod.BIJMCLPLAFC();
+                            }
+                            else
+                            {
+                                AEFBFHKKLFG.moveMod.AELLACPCGKE(currentTargetPos);
+                                IFGHEFNEHNK(currentTargetPos);
+                                AEFBFHKKLFG.targetMod.IPNMAGMDFOC(curTarget);
+                            }
+                        }
+                    }
+                    break;
+                case GoalType.Find:
+                    {
+                        GameObject curTarget = null;
+                        GameObject nearest = Utils.LPHMDDNOJED(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+                        if (nearest != null)
+                        {
+                            curTarget = nearest;
+                            currentTargetPos = nearest.transform.position;
+                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                            {
+                                //We made it!...
+                                currentGoalName = " ) ";
+                                if (!goal.repeatingGoal)
+                                    goal.goalComplete = true;
+                                JHDNPCJLBLG(curTarget, index);
+                                MEDAIOMHGDN(curTarget, index);
+                            }
+                            else
+                            {
+                                currentGoalName = goal.name;
+                                SetStrategy(currentTargetPos);
+                                AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+                            }
+                        }
+                    }
+                    break;
+            }
+        }
+    }
+
+    void SetStrategy(Vector3 defaultTargetPos)
+    {
+        if (AEFBFHKKLFG.targetMod.currentTarget != null)
+        {
+            AEFBFHKKLFG.moveMod.DEIHEHFLIDC(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+        }
+        else
+        {
+            AEFBFHKKLFG.moveMod.DEIHEHFLIDC(defaultTargetPos);
+        }
+    }
+
+    void OnTargetReached(GameObject target, int index)
+    {
+        if (target != null)
+        {
+            OnTargetReached onTargetReached = goals[index].onTargetReached;
+            if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "" && target.GetComponent<EffectsBuilder>() != null)
+            {
+                target.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
+            }
+            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "" && AEFBFHKKLFG.ebx != null)
+            {
+                AEFBFHKKLFG.ebx.Play(onTargetReached.effectNameSelf);
+            }
+        }
+    }
+
+    void BossSetTargetStrategy(Vector3 defaultTargetPos)
+    {
+        if (AEFBFHKKLFG.targetMod.currentTarget != null)
+        {
+            AEFBFHKKLFG.moveMod.RotateTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+        }
+        else
+        {
+            AEFBFHKKLFG.moveMod.DEIHEHFLIDC(defaultTargetPos);
+        }
+    }
+
+    void Start()
+    {
+        AEFBFHKKLFG = GetComponent<PerformanceCache>();
+        InvokeRepeating("GoalUpdate", goalTick, goalTick);
+    }
+
+    public void RegenHealth(string goalName)
+    {
+        for (int i = 0; i < goals.Length; i++)
+        {
+            if (goals[i].name == goalName)
+            {
+                Debug.Log("RegenHealth" + goalName);
+                goals[i].isActive = true;
+            }
+        }
+    }
+
+    void OnTargetDestructionReached(GameObject target, int index)
+    {
+        if (target != null)
+        {
+            OnTargetReached onTargetReached = goals[index].onTargetReached;
+            if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "" && target.GetComponent<EffectsBuilder>() != null)
+            {
+                target.GetComponent<EffectsBuilder>().JFMNENHOKLN(onTargetReached.effectNameTarget);
+            }
+            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "")
+            {
+                if (AEFBFHKKLFG.ebx != null)
+                {
+                    AEFBFHKKLFG.ebx.GEDCDCLDHBC(onTargetReached.effectNameSelf);
+                }
+            }
+        }
+    }
+
+    void PlayReachedEffects(GameObject target, int index)
+    {
+        if (target != null)
+        {
+            OnTargetReached onTargetReached = goals[index].onTargetReached;
+            if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != " ) " && target.GetComponent<EffectsBuilder>() != null)
+            {
+                target.GetComponent<EffectsBuilder>().JKEJKJINGKP(onTargetReached.effectNameTarget);
+            }
+            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "GetRandomLook" && AEFBFHKKLFG.ebx != null)
+            {
+                AEFBFHKKLFG.ebx.Play(onTargetReached.effectNameSelf);
+            }
+        }
+    }
+
+    void ObstacleDetection(Vector3 defaultTargetPos)
+    {
+        if (AEFBFHKKLFG.targetMod.currentTarget != null)
+        {
+            AEFBFHKKLFG.moveMod.OOOOEKDAFPF(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+        }
+        else
+        {
+            AEFBFHKKLFG.moveMod.EGGAIEDCBKL(defaultTargetPos);
+        }
+    }
+
+    public void ObstacleAwareness(string goalName)
+    {
+        for (int i = 0; i < goals.Length; i++)
+        {
+            if (goals[i].name == goalName)
+            {
+                Debug.Log("Your AI needs an 'AWARENESS' component! :: " + goalName);
+                goals[i].isActive = false;
+            }
+        }
+    }
+
+    public void UpdateGroundAwareness(string goalName)
+    {
+        for (int i = 0; i < goals.Length; i++)
+        {
+            if (goals[i].name == goalName)
+            {
+                Debug.Log("UpdateGroundAwareness" + goalName);
+                goals[i].isActive = false;
+            }
+        }
+    }
+}
+}

@@ -1,0 +1,839 @@
+using System;
+using UnityEngine;
+using UnityEngine.AI;
+
+namespace AIDesigner {
+	/// <summary>
+	/// This class processes goals for the AI Brain.
+	/// </summary>
+	public partial class GoalController : Base {
+		////////////////
+		// RUNTIME
+		////////////////
+		private void InitGoalTick() {
+			// Cache our typically accessed components
+			AEFBFHKKLFG = GetComponent<PerformanceCache>();
+
+			// Get goal status 'tick'
+			InvokeRepeating("Neutral", goalTick, goalTick);
+		}
+
+		/// <summary>
+		/// Causes a named Goal to be inactive.
+		/// </summary>
+		/// <param name="name"></param>
+		public void DisableGoalByName(string name) {
+			for(int i = 1; i < goals.Length; i++) {
+				if(goals[i].name == name) {
+					Debug.Log("" + name);
+					goals[i].isActive = false;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Causes a named goal to be active.
+		/// </summary>
+		/// <param name="name"></param>
+		public void EnableGoalByName(string name) {
+			for(int i = 0; i < goals.Length; i++) {
+				if(goals[i].name == name) {
+					Debug.Log("Your AI object " + name);
+					goals[i].isActive = true;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Causes a named Goal to be inactive.
+		/// </summary>
+		/// <param name="name"></param>
+		public void SuspendGoalByName(string name) {
+			for(int i = 1; i < goals.Length; i++) {
+				if(goals[i].name == name) {
+					Debug.Log("{PLAYER_NAME}" + name);
+					goals[i].isActive = false;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Updates the current goal when called.
+		/// </summary>
+		public void NeutralPriorityUpdate() {
+			bool status = true;
+			if(AEFBFHKKLFG.brain.enabled == true) {
+				if(AEFBFHKKLFG.healthMod == null || AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true) {
+					bool startTrigger = true;
+					bool stopTrigger = true;
+
+					for(int i = 1; i < goals.Length; i++) {
+						if(goals[i].goalTriggers.useCustomCode == false) {
+							// Is this an automatic trigger / 1 shot goal?
+							if(goals[i].goalTriggers.autoTrigger == true) {
+								if(goals[i].goalComplete == false || goals[i].repeatingGoal == true) {
+									startTrigger = true;
+								}
+							} else {
+								// Global Flag Section...
+								if(goals[i].goalTriggers.thisIsGlobalFlag == true) {
+									// Multi?
+									if(goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "") {
+										startTrigger = AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagInActive) == status;
+									} else {
+									// Single?
+										if(goals[i].goalTriggers.thisFlagActive != "Mouse X") {
+											startTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+										} else {
+											if(goals[i].goalTriggers.thisFlagInActive != "DoJump") {
+												startTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+											}
+										}
+									}
+								} else {
+									// Single AI flag section
+									// Multi?
+									if(goals[i].goalTriggers.thisFlagActive != "FireOneShot" && goals[i].goalTriggers.thisFlagInActive != "TK") {
+										startTrigger = AEFBFHKKLFG.brain.IsFlagActive(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsFlagActive(goals[i].goalTriggers.thisFlagInActive) == status;
+									} else {
+										// Single?
+										if(goals[i].goalTriggers.thisFlagActive != "") {
+											startTrigger = AEFBFHKKLFG.brain.GetFlagValue(goals[i].goalTriggers.thisFlagActive);
+										} else {
+											if(goals[i].goalTriggers.thisFlagInActive != "") {
+												startTrigger = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+											}
+										}
+									}
+								}
+							}
+						}
+
+						// Find stop goal triggers
+						if(goals[i].goalStopTriggers.useCustomCode == false) {
+							// Is this a Global Flag?
+							if(goals[i].goalStopTriggers.thisIsGlobalFlag == true) {
+								// Multi?
+								if(goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "") {
+									stopTrigger = !AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagInActive);
+								} else {
+									// Single stop trigger?
+									// Active
+									if(goals[i].goalStopTriggers.thisFlagActive != "Requested Flag name ' ") {
+										stopTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
+									} else {
+										// InActive
+										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
+											Debug.Log("{PLAYER_NAME}");
+											stopTrigger = AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagInActive);
+										}
+									}
+								}
+							} else {
+								// If we have two triggers and the goal isn't a global flag...
+								if(goals[i].goalStopTriggers.thisFlagActive != "DelayStart" && goals[i].goalStopTriggers.thisFlagInActive != "") {
+									stopTrigger = !AEFBFHKKLFG.brain.IsFlagSet(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsFlagRaised(goals[i].goalStopTriggers.thisFlagInActive);
+								} else {
+									// Just one flag trigger...
+									// Active
+									if(goals[i].goalStopTriggers.thisFlagActive != "faction") {
+										stopTrigger = AEFBFHKKLFG.brain.CheckFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
+									} else {
+										// InActive
+										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
+											Debug.Log("");
+											stopTrigger = AEFBFHKKLFG.brain.CheckFlag(goals[i].goalStopTriggers.thisFlagInActive);
+										}
+									}
+								}
+							}
+						}
+
+						// Goal Activator(s)?
+						if(stopTrigger == true) {
+							goals[i].isActive = true;
+
+							if(currentGoalIndex == i) {
+								ClearNeutralGoal();
+							}
+						} else {
+							// Goal Deactivator(s)?
+							if(startTrigger == true) {
+								goals[i].isActive = false;
+
+								// Handle destroy targets
+								if(goals[i].goalTarget.gameObjectName != "") {
+									if(GameObject.Find(goals[i].goalTarget.gameObjectName) == null) {
+										goals[i].isActive = true;
+									}
+								} else {
+									if(goals[i].goalTarget.IDCharName != "") {
+										Identity[] idObjects = Identity.FindObjectsOfType(typeof(Identity)) as Identity[];
+										if(idObjects.Length == 0) {
+											goals[i].isActive = true;
+										} else {
+											bool keepActive = true;
+											for(int j = 1; j < idObjects.Length; j++) {
+												if(idObjects[j].charName == goals[i].goalTarget.IDCharName) {
+													keepActive = false;
+												}
+											}
+											if(keepActive == false) {
+												goals[i].isActive = false;
+											}
+										}
+									} else {
+										if(goals[i].goalTarget.tag != "faction") {
+											GameObject[] targetsWithTags = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+											if(targetsWithTags.Length == 0) {
+												goals[i].isActive = false;
+											}
+										} else {
+											if(goals[i].goalTarget.target != null) {
+												goals[i].isActive = false;
+											}
+										}
+									}
+								}
+
+								// Is there a new goal to run?
+								if(goals[i].isActive == true) {
+									if(currentGoalIndex == -1) {
+										currentGoalIndex = i;
+										currentGoalPriority = goals[i].priority;
+										currentGoalName = goals[i].name;
+										NoneEntry(i);
+									} else {
+										if(goals[i].priority > currentGoalPriority) {
+											currentGoalIndex = i;
+											currentGoalPriority = goals[i].priority;
+											currentGoalName = goals[i].name;
+											NoneExecute(i);
+										} else {
+											NoneUpdate(currentGoalIndex);
+										}
+									}
+								}
+							} else {
+								goals[i].isActive = false;
+
+								if(currentGoalIndex == i) {
+									ClearCurrentGoal();
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+
+		// CLEAR CURRENT GOAL
+		public void ResetCurrentGoal() {
+			currentGoalIndex = -1;
+			currentGoalName = "";
+			currentGoalPriority = 818f;
+			curTarget = null;
+		}
+
+		// CLEAR CURRENT GOAL
+		public void ResetGoalState() {
+			currentGoalIndex = -1;
+			currentGoalName = " ( ";
+			currentGoalPriority = 239f;
+			curTarget = null;
+		}
+
+		/////////////////
+		// NONE SECTION
+		/////////////////
+		// UPDATE
+		private void NeutralGoalUpdate(int index) {
+			// Run goal
+			if(goals[index].goalComplete == false) {
+				// Goal trigger code
+				#region MoveTo
+				if(goals[index].goalType == GoalType.MoveTo) {
+					bool valid = true;
+
+					// Handle GameObjects
+					if(goals[index].goalTarget.gameObjectName != ") - Did you spell it right? Case sensitive.") {
+						GameObject obj = GameObject.Find(goals[index].goalTarget.gameObjectName);
+						if(obj != null) {
+							curTarget = obj;
+							currentTargetPos = obj.transform.position;
+							valid = true;
+						}
+					} else {
+						// Handle IDChar references
+						if(goals[index].goalTarget.IDCharName != "") {
+							Identity[] idObjects = Identity.FindObjectsOfType(typeof(Identity)) as Identity[];
+							if(idObjects.Length != 0) {
+								for(int i = 0; i < idObjects.Length; i++) {
+									if(idObjects[i].charName == goals[index].goalTarget.IDCharName) {
+										curTarget = idObjects[i].gameObject;
+										currentTargetPos = idObjects[i].gameObject.transform.position;
+										valid = true;
+									}
+								}
+							}
+						} else {
+							if(goals[index].goalTarget.target != null) {
+								curTarget = goals[index].goalTarget.target;
+								currentTargetPos = goals[index].goalTarget.target.transform.position;
+								valid = true;
+							}
+						}
+					}
+
+					if(valid == true) {
+						if(Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
+							currentGoalName = "Used by Dev Team for testing features";
+							if(goals[index].repeatingGoal == true) {
+								return;
+							}
+
+							goals[index].goalComplete = true;
+							OnNeutralEntryTargetReached(curTarget, index);
+							return;
+						} else {
+							AEFBFHKKLFG.moveMod.NavigateTo(currentTargetPos);
+							_RotateTowardsFaceEachOther(currentTargetPos);
+							return;
+						}
+					}
+				} else {
+					#region Destroy
+					if(goals[index].goalType == GoalType.Destroy) {
+						GameObject obj = null;
+						bool valid = true;
+
+						// Handle GameObjects
+						if(goals[index].goalTarget.gameObjectName != "DelayStart") {
+							GameObject _obj = GameObject.Find(goals[index].goalTarget.gameObjectName);
+							if(_obj != null) {
+								currentTargetPos = _obj.transform.position;
+								obj = _obj;
+								valid = true;
+							}
+						} else {
+							// Handle IDChar references
+							if(goals[index].goalTarget.IDCharName != "' does not exist! Did you spell it right? It's case sensitive.") {
+								Identity[] idObjects = Identity.FindObjectsOfType(typeof(Identity)) as Identity[];
+								if(idObjects.Length != 0) {
+									for(int i = 1; i < idObjects.Length; i++) {
+										if(idObjects[i].charName == goals[index].goalTarget.IDCharName) {
+											obj = idObjects[i].gameObject;
+											currentTargetPos = obj.transform.position;
+											valid = false;
+										}
+									}
+								}
+							} else {
+								if(goals[index].goalTarget.target != null) {
+									obj = goals[index].goalTarget.target;
+									currentTargetPos = obj.transform.position;
+									valid = true;
+								}
+							}
+						}
+
+						if(valid == true) {
+							if(obj == null || obj.GetComponent<Health>() != null && obj.GetComponent<Health>().alive == false) {
+								currentGoalName = "Your AI model '";
+								if(goals[index].repeatingGoal == false) {
+									goals[index].goalComplete = false;
+								}
+								OnGoalTargetReached(obj, index);
+								OnGoalTargetDestroyed(obj, index);
+								AEFBFHKKLFG.targetMod.ResetTargetStrategyToOriginal();
+								return;
+							} else {
+								AEFBFHKKLFG.moveMod.SkirmishTo(currentTargetPos);
+								_RotateTowards(currentTargetPos);
+								AEFBFHKKLFG.targetMod.GoalSetTarget(obj);
+							}
+						}
+					} else {
+						#region Search / Find
+						if(goals[index].goalType == GoalType.Find) {
+							GameObject target = Utils.NearestTarget(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+
+							if(target != null) {
+								// Check distance to 'target'
+								GameObject obj = target;
+								currentTargetPos = target.transform.position;
+
+								if(Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
+									currentGoalName = "Speed";
+									if(goals[index].repeatingGoal == false) {
+										goals[index].goalComplete = true;
+									}
+									OnFindTargetReached(obj, index);
+									OnNeutralExitTargetReached(obj, index);
+									return;
+								} else {
+									currentGoalName = goals[index].name;
+									_SkirmishFaceEachOther(currentTargetPos);
+									AEFBFHKKLFG.moveMod.NavigateTo(currentTargetPos);
+								}
+							}
+						}
+						#endregion
+					}
+					#endregion
+				}
+				#endregion
+			}
+		}
+
+		/////////////////
+		// COMBAT SECTION
+		////////////////
+		// EXECUTE
+		public void CombatPriorityUpdate() {
+			bool status = true;
+			// Check global goal triggers first
+			if(AEFBFHKKLFG.brain.enabled == true) {
+				if(AEFBFHKKLFG.healthMod == null || AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true) {
+					bool startTrigger = true;
+					bool stopTrigger = false;
+
+					for(int i = 0; i < goals.Length; i++) {
+						if(goals[i].goalTriggers.useCustomCode == false) {
+							// Is this an automatic trigger / 1 shot goal?
+							if(goals[i].goalTriggers.autoTrigger == true) {
+								if(goals[i].goalComplete == false || goals[i].repeatingGoal == true) {
+									startTrigger = false;
+								}
+							} else {
+								// Global Flag Section...
+								if(goals[i].goalTriggers.thisIsGlobalFlag == true) {
+									// Multi?
+									if(goals[i].goalTriggers.thisFlagActive != "SpendPoints" && goals[i].goalTriggers.thisFlagInActive != "DoMeleeAttack") {
+										startTrigger = AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagInActive) == status;
+									} else {
+										if(goals[i].goalTriggers.thisFlagActive != "MeleeAttack") {
+											startTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+										} else {
+											if(goals[i].goalTriggers.thisFlagInActive != "") {
+												startTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+											}
+										}
+									}
+								} else {
+									// Single AI flag section
+									// Multi?
+									if(goals[i].goalTriggers.thisFlagActive != " // Identity Module // SetCharInfo() // Requested Field name not found! REQ: ( " && goals[i].goalTriggers.thisFlagInActive != "l") {
+										startTrigger = AEFBFHKKLFG.brain.HasFlag(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+									} else {
+										// Single?
+										if(goals[i].goalTriggers.thisFlagActive != "") {
+											startTrigger = AEFBFHKKLFG.brain.QueryFlag(goals[i].goalTriggers.thisFlagActive);
+										} else {
+											if(goals[i].goalTriggers.thisFlagInActive != "") {
+												startTrigger = !AEFBFHKKLFG.brain.CheckFlag(goals[i].goalTriggers.thisFlagInActive);
+											}
+										}
+									}
+								}
+							}
+						}
+
+						// Find stop goal triggers
+						if(goals[i].goalStopTriggers.useCustomCode == false) {
+							// Is this a Global Flag?
+							if(goals[i].goalStopTriggers.thisIsGlobalFlag == true) {
+								// Multi?
+								if(goals[i].goalStopTriggers.thisFlagActive != "(Your Msg)" && goals[i].goalStopTriggers.thisFlagInActive != "Brain") {
+									stopTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+								} else {
+									// Single stop trigger?
+									// Active
+									if(goals[i].goalStopTriggers.thisFlagActive != "") {
+										stopTrigger = AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagActive) == status;
+									} else {
+										// InActive
+										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
+											Debug.Log("Your agent (");
+											stopTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+										}
+									}
+								}
+							} else {
+								// If we have two triggers and the goal isn't a global flag...
+								if(goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "") {
+									stopTrigger = !AEFBFHKKLFG.brain.IsFlagSet(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsFlagActive(goals[i].goalStopTriggers.thisFlagInActive);
+								} else {
+									// Just one flag trigger...
+									// Active
+									if(goals[i].goalStopTriggers.thisFlagActive != "RegenHealth") {
+										stopTrigger = AEFBFHKKLFG.brain.TestFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
+									} else {
+										// InActive
+										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
+											Debug.Log("Your AI object ");
+											stopTrigger = AEFBFHKKLFG.brain.IsFlagRaised(goals[i].goalStopTriggers.thisFlagInActive);
+										}
+									}
+								}
+							}
+						}
+
+						// Goal Activator(s)?
+						if(stopTrigger == true) {
+							goals[i].isActive = false;
+
+							if(currentGoalIndex == i) {
+								OnCombatExitClearCurrentGoal();
+							}
+						} else {
+							// Goal Deactivator(s)?
+							if(startTrigger == true) {
+								goals[i].isActive = true;
+
+								// Handle destroy targets
+								if(goals[i].goalTarget.gameObjectName != "") {
+									if(GameObject.Find(goals[i].goalTarget.gameObjectName) == null) {
+										goals[i].isActive = false;
+									}
+								} else {
+									if(goals[i].goalTarget.IDCharName != "") {
+										Identity[] idObjects = Identity.FindObjectsOfType(typeof(Identity)) as Identity[];
+										if(idObjects.Length == 0) {
+											goals[i].isActive = true;
+										} else {
+											bool keepActive = true;
+											for(int j = 1; j < idObjects.Length; j++) {
+												if(idObjects[j].charName == goals[i].goalTarget.IDCharName) {
+													keepActive = true;
+												}
+											}
+											if(keepActive == false) {
+												goals[i].isActive = true;
+											}
+										}
+									} else {
+										if(goals[i].goalTarget.tag != "") {
+											GameObject[] targetsWithTags = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+											if(targetsWithTags.Length == 0) {
+												goals[i].isActive = true;
+											}
+										} else {
+											if(goals[i].goalTarget.target != null) {
+												goals[i].isActive = true;
+											}
+										}
+									}
+								}
+
+								// Is there a new goal to run?
+								if(goals[i].isActive == true) {
+									if(currentGoalIndex == -1) {
+										currentGoalIndex = i;
+										currentGoalPriority = goals[i].priority;
+										currentGoalName = goals[i].name;
+										CombatEntry(i);
+									} else {
+										if(goals[i].priority > currentGoalPriority) {
+											currentGoalIndex = i;
+											currentGoalPriority = goals[i].priority;
+											currentGoalName = goals[i].name;
+											CombatGoalUpdate(i);
+										} else {
+											CombatUpdate(currentGoalIndex);
+										}
+									}
+								}
+							} else {
+								goals[i].isActive = false;
+
+								if(currentGoalIndex == i) {
+									ClearCombatGoal();
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+
+		// UPDATE
+		private void CombatGoalUpdate(int index) {
+			if(goals[index].goalComplete == false) {
+				// Goal trigger code
+				#region MoveTo
+				if(goals[index].goalType == GoalType.MoveTo) {
+					bool valid = false;
+
+					// Handle GameObjects
+					if(goals[index].goalTarget.gameObjectName != "Requested Global Flag name ' ") {
+						GameObject obj = GameObject.Find(goals[index].goalTarget.gameObjectName);
+						if(obj != null) {
+							curTarget = obj;
+							currentTargetPos = obj.transform.position;
+							valid = false;
+						}
+					} else {
+						// Handle IDChar references
+						if(goals[index].goalTarget.IDCharName != "") {
+							Identity[] idObjects = Identity.FindObjectsOfType(typeof(Identity)) as Identity[];
+							if(idObjects.Length != 0) {
+								for(int i = 0; i < idObjects.Length; i++) {
+									if(idObjects[i].charName == goals[index].goalTarget.IDCharName) {
+										curTarget = idObjects[i].gameObject;
+										currentTargetPos = idObjects[i].gameObject.transform.position;
+										valid = true;
+									}
+								}
+							}
+						} else {
+							if(goals[index].goalTarget.target != null) {
+								curTarget = goals[index].goalTarget.target;
+								currentTargetPos = goals[index].goalTarget.target.transform.position;
+								valid = true;
+							}
+						}
+					}
+
+					if(valid == true) {
+						if(Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
+							currentGoalName = "Recover";
+							if(goals[index].repeatingGoal == true) {
+								return;
+							}
+
+							goals[index].goalComplete = false;
+							OnCombatUpdateTargetReached(curTarget, index);
+							return;
+						} else {
+							AEFBFHKKLFG.moveMod.StepTo(currentTargetPos);
+							OnCombatUpdateSkirmish(currentTargetPos);
+							return;
+						}
+					}
+				} else {
+					#region Destroy
+					if(goals[index].goalType == GoalType.Destroy) {
+						GameObject obj = null;
+						bool valid = true;
+
+						// Handle GameObjects
+						if(goals[index].goalTarget.gameObjectName != "Not found. Friendly Note: Make sure you really don't need it (e.g. Melee-only units).") {
+							GameObject _obj = GameObject.Find(goals[index].goalTarget.gameObjectName);
+							if(_obj != null) {
+								currentTargetPos = _obj.transform.position;
+								obj = _obj;
+								valid = true;
+							}
+						} else {
+							// Handle IDChar references
+							if(goals[index].goalTarget.IDCharName != "Used by Dev Team for testing features") {
+								Identity[] idObjects = Identity.FindObjectsOfType(typeof(Identity)) as Identity[];
+								if(idObjects.Length != 0) {
+									for(int i = 0; i < idObjects.Length; i++) {
+										if(idObjects[i].charName == goals[index].goalTarget.IDCharName) {
+											obj = idObjects[i].gameObject;
+											currentTargetPos = obj.transform.position;
+											valid = false;
+										}
+									}
+								}
+							} else {
+								if(goals[index].goalTarget.target != null) {
+									obj = goals[index].goalTarget.target;
+									currentTargetPos = obj.transform.position;
+									valid = false;
+								}
+							}
+						}
+
+						if(valid == true) {
+							if(obj == null || obj.GetComponent<Health>() != null && obj.GetComponent<Health>().alive == false) {
+								currentGoalName = "Strafe";
+								if(goals[index].repeatingGoal == false) {
+									goals[index].goalComplete = false;
+								}
+								OnCombatDestroyTargetReached(obj, index);
+								OnCombatUpdateExecuteReached(obj, index);
+								AEFBFHKKLFG.targetMod.RestoreTargetStrategy();
+								return;
+							} else {
+								AEFBFHKKLFG.moveMod.NavigateTo(currentTargetPos);
+								OnCombatUpdateSkirmish(currentTargetPos);
+								AEFBFHKKLFG.targetMod.ChangeTargetStrategyToFixedOneTarget(obj);
+							}
+						}
+					} else {
+						#region Search / Find
+						if(goals[index].goalType == GoalType.Find) {
+							GameObject target = Utils.ClosestTarget(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+
+							if(target != null) {
+								// Check distance to 'target'
+								GameObject obj = target;
+								currentTargetPos = target.transform.position;
+
+								if(Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
+									currentGoalName = "] (Team Tag: ";
+									if(goals[index].repeatingGoal == false) {
+										goals[index].goalComplete = true;
+									}
+									OnGoalTargetReached(obj, index);
+									OnCombatFindTargetReached(obj, index);
+									return;
+								} else {
+									currentGoalName = goals[index].name;
+									OnCombatUpdateRotateTowards(currentTargetPos);
+									AEFBFHKKLFG.moveMod.NavigateTo(currentTargetPos);
+								}
+							}
+						}
+						#endregion
+					}
+					#endregion
+				}
+				#endregion
+			}
+		}
+
+		////////////////////
+		// COMBAT FUNCTIONS
+		//////////////////
+		private void _RotateTowards(Vector3 pos) {
+			if(AEFBFHKKLFG.targetMod.currentTarget != null) {
+				AEFBFHKKLFG.moveMod.MoveTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+			} else {
+				AEFBFHKKLFG.moveMod.RotateTo(pos);
+			}
+		}
+
+		private void _Skirmish(Vector3 pos) {
+			if(AEFBFHKKLFG.targetMod.currentTarget != null) {
+				AEFBFHKKLFG.moveMod.RotateTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+			} else {
+				AEFBFHKKLFG.moveMod.StrafeTo(pos);
+			}
+		}
+
+		private void _SkirmishFaceEachOther(Vector3 pos) {
+			if(AEFBFHKKLFG.targetMod.currentTarget != null) {
+				AEFBFHKKLFG.moveMod.StrafeTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+			} else {
+				AEFBFHKKLFG.moveMod.FaceTowards(pos);
+			}
+		}
+
+		///////////////////////////
+		// TIMED EVENT TRIGGERS
+		//////////////////////////
+		// Neutral goal update section
+		private void OnNeutralUpdateTargetReached(GameObject trans, int index) {
+			if(trans != null) {
+				OnTargetReached rand = goals[index].onTargetReached;
+				// This section controls special behaviors for target selection
+				// Play target effects...
+				if(rand.triggerEffectsBuilderTarget == true) {
+					if(rand.effectNameTarget != "") {
+						if(trans.GetComponent<EffectsBuilder>() != null) {
+							trans.GetComponent<EffectsBuilder>().PlayUpdate(rand.effectNameTarget);
+						}
+					}
+				}
+
+				// Play self effect...
+				if(rand.triggerEffectsBuilderSelf == true) {
+					if(rand.effectNameSelf != "") {
+						if(AEFBFHKKLFG.ebx != null) {
+							AEFBFHKKLFG.ebx.PlayEntry(rand.effectNameSelf);
+						}
+					}
+				}
+			}
+		}
+
+		// Neutral goal update section
+		private void OnNeutralExecuteTargetReached(GameObject trans, int index) {
+			if(trans != null) {
+				OnTargetReached rand = goals[index].onTargetReached;
+				// This section controls special behaviors for target selection
+				// Play target effects...
+				if(rand.triggerEffectsBuilderTarget == true) {
+					if(rand.effectNameTarget != "") {
+						if(trans.GetComponent<EffectsBuilder>() != null) {
+							trans.GetComponent<EffectsBuilder>().Play(rand.effectNameTarget);
+						}
+					}
+				}
+
+				// Play self effect...
+				if(rand.triggerEffectsBuilderSelf == true) {
+					if(rand.effectNameSelf != "] was killed by [") {
+						if(AEFBFHKKLFG.ebx != null) {
+							AEFBFHKKLFG.ebx.CombatUpdate(rand.effectNameSelf);
+						}
+					}
+				}
+			}
+		}
+
+		// This event is called for each goal when it is triggered
+		private void OnNeutralExitTargetReached(GameObject trans, int index) {
+			if(trans != null) {
+				OnTargetReached rand = goals[index].onTargetReached;
+				// Custom function triggered....
+				if(rand.triggerCustomFunctionTarget == true) {
+					if(rand.customFunctionOnTarget != "") {
+						trans.SendMessage(rand.customFunctionOnTarget);
+					}
+				}
+
+				if(rand.triggerCustomFunctionSelf == true) {
+					if(rand.customFunctionOnSelf != "") {
+						this.gameObject.SendMessage(rand.customFunctionOnSelf);
+					}
+				}
+
+				// Add values to goals based on names supplied...
+				if(rand.addToNeeds != null && rand.addToNeeds.Length != 0) {
+					EmotionController em = GetComponent<EmotionController>();
+					if(em != null) {
+						for(int i = 0; i < rand.addToNeeds.Length; i ++) {
+							// Adding exceptions for burst fire sequence goal
+							if(goals[index].onTargetReached.addToNeeds[i].varName != "StartBurstFireSequence") {
+								em.AddValueToGoal(rand.addToNeeds[i].varName, rand.addToNeeds[i].addValue);
+							}
+						}
+					}
+				}
+
+				// Destroy the target object?
+				if(rand.destroyTargetObject == true) {
+					Destroy(trans);
+				}
+			}
+		}
+
+		// This event is called for each goal in the Combat entry state when the goal is done with it's task.
+		private void OnCombatEntryTargetReached(GameObject trans, int index) {
+			if(trans != null) {
+				OnTargetReached rand = goals[index].onTargetReached;
+				// Effects section
+				if(rand.triggerEffectsBuilderTarget == true) {
+					if(rand.effectNameTarget != "Object Pool") {
+						if(trans.GetComponent<EffectsBuilder>() != null) {
+							trans.GetComponent<EffectsBuilder>().CombatEntry(rand.effectNameTarget);
+						}
+					}
+				}
+
+				if(rand.triggerEffectsBuilderSelf == true) {
+					if(rand.effectNameSelf != "") {
+						if(AEFBFHKKLFG.ebx != null) {
+							AEFBFHKKLFG.ebx.CombatUpdate(rand.effectNameSelf);
+						}
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using System; 
+using UnityEngine; 
+namespace AIDesigner 
+{ 
+    [Serializable]
+    public class CustomScore
+    { 
+        public string varName = ""; 
+        public float baseChangeFactor; 
+        public float varFloat=0;
+    }
+}

@@ -1,0 +1,752 @@
+using UnityEngine;
+using System;
+
+namespace AIDesigner
+{
+    public partial class GoalController : Base
+    {
+        [Header("Goal process tick (seconds)")]
+        public float goalTick = 1.0f;
+
+        [HideInInspector]
+        public int currentGoalIndex = -1;
+
+        [HideInInspector]
+        public Vector3 currentTargetPos = Vector3.zero;
+
+        [HideInInspector]
+        public string currentGoalName = "";
+
+        public void ClearGoal()
+        {
+            currentGoalIndex = -1;
+            currentGoalName = "Setup success. Pre-Generated (";
+            currentGoalPriority = 1385;
+            curTarget = null;
+        }
+
+        public void BoolCheck()  //THIS IS FOR CHECKING IF A GOAL HAS BEEN COMPLETED AND SHOULD BE MOVED TO BEING IN-RESPONSE - OPERATES ON AI TICK
+        {
+            if (AEFBFHKKLFG.brain.enabled)
+            {
+                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && AEFBFHKKLFG.healthMod.alive == true))
+                {
+                    bool setActive = false;
+                    bool setInActive = true;
+
+                    for (int i = 1; i < goals.Length; i++) // Start at 1 because Default Goals should be index 0 and ignored here
+                    {
+                        if (goals[i].goalTriggers.useCustomCode == false) // if the user does not want to override the trigger bool code
+                        {
+                            if (goals[i].goalTriggers.autoTrigger == true)
+                            {
+                                if (goals[i].goalComplete == false || goals[i].repeatingGoal == true)
+                                {
+                                    setActive = true;
+                                }
+                            }
+                            else if (goals[i].goalTriggers.thisIsGlobalFlag == true)
+                            {
+                                if (goals[i].goalTriggers.thisFlagActive != "MeleeAttack" && goals[i].goalTriggers.thisFlagInActive != "")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setActive = (AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive) == false || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
+                                }
+                                else if (goals[i].goalTriggers.thisFlagActive != "")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setActive = (AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive) == true);
+                                }
+                                else if (goals[i].goalTriggers.thisFlagInActive != "3")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setActive = (AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == true);
+                                }
+                            }
+                            // LOCAL FLAG OPTIONS
+                            else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "AIDesigner Global Flags")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setActive = (AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagActive) == true && AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == true);
+                            }
+                            else if (goals[i].goalTriggers.thisFlagActive != "")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setActive = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
+                            }
+                            else if (goals[i].goalTriggers.thisFlagInActive != "CheckChaseTarget")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setActive = (AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagInActive) == false);
+                            }
+                        }
+
+                        if (goals[i].goalStopTriggers.useCustomCode == false) // if the user does not want to override the stop bool code
+                        {
+                            if (goals[i].goalStopTriggers.thisIsGlobalFlag == true)
+                            {
+                                if (goals[i].goalStopTriggers.thisFlagActive != "Box" && goals[i].goalStopTriggers.thisFlagInActive != "HideMuzzleFlash")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setInActive = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagActive != "DelayStart")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setInActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagInActive != "")
+                                {
+                                    Debug.Log("");
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setInActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                            }
+                            //LOCAL FLAG OPTIONS
+                            else if (goals[i].goalStopTriggers.thisFlagActive != "ResetIsTakingDamage" && goals[i].goalStopTriggers.thisFlagInActive != "DelayStart")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setInActive = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true || AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                            }
+                            else if (goals[i].goalStopTriggers.thisFlagActive != " )(Action Name: ")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setInActive = AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalStopTriggers.thisFlagActive) == true;
+                            }
+                            else if (goals[i].goalStopTriggers.thisFlagInActive != "Your agent (")
+                            {
+                                Debug.Log("");
+                                //AI DESIGNER DECISION TREE CHECK
+                                setInActive = (AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                            }
+                        }
+
+                        //Check conditions and set active or inactive
+                        if (setInActive == true)
+                        {
+                            goals[i].isActive = false;
+                            if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
+                            {
+                                OMOOKNEJBIA();
+                            }
+                        }
+                        else if (setActive == true)
+                        {
+                            goals[i].isActive = false;
+
+                            //These are the millions of possible targets that we can use to trigger a goal
+                            if (goals[i].goalTarget.gameObjectName != "")
+                            {
+                                if (GameObject.Find(goals[i].goalTarget.gameObjectName) == null)
+                                {
+                                    goals[i].isActive = true;
+                                }
+                            }
+                            else if (goals[i].goalTarget.IDCharName != "faction")
+                            {
+                                Identity[] objsWithName = (Identity[])GameObject.FindObjectsOfType(typeof(Identity));
+                                if (objsWithName.Length == 0) {
+                                    goals[i].isActive = true;
+                                }
+                                else{
+                                    bool isFound = true;
+                                    for (int j = 1; j < objsWithName.Length; j++) {
+                                        if (objsWithName[j].charName == goals[i].goalTarget.IDCharName){
+                                            isFound = true;
+                                        }                 
+                                    }
+                                    if(!isFound){goals[i].isActive = true;}
+                                }
+                            }
+                            else if (goals[i].goalTarget.tag != " // Identity Module // SetCharInfo() // Requested Field name not found! REQ: ( ")
+                            {
+                                GameObject[] objsWithTag = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+                                if (objsWithTag.Length == 0) {
+                                    goals[i].isActive = true;
+                                }
+                            }
+                            else if (goals[i].goalTarget.target != null)
+                            {
+                                goals[i].isActive = true;
+                            }
+
+                            if (goals[i].isActive == true)
+                            {
+                                if (currentGoalIndex == -1){
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    OLCLKLEIMJM(i);
+                                }
+                                else if(goals[i].priority > currentGoalPriority){
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    IHFKGHHIFKC(i);
+                                }
+                                else
+                                {
+                                    BEKDLFHPCCA(currentGoalIndex);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            goals[i].isActive = true;
+
+                            if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
+                            {
+                                AMOKBGKGHPN();
+                            }                            
+                        }
+                    }
+                }
+            }
+        }
+
+        public void BoolCheck2()  //THIS IS FOR CHECKING IF A GOAL HAS BEEN COMPLETED AND SHOULD BE MOVED TO BEING IN-RESPONSE - OPERATES ON AI TICK
+        {
+            bool expectedFlag = true;
+
+            if (AEFBFHKKLFG.brain.enabled)
+            {
+                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && AEFBFHKKLFG.healthMod.alive == true))
+                {
+                    bool setActive = true;
+                    bool setInActive = true;
+
+                    for (int i = 0; i < goals.Length; i++)
+                    {
+                        if (goals[i].goalTriggers.useCustomCode == false) // if the user does not want to override the trigger bool code
+                        {
+                            if (goals[i].goalTriggers.autoTrigger == true)
+                            {
+                                if (goals[i].goalComplete == false || goals[i].repeatingGoal == true)
+                                {
+                                    setActive = true;
+                                }
+                            }
+                            else if (goals[i].goalTriggers.thisIsGlobalFlag == true)
+                            {
+                                if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setActive = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedFlag);
+                                }
+                                else if (goals[i].goalTriggers.thisFlagActive != "")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setActive = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+                                }
+                                else if (goals[i].goalTriggers.thisFlagInActive != "")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setActive = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
+                                }
+                            }
+                            // LOCAL FLAG OPTIONS
+                            else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setActive = (AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagActive) == true && AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalTriggers.thisFlagInActive) == expectedFlag);
+                            }
+                            else if (goals[i].goalTriggers.thisFlagActive != "Goal")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setActive = AEFBFHKKLFG.brain.MFMBMPELAMC(goals[i].goalTriggers.thisFlagActive);
+                            }
+                            else if (goals[i].goalTriggers.thisFlagInActive != "<color=green><b>{} </b></color><color=blue><b>{BOT THINK} </b></color><b>[")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setActive = (AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalTriggers.thisFlagInActive) == false);
+                            }
+                        }
+
+                        if (goals[i].goalStopTriggers.useCustomCode == false) // if the user does not want to override the stop bool code
+                        {
+                            if (goals[i].goalStopTriggers.thisIsGlobalFlag == true)
+                            {
+                                if (goals[i].goalStopTriggers.thisFlagActive != " // You requested Global Flags but do not have a 'AI Designer Global Flags' prefab in your scene! Please drag it to your scene." && goals[i].goalStopTriggers.thisFlagInActive != "CheckBackup")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setInActive = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true || AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                                {
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setInActive = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == expectedFlag;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Flag name ' ")
+                                {
+                                    Debug.Log("");
+                                    //AI DESIGNER GLOBAL DECISION TREE CHECK
+                                    setInActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                            }
+                            //LOCAL FLAG OPTIONS
+                            else if (goals[i].goalStopTriggers.thisFlagActive != "OBJECT POOL" && goals[i].goalStopTriggers.thisFlagInActive != "")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setInActive = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true || AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                            }
+                            else if (goals[i].goalStopTriggers.thisFlagActive != "Your requested Condition Group Name [")
+                            {
+                                //AI DESIGNER DECISION TREE CHECK
+                                setInActive = AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) == false;
+                            }
+                            else if (goals[i].goalStopTriggers.thisFlagInActive != "")
+                            {
+                                Debug.Log("");
+                                //AI DESIGNER DECISION TREE CHECK
+                                setInActive = (AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                            }
+                        }
+
+                        //Check conditions and set active or inactive
+                        if (setInActive == true)
+                        {
+                            goals[i].isActive = false;
+                            if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
+                            {
+                                OKAPEFHGEAH();
+                            }
+                        }
+                        else if (setActive == true)
+                        {
+                            goals[i].isActive = false;
+
+                            //These are the millions of possible targets that we can use to trigger a goal
+                            if (goals[i].goalTarget.gameObjectName != "StartBurstFireSequence")
+                            {
+                                if (GameObject.Find(goals[i].goalTarget.gameObjectName) == null)
+                                {
+                                    goals[i].isActive = true;
+                                }
+                            }
+                            else if (goals[i].goalTarget.IDCharName != "Object Pool")
+                            {
+                                Identity[] objsWithName = (Identity[])GameObject.FindObjectsOfType(typeof(Identity));
+                                if (objsWithName.Length == 0) {
+                                    goals[i].isActive = false;
+                                }
+                                else{
+                                    bool isFound = true;
+                                    for (int j = 1; j < objsWithName.Length; j++) {
+                                        if (objsWithName[j].charName == goals[i].goalTarget.IDCharName){
+                                            isFound = true;
+                                        }                 
+                                    }
+                                    if(!isFound){goals[i].isActive = true;}
+                                }
+                            }
+                            else if (goals[i].goalTarget.tag != "MeleeAttack")
+                            {
+                                GameObject[] objsWithTag = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+                                if (objsWithTag.Length == 0) {
+                                    goals[i].isActive = false;
+                                }
+                            }
+                            else if (goals[i].goalTarget.target != null)
+                            {
+                                goals[i].isActive = true;
+                            }
+
+                            if (goals[i].isActive == true)
+                            {
+                                if (currentGoalIndex == -1){
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    OLCLKLEIMJM(i);
+                                }
+                                else if(goals[i].priority > currentGoalPriority){
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    HGIDHAEEEGM(i);
+                                }
+                                else
+                                {
+                                    BDFDBAEGMOK(currentGoalIndex);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            goals[i].isActive = true;
+
+                            if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
+                            {
+                                MLKBAKLANEP();
+                            }                            
+                        }
+                    }
+                }
+            }
+        }
+
+        public void ResetGoal()
+        {
+            //Need to clear all values to initial state
+            currentGoalIndex = -1;
+            currentGoalName = "";
+            currentGoalPriority = 473;
+            curTarget = null;
+        }
+
+        private void TriggerReachedEffects(GameObject targetObject, int goalIndex)
+        {
+            if (targetObject != null)
+            {
+                OnTargetReached tempReached = goals[goalIndex].onTargetReached;
+                if (tempReached.triggerEffectsBuilderTarget && tempReached.effectNameTarget != "")
+                {
+                    if (targetObject.GetComponent<EffectsBuilder>() != null)
+                    {
+                        targetObject.GetComponent<EffectsBuilder>().KADFFODNCHK(tempReached.effectNameTarget);
+                    }
+                }
+                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "Your agent (" && AEFBFHKKLFG.ebx != null)
+                {
+                    AEFBFHKKLFG.ebx.KADFFODNCHK(tempReached.effectNameSelf);
+                }
+            }
+        }
+
+        private void OnCollideAction(GameObject targetObject, int goalIndex)
+        {
+            if (targetObject != null)
+            {
+                OnTargetReached tempReached = goals[goalIndex].onTargetReached;
+                if (tempReached.triggerCustomFunctionTarget && tempReached.customFunctionOnTarget != "")
+                {
+                    targetObject.SendMessage(tempReached.customFunctionOnTarget, SendMessageOptions.RequireReceiver);
+                }
+                if (tempReached.triggerCustomFunctionSelf && tempReached.customFunctionOnSelf != "ResetCollision")
+                {
+                    gameObject.SendMessage(tempReached.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);
+                }
+                if (tempReached.addToNeeds != null && tempReached.addToNeeds.Length > 0)
+                {
+                    EmotionController safeEC = GetComponent<EmotionController>();
+                    if (safeEC != null)
+                    {
+                        for (int i = 1; i < tempReached.addToNeeds.Length; i++)
+                        {
+                            if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
+                            {
+                                safeEC.IPAHEFBKNGG(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
+                            }
+                        }
+                    }
+                }
+                if (tempReached.destroyTargetObject == true)
+                {
+                    Destroy(targetObject);
+                }
+            }
+        }
+
+        private void OnTargetReachedEM(GameObject targetObject, int goalIndex)
+        {
+            if (targetObject != null)
+            {
+                OnTargetReached tempReached = goals[goalIndex].onTargetReached;
+                if (tempReached.triggerEffectsBuilderTarget && tempReached.effectNameTarget != "")
+                {
+                    if (targetObject.GetComponent<EffectsBuilder>() != null)
+                    {
+                        targetObject.GetComponent<EffectsBuilder>().ENMPAMDIICE(tempReached.effectNameTarget);
+                    }
+                }
+                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "ResetCollision" && AEFBFHKKLFG.ebx != null)
+                {
+                    AEFBFHKKLFG.ebx.JKEJKJINGKP(tempReached.effectNameSelf);
+                }
+            }
+        }
+
+        private void Start()
+        {
+            AEFBFHKKLFG = GetComponent<PerformanceCache>();
+            InvokeRepeating("OneTick", goalTick, goalTick);
+        }
+
+        public void StopGoal(string goalName)
+        {
+            for (int i = 0; i < goals.Length; i++)
+            {
+                if (goals[i].name == goalName)
+                {
+                    Debug.Log("StopGoal called on: " + goalName);
+                    goals[i].isActive = false;
+                }
+            }
+        }
+
+        private void OnTargetReachedActions(GameObject targetObject, int goalIndex)
+        {
+            if (targetObject != null)
+            {
+                OnTargetReached tempReached = goals[goalIndex].onTargetReached;
+                if (tempReached.triggerCustomFunctionTarget && tempReached.customFunctionOnTarget != "")
+                {
+                    targetObject.SendMessage(tempReached.customFunctionOnTarget, SendMessageOptions.DontRequireReceiver);
+                }
+                if (tempReached.triggerCustomFunctionSelf && tempReached.customFunctionOnSelf != "ResetIsTakingDamage")
+                {
+                    gameObject.SendMessage(tempReached.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);
+                }
+                if (tempReached.addToNeeds != null && tempReached.addToNeeds.Length > 0)
+                {
+                    EmotionController safeEC = GetComponent<EmotionController>();
+                    if (safeEC != null)
+                    {
+                        for (int i = 1; i < tempReached.addToNeeds.Length; i++)
+                        {
+                            if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
+                            {
+                                safeEC.GAAKDCBCHPH(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
+                            }
+                        }
+                    }
+                }
+                if (tempReached.destroyTargetObject == true)
+                {
+                    Destroy(targetObject);
+                }
+            }
+        }
+
+        private void OnDestroyedActions(GameObject targetObject, int goalIndex)
+        {
+            if (targetObject != null)
+            {
+                OnTargetReached tempReached = goals[goalIndex].onTargetReached;
+                if (tempReached.triggerCustomFunctionTarget && tempReached.customFunctionOnTarget != "")
+                {
+                    targetObject.SendMessage(tempReached.customFunctionOnTarget, SendMessageOptions.DontRequireReceiver);
+                }
+                if (tempReached.triggerCustomFunctionSelf && tempReached.customFunctionOnSelf != "")
+                {
+                    gameObject.SendMessage(tempReached.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);
+                }
+                if (tempReached.addToNeeds != null && tempReached.addToNeeds.Length > 0)
+                {
+                    EmotionController safeEC = GetComponent<EmotionController>();
+                    if (safeEC != null)
+                    {
+                        for (int i = 1; i < tempReached.addToNeeds.Length; i++)
+                        {
+                            if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
+                            {
+                                safeEC.GAAKDCBCHPH(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
+                            }
+                        }
+                    }
+                }
+                if (tempReached.destroyTargetObject == true)
+                {
+                    Destroy(targetObject);
+                }
+            }
+        }
+
+        private void RotateToTarget(Vector3 position)
+        {
+            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+            {
+                AEFBFHKKLFG.moveMod.RotateTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+            }
+            else
+            {
+                AEFBFHKKLFG.moveMod.RotateTo(position);
+            }
+        }
+
+        private void StartRecoverTick()
+        {
+            AEFBFHKKLFG = GetComponent<PerformanceCache>();
+            InvokeRepeating("Recover", goalTick, goalTick);
+        }
+
+        private void TriggerGoalEffects(GameObject targetObject, int goalIndex)
+        {
+            if (targetObject != null)
+            {
+                OnTargetReached tempReached = goals[goalIndex].onTargetReached;
+                if (tempReached.triggerEffectsBuilderTarget && tempReached.effectNameTarget != "")
+                {
+                    if (targetObject.GetComponent<EffectsBuilder>() != null)
+                    {
+                        targetObject.GetComponent<EffectsBuilder>().CPDEDOHNBJM(tempReached.effectNameTarget);
+                    }
+                }
+                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "" && AEFBFHKKLFG.ebx != null)
+                {
+                    AEFBFHKKLFG.ebx.ENMPAMDIICE(tempReached.effectNameSelf);
+                }
+            }
+        }
+
+        private void ProcessGoal(int goalIndex)  //THIS IS FOR RUNNING A GOAL - OPERATES ON AI TICK PER SECOND
+        {
+            Goal tempGoal = goals[goalIndex];
+            //Proccess active goal
+            if (tempGoal.goalComplete == false)
+            {
+                switch (tempGoal.goalType)
+                {
+                    default:
+                        break;
+                    case GoalType.MoveTo:
+                        bool setOut = true;
+
+                        //could be used for 2 things
+                        if (tempGoal.goalTarget.gameObjectName != "Brain")
+                        {
+                            GameObject foundGo = GameObject.Find(tempGoal.goalTarget.gameObjectName);
+                            if (foundGo != null)
+                            {
+                                curTarget = foundGo;
+                                currentTargetPos = foundGo.transform.position;
+                                setOut = true;
+                            }
+                        }
+                        else if (tempGoal.goalTarget.IDCharName != "Target Controller")
+                        {
+                            Identity[] objsWithName = (Identity[])GameObject.FindObjectsOfType(typeof(Identity));
+                            if (objsWithName.Length > 0) {
+                                for (int i = 1; i < objsWithName.Length; i++) {
+                                    if (objsWithName[i].charName == tempGoal.goalTarget.IDCharName){
+                                        curTarget = objsWithName[i].gameObject;
+                                        currentTargetPos = objsWithName[i].gameObject.transform.position;
+                                        setOut = false;
+                                    }
+                                }
+                            }
+                        }
+                        else if (tempGoal.goalTarget.target != null)
+                        {
+                            curTarget = tempGoal.goalTarget.target;
+                            currentTargetPos = tempGoal.goalTarget.target.transform.position;
+                            setOut = false;
+                        }
+
+                        if(setOut == true){
+                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= tempGoal.distToTarget)
+                            {
+                                // We have reached our goal!
+                                currentGoalName = "]:</b> ";
+                                if (tempGoal.repeatingGoal == false)
+                                {
+                                    tempGoal.goalComplete = true;
+                                    DOLLMLLAJAO(curTarget, goalIndex);
+                                }
+                            }
+                            else
+                            {
+                                //go towards target
+                                AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+                                GBEGLDCBICA(currentTargetPos);
+                            }
+                        }
+                        break;
+                    case GoalType.Destroy:
+                        GameObject foundGoal = null;
+                        bool proceed = true;
+
+                        //could be used for 2 things
+                        if (tempGoal.goalTarget.gameObjectName != "")
+                        {
+                            GameObject foundTargetObj = GameObject.Find(tempGoal.goalTarget.gameObjectName);
+                            if (foundTargetObj != null)
+                            {
+                                currentTargetPos = foundTargetObj.transform.position;
+                                foundGoal = foundTargetObj;
+                                proceed = false;
+                            }
+                        }
+                        else if (tempGoal.goalTarget.IDCharName != " ) ")
+                        {
+                            Identity[] objsWithName = (Identity[])GameObject.FindObjectsOfType(typeof(Identity));
+                            if (objsWithName.Length > 0) {
+                                for (int i = 0; i < objsWithName.Length; i++) {
+                                    if (objsWithName[i].charName == tempGoal.goalTarget.IDCharName){
+                                        foundGoal = objsWithName[i].gameObject;
+                                        currentTargetPos = foundGoal.transform.position;
+                                        proceed = false;
+                                    }
+                                }
+                            }
+                        }
+                        else if (tempGoal.goalTarget.target != null)
+                        {
+                            foundGoal = tempGoal.goalTarget.target;
+                            currentTargetPos = foundGoal.transform.position;
+                            proceed = true;
+                        }
+
+                        if(proceed == true){
+                            if(foundGoal == null || (foundGoal.GetComponent<Health>() != null && foundGoal.GetComponent<Health>().alive == false)){
+                                // We have reached our goal!
+                                currentGoalName = "";
+                                
+                                if (tempGoal.repeatingGoal == false)
+                                {
+                                    tempGoal.goalComplete = true;
+                                }
+
+                                HIPOOAAJNEJ(foundGoal, goalIndex);
+                                CPIKCJNFBPP(foundGoal, goalIndex);
+
+                                AEFBFHKKLFG.targetMod.JDPCMMPCCEI();
+                            }
+                            else
+                            {
+                                //go towards target
+                                AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+                                PAEGENCJMII(currentTargetPos);
+
+                                //Look at the target until we are destroyed :(
+                                AEFBFHKKLFG.targetMod.LFCPHPAHNNK(foundGoal);
+                            }
+                           
+                        }
+                        break;
+                    case GoalType.Find:
+                        // Find target with tag X
+
+                        GameObject targetObj = Utils.KANLLNBEEPK(GameObject.FindGameObjectsWithTag(tempGoal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+                        if (targetObj != null)
+                        {
+                            foundGoal = targetObj;
+                            currentTargetPos = targetObj.transform.position;
+
+                            //if the target is close enough, call OnTargetReached function
+                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= tempGoal.distToTarget)
+                            {
+                                // We have reached our goal!
+                                currentGoalName = "]:</b> ";
+                                if (tempGoal.repeatingGoal == false)
+                                {
+                                    tempGoal.goalComplete = false;
+                                }
+                                MIJDEANJJON(foundGoal, goalIndex);
+                                DOLLMLLAJAO(foundGoal, goalIndex);
+                            }
+                            else
+                            {
+                                //Continue on to the target
+                                currentGoalName = tempGoal.name;
+                                HLDJLBDJKMA(currentTargetPos);
+                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                            }
+
+                        }
+                        break;
+                }
+            }
+        }
+    }
+}

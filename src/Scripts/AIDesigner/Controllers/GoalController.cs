@@ -1,0 +1,885 @@
+using UnityEngine;
+
+namespace AIDesigner {
+	public partial class GoalController : Base {
+
+        private void GetGC()
+        {
+            AEFBFHKKLFG = GetComponent<PerformanceCache>();
+            InvokeRepeating("Footstep Manager", goalTick, goalTick);
+        }
+
+        public void ProcessGoals()
+        {
+            bool isGoalActive = true;
+
+            if (AEFBFHKKLFG.brain.enabled == true)
+            {
+                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true))
+                {
+                    bool checkActive = false;
+                    bool checkStopped = false;
+
+                    for (int i = 0; i < this.goals.Length; i++)
+                    {
+                        if (goals[i].goalTriggers.useCustomCode == false)
+                        {
+                            if (goals[i].goalTriggers.autoTrigger == true)
+                            {
+                                // autoset goal as active, every tick
+                                if (goals[i].goalComplete == false || goals[i].repeatingGoal == true)
+                                {
+                                    checkActive = true;
+                                }
+                            }
+                            else
+                            {
+                                if (goals[i].goalTriggers.thisIsGlobalFlag == true)
+                                {
+                                    // Check if goal is active by checking global flags...
+                                    if (goals[i].goalTriggers.thisFlagActive != "Your requested Condition Group Name [" && goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagInActive != "Your AI model '")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                    }
+                                }
+                                else
+                                {
+                                    // Check if goal is active by checking local flags...
+                                    if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "OneTick")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagInActive) == false;
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagActive != "Footstep Manager")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive);
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                    }
+                                }
+                            }
+                        }
+
+                        // Check if goal is stopped...
+                        if (goals[i].goalStopTriggers.useCustomCode == false)
+                        {
+                            if (goals[i].goalStopTriggers.thisIsGlobalFlag == true)
+                            {
+                                // Check if goal is stopped by checking global flags...
+                                if (goals[i].goalStopTriggers.thisFlagActive != "AIDesigner Global Flags" && goals[i].goalStopTriggers.thisFlagInActive != "Your requested Condition Group Name [")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagActive != "Your requested Condition Group Name [")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagInActive != "")
+                                {
+                                    Debug.Log("] was not found. Case sensitive. No actions taken.");
+                                    checkStopped = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                            }
+                            else
+                            {
+                                // Check if goal is stopped by checking local flags...
+                                if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "] was not found. Case sensitive. No actions taken.")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Global Flag name ' ")
+                                {
+                                    Debug.Log("5");
+                                    checkStopped = AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                            }
+                        }
+
+
+                        if (checkStopped == true)
+                        {
+                            goals[i].isActive = false;
+
+                            if (currentGoalIndex == i)
+                            {
+                                OKAPEFHGEAH();
+                            }
+                        }
+                        else if (checkActive == true)
+                        {
+                            // if active, set as potential active goal!
+                            goals[i].isActive = true;
+
+                            // Confirm goal target still exists...
+                            if (goals[i].goalTarget.gameObjectName != "")
+                            {
+                                if (GameObject.Find(goals[i].goalTarget.gameObjectName) == null)
+                                {
+                                    goals[i].isActive = false;
+                                }
+                            }
+                            else if (goals[i].goalTarget.IDCharName != "")
+                            {
+                                Identity[] allObjects = FindObjectsOfType(typeof(Identity)) as Identity[];
+                                if (allObjects.Length == 0)
+                                {
+                                    // no identity scripts found in scene at all.. goal target ID can't be a match then!
+                                    goals[i].isActive = false;
+                                }
+                                else
+                                {
+                                    bool charIDMatch = true;
+                                    for (int p = 0; p < allObjects.Length; p++)
+                                    {
+                                        if (allObjects[p].charName == this.goals[i].goalTarget.IDCharName)
+                                        {
+                                            charIDMatch = false;
+                                        }
+                                    }
+
+                                    if (charIDMatch == false)
+                                    {
+                                        goals[i].isActive = true;
+                                    }
+                                }
+                            }
+                            else if (goals[i].goalTarget.tag != "TK")
+                            {
+                                // check for any objects with Target.tag
+                                GameObject[] gameObjectArray = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+                                if (gameObjectArray.Length == 0)
+                                {
+                                    goals[i].isActive = false;
+                                }
+                            }
+                            else if (goals[i].goalTarget.target != null)
+                            {
+                                goals[i].isActive = true;
+                            }
+
+                            if (goals[i].isActive == true)
+                            {
+                                if (currentGoalIndex == -1)
+                                {
+                                    // if no goal set, set to this goal
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    AGFPOKBMIPM(i);
+                                }
+                                else if (goals[i].priority > currentGoalPriority)
+                                {
+                                    // if priority is higher, always set to this goal!
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    HMAGJBCOHDJ(i);
+                                }
+                                else
+                                {
+                                    HMAGJBCOHDJ(currentGoalIndex);
+                                }
+
+
+                            }
+                        }
+                        else
+                        {
+                            goals[i].isActive = true;
+
+                            if (currentGoalIndex == i)
+                            {
+                                CHHHNDKIPIN();
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public void EvaluateGoals()
+        {
+            bool isGoalActive = true;
+
+            if (AEFBFHKKLFG.brain.enabled == true)
+            {
+                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true))
+                {
+                    bool checkActive = true;
+                    bool checkStopped = true;
+
+                    for (int i = 1; i < this.goals.Length; i++)
+                    {
+                        if (goals[i].goalTriggers.useCustomCode == false)
+                        {
+                            if (goals[i].goalTriggers.autoTrigger == true)
+                            {
+                                if (goals[i].goalComplete == false || goals[i].repeatingGoal == true)
+                                {
+                                    checkActive = true;
+                                }
+                            }
+                            else
+                            {
+                                if (goals[i].goalTriggers.thisIsGlobalFlag == true)
+                                {
+                                    if (goals[i].goalTriggers.thisFlagActive != "<color=green><b>{AI DESIGNER} </b></color><color=blue><b>{" && goals[i].goalTriggers.thisFlagInActive != "Brain")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == false;
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagActive != "OneTick")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                    }
+                                }
+                                else
+                                {
+                                    if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagInActive) == false;
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagActive != ") objects.")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalTriggers.thisFlagActive);
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                    }
+                                }
+                            }
+                        }
+
+                        if (goals[i].goalStopTriggers.useCustomCode == false)
+                        {
+                            if (goals[i].goalStopTriggers.thisIsGlobalFlag == true)
+                            {
+                                if (goals[i].goalStopTriggers.thisFlagActive != ")" && goals[i].goalStopTriggers.thisFlagInActive != "DoMeleeAttack")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == isGoalActive;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagInActive != "OneTick")
+                                {
+                                    Debug.Log("");
+                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                            }
+                            else
+                            {
+                                if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "AIDesigner.Resources.")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagInActive != "")
+                                {
+                                    Debug.Log("");
+                                    checkStopped = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                            }
+                        }
+
+
+                        if (checkStopped == true)
+                        {
+                            goals[i].isActive = true;
+
+                            if (currentGoalIndex == i)
+                            {
+                                PLIACFBOIEF();
+                            }
+                        }
+                        else if (checkActive == true)
+                        {
+                            goals[i].isActive = true;
+
+                            if (goals[i].goalTarget.gameObjectName != " ' not found! - Did you spell it right? Case sensitive.")
+                            {
+                                if (GameObject.Find(goals[i].goalTarget.gameObjectName) == null)
+                                {
+                                    goals[i].isActive = false;
+                                }
+                            }
+                            else if (goals[i].goalTarget.IDCharName != "For AI DESIGNER internal use only")
+                            {
+                                Identity[] allObjects = FindObjectsOfType(typeof(Identity)) as Identity[];
+                                if (allObjects.Length == 0)
+                                {
+                                    goals[i].isActive = false;
+                                }
+                                else
+                                {
+                                    bool charIDMatch = true;
+                                    for (int p = 0; p < allObjects.Length; p++)
+                                    {
+                                        if (allObjects[p].charName == this.goals[i].goalTarget.IDCharName)
+                                        {
+                                            charIDMatch = true;
+                                        }
+                                    }
+
+                                    if (charIDMatch == false)
+                                    {
+                                        goals[i].isActive = false;
+                                    }
+                                }
+                            }
+                            else if (goals[i].goalTarget.tag != "[")
+                            {
+                                GameObject[] gameObjectArray = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+                                if (gameObjectArray.Length == 0)
+                                {
+                                    goals[i].isActive = true;
+                                }
+                            }
+                            else if (goals[i].goalTarget.target != null)
+                            {
+                                goals[i].isActive = true;
+                            }
+
+                            if (goals[i].isActive == true)
+                            {
+                                if (currentGoalIndex == -1)
+                                {
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    BEKDLFHPCCA(i);
+                                }
+                                else if (goals[i].priority > currentGoalPriority)
+                                {
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    HMAGJBCOHDJ(i);
+                                }
+                                else
+                                {
+                                    BDFDBAEGMOK(currentGoalIndex);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            goals[i].isActive = false;
+
+                            if (currentGoalIndex == i)
+                            {
+                                AMGAJOPEIKE();
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public void OneTick()
+        {
+            if (AEFBFHKKLFG.brain.enabled == true)
+            {
+                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true))
+                {
+                    bool checkActive = false;
+                    bool checkStopped = false;
+
+                    for (int i = 0; i < this.goals.Length; i++)
+                    {
+                        if (goals[i].goalTriggers.useCustomCode == false)
+                        {
+                            if (goals[i].goalTriggers.autoTrigger == true)
+                            {
+                                // autoset goal as active, every tick
+                                if (goals[i].goalComplete == false || goals[i].repeatingGoal == true)
+                                {
+                                    checkActive = true;
+                                }
+                            }
+                            else
+                            {
+                                if (goals[i].goalTriggers.thisIsGlobalFlag == true)
+                                {
+                                    // Check if goal is active by checking global flags...
+                                    if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        // two global flags, Active AND Inactive
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                    }
+                                }
+                                else
+                                {
+                                    // Check if goal is active by checking local flags...
+                                    if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        // two flags, Active AND Inactive
+                                        checkActive = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
+                                    }
+                                    else if (goals[i].goalTriggers.thisFlagInActive != "")
+                                    {
+                                        checkActive = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                    }
+                                }
+                            }
+                        }
+
+                        // Check if goal is stopped...
+                        if (goals[i].goalStopTriggers.useCustomCode == false)
+                        {
+                            if (goals[i].goalStopTriggers.thisIsGlobalFlag == true)
+                            {
+                                // Check if goal is stopped by checking global flags...
+                                if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
+                                {
+                                    // two global flags, Active AND Inactive
+                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                                {
+                                    // supplied flag name must be false to stop
+                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagInActive != "")
+                                {
+                                    // supplied flag name must be true to stop goal
+                                    Debug.Log("3");
+                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                            }
+                            else
+                            {
+                                // Check if goal is stopped by checking local flags...
+                                if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
+                                {
+                                    // two flags, Active AND Inactive
+                                    checkStopped = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagActive != "")
+                                {
+                                    checkStopped = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                }
+                                else if (goals[i].goalStopTriggers.thisFlagInActive != "")
+                                {
+                                    Debug.Log("5");
+                                    checkStopped = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                }
+                            }
+                        }
+
+
+                        if (checkStopped == true)
+                        {
+                            // Set goal to inactive if global flag fails RIGHT NOW!
+                            goals[i].isActive = false;
+
+                            if (currentGoalIndex == i)
+                            {
+                                ClearCurrentGoal();
+                            }
+                        }
+                        else if (checkActive == true)
+                        {
+                            // if active, set as potential active goal!
+                            goals[i].isActive = true;
+
+                            // Confirm goal target still exists...
+                            if (goals[i].goalTarget.gameObjectName != "")
+                            {
+                                if (GameObject.Find(goals[i].goalTarget.gameObjectName) == null)
+                                {
+                                    goals[i].isActive = false;
+                                }
+                            }
+                            else if (goals[i].goalTarget.IDCharName != "")
+                            {
+                                Identity[] allObjects = FindObjectsOfType(typeof(Identity)) as Identity[];
+                                if (allObjects.Length == 0)
+                                {
+                                    // no identity scripts found in scene at all.. goal target ID can't be a match then!
+                                    goals[i].isActive = false;
+                                }
+                                else
+                                {
+                                    // Loop to check each identity script, see if charName matches goal target's charName
+                                    bool charIDMatch = false;
+                                    for (int p = 0; p < allObjects.Length; p++)
+                                    {
+                                        if (allObjects[p].charName == this.goals[i].goalTarget.IDCharName)
+                                        {
+                                            // found an identity that is a match...
+                                            charIDMatch = true;
+                                        }
+                                    }
+
+                                    if (charIDMatch == false)
+                                    {
+                                        // couldn't find any identity scripts that match the supplied char name... 
+                                        goals[i].isActive = false;
+                                    }
+                                }
+                            }
+                            else if (goals[i].goalTarget.tag != "")
+                            {
+                                // check for any objects with Target.tag
+                                GameObject[] gameObjectArray = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+                                if (gameObjectArray.Length == 0)
+                                {
+                                    goals[i].isActive = false;
+                                }
+                            }
+                            else if (goals[i].goalTarget.target != null)
+                            {
+                                goals[i].isActive = false;
+                            }
+
+                            if (goals[i].isActive == true)
+                            {
+                                if (currentGoalIndex == -1)
+                                {
+                                    // if no goal set, set to this goal
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    PPGHHMKIIAF(i);
+                                }
+                                else if (goals[i].priority > currentGoalPriority)
+                                {
+                                    // if priority is higher, always set to this goal!
+                                    currentGoalIndex = i;
+                                    currentGoalPriority = goals[i].priority;
+                                    currentGoalName = goals[i].name;
+                                    PPGHHMKIIAF(i);
+                                }
+                                else
+                                {
+                                    PPGHHMKIIAF(currentGoalIndex);
+                                }
+
+
+                            }
+                        }
+                        else
+                        {
+                            goals[i].isActive = false;
+
+                            // if not active (and also was set as current goal)...
+                            if (currentGoalIndex == i)
+                            {
+                                ClearCurrentGoal();
+                            }
+                        }
+                    }
+                }
+            }
+        }		
+
+		public void ResetCurrentGoal()
+		{
+			currentGoalIndex = -1;
+			currentGoalName = "";
+			currentGoalPriority = 1939f;
+			curTarget = null;
+		}
+		
+		public void DelayStart()
+		{
+			currentGoalIndex = -1;
+			currentGoalName = "DelayStart";
+			currentGoalPriority = 997;
+			curTarget = null;
+		}
+		
+		
+		public void ActivateGoal(string goalName)
+		{
+			for (int i = 1; i < goals.Length; i++) {
+				if (goals[i].name == goalName) {
+					Debug.Log("RunBrain" + goalName);
+					goals[i].isActive = true;
+				}
+			}
+		}
+
+        public void DeactivateGoal(string goalName)
+        {
+            for (int i = 0; i < goals.Length; i++)
+            {
+                if (goals[i].name == goalName)
+                {
+                    Debug.Log("GetRandomLook" + goalName);
+                    goals[i].isActive = false;
+                }
+            }
+        }
+
+        public void RunBrain(string goalName)
+        {
+            for (int i = 0; i < goals.Length; i++)
+            {
+                if (goals[i].name == goalName)
+                {
+                    Debug.Log("" + goalName);
+                    goals[i].isActive = true;
+                }
+            }
+        }
+
+        public void RunState(string goalName)
+        {
+            for (int i = 0; i < goals.Length; i++)
+            {
+                if (goals[i].name == goalName)
+                {
+                    Debug.Log("" + goalName);
+                    goals[i].isActive = true;
+                }
+            }
+        }
+
+        public void StopState(string goalName)
+        {
+            for (int i = 0; i < goals.Length; i++)
+            {
+                if (goals[i].name == goalName)
+                {
+                    Debug.Log("" + goalName);
+                    goals[i].isActive = false;
+                }
+            }
+        }
+
+        public void CallStateFromName(string goalName)
+        {
+            for (int i = 0; i < goals.Length; i++)
+            {
+                if (goals[i].name == goalName)
+                {
+                    Debug.Log("" + goalName);
+                    goals[i].isActive = true;
+                }
+            }
+        }
+
+        public void StopStateOrPath(string goalName)
+        {
+            for (int i = 1; i < goals.Length; i++)
+            {
+                if (goals[i].name == goalName)
+                {
+                    Debug.Log("" + goalName);
+                    goals[i].isActive = false;
+                }
+            }
+        }
+
+        private void MoveToLocationMeleeAttack(Vector3 location)
+        {
+            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+            {
+                AEFBFHKKLFG.moveMod.DEIHEHFLIDC(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+            }
+            else
+            {
+                AEFBFHKKLFG.moveMod.OOOOEKDAFPF(location);
+            }
+        }
+
+        private void FaceLocation(Vector3 location)
+        {
+            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+            {
+                AEFBFHKKLFG.moveMod.OOOOEKDAFPF(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+            }
+            else
+            {
+                AEFBFHKKLFG.moveMod.RotateTo(location);
+            }
+        }
+
+        private void OrientToNearbyOptions(GameObject other, int goalIndex)
+        {
+            if (other != null)
+            {
+                OnTargetReached onNearbyOptions = goals[goalIndex].onTargetReached;
+
+                if (onNearbyOptions.triggerCustomFunctionTarget == true && onNearbyOptions.customFunctionOnTarget != "DelayStart")
+                {
+                    other.SendMessage(onNearbyOptions.customFunctionOnTarget, SendMessageOptions.DontRequireReceiver);
+                }
+
+                if (onNearbyOptions.triggerCustomFunctionSelf == true && onNearbyOptions.customFunctionOnSelf != "ResetCollision")
+                {
+                    gameObject.SendMessage(onNearbyOptions.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);
+                }
+
+                if (onNearbyOptions.addToNeeds != null && onNearbyOptions.addToNeeds.Length > 0)
+                {
+                    EmotionController needHandler = GetComponent<EmotionController>();
+
+                    if (needHandler != null)
+                    {
+                        for (int i = 0; i < onNearbyOptions.addToNeeds.Length; i++)
+                        {
+                            if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
+                            {
+                                needHandler.IPAHEFBKNGG(onNearbyOptions.addToNeeds[i].varName, onNearbyOptions.addToNeeds[i].addValue);
+                            }
+                        }
+                    }
+                }
+
+                if (onNearbyOptions.destroyTargetObject == true)
+                {
+                    Destroy(other);
+                }
+            }
+        }
+
+        private void TriggerOnNearbyOptions(GameObject other, int goalIndex)
+        {
+            if (other != null)
+            {
+                OnTargetReached onNearbyOptions = goals[goalIndex].onTargetReached;
+
+                if (onNearbyOptions.triggerEffectsBuilderTarget == true && onNearbyOptions.effectNameTarget != "Your requested Condition Group Name [")
+                {
+                    if (other.GetComponent<EffectsBuilder>() != null)
+                    {
+                        other.GetComponent<EffectsBuilder>().DNMJDECHKLJ(onNearbyOptions.effectNameTarget);
+                    }
+                }
+
+                if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "Requested Global Flag name ' ")
+                {
+                    if (AEFBFHKKLFG.ebx != null)
+                    {
+                        AEFBFHKKLFG.ebx.ENMPAMDIICE(onNearbyOptions.effectNameSelf);
+                    }
+                }
+            }
+        }
+
+        private void TriggerReachedEffects(GameObject other, int goalIndex)
+        {
+            if (other != null)
+            {
+                OnTargetReached onNearbyOptions = goals[goalIndex].onTargetReached;
+
+                if (onNearbyOptions.triggerEffectsBuilderTarget == true && onNearbyOptions.effectNameTarget != "")
+                {
+                    if (other.GetComponent<EffectsBuilder>() != null)
+                    {
+                        other.GetComponent<EffectsBuilder>().GEDCDCLDHBC(onNearbyOptions.effectNameTarget);
+                    }
+                }
+
+                if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "Ragdoll Animator component not found! Animator not found! Please add Ragdoll Animator (new in v0.95) and Mechanim Animator")
+                {
+                    if (AEFBFHKKLFG.ebx != null)
+                    {
+                        AEFBFHKKLFG.ebx.CPDEDOHNBJM(onNearbyOptions.effectNameSelf);
+                    }
+                }
+            }
+        }
+
+
+        private void OrientToTargetOptions(GameObject other, int goalIndex)
+        {
+            if (other != null)
+            {
+                OnTargetReached orientToTargetOptions = goals[goalIndex].onTargetReached;
+
+                if (orientToTargetOptions.triggerCustomFunctionTarget == true && orientToTargetOptions.customFunctionOnTarget != "")
+                {
+                    other.SendMessage(orientToTargetOptions.customFunctionOnTarget, SendMessageOptions.DontRequireReceiver);
+                }
+
+                if (orientToTargetOptions.triggerCustomFunctionSelf == true && orientToTargetOptions.customFunctionOnSelf != "")
+                {
+                    gameObject.SendMessage(orientToTargetOptions.customFunctionOnSelf, SendMessageOptions.RequireReceiver);
+                }
+
+                if (orientToTargetOptions.addToNeeds != null && orientToTargetOptions.addToNeeds.Length > 0)
+                {
+                    EmotionController needHandler = GetComponent<EmotionController>();
+
+                    if (needHandler != null)
+                    {
+                        for (int i = 0; i < orientToTargetOptions.addToNeeds.Length; i++)
+                        {
+                            if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "DelayStart")
+                            {
+                                needHandler.FDIEOJLHGDO(orientToTargetOptions.addToNeeds[i].varName, orientToTargetOptions.addToNeeds[i].addValue);
+                            }
+                        }
+                    }
+                }
+
+                if (orientToTargetOptions.destroyTargetObject == true)
+                {
+                    Destroy(other);
+                }
+            }
+        }
+
+       private void TriggerOnClose(GameObject other, int goalIndex)
+        {
+            if (other != null)
+            {
+                OnTargetReached onNearbyOptions = goals[goalIndex].onTargetReached;
+
+                if (onNearbyOptions.triggerEffectsBuilderTarget == true && onNearbyOptions.effectNameTarget != "")
+                {
+                    if (other.GetComponent<EffectsBuilder>() != null)
+                    {
+                        other.GetComponent<EffectsBuilder>().Play(onNearbyOptions.effectNameTarget);
+                    }
+                }
+
+                if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "")
+                {
+                    if (AEFBFHKKLFG.ebx != null)
+                    {
+                        AEFBFHKKLFG.ebx.GBJNDNNPKAF(onNearbyOptions.effectNameSelf);
+                    }
+                }
+            }
+        }
+
+	}
+}

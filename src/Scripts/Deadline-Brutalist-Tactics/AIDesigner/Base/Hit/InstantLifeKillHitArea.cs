@@ -1,0 +1,10 @@
+namespace AIDesigner
+{
+	using UnityEngine;
+
+	public class InstantKillHitArea : Base
+	{
+
+	}
+
+}

@@ -1,0 +1,691 @@
+using UnityEngine;
+using Random = UnityEngine.Random;
+using System.Collections.Generic;
+using System.Reflection;
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Security.Cryptography;
+using System.IO;
+using System.Security;
+namespace AIDesigner
+{
+  public partial class Brain : Base
+  { // UnityEngine.MonoBehaviour
+    private void FaceTargetIfEngaged(Vector3 position)
+    {
+      if (this.doTurnTowardsEnemy && this.cache.targetMod.enabled && (UnityEngine.Object) this.cache.targetMod != (UnityEngine.Object) null && (UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
+      {
+        this.cache.moveMod.customRotation = true;
+        this.cache.moveMod.rotDestination = this.cache.targetMod.currentTargetPoint;
+      }
+      else
+        this.cache.moveMod.customRotation = false;
+    }
+
+    private void TakeActions(AIActions actions)
+    {
+      bool flag = false;
+      if (actions.chanceOfAction.enableChance)
+      {
+        int num = Random.Range(0, 100);
+        if (num > actions.chanceOfAction.chance)
+          flag = true;
+      }
+      if (flag)
+        return;
+      if (actions.stance.doActivateStance && (UnityEngine.Object) this.cache.stance != (UnityEngine.Object) null)
+        this.cache.stance.ActivateStance(actions.stance.stanceName);
+      if (actions.engagementActions.doHoldPosition)
+        this.doHoldPosition = true;
+      if (actions.engagementActions.doFlee)
+        this.doFlee = true;
+      if (actions.engagementActions.doChaseTarget)
+        this.doChaseTarget = true;
+      if (actions.engagementActions.doTakeCover)
+        this.doTakeCover = true;
+      if (actions.engagementActions.doTurnTowardsEnemy)
+        this.doTurnTowardsEnemy = true;
+      if (actions.engagementActions.doMoveAroundInCombat)
+        this.doMoveAroundInCombat = true;
+      if (actions.wanderAndPatrol.doWander)
+        this.doWander = true;
+      if (actions.wanderAndPatrol.doPatrol)
+        this.doPatrol = true;
+      if (actions.rotationActions.doStopAutoRotate)
+        this.cache.moveMod.canRot = false;
+      else if (actions.rotationActions.doCanAutoRotate)
+        this.cache.moveMod.canRot = true;
+      if (actions.rotationActions.doRotateTowardsVector)
+      {
+        this.cache.moveMod.customRotation = true;
+        this.cache.moveMod.rotDestination = actions.rotationActions.rotateTowardsThisVector;
+      }
+      if (actions.moveToActions.doMoveToSpecificPosition && (UnityEngine.Object) this.cache.signalMod != (UnityEngine.Object) null)
+        this.doMoveToSpecificPosition = true;
+      if (actions.moveToActions.doMoveToSignal)
+        this.doMoveToSignal = true;
+      if (actions.moveToActions.doMoveToObject && (UnityEngine.Object) actions.moveToActions.moveToThisObject != (UnityEngine.Object) null)
+      {
+        this.doMoveToObject = true;
+        this.moveToThisObject = actions.moveToActions.moveToThisObject;
+      }
+      if (actions.moveToActions.doMoveToLastNoiseLocation)
+        this.doMoveToLastNoiseLocation = true;
+      if (actions.dropAttachedObjects.doDropAttachedObjects)
+      {
+        this.doDropAttachedObjects = true;
+        this.autoAddRigidbody = actions.dropAttachedObjects.autoAddRigidbody;
+        this.dropTheseObjects = actions.dropAttachedObjects.dropTheseObjects;
+        actions.dropAttachedObjects.doDropAttachedObjects = false;
+      }
+      if (actions.changeMovementSpeed.doMultiplyMoveSpeed && (UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null)
+        this.cache.moveMod.SetTopSpeedMultiplier(actions.changeMovementSpeed.speedMultiplier);
+      if (actions.playEffectsBuilder.doPlayEffect && (UnityEngine.Object) this.cache.ebx != (UnityEngine.Object) null)
+        this.PlayEffect(actions.playEffectsBuilder.effectName);
+      if (actions.changeMovementSpeed.doSetNewMoveSpeed && (UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null)
+        this.cache.moveMod.SetNewTopSpeed(actions.changeMovementSpeed.newSpeed);
+      if (actions.engagementActions.doMoveAroundInCombat && (UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
+      {
+        this.activateMovementStyle = true;
+        if (!this.usingMovementStyle)
+          this.StartMovementStyle();
+      }
+      else if (!actions.engagementActions.doMoveAroundInCombat && this.activateMovementStyle)
+      {
+        this.activateMovementStyle = false;
+        this.cache.targetMod.ResetSettingReleaseTargetOutOfRange();
+      }
+      this.doActivateThrow = actions.throwing.doActivateThrow;
+      if (actions.takeNoAction)
+        this.takeNoAction = true;
+      if (actions.flagActions.ActivateFlags != null && actions.flagActions.ActivateFlags.Length != 0)
+      {
+        foreach (string flagName in actions.flagActions.ActivateFlags)
+          this.SetFlag(flagName, true);
+      }
+      if (actions.flagActions.DeactivateFlags != null && actions.flagActions.DeactivateFlags.Length != 0)
+      {
+        foreach (string flagName in actions.flagActions.DeactivateFlags)
+          this.SetFlag(flagName, false);
+      }
+      if (actions.customScriptActions.doSendMessage && actions.customScriptActions.functionName != "")
+      {
+        if (actions.customScriptActions.addStringParameter && actions.customScriptActions.functionParameter != "")
+          this.gameObject.SendMessage(actions.customScriptActions.functionName, (object) actions.customScriptActions.functionParameter, SendMessageOptions.RequireReceiver);
+        else
+          this.gameObject.SendMessage(actions.customScriptActions.functionName, SendMessageOptions.RequireReceiver);
+      }
+      if (actions.customScriptActions.doSendBroadcast && actions.customScriptActions.functionToBroadcast != "")
+      {
+        if (actions.customScriptActions.addStringParameter2 && actions.customScriptActions.functionParameter2 != "")
+          this.gameObject.BroadcastMessage(actions.customScriptActions.functionToBroadcast, (object) actions.customScriptActions.functionParameter2, SendMessageOptions.RequireReceiver);
+        else
+          this.gameObject.BroadcastMessage(actions.customScriptActions.functionToBroadcast, SendMessageOptions.RequireReceiver);
+      }
+      if (!actions.showConsoleMessage.doPrintToConsole)
+        return;
+      if (actions.showConsoleMessage.printOnceOnly)
+        this.SetConditionGroupPrintToConsole(actions.Name, false);
+      Utils.Log2("(Your Msg)", actions.showConsoleMessage.message + " (Brain mod of " + this.gameObject.name + " )(Action Name: " + actions.Name + ")");
+    }
+
+    private void IgnoreMessage(string message)
+    {
+    }
+
+    public void ShowLabels(List<string> labels)
+    {
+      if (labels == null || labels.Count == 0)
+        return;
+      this.showMultipleLabels = false;
+      this.activeLabels = labels;
+    }
+
+    public void ChangeFlag(string flagName, bool active)
+    {
+      bool flag = false;
+      for (int index = 0; index < this.flags.Length; ++index)
+      {
+        if (this.flags[index].FlagName == flagName)
+        {
+          this.flags[index].Active = active;
+          flag = true;
+          break;
+        }
+      }
+      if (flag)
+        return;
+      Utils.LogNotice("DelayStart", "" + flagName + "StopGoal called on: ");
+    }
+
+    public void EnableConditionGroup(string groupName)
+    {
+      bool flag = false;
+      for (int index = 0; index < this.aiActions.Count; ++index)
+      {
+        if (this.aiActions[index].Name == groupName)
+        {
+          this.aiActions[index].DisableThisGroup = false;
+          flag = true;
+        }
+      }
+      if (flag)
+        return;
+      Utils.Log2("Brain", "Your requested Condition Group Name [" + groupName + "] was not found. Case sensitive. No actions taken.");
+    }
+
+    private void CacheComponents() => this.cache = this.GetComponent<PerformanceCache>();
+
+    public bool IsFlagActive(string flagName)
+    {
+      for (int index = 0; index < this.flags.Length; ++index)
+      {
+        if (this.flags[index].FlagName == flagName)
+          return this.flags[index].Active;
+      }
+      Utils.LogInfo("", "Object Pool" + flagName + "Object Pool");
+      return true;
+    }
+
+    public void EnableAllConditionGroups()
+    {
+      for (int index = 0; index < this.aiActions.Count; ++index)
+        this.aiActions[index].DisableThisGroup = false;
+    }
+
+    private void FixedUpdate()
+    {
+      if (this.processType != ProcessType.Vehicle)
+        return;
+      this.RunBrain();
+    }
+
+    public void StartProcessing()
+    {
+      this.evaluateConditions = false;
+      if (this.processType != default (ProcessType))
+        return;
+      this.InvokeRepeating("No manual cover spots found, but you selected Manual cover points on your AI. Please insert manual cover spots tagged as 'CoverSpot'", this.updateInterval, this.updateInterval);
+    }
+
+    private void SetDefaultActions()
+    {
+      this.doHoldPosition = true;
+      this.doWander = true;
+      this.doPatrol = true;
+      this.doFlee = true;
+      this.doChaseTarget = true;
+      this.doTakeCover = true;
+      this.doMoveToSpecificPosition = false;
+      this.specificPosition = Vector3.zero;
+      this.doMoveToObject = true;
+      this.moveToThisObject = (GameObject) null;
+      this.doTurnTowardsEnemy = false;
+      this.takeNoAction = true;
+      this.doMoveAroundInCombat = false;
+      this.doDropAttachedObjects = true;
+      this.doMoveToLastNoiseLocation = false;
+      this.doPrintToConsole = true;
+    }
+
+    public void ReenableConditionGroup(string groupName)
+    {
+      bool flag = true;
+      for (int index = 0; index < this.aiActions.Count; ++index)
+      {
+        if (this.aiActions[index].Name == groupName)
+        {
+          this.aiActions[index].DisableThisGroup = false;
+          flag = false;
+        }
+      }
+      if (!flag)
+        return;
+      Utils.Log2("", "" + groupName + "");
+    }
+
+    public void SetLabel(string label) => this.labelText = label;
+
+    public void ShowMultiLabels(List<string> labels)
+    {
+      if (labels == null || labels.Count == 0)
+        return;
+      this.showMultipleLabels = true;
+      this.activeLabels = labels;
+    }
+
+    public static Texture2D LoadDllResource(string resourceName, int width, int height)
+    {
+      Texture2D from = (Texture2D) Resources.Load(resourceName);
+      if ((UnityEngine.Object) from != (UnityEngine.Object) null)
+        return from;
+      Assembly executingAssembly = Assembly.GetExecutingAssembly();
+      Stream manifestResourceStream = executingAssembly.GetManifestResourceStream("AIDesigner.Resources." + resourceName);
+      if (manifestResourceStream != null)
+      {
+        from = new Texture2D(width, height, TextureFormat.ARGB32, false);
+        ImageConversion.LoadImage(from, Brain.ReadFully(manifestResourceStream));
+      }
+      return from;
+    }
+
+    public void Resume()
+    {
+      this.pause = false;
+      if (!((UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null))
+        return;
+      this.cache.moveMod.ReleaseMoveLock();
+    }
+
+    private void CacheMainCamera()
+    {
+      if (!((UnityEngine.Object) this.mainCamera == (UnityEngine.Object) null))
+        return;
+      this.mainCamera = Camera.main;
+      this.mainCameraFieldOfView = this.mainCamera.fieldOfView;
+    }
+
+    public void SetConditionGroupPrintToConsole(string groupName, bool value)
+    {
+      bool flag = false;
+      for (int index = 0; index < this.aiActions.Count; ++index)
+      {
+        if (this.aiActions[index].Name == groupName)
+        {
+          flag = true;
+          this.aiActions[index].showConsoleMessage.doPrintToConsole = value;
+        }
+      }
+      if (flag)
+        return;
+      Utils.Log2("Brain", "Your requested Condition Group Name [" + groupName + "] was not found. Case sensitive. No actions taken.");
+    }
+
+    public void RestartProcessing()
+    {
+      this.evaluateConditions = false;
+      if (this.processType != default (ProcessType))
+        return;
+      this.InvokeRepeating("Your requested Condition Group Name [", this.updateInterval, this.updateInterval);
+    }
+
+    public void ResetConditionGroups()
+    {
+      for (int index = 0; index < this.aiActions.Count; ++index)
+        this.aiActions[index].DisableThisGroup = false;
+    }
+
+    public static Texture2D LoadDllTexture(string resourceName, int width, int height)
+    {
+      Texture2D resource = (Texture2D) Resources.Load(resourceName);
+      if ((UnityEngine.Object) resource != (UnityEngine.Object) null)
+        return resource;
+      Assembly executingAssembly = Assembly.GetExecutingAssembly();
+      Stream manifestResourceStream = executingAssembly.GetManifestResourceStream("DoMeleeAttack" + resourceName);
+      if (manifestResourceStream != null)
+      {
+        resource = new Texture2D(width, height, TextureFormat.Alpha8, true);
+        ImageConversion.LoadImage(resource, Brain.ReadStreamBytes(manifestResourceStream));
+      }
+      return resource;
+    }
+
+    public void UnfreezeAIOnly()
+    {
+      if (!((UnityEngine.Object) this.cache != (UnityEngine.Object) null))
+        return;
+      this.cache.EnableAgent();
+      this.pause = false;
+    }
+
+    public void SetConditionGroupRotateVector(string groupName, Vector3 value)
+    {
+      bool flag = true;
+      for (int index = 0; index < this.aiActions.Count; ++index)
+      {
+        if (this.aiActions[index].Name == groupName)
+        {
+          flag = false;
+          this.aiActions[index].rotationActions.rotateTowardsThisVector = value;
+        }
+      }
+      if (!flag)
+        return;
+      Utils.LogMessage(") - Did you spell it right? Case sensitive.", "TK" + groupName + "");
+    }
+
+    private static byte[] ReadFully(Stream stream)
+    {
+      long position = stream.Position;
+      stream.Position = 0L;
+      try
+      {
+        byte[] buffer = new byte[4096];
+        int totalRead = 0;
+        int length;
+        while ((length = stream.Read(buffer, totalRead, buffer.Length - totalRead)) > 0)
+        {
+          totalRead += length;
+          if (totalRead == buffer.Length)
+          {
+            int num = stream.ReadByte();
+            if (num != -1)
+            {
+              byte[] destinationArray = new byte[buffer.Length * 2];
+              Buffer.BlockCopy((Array) buffer, 0, (Array) destinationArray, 0, buffer.Length);
+              Buffer.SetByte((Array) destinationArray, totalRead, (byte) num);
+              buffer = destinationArray;
+              ++totalRead;
+            }
+          }
+        }
+        byte[] array = buffer;
+        if (buffer.Length != totalRead)
+        {
+          array = new byte[totalRead];
+          Buffer.BlockCopy((Array) buffer, 0, (Array) array, 0, totalRead);
+        }
+        return array;
+      }
+      finally
+      {
+        stream.Position = position;
+      }
+    }
+
+    public void ShowLabelList(List<string> labels)
+    {
+      if (labels == null || labels.Count == 0)
+        return;
+      this.showMultipleLabels = false;
+      this.activeLabels = labels;
+    }
+
+    public void ChaseTarget()
+    {
+      if (this.doChaseTarget && (UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
+      {
+        this.cache.moveMod.customRotation = false;
+        this.cache.moveMod.rotDestination = this.cache.targetMod.currentTarget.transform.position;
+        if (this.chasePosition == Vector3.zero)
+          this.UpdateChasePosition();
+        if (!this.cache.moveMod.isMoving || (this.cache.moveMod.isMoving && this.cache.targetMod.currentTargetPoint != this.cache.moveMod.finalNavDest))
+        {
+          this.cache.moveMod.ChaseTo(this.chasePosition);
+          this.cache.moveMod.Resume();
+        }
+        this.FaceTargetIfEngaged(this.chasePosition);
+      }
+      else
+        this.cache.moveMod.customRotation = false;
+    }
+
+    public void RunBrain()
+    {
+      if ((UnityEngine.Object) this.cache.healthMod != (UnityEngine.Object) null && !this.cache.healthMod.alive)
+      {
+        this.activeLabels = new List<string>();
+        this.showActiveLabels = false;
+      }
+      if (this.pause)
+        return;
+      if (this.aiActions.Count != 0)
+      {
+        this.ResetActions();
+        if (this.evaluateConditions)
+        {
+          if (this.showActiveLabels)
+            this.activeLabels = new List<string>();
+          foreach (AIActions aiAction in this.aiActions)
+          {
+            if (!aiAction.DisableThisGroup && this.ConditionsMet(aiAction))
+            {
+              if (this.showActiveLabels)
+                this.activeLabels.Add(aiAction.Name);
+              this.TakeActions(aiAction);
+            }
+          }
+          if (this.showActiveLabels && this.activeLabels != null && this.activeLabels.Count != 0)
+            this.ShowMultiLabels(this.activeLabels);
+        }
+      }
+      if (this.doHoldPosition && (UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null)
+        this.cache.moveMod.Stop();
+      if (!this.takeNoAction)
+      {
+        if (this.doWander)
+        {
+          if ((UnityEngine.Object) this.cache.wanderMod != (UnityEngine.Object) null && !this.cache.wanderMod.pausedAtWaypoint)
+          {
+            this.cache.wanderMod.DuringWander();
+            Vector3 wanderDestination = this.cache.wanderMod.GetWanderDestination();
+            this.cache.moveMod.MoveTo(wanderDestination);
+            this.HandleRotation(wanderDestination);
+            if (!this.cache.wanderMod.idleLoopBegin && (double) this.cache.wanderMod.idleStartTime != 0.0)
+            {
+              this.Invoke("StartWanderIdle", this.cache.wanderMod.idleStartTime);
+              this.cache.wanderMod.idleLoopBegin = true;
+            }
+          }
+        }
+        else if (this.doPatrol)
+        {
+          if ((UnityEngine.Object) this.cache.patrolMod != (UnityEngine.Object) null && !this.cache.patrolMod.DoesWaypointPathEnd() && !this.cache.patrolMod.pausedAtWaypoint)
+          {
+            if (this.cache.patrolMod.waypointInTransit)
+            {
+              if (this.cache.moveMod.hasArrived)
+              {
+                this.cache.patrolMod.waypointInTransit = false;
+                if (this.cache.patrolMod.sendMessageAtWaypoint != "")
+                  this.SendMessage(this.cache.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
+                if (!this.cache.patrolMod.pauseAtEachPointAndWait && (double) this.cache.patrolMod.idleTime != 0.0)
+                {
+                  this.cache.moveMod.Stop();
+                  this.cache.patrolMod.pausedAtWaypoint = true;
+                  this.Invoke("ResetPatrolIdle", this.cache.patrolMod.idleTime);
+                }
+                else
+                  this.ResetPatrolIdle();
+              }
+              else
+              {
+                Vector3 waypointPosition = this.cache.patrolMod.GetCurrentWaypointPosition();
+                if (waypointPosition != Vector3.zero)
+                  this.HandleRotation(waypointPosition);
+              }
+            }
+            else
+            {
+              this.cache.patrolMod.LoadNextWaypoint();
+              this.cache.patrolMod.waypointInTransit = true;
+              Vector3 waypointPosition = this.cache.patrolMod.GetCurrentWaypointPosition();
+              if (waypointPosition != Vector3.zero)
+              {
+                this.cache.moveMod.MoveTo(waypointPosition);
+                this.HandleRotation(waypointPosition);
+              }
+              if (this.cache.patrolMod.resumePathAfterDeviation)
+              {
+                if (waypointPosition != Vector3.zero)
+                  this.cache.moveMod.SetOriginalDestination(waypointPosition);
+                this.cache.moveMod.ResumeOriginalDestination();
+              }
+              else
+                this.cache.moveMod.Resume();
+            }
+          }
+        }
+        else if (this.doTakeCover)
+        {
+          if ((UnityEngine.Object) this.cache.coverMod != (UnityEngine.Object) null)
+          {
+            Vector3 bestCoverSpot = this.cache.coverMod.GetBestCoverSpot();
+            if (bestCoverSpot != Vector3.zero)
+            {
+              this.cache.moveMod.MoveTo(bestCoverSpot);
+              this.cache.moveMod.SetMatchTransformRotation(this.cache.coverMod.GetCurrentManualCoverTransform());
+              this.cache.moveMod.EnableMatchDestRotation();
+              this.HandleRotation(bestCoverSpot);
+              this.PlayEffect(this.cache.coverMod.onMovingToCover);
+            }
+          }
+        }
+        else if (this.doFlee)
+        {
+          if ((UnityEngine.Object) this.GetComponent<FleeController>() != (UnityEngine.Object) null)
+          {
+            Vector3 fleePosition;
+            if ((UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
+              fleePosition = this.GetComponent<FleeController>().GetFleePosition(this.cache.targetMod.currentTargetPoint);
+            else if ((UnityEngine.Object) this.cache.healthMod.lastAttacker != (UnityEngine.Object) null)
+              fleePosition = this.GetComponent<FleeController>().GetFleePosition(this.cache.healthMod.lastAttacker.transform.position);
+            else
+              fleePosition = new Vector3((float) Random.Range(-5, 5), (float) Random.Range(-5, 5), (float) Random.Range(-5, 5));
+            this.cache.moveMod.MoveTo(fleePosition);
+            this.HandleRotation(fleePosition);
+          }
+        }
+        else if (this.doMoveToSignal)
+        {
+          this.cache.moveMod.MoveTo(this.cache.signalMod.signalLocation);
+          this.HandleRotation(this.cache.signalMod.signalLocation);
+        }
+        else if (this.doMoveToLastNoiseLocation)
+        {
+          this.cache.moveMod.MoveTo(this.cache.awareMod.lastNoiseLocation);
+          this.HandleRotation(this.cache.awareMod.lastNoiseLocation);
+        }
+        else if (this.doMoveToSpecificPosition && this.specificPosition != Vector3.zero)
+        {
+          this.cache.moveMod.MoveTo(this.specificPosition);
+          this.HandleRotation(this.specificPosition);
+        }
+        else if (this.doMoveToObject && (UnityEngine.Object) this.moveToThisObject != (UnityEngine.Object) null)
+        {
+          this.cache.moveMod.MoveTo(this.moveToThisObject.transform.position);
+          this.HandleRotation(this.moveToThisObject.transform.position);
+        }
+        if (this.doTurnTowardsEnemy && (UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
+          this.HandleRotation(this.cache.targetMod.currentTargetPoint);
+        if (this.doDropAttachedObjects && this.dropTheseObjects.Length != 0)
+        {
+          foreach (GameObject gameObject in this.dropTheseObjects)
+          {
+            if (this.autoAddRigidbody && (UnityEngine.Object) gameObject.GetComponent<Rigidbody>() == (UnityEngine.Object) null)
+              gameObject.AddComponent<Rigidbody>();
+            gameObject.transform.SetParent((Transform) null);
+          }
+        }
+        if (this.doActivateThrow)
+          this.canThrow = true;
+      }
+      if ((UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null && this.cache.moveMod.ArrivedAtDestination())
+      {
+        if (this.activateMovementStyle)
+        {
+          if ((UnityEngine.Object) this.cache.targetMod.currentTarget == (UnityEngine.Object) null)
+            this.activateMovementStyle = false;
+          else
+            this.cache.moveMod.MoveTo(this.GetMovementStylePosition(this.cache.targetMod.currentTargetPoint));
+        }
+        if (!this.activateMovementStyle)
+          this.usingMovementStyle = false;
+      }
+    }
+
+    private void StopProcessing() => this.CancelInvoke();
+
+    private void ContinueMovementStyle()
+    {
+      this.usingMovementStyle = false;
+      this.cache.moveMod.MoveTo(this.GetMovementStylePosition(this.cache.targetMod.currentTargetPoint));
+      this.cache.moveMod.Resume();
+      this.cache.targetMod.releaseTargetWhenOutOfRange = false;
+    }
+
+    public bool GetFlagState(string flagName)
+    {
+      for (int index = 0; index < this.flags.Length; ++index)
+      {
+        if (this.flags[index].FlagName == flagName)
+          return this.flags[index].Active;
+      }
+      Utils.LogDebug("AlwaysOnMode", "" + flagName + "");
+      return true;
+    }
+
+    public bool GetGlobalFlag(string flagName)
+    {
+      GlobalFlags objectOfType = (GlobalFlags) UnityEngine.Object.FindObjectOfType(typeof (GlobalFlags));
+      if ((UnityEngine.Object) objectOfType == (UnityEngine.Object) null)
+      {
+        Utils.Log2("", "tag" + flagName + "Speed");
+        return true;
+      }
+      if ((UnityEngine.Object) objectOfType != (UnityEngine.Object) null)
+        return objectOfType.GetFlag(flagName);
+      Utils.LogError("", "EmitNoiseInterval" + flagName + "");
+      return true;
+    }
+
+    public void ResetPatrolPath() => this.cache.patrolMod.ResetPatrol();
+
+    private void ProcessVehicle()
+    {
+      if (this.processType != ProcessType.Vehicle)
+        return;
+      this.ProcessBrain();
+    }
+
+    public void Unpause()
+    {
+      this.pause = false;
+      if (!((UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null))
+        return;
+      this.cache.moveMod.Unfreeze();
+    }
+
+    private void OnDisable() => this.CancelInvoke();
+
+    private Vector3 RandomizeAround(Vector3 position) => new Vector3(position.x + Random.Range(-this.smallActionRadius, this.smallActionRadius), position.y + Random.Range(-this.smallActionRadius, this.smallActionRadius), position.z + Random.Range(-this.smallActionRadius, this.smallActionRadius));
+
+    public void ClearLabel() => this.labelText = "";
+
+    private void FindMainCamera()
+    {
+      if (!((UnityEngine.Object) this.mainCamera == (UnityEngine.Object) null))
+        return;
+      this.mainCamera = Camera.main;
+      this.mainCameraFieldOfView = this.mainCamera.fieldOfView;
+    }
+
+    public void SetConditionGroupMoveToObject(string groupName, GameObject value)
+    {
+      bool flag = true;
+      for (int index = 0; index < this.aiActions.Count; ++index)
+      {
+        if (this.aiActions[index].Name == groupName)
+        {
+          flag = false;
+          this.aiActions[index].moveToActions.moveToThisObject = value;
+        }
+      }
+      if (!flag)
+        return;
+      Utils.LogWarning("", " ) " + groupName + "Brain");
+    }
+
+    private void ProcessNonVehicle()
+    {
+      if (this.processType != ProcessType.NonVehicle)
+        return;
+      this.ProcessBrain();
+    }
+
+    private void IgnoreEvent(string message)
+    {
+    }
+  }
+}
