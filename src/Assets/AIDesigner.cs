@@ -12,7 +12,9 @@ namespace AIDesigner
 	{
 		DoNotCheck,
 		NoiseDetected,
-		NoiseNotDetected
+		NoiseNotDetected,
+		NoNoise = NoiseNotDetected,
+		NoNoiseDetected = NoiseNotDetected
 	}
 	public enum DropDownBool
 	{
@@ -31,7 +33,8 @@ namespace AIDesigner
 		MeleeRange,
 		ShootRange,
 		Both,
-		None
+		None,
+		RangedOnly = ShootRange
 	}
 	public enum TargetStrategy
 	{
@@ -64,7 +67,8 @@ namespace AIDesigner
 	}
 	public enum MotorType
 	{
-		Standard
+		Standard,
+		ForwardOnly
 	}
 	public enum ProcessType
 	{

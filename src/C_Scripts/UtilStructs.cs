@@ -4,21 +4,6 @@ using System;
 
 namespace AIDesigner
 {
-   public enum TargetRangeMode
-   {
-        DoNotCheck,
-        MeleeOnly,
-        RangedOnly,
-        MeleeAndRanged,
-   } ;
-
-   public enum CheckNoise 
-   {
-      DoNotCheck,
-      CheckNoiceLocation,
-      CheckHostileNoiceLocation,
-      CheckFriendlyNoiceLocation,
-   }; 
    
 
    [System.Serializable]   
