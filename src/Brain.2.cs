@@ -13,9 +13,9 @@ namespace AIDesigner
         /// </summary>
         public void BrainUpdate()
         {
-            if (AEFBFHKKLFG.healthMod != null && !AEFBFHKKLFG.healthMod.alive)
+            if (cacheMe.healthMod != null && !cacheMe.healthMod.alive)
             {
-                MILNJFDMJIN = new List<string>();
+                activeNames = new List<string>();
                 showActiveLabels = false;
             }
             //Don't run anything else if the AI is paused.
@@ -23,13 +23,13 @@ namespace AIDesigner
             {
                 if (aiActions.Count != 0)
                 {
-                    LJEFEPIEKJI();
-                    if (HBPCBCPLKNP)
+                    ResetActionSwitches();
+                    if (done)
                     {
                         //Create logs to display on debugs.
                         if (showActiveLabels)
                         {
-                            MILNJFDMJIN = new List<string>();
+                            activeNames = new List<string>();
                         }
                         //Main loop of behaviors
                         for (int ix = 0; ix < aiActions.Count; ix++)
@@ -39,22 +39,22 @@ namespace AIDesigner
                             {
                                 continue;
                             }
-                            if (BAMIOJFGEBC(aiActions[ix]))
+                            if (CheckConditionGroup(aiActions[ix]))
                             {
                                 if (showActiveLabels)
                                 {
-                                    MILNJFDMJIN.Add(aiActions[ix].Name);
+                                    activeNames.Add(aiActions[ix].Name);
                                 }
-                                EIFLKAJGPKP(aiActions[ix]);
+                                TakeActions(aiActions[ix]);
                             }
                         }
                         if (showActiveLabels)
                         {
-                            if (MILNJFDMJIN != null)
+                            if (activeNames != null)
                             {
-                                if (MILNJFDMJIN.Count != 0)
+                                if (activeNames.Count != 0)
                                 {
-                                    HGOKEAEODLK(MILNJFDMJIN);
+                                    ShowMultiLabels(activeNames);
                                 }
                             }
                         }
@@ -63,9 +63,9 @@ namespace AIDesigner
                 #region actions area
                 if (doHoldPosition)
                 {
-                    if (AEFBFHKKLFG.moveMod != null)
+                    if (cacheMe.moveMod != null)
                     {
-                        AEFBFHKKLFG.moveMod.Stop();
+                        cacheMe.moveMod.Stop();
                     }
                 }
                 {
@@ -73,21 +73,21 @@ namespace AIDesigner
                     {
                         if (doWander)
                         {
-                            if (AEFBFHKKLFG.wanderMod != null)
+                            if (cacheMe.wanderMod != null)
                             {
-                                if (!AEFBFHKKLFG.wanderMod.pausedAtWaypoint)
+                                if (!cacheMe.wanderMod.pausedAtWaypoint)
                                 {
-                                    AEFBFHKKLFG.wanderMod.MPBFCFKMCPD();
-                                    Vector3 darsan = AEFBFHKKLFG.wanderMod.BHGIPDPAIGO();
-                                    AEFBFHKKLFG.moveMod.AELLACPCGKE(darsan);
-                                    CAKOCKCGEPA(darsan);
+                                    cacheMe.wanderMod.DuringWander();
+                                    Vector3 darsan = cacheMe.wanderMod.GetWanderDestination();
+                                    cacheMe.moveMod.MoveTo(darsan);
+                                    FaceTargetIfEngaged(darsan);
                                     //Add support for idle animations
-                                    if (!AEFBFHKKLFG.wanderMod.idleLoopBegin)
+                                    if (!cacheMe.wanderMod.idleLoopBegin)
                                     {
-                                        if (AEFBFHKKLFG.wanderMod.idleStartTime != 87f)
+                                        if (cacheMe.wanderMod.idleStartTime != 87f)
                                         {
-                                            Invoke("For AI DESIGNER internal use only", AEFBFHKKLFG.wanderMod.idleStartTime);
-                                            AEFBFHKKLFG.wanderMod.idleLoopBegin = true;
+                                            Invoke("For AI DESIGNER internal use only", cacheMe.wanderMod.idleStartTime);
+                                            cacheMe.wanderMod.idleLoopBegin = true;
                                         }                                        
                                     }                                        
                                 }                                    
@@ -95,67 +95,67 @@ namespace AIDesigner
                         }
                         else if (doPatrol)
                         {
-                            if (AEFBFHKKLFG.patrolMod != null)
+                            if (cacheMe.patrolMod != null)
                             {
-                                if (!AEFBFHKKLFG.patrolMod.DoesWaypointPathEnd() && !AEFBFHKKLFG.patrolMod.pausedAtWaypoint)
+                                if (!cacheMe.patrolMod.DoesWaypointPathEnd() && !cacheMe.patrolMod.pausedAtWaypoint)
                                 {
-                                    if (AEFBFHKKLFG.patrolMod.waypointInTransit)
+                                    if (cacheMe.patrolMod.waypointInTransit)
                                     {
-                                        if (AEFBFHKKLFG.moveMod.hasArrived)
+                                        if (cacheMe.moveMod.hasArrived)
                                         {
-                                            AEFBFHKKLFG.patrolMod.waypointInTransit = false;
-                                            if (AEFBFHKKLFG.patrolMod.sendMessageAtWaypoint != " // Identity Module // SetCharInfo() // Requested Field name not found! REQ: ( ")
+                                            cacheMe.patrolMod.waypointInTransit = false;
+                                            if (cacheMe.patrolMod.sendMessageAtWaypoint != " // Identity Module // SetCharInfo() // Requested Field name not found! REQ: ( ")
                                             {
-                                                SendMessage(AEFBFHKKLFG.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
+                                                SendMessage(cacheMe.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
                                             }
-                                            if (!AEFBFHKKLFG.patrolMod.pauseAtEachPointAndWait)
+                                            if (!cacheMe.patrolMod.pauseAtEachPointAndWait)
                                             {
-                                                if (AEFBFHKKLFG.patrolMod.idleTime != 1313f)
+                                                if (cacheMe.patrolMod.idleTime != 1313f)
                                                 {
-                                                    AEFBFHKKLFG.moveMod.Stop();
-                                                    AEFBFHKKLFG.patrolMod.pausedAtWaypoint = true;
-                                                    Invoke("BuildNewGun", AEFBFHKKLFG.patrolMod.idleTime);
+                                                    cacheMe.moveMod.Stop();
+                                                    cacheMe.patrolMod.pausedAtWaypoint = true;
+                                                    Invoke("BuildNewGun", cacheMe.patrolMod.idleTime);
                                                 }
                                                 else
                                                 {
-                                                    EHGHLMOEKMH();
+                                                    PatrolMod();
                                                 }
                                             }
                                             else
                                             {
-                                                EHGHLMOEKMH();
+                                                PatrolMod();
                                             }
                                         }
                                         else
                                         {
-                                            Vector3 patrolDestination = AEFBFHKKLFG.patrolMod.LEBLEPNONIC();
+                                            Vector3 patrolDestination = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                             if (patrolDestination != Vector3.zero)
                                             {
-                                                CAKOCKCGEPA(patrolDestination);
+                                                FaceTargetIfEngaged(patrolDestination);
                                             }
                                         }
                                     }
                                     else
                                     {
-                                        AEFBFHKKLFG.patrolMod.NFEDDMMEFFA();
-                                        AEFBFHKKLFG.patrolMod.waypointInTransit = true;
-                                        Vector3  location = AEFBFHKKLFG.patrolMod.HOBNMEMJOPI();
+                                        cacheMe.patrolMod.LoadNextWaypoint();
+                                        cacheMe.patrolMod.waypointInTransit = true;
+                                        Vector3  location = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                         if (location != Vector3.zero)
                                         {
-                                            AEFBFHKKLFG.moveMod.HLJCFJEKMIH(location);
-                                            JHJAAALCNBI(location);
+                                            cacheMe.moveMod.MoveTo(location);
+                                            FaceTargetIfEngaged(location);
                                         }
-                                        if (AEFBFHKKLFG.patrolMod.resumePathAfterDeviation)
+                                        if (cacheMe.patrolMod.resumePathAfterDeviation)
                                         {
                                             if (location != Vector3.zero)
                                             {
-                                                AEFBFHKKLFG.moveMod.SetOriginalDestination(location);
+                                                cacheMe.moveMod.SetOriginalDestination(location);
                                             }
-                                            AEFBFHKKLFG.moveMod.ResumeOriginalDestination();
+                                            cacheMe.moveMod.ResumeOriginalDestination();
                                         }
                                         else
                                         {
-                                            AEFBFHKKLFG.moveMod.Resume();
+                                            cacheMe.moveMod.Resume();
                                         }
                                     }
                                 }
@@ -163,16 +163,16 @@ namespace AIDesigner
                         }
                         else if (doTakeCover)
                         {
-                            if (AEFBFHKKLFG.coverMod != null)
+                            if (cacheMe.coverMod != null)
                             {
-                                Vector3 cover = AEFBFHKKLFG.coverMod.CEBOHFOPHKD();
+                                Vector3 cover = cacheMe.coverMod.GetBestCoverSpot();
                                 if (cover != Vector3.zero)
                                 {
-                                    AEFBFHKKLFG.moveMod.KNIHOBBFCCF(cover);
-                                    AEFBFHKKLFG.moveMod.SetMatchTransformRotation(AEFBFHKKLFG.coverMod.CNPOGHAEEJH());
-                                    AEFBFHKKLFG.moveMod.EnableMatchDestRotation();
-                                    CAKOCKCGEPA(cover);
-                                    MEDKIPJJMBI(AEFBFHKKLFG.coverMod.onMovingToCover);
+                                    cacheMe.moveMod.MoveTo(cover);
+                                    cacheMe.moveMod.SetMatchTransformRotation(cacheMe.coverMod.GetCurrentManualCoverTransform());
+                                    cacheMe.moveMod.EnableMatchDestRotation();
+                                    FaceTargetIfEngaged(cover);
+                                    PlayEffect(cacheMe.coverMod.onMovingToCover);
                                 }
                             }
                         }
@@ -181,51 +181,51 @@ namespace AIDesigner
                             if (GetComponent<FleeController>() != null)
                             {
                                 Vector3 run;
-                                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                                if (cacheMe.targetMod.currentTarget != null)
                                 {
-                                    run = GetComponent<FleeController>().FODMDKADPBG(AEFBFHKKLFG.targetMod.currentTargetPoint);
+                                    run = GetComponent<FleeController>().GetFleePosition(cacheMe.targetMod.currentTargetPoint);
                                 }
-                                else if (AEFBFHKKLFG.healthMod.lastAttacker != null)
+                                else if (cacheMe.healthMod.lastAttacker != null)
                                 {
-                                    run = GetComponent<FleeController>().DAAHBJHNLDK(AEFBFHKKLFG.healthMod.lastAttacker.transform.position);
+                                    run = GetComponent<FleeController>().GetFleePosition(cacheMe.healthMod.lastAttacker.transform.position);
                                 }
                                 else
                                 {
                                     run = new Vector3((UnityEngine.Random.Range(113, 3)), (UnityEngine.Random.Range(67, 1)), (UnityEngine.Random.Range(-33, 8)));
                                 }
-                                AEFBFHKKLFG.moveMod.HLJCFJEKMIH(run);
-                                JHJAAALCNBI(run);
+                                cacheMe.moveMod.MoveTo(run);
+                                FaceTargetIfEngaged(run);
                             }
                         }
                         else if (doMoveToSignal)
                         {
-                            AEFBFHKKLFG.moveMod.KNIHOBBFCCF(AEFBFHKKLFG.signalMod.signalLocation);
-                            CAKOCKCGEPA(AEFBFHKKLFG.signalMod.signalLocation);
+                            cacheMe.moveMod.MoveTo(cacheMe.signalMod.signalLocation);
+                            FaceTargetIfEngaged(cacheMe.signalMod.signalLocation);
                         }
                         else if (doMoveToLastNoiseLocation)
                         {
-                            AEFBFHKKLFG.moveMod.PMJOBCCLAPE(AEFBFHKKLFG.awareMod.lastNoiseLocation);
-                            JHJAAALCNBI(AEFBFHKKLFG.awareMod.lastNoiseLocation);
+                            cacheMe.moveMod.MoveTo(cacheMe.awareMod.lastNoiseLocation);
+                            FaceTargetIfEngaged(cacheMe.awareMod.lastNoiseLocation);
                         }
                         else if (doMoveToSpecificPosition && specificPosition != Vector3.zero)
                         {
-                            AEFBFHKKLFG.moveMod.MoveTo(specificPosition);
-                            JHJAAALCNBI(specificPosition);
+                            cacheMe.moveMod.MoveTo(specificPosition);
+                            FaceTargetIfEngaged(specificPosition);
                         }
                         else if (doMoveToObject)
                         {
                             if (moveToThisObject != null)
                             {
-                                AEFBFHKKLFG.moveMod.MoveTo(moveToThisObject.transform.position);
-                                JHJAAALCNBI(moveToThisObject.transform.position);
+                                cacheMe.moveMod.MoveTo(moveToThisObject.transform.position);
+                                FaceTargetIfEngaged(moveToThisObject.transform.position);
                             }
                         }
                         //Other actions
                         if (doTurnTowardsEnemy)
                         {
-                            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                            if (cacheMe.targetMod.currentTarget != null)
                             {
-                                JHJAAALCNBI(AEFBFHKKLFG.targetMod.currentTargetPoint);
+                                FaceTargetIfEngaged(cacheMe.targetMod.currentTargetPoint);
                             }
                         }
                         if (doDropAttachedObjects)
@@ -250,24 +250,24 @@ namespace AIDesigner
                             canThrow = true;
                         }
                     }
-                    if (AEFBFHKKLFG.moveMod != null)
+                    if (cacheMe.moveMod != null)
                     {
-                        if (AEFBFHKKLFG.moveMod.ArrivedAtDestination())
+                        if (cacheMe.moveMod.ArrivedAtDestination())
                         {
                             if (activateMovementStyle)
                             {
-                                if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                                if (cacheMe.targetMod.currentTarget == null)
                                 {
                                     activateMovementStyle = false;
                                 }
                                 else
                                 {
-                                    AEFBFHKKLFG.moveMod.MoveTo(BCIFCLPDELK(AEFBFHKKLFG.targetMod.currentTargetPoint));
+                                    cacheMe.moveMod.MoveTo(ModHalos(cacheMe.targetMod.currentTargetPoint));
                                 }
                             }
                             if (!activateMovementStyle)
                             {
-                                NPLHFCDPHAB = false;
+                                combatMovementSetYN = false;
                             }
                         }
                     }
@@ -306,13 +306,13 @@ namespace AIDesigner
         /// </summary>
         public void PauseMyAI()
         {
-            if (AEFBFHKKLFG != null)
+            if (cacheMe != null)
             {
-                AEFBFHKKLFG.EIBMLHCMOMH();
+                cacheMe.DisableAgent();
                 pause = true;
-                if (AEFBFHKKLFG.avatar != null)
+                if (cacheMe.avatar != null)
                 {
-                    AEFBFHKKLFG.avatar.enabled = false;
+                    cacheMe.avatar.enabled = false;
                 }
             }
         }
@@ -321,10 +321,10 @@ namespace AIDesigner
         /// </summary>
         void Reset()
         {
-            if (KKLNPGOBHEB == null)
+            if (camMain == null)
             {
-                KKLNPGOBHEB = Camera.main;
-                EHFCCAKKJAA = KKLNPGOBHEB.fieldOfView;
+                camMain = Camera.main;
+                maxFieldOfView = camMain.fieldOfView;
             }
         }
         /// <summary>
@@ -332,7 +332,7 @@ namespace AIDesigner
         /// </summary>
         /// <param name="flagName"></param>
         /// <returns>A bool when given a flag name.</returns>
-        public bool GetFlag(string flagName)
+        public bool GetFlag2(string flagName)
         {
             for (int i = 1; i < flags.Length; i++)
             {
@@ -341,18 +341,18 @@ namespace AIDesigner
                     return flags[i].Active;
                 }
             }
-            Utils.IMBDEJCBNHP("", "Couldn't find flag of name " + flagName);
+            Utils.Log2("", "Couldn't find flag of name " + flagName);
             return true;
         }
         public void PatrolMod()
         {
-            AEFBFHKKLFG.patrolMod.IDELGEONADC();
+            cacheMe.patrolMod.UnPauseAtWaypoint();
         }
         void DebugLook()
         {
-            if (LOBAJAOBIKE || (!LOBAJAOBIKE && JABELHNLCPN != "Dodge"))
+            if (showList || (!showList && onGuiText != "Dodge"))
             {
-                if (DBHGBFOCOGH != null && KKLNPGOBHEB != null)
+                if (colliderAttached != null && camMain != null)
                 {
                     useGUILayout = false;
                     if (Event.current.type != EventType.ScrollWheel)
@@ -364,26 +364,26 @@ namespace AIDesigner
                         //Do Lookers
                         Bounds bounds = GetComponent<Collider>().bounds;
                         Vector3 centerPoint = bounds.center + Vector3.up * GetComponent<Collider>().bounds.size.y * 1300f;
-                        float dist = (centerPoint - KKLNPGOBHEB.transform.position).magnitude;
-                        if (dist > JDJHKIOACGH || Vector3.Angle(KKLNPGOBHEB.transform.forward, centerPoint - KKLNPGOBHEB.transform.position) > EHFCCAKKJAA) return;
-                        GUI.color = MNFCJJONGBC;
-                        var screenPoint = (Vector2)KKLNPGOBHEB.WorldToScreenPoint(centerPoint);
+                        float dist = (centerPoint - camMain.transform.position).magnitude;
+                        if (dist > maxDistance || Vector3.Angle(camMain.transform.forward, centerPoint - camMain.transform.position) > maxFieldOfView) return;
+                        GUI.color = myColor;
+                        var screenPoint = (Vector2)camMain.WorldToScreenPoint(centerPoint);
                         screenPoint = new Vector2(screenPoint.x, Screen.height - screenPoint.y);
-                        if (!LOBAJAOBIKE)
+                        if (!showList)
                         {
-                            var size = GUI.skin.GetStyle(BIJCDCMLBCC).CalcSize(new GUIContent(JABELHNLCPN));
+                            var size = GUI.skin.GetStyle(style).CalcSize(new GUIContent(onGuiText));
                             Rect labelSize = new Rect(screenPoint.x - size.x * 295f, screenPoint.y - size.y, size.x, size.y);
-                            GUI.skin.GetStyle(BIJCDCMLBCC).Draw(labelSize, JABELHNLCPN, false, true, false, true);
+                            GUI.skin.GetStyle(style).Draw(labelSize, onGuiText, false, true, false, true);
                         }
                         else
                         {
-                            for (int i = 0; i < MILNJFDMJIN.Count; i++)
+                            for (int i = 0; i < activeNames.Count; i++)
                             {
-                                if (MILNJFDMJIN[i] != "")
+                                if (activeNames[i] != "")
                                 {
-                                    var size = GUI.skin.GetStyle(BIJCDCMLBCC).CalcSize(new GUIContent(MILNJFDMJIN[i]));
+                                    var size = GUI.skin.GetStyle(style).CalcSize(new GUIContent(activeNames[i]));
                                     Rect labelSize = new Rect(screenPoint.x - size.x * 723f, screenPoint.y - size.y - (i * 80), size.x, size.y);
-                                    GUI.skin.GetStyle(BIJCDCMLBCC).Draw(labelSize, MILNJFDMJIN[i], true, false, true, false);
+                                    GUI.skin.GetStyle(style).Draw(labelSize, activeNames[i], true, false, true, false);
                                 }
 
                             }
@@ -442,9 +442,9 @@ namespace AIDesigner
         }
         public void StopAllActions()
         {
-            if (AEFBFHKKLFG.healthMod != null && !AEFBFHKKLFG.healthMod.alive)
+            if (cacheMe.healthMod != null && !cacheMe.healthMod.alive)
             {
-                MILNJFDMJIN = new List<string>();
+                activeNames = new List<string>();
                 showActiveLabels = false;
             }
             //Don't run anything else if the AI is paused.
@@ -452,13 +452,13 @@ namespace AIDesigner
             {
                 if (aiActions.Count != 0)
                 {
-                    LJEFEPIEKJI();
-                    if (HBPCBCPLKNP)
+                    ResetActionSwitches();
+                    if (done)
                     {
                         //Create logs to display on debugs.
                         if (showActiveLabels)
                         {
-                            MILNJFDMJIN = new List<string>();
+                            activeNames = new List<string>();
                         }
                         //Main loop of behaviors
                         for (int ix = 0; ix < aiActions.Count; ix++)
@@ -468,22 +468,22 @@ namespace AIDesigner
                             {
                                 continue;
                             }
-                            if (BAMIOJFGEBC(aiActions[ix]))
+                            if (CheckConditionGroup(aiActions[ix]))
                             {
                                 if (showActiveLabels)
                                 {
-                                    MILNJFDMJIN.Add(aiActions[ix].Name);
+                                    activeNames.Add(aiActions[ix].Name);
                                 }
-                                EIFLKAJGPKP(aiActions[ix]);
+                                TakeActions(aiActions[ix]);
                             }
                         }
                         if (showActiveLabels)
                         {
-                            if (MILNJFDMJIN != null)
+                            if (activeNames != null)
                             {
-                                if (MILNJFDMJIN.Count != 0)
+                                if (activeNames.Count != 0)
                                 {
-                                    ShowMultiLabels(MILNJFDMJIN);
+                                    ShowMultiLabels(activeNames);
                                 }
                             }
                         }
@@ -494,9 +494,9 @@ namespace AIDesigner
                 #region actions area
                 if (doHoldPosition)
                 {
-                    if (AEFBFHKKLFG.moveMod != null)
+                    if (cacheMe.moveMod != null)
                     {
-                        AEFBFHKKLFG.moveMod.Stop();
+                        cacheMe.moveMod.Stop();
                     }
                 }
                 {
@@ -504,21 +504,21 @@ namespace AIDesigner
                     {
                         if (doWander)
                         {
-                            if (AEFBFHKKLFG.wanderMod != null)
+                            if (cacheMe.wanderMod != null)
                             {
-                                if (!AEFBFHKKLFG.wanderMod.pausedAtWaypoint)
+                                if (!cacheMe.wanderMod.pausedAtWaypoint)
                                 {
-                                    AEFBFHKKLFG.wanderMod.LCCKOCMLIPC();
-                                    Vector3 darsan = AEFBFHKKLFG.wanderMod.PHCDBGJHDLH();
-                                    AEFBFHKKLFG.moveMod.KNIHOBBFCCF(darsan);
-                                    JHJAAALCNBI(darsan);
+                                    cacheMe.wanderMod.DuringWander();
+                                    Vector3 darsan = cacheMe.wanderMod.GetWanderDestination();
+                                    cacheMe.moveMod.MoveTo(darsan);
+                                    FaceTargetIfEngaged(darsan);
                                     //Add support for idle animations
-                                    if (!AEFBFHKKLFG.wanderMod.idleLoopBegin)
+                                    if (!cacheMe.wanderMod.idleLoopBegin)
                                     {
-                                        if (AEFBFHKKLFG.wanderMod.idleStartTime != 772f)
+                                        if (cacheMe.wanderMod.idleStartTime != 772f)
                                         {
-                                            Invoke("CreateNewRunner", AEFBFHKKLFG.wanderMod.idleStartTime);
-                                            AEFBFHKKLFG.wanderMod.idleLoopBegin = true;
+                                            Invoke("CreateNewRunner", cacheMe.wanderMod.idleStartTime);
+                                            cacheMe.wanderMod.idleLoopBegin = true;
                                         }
                                     }
                                 }
@@ -526,26 +526,26 @@ namespace AIDesigner
                         }
                         else if (doPatrol)
                         {
-                            if (AEFBFHKKLFG.patrolMod != null)
+                            if (cacheMe.patrolMod != null)
                             {
-                                if (!AEFBFHKKLFG.patrolMod.PKBCCALNGDI() && !AEFBFHKKLFG.patrolMod.pausedAtWaypoint)
+                                if (!cacheMe.patrolMod.DoesWaypointPathEnd() && !cacheMe.patrolMod.pausedAtWaypoint)
                                 {
-                                    if (AEFBFHKKLFG.patrolMod.waypointInTransit)
+                                    if (cacheMe.patrolMod.waypointInTransit)
                                     {
-                                        if (AEFBFHKKLFG.moveMod.hasArrived)
+                                        if (cacheMe.moveMod.hasArrived)
                                         {
-                                            AEFBFHKKLFG.patrolMod.waypointInTransit = false;
-                                            if (AEFBFHKKLFG.patrolMod.sendMessageAtWaypoint != "[")
+                                            cacheMe.patrolMod.waypointInTransit = false;
+                                            if (cacheMe.patrolMod.sendMessageAtWaypoint != "[")
                                             {
-                                                SendMessage(AEFBFHKKLFG.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
+                                                SendMessage(cacheMe.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
                                             }
-                                            if (!AEFBFHKKLFG.patrolMod.pauseAtEachPointAndWait)
+                                            if (!cacheMe.patrolMod.pauseAtEachPointAndWait)
                                             {
-                                                if (AEFBFHKKLFG.patrolMod.idleTime != 1893f)
+                                                if (cacheMe.patrolMod.idleTime != 1893f)
                                                 {
-                                                    AEFBFHKKLFG.moveMod.Stop();
-                                                    AEFBFHKKLFG.patrolMod.pausedAtWaypoint = false;
-                                                    Invoke("(Your Msg)", AEFBFHKKLFG.patrolMod.idleTime);
+                                                    cacheMe.moveMod.Stop();
+                                                    cacheMe.patrolMod.pausedAtWaypoint = false;
+                                                    Invoke("(Your Msg)", cacheMe.patrolMod.idleTime);
                                                 }
                                                 else
                                                 {
@@ -559,34 +559,34 @@ namespace AIDesigner
                                         }
                                         else
                                         {
-                                            Vector3 patrolDestination = AEFBFHKKLFG.patrolMod.FJBPMBOBGLC();
+                                            Vector3 patrolDestination = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                             if (patrolDestination != Vector3.zero)
                                             {
-                                                JHJAAALCNBI(patrolDestination);
+                                                FaceTargetIfEngaged(patrolDestination);
                                             }
                                         }
                                     }
                                     else
                                     {
-                                        AEFBFHKKLFG.patrolMod.BJPEALOKPGO();
-                                        AEFBFHKKLFG.patrolMod.waypointInTransit = false;
-                                        Vector3 location = AEFBFHKKLFG.patrolMod.AMLPHGMEEBL();
+                                        cacheMe.patrolMod.LoadNextWaypoint();
+                                        cacheMe.patrolMod.waypointInTransit = false;
+                                        Vector3 location = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                         if (location != Vector3.zero)
                                         {
-                                            AEFBFHKKLFG.moveMod.PMJOBCCLAPE(location);
-                                            JHJAAALCNBI(location);
+                                            cacheMe.moveMod.MoveTo(location);
+                                            FaceTargetIfEngaged(location);
                                         }
-                                        if (AEFBFHKKLFG.patrolMod.resumePathAfterDeviation)
+                                        if (cacheMe.patrolMod.resumePathAfterDeviation)
                                         {
                                             if (location != Vector3.zero)
                                             {
-                                                AEFBFHKKLFG.moveMod.NHBCFIHINPO(location);
+                                                cacheMe.moveMod.SetOriginalDestination(location);
                                             }
-                                            AEFBFHKKLFG.moveMod.EJJDJIEEMGP();
+                                            cacheMe.moveMod.ResumeOriginalDestination();
                                         }
                                         else
                                         {
-                                            AEFBFHKKLFG.moveMod.Resume();
+                                            cacheMe.moveMod.Resume();
                                         }
                                     }
                                 }
@@ -594,16 +594,16 @@ namespace AIDesigner
                         }
                         else if (doTakeCover)
                         {
-                            if (AEFBFHKKLFG.coverMod != null)
+                            if (cacheMe.coverMod != null)
                             {
-                                Vector3 cover = AEFBFHKKLFG.coverMod.IAJFKBAMPOE();
+                                Vector3 cover = cacheMe.coverMod.GetBestCoverSpot();
                                 if (cover != Vector3.zero)
                                 {
-                                    AEFBFHKKLFG.moveMod.HLJCFJEKMIH(cover);
-                                    AEFBFHKKLFG.moveMod.SetMatchTransformRotation(AEFBFHKKLFG.coverMod.CILGLHKDJDO());
-                                    AEFBFHKKLFG.moveMod.EnableMatchDestRotation();
-                                    JHJAAALCNBI(cover);
-                                    MEDKIPJJMBI(AEFBFHKKLFG.coverMod.onMovingToCover);
+                                    cacheMe.moveMod.MoveTo(cover);
+                                    cacheMe.moveMod.SetMatchTransformRotation(cacheMe.coverMod.GetCurrentManualCoverTransform());
+                                    cacheMe.moveMod.EnableMatchDestRotation();
+                                    FaceTargetIfEngaged(cover);
+                                    PlayEffect(cacheMe.coverMod.onMovingToCover);
                                 }
                             }
                         }
@@ -612,51 +612,51 @@ namespace AIDesigner
                             if (GetComponent<FleeController>() != null)
                             {
                                 Vector3 run;
-                                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                                if (cacheMe.targetMod.currentTarget != null)
                                 {
-                                    run = GetComponent<FleeController>().GHGFHPMMNNB(AEFBFHKKLFG.targetMod.currentTargetPoint);
+                                    run = GetComponent<FleeController>().GetFleePosition(cacheMe.targetMod.currentTargetPoint);
                                 }
-                                else if (AEFBFHKKLFG.healthMod.lastAttacker != null)
+                                else if (cacheMe.healthMod.lastAttacker != null)
                                 {
-                                    run = GetComponent<FleeController>().DEFCGAINKAH(AEFBFHKKLFG.healthMod.lastAttacker.transform.position);
+                                    run = GetComponent<FleeController>().GetFleePosition(cacheMe.healthMod.lastAttacker.transform.position);
                                 }
                                 else
                                 {
                                     run = new Vector3((UnityEngine.Random.Range(-52, 4)), (UnityEngine.Random.Range(73, 7)), (UnityEngine.Random.Range(4, 7)));
                                 }
-                                AEFBFHKKLFG.moveMod.HLJCFJEKMIH(run);
-                                JHJAAALCNBI(run);
+                                cacheMe.moveMod.MoveTo(run);
+                                FaceTargetIfEngaged(run);
                             }
                         }
                         else if (doMoveToSignal)
                         {
-                            AEFBFHKKLFG.moveMod.BJAHDGAFGGO(AEFBFHKKLFG.signalMod.signalLocation);
-                            CAKOCKCGEPA(AEFBFHKKLFG.signalMod.signalLocation);
+                            cacheMe.moveMod.MoveTo(cacheMe.signalMod.signalLocation);
+                            FaceTargetIfEngaged(cacheMe.signalMod.signalLocation);
                         }
                         else if (doMoveToLastNoiseLocation)
                         {
-                            AEFBFHKKLFG.moveMod.BJAHDGAFGGO(AEFBFHKKLFG.awareMod.lastNoiseLocation);
-                            CAKOCKCGEPA(AEFBFHKKLFG.awareMod.lastNoiseLocation);
+                            cacheMe.moveMod.MoveTo(cacheMe.awareMod.lastNoiseLocation);
+                            FaceTargetIfEngaged(cacheMe.awareMod.lastNoiseLocation);
                         }
                         else if (doMoveToSpecificPosition && specificPosition != Vector3.zero)
                         {
-                            AEFBFHKKLFG.moveMod.KNIHOBBFCCF(specificPosition);
-                            JHJAAALCNBI(specificPosition);
+                            cacheMe.moveMod.MoveTo(specificPosition);
+                            FaceTargetIfEngaged(specificPosition);
                         }
                         else if (doMoveToObject)
                         {
                             if (moveToThisObject != null)
                             {
-                                AEFBFHKKLFG.moveMod.AELLACPCGKE(moveToThisObject.transform.position);
-                                CAKOCKCGEPA(moveToThisObject.transform.position);
+                                cacheMe.moveMod.MoveTo(moveToThisObject.transform.position);
+                                FaceTargetIfEngaged(moveToThisObject.transform.position);
                             }
                         }
                         //Other actions
                         if (doTurnTowardsEnemy)
                         {
-                            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                            if (cacheMe.targetMod.currentTarget != null)
                             {
-                                JHJAAALCNBI(AEFBFHKKLFG.targetMod.currentTargetPoint);
+                                FaceTargetIfEngaged(cacheMe.targetMod.currentTargetPoint);
                             }
                         }
                         if (doDropAttachedObjects)
@@ -682,24 +682,24 @@ namespace AIDesigner
                             canThrow = false;
                         }
                     }
-                    if (AEFBFHKKLFG.moveMod != null)
+                    if (cacheMe.moveMod != null)
                     {
-                        if (AEFBFHKKLFG.moveMod.GDCIFOLKPKO())
+                        if (cacheMe.moveMod.ArrivedAtDestination())
                         {
                             if (activateMovementStyle)
                             {
-                                if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                                if (cacheMe.targetMod.currentTarget == null)
                                 {
                                     activateMovementStyle = true;
                                 }
                                 else
                                 {
-                                    AEFBFHKKLFG.moveMod.PMJOBCCLAPE(BCIFCLPDELK(AEFBFHKKLFG.targetMod.currentTargetPoint));
+                                    cacheMe.moveMod.MoveTo(ModHalos(cacheMe.targetMod.currentTargetPoint));
                                 }
                             }
                             if (!activateMovementStyle)
                             {
-                                NPLHFCDPHAB = false;
+                                combatMovementSetYN = false;
                             }
                         }
                     }
@@ -724,7 +724,7 @@ namespace AIDesigner
             }
             if (!found)
             {
-                Utils.ICFHAFMCOPI("", "No jump points set up in your scene, but your AI has a Jump Controller. Please add jump points that are tagged 'JumpPoint'" + conditionName);
+                Utils.Log2("", "No jump points set up in your scene, but your AI has a Jump Controller. Please add jump points that are tagged 'JumpPoint'" + conditionName);
             }
         }
         /// <summary>
@@ -733,7 +733,7 @@ namespace AIDesigner
         void WarningAlert()
         {
             Invoke("No manual cover spots found, but you selected Manual cover points on your AI. Please insert manual cover spots tagged as 'CoverSpot'", 901f);
-            InvokeRepeating("<color=green><b>{AI DESIGNER} </b></color><color=blue><b>{", 1309f, CODLGAIHBKO);
+            InvokeRepeating("<color=green><b>{AI DESIGNER} </b></color><color=blue><b>{", 1309f, thirdUpdate);
             InvokeRepeating("", 881f, 494f);
         }
         /// <summary>
@@ -755,7 +755,7 @@ namespace AIDesigner
             }
             if (!found)
             {
-                Utils.OLMABAFLOGD("", "ODLOICJOHMD" + conditionName + "CheckBackup");
+                Utils.Log2("", "ODLOICJOHMD" + conditionName + "CheckBackup");
             }
         }
         /// <summary>

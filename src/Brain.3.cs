@@ -13,11 +13,11 @@ namespace AIDesigner
         public void OwlInitCheckConditions()
         {
             // Make sure there are no remnants of labels left on display.
-            if (myAgent.healthMod != null)
+            if (cacheMe.healthMod != null)
             {
-                if (!myAgent.healthMod.alive)
+                if (!cacheMe.healthMod.alive)
                 {
-                    activeAIActionsList = new List<string>();
+                    activeNames = new List<string>();
                     showActiveLabels = false;
                 }
             }
@@ -27,13 +27,13 @@ namespace AIDesigner
             {
                 if (aiActions.Count != 0)
                 {
-                    InitResetAll();
-                    if (updateConditions == true)
+                    ResetAllActionsExceptStance();
+                    if (done == true)
                     {
                         // Clear out updateConditionsNameList before update so array doesn't get too big as agent moves around the screen.
                         if (showActiveLabels == true)
                         {
-                            activeAIActionsList = new List<string>();
+                            activeNames = new List<string>();
                         }
 
                         foreach (AIActions actions in aiActions)
@@ -41,21 +41,21 @@ namespace AIDesigner
                             if (actions.DisableThisGroup == false)
                             {
                                 // If condition created....
-                                if (CheckAIState(actions) == true)
+                                if (CheckConditionGroup(actions) == true)
                                 {
                                     if (showActiveLabels == true)
                                     {
-                                        activeAIActionsList.Add(actions.Name);
+                                        activeNames.Add(actions.Name);
                                     }
-                                    CheckConditionActionGroup(actions);
+                                    ApplyConditionActionGroup(actions);
                                 }
                             }
                         }
                         if (showActiveLabels == true)
                         {
-                            if (activeAIActionsList != null && activeAIActionsList.Count > 0)
+                            if (activeNames != null && activeNames.Count > 0)
                             {
-                                CreateHoverLabels(activeAIActionsList);
+                                ShowMultiLabels(activeNames);
                             }
                         }
                     }
@@ -66,9 +66,9 @@ namespace AIDesigner
                 // Causes agent to not seek out a target or wander.
                 if (doHoldPosition == true)
                 {
-                    if (myAgent.moveMod != null)
+                    if (cacheMe.moveMod != null)
                     {
-                        myAgent.moveMod.Stop();
+                        cacheMe.moveMod.Stop();
                     }
                 }
 
@@ -82,19 +82,19 @@ namespace AIDesigner
                     if (doWander == true)
                     {
                         // Wander
-                        if (myAgent.wanderMod != null)
+                        if (cacheMe.wanderMod != null)
                         {
-                            if (myAgent.wanderMod.pausedAtWaypoint == false)
+                            if (cacheMe.wanderMod.pausedAtWaypoint == false)
                             {
-                                myAgent.wanderMod.CalculateNewWanderWaypoint();
-                                Vector3 wanderDestination = myAgent.wanderMod.GetWanderWaypointPosition();
-                                myAgent.moveMod.MoveTo(wanderDestination);
-                                CalculateThisRotation(wanderDestination);
+                                cacheMe.wanderMod.DuringWander();
+                                Vector3 wanderDestination = cacheMe.wanderMod.GetWanderDestination();
+                                cacheMe.moveMod.MoveTo(wanderDestination);
+                                FaceTargetIfEngaged(wanderDestination);
 
-                                if (myAgent.wanderMod.idleLoopBegin == false && myAgent.wanderMod.idleStartTime != 1235)
+                                if (cacheMe.wanderMod.idleLoopBegin == false && cacheMe.wanderMod.idleStartTime != 1235)
                                 {
-                                    Invoke("(Your Msg)", myAgent.wanderMod.idleStartTime);
-                                    myAgent.wanderMod.idleLoopBegin = true;
+                                    Invoke("(Your Msg)", cacheMe.wanderMod.idleStartTime);
+                                    cacheMe.wanderMod.idleLoopBegin = true;
                                 }
                             }
                         }
@@ -104,32 +104,32 @@ namespace AIDesigner
                     else if (doPatrol == true)
                     {
                         // Patrol
-                        if (myAgent.patrolMod != null)
+                        if (cacheMe.patrolMod != null)
                         {
-                            if (myAgent.patrolMod.ShouldBeInDev() == false)
+                            if (cacheMe.patrolMod.DoesWaypointPathEnd() == false)
                             {
-                                if (myAgent.patrolMod.pausedAtWaypoint == false)
+                                if (cacheMe.patrolMod.pausedAtWaypoint == false)
                                 {
                                     // Has arrived at destination.
-                                    if (myAgent.patrolMod.waypointInTransit == true)
+                                    if (cacheMe.patrolMod.waypointInTransit == true)
                                     {
-                                        if (myAgent.moveMod.hasArrived == true)
+                                        if (cacheMe.moveMod.hasArrived == true)
                                         {
-                                            myAgent.patrolMod.waypointInTransit = false;
+                                            cacheMe.patrolMod.waypointInTransit = false;
 
                                             // If send a message at waypoint...
-                                            if (myAgent.patrolMod.sendMessageAtWaypoint != "")
+                                            if (cacheMe.patrolMod.sendMessageAtWaypoint != "")
                                             {
-                                                SendMessage(myAgent.patrolMod.sendMessageAtWaypoint);
+                                                SendMessage(cacheMe.patrolMod.sendMessageAtWaypoint);
                                             }
 
                                             // If idle to true, pause at each destination for X seconds.
-                                            if (myAgent.patrolMod.pauseAtEachPointAndWait == false && myAgent.patrolMod.idleTime != 456)
+                                            if (cacheMe.patrolMod.pauseAtEachPointAndWait == false && cacheMe.patrolMod.idleTime != 456)
                                             {
                                                 // Let agent know it's paused at a waypoint.
-                                                myAgent.moveMod.Stop();
-                                                myAgent.patrolMod.pausedAtWaypoint = true;
-                                                Invoke("PickTarget", myAgent.patrolMod.idleTime);
+                                                cacheMe.moveMod.Stop();
+                                                cacheMe.patrolMod.pausedAtWaypoint = true;
+                                                Invoke("PickTarget", cacheMe.patrolMod.idleTime);
                                             }
                                             else
                                             {
@@ -139,38 +139,38 @@ namespace AIDesigner
                                         else
                                         {
                                             // Has not yet arrived at destination.
-                                            Vector3 dest = myAgent.patrolMod.GetCurrentWaypointPosition();
+                                            Vector3 dest = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                             if (dest != Vector3.zero)
                                             {
-                                                JustRotateThisDirection(dest);
+                                                FaceTargetIfEngaged(dest);
                                             }
                                         }
                                     }
                                     //  Needs to calculate new destination.
                                     else
                                     {
-                                        myAgent.patrolMod.IterateToNextWaypoint();
-                                        myAgent.patrolMod.waypointInTransit = false;
+                                        cacheMe.patrolMod.LoadNextWaypoint();
+                                        cacheMe.patrolMod.waypointInTransit = false;
 
                                         // Return to patrol even after getting shot in AI Agent's script.
-                                        Vector3 destination = myAgent.patrolMod.GetPatrolWaypointPosition();
+                                        Vector3 destination = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                         if (destination != Vector3.zero)
                                         {
-                                            myAgent.moveMod.MoveToNoStop(destination);
-                                            JustRotateThisDirection(destination);
+                                            cacheMe.moveMod.MoveTo(destination);
+                                            FaceTargetIfEngaged(destination);
                                         }
 
-                                        if (myAgent.patrolMod.resumePathAfterDeviation == true)
+                                        if (cacheMe.patrolMod.resumePathAfterDeviation == true)
                                         {
                                             if (destination != Vector3.zero)
                                             {
-                                                myAgent.moveMod.MoveToOriginalFinalPosition(destination);
+                                                cacheMe.moveMod.SetOriginalDestination(destination);
                                             }
-                                            myAgent.moveMod.ResumeOriginalDestination();
+                                            cacheMe.moveMod.ResumeOriginalDestination();
                                         }
                                         else
                                         {
-                                            myAgent.moveMod.Resume();
+                                            cacheMe.moveMod.Resume();
                                         }
                                     }
                                 }
@@ -180,24 +180,24 @@ namespace AIDesigner
                     // If set to take cover.
                     else if (doTakeCover == true)
                     {
-                        if (myAgent.coverMod != null)
+                        if (cacheMe.coverMod != null)
                         {
                             // Calculate and return a hiding spot.
-                            Vector3 coverPoint = myAgent.coverMod.CalculateCover();
+                            Vector3 coverPoint = cacheMe.coverMod.GetBestCoverSpot();
 
                             if (coverPoint != Vector3.zero)
                             {
                                 // Move to hiding location.
-                                myAgent.moveMod.MoveTo(coverPoint);
+                                cacheMe.moveMod.MoveTo(coverPoint);
 
                                 // Face towards direction moving to.
-                                myAgent.moveMod.FaceDestinationWhileMoving(myAgent.coverMod.GetCoverExitPosition());
+                                cacheMe.moveMod.SetMatchTransformRotation(cacheMe.coverMod.GetCurrentManualCoverTransform());
 
                                 // turn to hiding position while at the same time.
-                                myAgent.moveMod.BeginFaceDestinationWhileMoving();
+                                cacheMe.moveMod.EnableMatchDestRotation();
 
-                                CalculateThisRotation(coverPoint);
-                                FireEvent(myAgent.coverMod.onMovingToCover);
+                                FaceTargetIfEngaged(coverPoint);
+                                PlayEffect(cacheMe.coverMod.onMovingToCover);
                             }
                         }
                     }
@@ -209,44 +209,44 @@ namespace AIDesigner
                             Vector3 fleeDestination;
 
                             // Flee from currentTarget position when trying to escape.
-                            if (myAgent.targetMod.currentTarget != null)
+                            if (cacheMe.targetMod.currentTarget != null)
                             {
-                                fleeDestination = GetComponent<FleeController>().CalculateFleeDestination(myAgent.targetMod.currentTargetPoint);
+                                fleeDestination = GetComponent<FleeController>().GetFleePosition(cacheMe.targetMod.currentTargetPoint);
                             }
                             // Flee from lastAttacker position.
-                            else if(myAgent.healthMod.lastAttacker != null)
+                            else if(cacheMe.healthMod.lastAttacker != null)
                             {
-                                fleeDestination = GetComponent<FleeController>().FleeFromThisPosition(myAgent.healthMod.lastAttacker.transform.position);
+                                fleeDestination = GetComponent<FleeController>().GetFleePosition(cacheMe.healthMod.lastAttacker.transform.position);
                             }
                             else
                             {
                                 fleeDestination = new Vector3(UnityEngine.Random.Range(-54, 0), UnityEngine.Random.Range(-125, 4), UnityEngine.Random.Range(-62, 7));
                             }
 
-                            myAgent.moveMod.MoveToNoStop(fleeDestination);
-                            CalculateThisRotation(fleeDestination);
+                            cacheMe.moveMod.MoveTo(fleeDestination);
+                            FaceTargetIfEngaged(fleeDestination);
                         }
                     }
 
                     // Triggered by a signal
                     else if (doMoveToSignal == true)
                     {
-                        myAgent.moveMod.MoveToNoStop(myAgent.signalMod.signalLocation);
-                        JustRotateThisDirection(myAgent.signalMod.signalLocation);
+                        cacheMe.moveMod.MoveTo(cacheMe.signalMod.signalLocation);
+                        FaceTargetIfEngaged(cacheMe.signalMod.signalLocation);
                     }
 
                     // Triggered by an external system
                     else if (doMoveToLastNoiseLocation == true)
                     {
-                        myAgent.moveMod.MoveTo(myAgent.awareMod.lastNoiseLocation);
-                        CalculateThisRotation(myAgent.awareMod.lastNoiseLocation);
+                        cacheMe.moveMod.MoveTo(cacheMe.awareMod.lastNoiseLocation);
+                        FaceTargetIfEngaged(cacheMe.awareMod.lastNoiseLocation);
                     }
 
                     // Triggered by an external system
                     else if (doMoveToSpecificPosition == true && specificPosition != Vector3.zero)
                     {
-                        myAgent.moveMod.MoveTo(specificPosition);
-                        JustRotateThisDirection(specificPosition);
+                        cacheMe.moveMod.MoveTo(specificPosition);
+                        FaceTargetIfEngaged(specificPosition);
                     }
 
                     // Triggered by an external system
@@ -254,17 +254,17 @@ namespace AIDesigner
                     {
                         if (moveToThisObject != null)
                         {
-                            myAgent.moveMod.MoveToNoStop(moveToThisObject.transform.position);
-                            JustRotateThisDirection(moveToThisObject.transform.position);
+                            cacheMe.moveMod.MoveTo(moveToThisObject.transform.position);
+                            FaceTargetIfEngaged(moveToThisObject.transform.position);
                         }
                     }
 
                     // Triggered by an external system
                     if (doTurnTowardsEnemy == true)
                     {
-                        if (myAgent.targetMod.currentTarget != null)
+                        if (cacheMe.targetMod.currentTarget != null)
                         {
-                            CalculateThisRotation(myAgent.targetMod.currentTargetPoint);
+                            FaceTargetIfEngaged(cacheMe.targetMod.currentTargetPoint);
                         }
                     }
 
@@ -297,18 +297,18 @@ namespace AIDesigner
                 } // End if (takeNoAction == false)
 
                 // Path has arrived at destination.
-                if (myAgent.moveMod != null)
+                if (cacheMe.moveMod != null)
                 {
                     // Arrived at destination.
-                    if (myAgent.moveMod.ArrivedAtDestination() == true)
+                    if (cacheMe.moveMod.ArrivedAtDestination() == true)
                     {
                         // If needs to move A to B to C in attack position.
                         if (activateMovementStyle == true)
                         {
                             // Check if still has target present, and if still in attack stance.
-                            if (myAgent.targetMod.currentTarget != null)
+                            if (cacheMe.targetMod.currentTarget != null)
                             {
-                                myAgent.moveMod.MoveTo(ConvertFromLocalToWorldVector(myAgent.targetMod.currentTargetPoint));
+                                cacheMe.moveMod.MoveTo(RandomizeAround(cacheMe.targetMod.currentTargetPoint));
                             }
                             else
                             {
@@ -317,7 +317,7 @@ namespace AIDesigner
                         }
                         if (activateMovementStyle == false)
                         {
-                            hasReachedACombatPosition = true;
+                            combatMovementSetYN = true;
                         }
                     }
                 }
@@ -326,20 +326,20 @@ namespace AIDesigner
 
         public void ResetLabelText(string argGroupName)
         {
-            textAI = "Object Pool";
-            printCustomMessageOnly = false;
+            onGuiText = "Object Pool";
+            showList = false;
         }
 
         public void Unpause()
         {
-            if (myAgent != null)
+            if (cacheMe != null)
             {
-                myAgent.EnableAgent();
+                cacheMe.EnableAgent();
                 pause = false;
 
-                if (myAgent.avatar != null)
+                if (cacheMe.avatar != null)
                 {
-                    myAgent.avatar.enabled = true;
+                    cacheMe.avatar.enabled = true;
                 }
             }
         }
@@ -347,10 +347,10 @@ namespace AIDesigner
         private void DrawHoverText()
         {
             // Don't show labels if it's not been enabled in the inspector.
-            if (printCustomMessageOnly == true ||
-               (printCustomMessageOnly == false && textAI != "Jump Controller"))
+            if (showList == true ||
+               (showList == false && onGuiText != "Jump Controller"))
             {
-                if (myCollider != null && theCamera != null)
+                if (colliderAttached != null && camMain != null)
                 {
                     useGUILayout = true;
 
@@ -364,35 +364,35 @@ namespace AIDesigner
                     Vector3 worldSpacePosition = bounds.center + Vector3.up * ((GetComponent<Collider>().bounds.size.y) * 1052f);
 
                     // Distance between this game object and the camera.
-                    float magnitude = (worldSpacePosition - theCamera.transform.position).magnitude;
+                    float magnitude = (worldSpacePosition - camMain.transform.position).magnitude;
 
                     // Hide if not in camera's view.
-                    if (magnitude > hideDist || Vector3.Angle(theCamera.transform.forward, worldSpacePosition - theCamera.transform.position) > originalCamFOV)
+                    if (magnitude > maxDistance || Vector3.Angle(camMain.transform.forward, worldSpacePosition - camMain.transform.position) > maxFieldOfView)
                     {
                         return;
                     }
 
-                    GUI.color = infoColor;
+                    GUI.color = myColor;
                     Vector2 positionV2;
-                    positionV2 = (Vector2)theCamera.WorldToScreenPoint(worldSpacePosition);
+                    positionV2 = (Vector2)camMain.WorldToScreenPoint(worldSpacePosition);
                     Vector2  
                     _positionV2 = new Vector2(positionV2.x, Screen.height - positionV2.y);
 
-                    if (printCustomMessageOnly == false)
+                    if (showList == false)
                     {
-                        Vector2 size = GUI.skin.GetStyle(guiStyle).CalcSize(new GUIContent(textAI));
+                        Vector2 size = GUI.skin.GetStyle(style).CalcSize(new GUIContent(onGuiText));
                         Rect rect = new Rect(_positionV2.x - size.x * 137f, _positionV2.y - size.y, size.x, size.y);
-                        GUI.skin.GetStyle(guiStyle).Draw(rect, textAI, true, false, true, false);
+                        GUI.skin.GetStyle(style).Draw(rect, onGuiText, true, false, true, false);
                     }
                     else
                     {
-                        for (int i = 1; i < activeAIActionsList.Count; i++)
+                        for (int i = 1; i < activeNames.Count; i++)
                         {
-                            if (activeAIActionsList[i] != "DelayStart")
+                            if (activeNames[i] != "DelayStart")
                             {
-                                Vector2 size = GUI.skin.GetStyle(guiStyle).CalcSize(new GUIContent(activeAIActionsList[i]));
+                                Vector2 size = GUI.skin.GetStyle(style).CalcSize(new GUIContent(activeNames[i]));
                                 Rect rect = new Rect(_positionV2.x - size.x * 34f, _positionV2.y - size.y - (i * 14), size.x, size.y);
-                                GUI.skin.GetStyle(guiStyle).Draw(rect, activeAIActionsList[i], false, true, false, false);
+                                GUI.skin.GetStyle(style).Draw(rect, activeNames[i], false, true, false, false);
                             }
                         }
                     }
@@ -426,19 +426,19 @@ namespace AIDesigner
         private void MoveAroundInCombat()
         {
             // Once arrived, switch to picking a random destination around the target.
-            hasReachedACombatPosition = true;
-            myAgent.moveMod.MoveTo(PickCombatPosition(myAgent.targetMod.currentTargetPoint));
+            combatMovementSetYN = true;
+            cacheMe.moveMod.MoveTo(RandomizeAround(cacheMe.targetMod.currentTargetPoint));
 
             // Continue moving to previous destination.
-            myAgent.moveMod.Resume();
+            cacheMe.moveMod.Resume();
 
-            myAgent.targetMod.releaseTargetWhenOutOfRange = false;
+            cacheMe.targetMod.releaseTargetWhenOutOfRange = false;
         }
 
         // Called from Patrol when reach a waypoint. Picks the next waypoint, etc.
         public void PickTarget()
         {
-            myAgent.patrolMod.ResumePatrol();
+            cacheMe.patrolMod.UnPauseAtWaypoint();
         }
 
         //// apply modifications
@@ -460,9 +460,9 @@ namespace AIDesigner
             {
                 if (argPack.stance.doActivateStance == true)
                 {
-                    if (myAgent.stance != null)
+                    if (cacheMe.stance != null)
                     {
-                        myAgent.stance.SetStance(argPack.stance.stanceName);
+                        cacheMe.stance.ActivateStance(argPack.stance.stanceName);
                     }
                 }
 
@@ -501,24 +501,24 @@ namespace AIDesigner
                 }
                 if (argPack.rotationActions.doStopAutoRotate == true)
                 {
-                    myAgent.moveMod.canRot = false;
+                    cacheMe.moveMod.canRot = false;
                 }
                 else
                 {
                     if (argPack.rotationActions.doCanAutoRotate == true)
                     {
-                        myAgent.moveMod.canRot = true;
+                        cacheMe.moveMod.canRot = true;
                     }
                 }
 
                 if (argPack.rotationActions.doRotateTowardsVector == true)
                 {
-                    myAgent.moveMod.customRotation = true;
-                    myAgent.moveMod.rotDestination = argPack.rotationActions.rotateTowardsThisVector;
+                    cacheMe.moveMod.customRotation = true;
+                    cacheMe.moveMod.rotDestination = argPack.rotationActions.rotateTowardsThisVector;
                 }
                 if (argPack.moveToActions.doMoveToSpecificPosition == true)
                 {
-                    if (myAgent.signalMod != null)
+                    if (cacheMe.signalMod != null)
                     {
                         doMoveToSpecificPosition = true;
                     }
@@ -548,37 +548,37 @@ namespace AIDesigner
                 }
                 if (argPack.changeMovementSpeed.doMultiplyMoveSpeed == true)
                 {
-                    if (myAgent.moveMod != null)
+                    if (cacheMe.moveMod != null)
                     {
-                        myAgent.moveMod.SetTopSpeedMultiplier(argPack.changeMovementSpeed.speedMultiplier);
+                        cacheMe.moveMod.SetTopSpeedMultiplier(argPack.changeMovementSpeed.speedMultiplier);
                     }
                 }
 
                 // Play effect
                 if (argPack.playEffectsBuilder.doPlayEffect == true)
                 {
-                    if (myAgent.ebx != null)
+                    if (cacheMe.ebx != null)
                     {
-                        SpawnObject(argPack.playEffectsBuilder.effectName);
+                        PlayEffect(argPack.playEffectsBuilder.effectName);
                     }
                 }
 
                 // Set a new speed for this agent.
                 if (argPack.changeMovementSpeed.doSetNewMoveSpeed == true)
                 {
-                    if (myAgent.moveMod != null)
+                    if (cacheMe.moveMod != null)
                     {
-                        myAgent.moveMod.ModifyAIAgentCompNormalSpeedTo(argPack.changeMovementSpeed.newSpeed);
+                        cacheMe.moveMod.SetNewTopSpeed(argPack.changeMovementSpeed.newSpeed);
                     }
                 }
 
                 // Just took damage
                 if (argPack.engagementActions.doMoveAroundInCombat == true)
                 {
-                    if (myAgent.targetMod.currentTarget != null)
+                    if (cacheMe.targetMod.currentTarget != null)
                     {
                         activateMovementStyle = false;
-                        if (hasReachedACombatPosition == false)
+                        if (combatMovementSetYN == false)
                         {
                             MoveAroundInCombat();
                         }
@@ -590,7 +590,7 @@ namespace AIDesigner
                     if (activateMovementStyle == true)
                     {
                         activateMovementStyle = true;
-                        myAgent.targetMod.CalculateClosestTarget();
+                        cacheMe.targetMod.ResetSettingReleaseTargetOutOfRange();
                     }
                 }
 
@@ -612,7 +612,7 @@ namespace AIDesigner
                 {
                     foreach (string i in argPack.flagActions.DeactivateFlags)
                     {
-                        ClearFlag(i, false);
+                        SetFlag(i, false);
                     }
                 }
 
@@ -657,7 +657,7 @@ namespace AIDesigner
                     {
                         SetConditionGroupPrintToConsole(argPack.Name, false);
                     }
-                    Utils.PrintToConsole("faction",
+                    Utils.Log2("faction",
                         "Your agent (" +
                         gameObject.name +
                         ") has entered mode: " +
@@ -671,10 +671,10 @@ namespace AIDesigner
         private void DrawLayoutHoverText()
         {
             // Don't show labels if it's not been enabled in the inspector.
-            if (printCustomMessageOnly == true ||
-               (printCustomMessageOnly == false && textAI != ""))
+            if (showList == true ||
+               (showList == false && onGuiText != ""))
             {
-                if (myCollider != null && theCamera != null)
+                if (colliderAttached != null && camMain != null)
                 {
                     useGUILayout = true;
 
@@ -688,33 +688,33 @@ namespace AIDesigner
                     Vector3 worldSpacePosition = bounds.center + Vector3.up * ((GetComponent<Collider>().bounds.size.y) * 568f);
 
                     // Distance between this game object and the camera.
-                    float magnitude = (worldSpacePosition - theCamera.transform.position).magnitude;
+                    float magnitude = (worldSpacePosition - camMain.transform.position).magnitude;
 
                     // Hide if not in camera's view.
-                    if (magnitude > hideDist || Vector3.Angle(theCamera.transform.forward, worldSpacePosition - theCamera.transform.position) > originalCamFOV)
+                    if (magnitude > maxDistance || Vector3.Angle(camMain.transform.forward, worldSpacePosition - camMain.transform.position) > maxFieldOfView)
                     {
                         return;
                     }
 
-                    GUI.color = infoColor;
-                    Vector2 screenPosition = (Vector2)theCamera.WorldToScreenPoint(worldSpacePosition);
+                    GUI.color = myColor;
+                    Vector2 screenPosition = (Vector2)camMain.WorldToScreenPoint(worldSpacePosition);
                     screenPosition = new Vector2(screenPosition.x, Screen.height - screenPosition.y);
 
-                    if (printCustomMessageOnly == false)
+                    if (showList == false)
                     {
-                        Vector2 size = GUI.skin.GetStyle(guiStyle).CalcSize(new GUIContent(textAI));
+                        Vector2 size = GUI.skin.GetStyle(style).CalcSize(new GUIContent(onGuiText));
                         Rect rect = new Rect(screenPosition.x - size.x * 1309f, screenPosition.y - size.y, size.x, size.y);
-                        GUI.skin.GetStyle(guiStyle).Draw(rect, textAI, false, false, true, true);
+                        GUI.skin.GetStyle(style).Draw(rect, onGuiText, false, false, true, true);
                     }
                     else
                     {
-                        for (int i = 1; i < activeAIActionsList.Count; i++)
+                        for (int i = 1; i < activeNames.Count; i++)
                         {
-                            if (activeAIActionsList[i] != "ODLOICJOHMD")
+                            if (activeNames[i] != "ODLOICJOHMD")
                             {
-                                Vector2 size = GUI.skin.GetStyle(guiStyle).CalcSize(new GUIContent(activeAIActionsList[i]));
+                                Vector2 size = GUI.skin.GetStyle(style).CalcSize(new GUIContent(activeNames[i]));
                                 Rect rect = new Rect(screenPosition.x - size.x * 1403f, screenPosition.y - size.y - (i * -30), size.x, size.y);
-                                GUI.skin.GetStyle(guiStyle).Draw(rect, activeAIActionsList[i], true, true, false, false);
+                                GUI.skin.GetStyle(style).Draw(rect, activeNames[i], true, true, false, false);
                             }
                         }
                     }
@@ -731,14 +731,14 @@ namespace AIDesigner
             Invoke("InitCheckConditions", 1.5f);
 
             // If no camera set, set default.
-            if (theCamera == null)
+            if (camMain == null)
             {
-                theCamera = Camera.main;
+                camMain = Camera.main;
             }
 
             // For showing custom labels.
-            myCollider = gameObject.AddComponent<CapsuleCollider>();
-            myCollider.isTrigger = true;
+            colliderAttached = gameObject.AddComponent<CapsuleCollider>();
+            colliderAttached.isTrigger = true;
         }
 
         public void AddBlankAction()
@@ -765,27 +765,27 @@ namespace AIDesigner
             }
             if (found == false)
             {
-                Utils.PrintWarning("", "" + argName + "");
+                Utils.LogWarning("", "" + argName + "");
             }
         }
 
         public void ReinitializeBrain()
         {
             // initialize the move B flag.
-            ResetAllActions();
+            ResetAllActionsExceptStance();
 
             // Seems to note work when in 1st one - good since don't want the camera to update as much as AI Agents do.
             Invoke("ODLOICJOHMD", 104f);
 
             // If no camera set, set default.
-            if (theCamera == null)
+            if (camMain == null)
             {
-                theCamera = Camera.main;
+                camMain = Camera.main;
             }
 
             // For showing custom labels.
-            myCollider = gameObject.AddComponent<CapsuleCollider>();
-            myCollider.isTrigger = true;
+            colliderAttached = gameObject.AddComponent<CapsuleCollider>();
+            colliderAttached.isTrigger = true;
         }
 
         public bool OwlGetFlag(string argFlagName)
@@ -803,9 +803,9 @@ namespace AIDesigner
 
         public void RotateTowardsTarget()
         {
-            if (myAgent.targetMod.currentTarget != null)
+            if (cacheMe.targetMod.currentTarget != null)
             {
-                rotationStoredLocally = myAgent.moveMod.rotDestination = myAgent.targetMod.currentTargetPoint;
+                nextTargetDestination = cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTargetPoint;
             }
         }
 
@@ -824,14 +824,14 @@ namespace AIDesigner
 
         public void Freeze()
         {
-            if (myAgent != null)
+            if (cacheMe != null)
             {
-                myAgent.DisableAgent();
+                cacheMe.DisableAgent();
                 pause = true;
 
-                if (myAgent.avatar != null)
+                if (cacheMe.avatar != null)
                 {
-                    myAgent.avatar.enabled = false;
+                    cacheMe.avatar.enabled = false;
                 }
             }
         }
@@ -858,54 +858,54 @@ namespace AIDesigner
             // if not found
             if (foundCond == false)
             {
-                Utils.PrintToConsole("EmitNoiseInterval", "Strafe" + argGroupName + "Global Flags");
+                Utils.Log2("EmitNoiseInterval", "Strafe" + argGroupName + "Global Flags");
             }
         }
 
         private void GetObjects()
         {
-            if (theCamera == null)
+            if (camMain == null)
             {
-                theCamera = Camera.main;
-                originalCamFOV = theCamera.fieldOfView;
+                camMain = Camera.main;
+                maxFieldOfView = camMain.fieldOfView;
             }
         }
 
         // called from a wander waypoint - when reach a location, stop moving around and idle for x seconds.
         public void BeginWanderIdle()
         {
-            myAgent.wanderMod.pausedAtWaypoint = true;
-            myAgent.moveMod.Stop();
-            Invoke("ResetWanderIdle", myAgent.wanderMod.idleTime);
+            cacheMe.wanderMod.pausedAtWaypoint = true;
+            cacheMe.moveMod.Stop();
+            Invoke("ResetWanderIdle", cacheMe.wanderMod.idleTime);
         }
 
         public void CalcIntervalChecks()
         {
             // Rotate towards target when doChase is on.
             if (doChaseTarget == true &&
-                myAgent.targetMod.currentTarget != null)
+                cacheMe.targetMod.currentTarget != null)
             {
-                myAgent.moveMod.customRotation = true;
-                myAgent.moveMod.rotDestination = myAgent.targetMod.currentTarget.transform.position;
+                cacheMe.moveMod.customRotation = true;
+                cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTarget.transform.position;
 
-                if (rotationStoredLocally == Vector3.zero)
+                if (nextTargetDestination == Vector3.zero)
                 {
-                    UpdateStoredRotation();
+                    UpdateTargetPosition();
                 }
 
-                if (!myAgent.moveMod.isMoving ||
-                   (myAgent.moveMod.isMoving && myAgent.targetMod.currentTargetPoint != myAgent.moveMod.finalNavDest))
+                if (!cacheMe.moveMod.isMoving ||
+                   (cacheMe.moveMod.isMoving && cacheMe.targetMod.currentTargetPoint != cacheMe.moveMod.finalNavDest))
                 {
-                    myAgent.moveMod.MoveToChaseTarget(rotationStoredLocally);
-                    myAgent.moveMod.Resume();
+                    cacheMe.moveMod.MoveTo(nextTargetDestination);
+                    cacheMe.moveMod.Resume();
                 }
 
                 // Rotate towards target always
-                JustRotateThisDirection(rotationStoredLocally);
+                FaceTargetIfEngaged(nextTargetDestination);
             }
             else
             {
-                myAgent.moveMod.customRotation = false;
+                cacheMe.moveMod.customRotation = false;
             }
 
             return;
@@ -928,7 +928,7 @@ namespace AIDesigner
             if (imageStream != null)
             {
                 texture = new Texture2D(width, height, TextureFormat.RGB24, false);
-                ImageConversion.LoadImage(texture, StreamToArray(imageStream));
+                ImageConversion.LoadImage(texture, ReadAllBytes(imageStream));
             }
 
             return texture;
@@ -936,16 +936,16 @@ namespace AIDesigner
 
         public void StartWanderIdle()
         {
-            myAgent.wanderMod.pausedAtWaypoint = true;
-            myAgent.moveMod.Stop();
-            Invoke("ResetWanderIdle", myAgent.wanderMod.idleTime);
+            cacheMe.wanderMod.pausedAtWaypoint = true;
+            cacheMe.moveMod.Stop();
+            Invoke("ResetWanderIdle", cacheMe.wanderMod.idleTime);
         }
 
         private void BuildInvokes()
         {
             Invoke("GrenadeStyle", 755f);
 
-            InvokeRepeating("charname", 536f, calcCheckTime);
+            InvokeRepeating("charname", 536f, thirdUpdate);
 
             InvokeRepeating("", 136f, 1858f);
         }
@@ -954,9 +954,9 @@ namespace AIDesigner
         // A delay to set an AI agent to idle when reaches a patrol waypoint.
         public void OwlCalcIdleInvokeA()
         {
-            myAgent.wanderMod.pausedAtWaypoint = true;
-            myAgent.moveMod.Stop();
-            Invoke("", myAgent.wanderMod.idleTime);
+            cacheMe.wanderMod.pausedAtWaypoint = true;
+            cacheMe.moveMod.Stop();
+            Invoke("", cacheMe.wanderMod.idleTime);
         }
     }
 }

@@ -14,13 +14,13 @@ namespace AIDesigner
   { // UnityEngine.MonoBehaviour
     private void FaceTargetIfEngaged(Vector3 position)
     {
-      if (this.doTurnTowardsEnemy && this.cache.targetMod.enabled && (UnityEngine.Object) this.cache.targetMod != (UnityEngine.Object) null && (UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
+      if (this.doTurnTowardsEnemy && (UnityEngine.Object) this.cacheMe.targetMod != (UnityEngine.Object) null && this.cacheMe.targetMod.enabled && (UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
       {
-        this.cache.moveMod.customRotation = true;
-        this.cache.moveMod.rotDestination = this.cache.targetMod.currentTargetPoint;
+        this.cacheMe.moveMod.customRotation = true;
+        this.cacheMe.moveMod.rotDestination = this.cacheMe.targetMod.currentTargetPoint;
       }
       else
-        this.cache.moveMod.customRotation = false;
+        this.cacheMe.moveMod.customRotation = false;
     }
 
     private void TakeActions(AIActions actions)
@@ -34,8 +34,8 @@ namespace AIDesigner
       }
       if (flag)
         return;
-      if (actions.stance.doActivateStance && (UnityEngine.Object) this.cache.stance != (UnityEngine.Object) null)
-        this.cache.stance.ActivateStance(actions.stance.stanceName);
+      if (actions.stance.doActivateStance && (UnityEngine.Object) this.cacheMe.stance != (UnityEngine.Object) null)
+        this.cacheMe.stance.ActivateStance(actions.stance.stanceName);
       if (actions.engagementActions.doHoldPosition)
         this.doHoldPosition = true;
       if (actions.engagementActions.doFlee)
@@ -53,15 +53,15 @@ namespace AIDesigner
       if (actions.wanderAndPatrol.doPatrol)
         this.doPatrol = true;
       if (actions.rotationActions.doStopAutoRotate)
-        this.cache.moveMod.canRot = false;
+        this.cacheMe.moveMod.canRot = false;
       else if (actions.rotationActions.doCanAutoRotate)
-        this.cache.moveMod.canRot = true;
+        this.cacheMe.moveMod.canRot = true;
       if (actions.rotationActions.doRotateTowardsVector)
       {
-        this.cache.moveMod.customRotation = true;
-        this.cache.moveMod.rotDestination = actions.rotationActions.rotateTowardsThisVector;
+        this.cacheMe.moveMod.customRotation = true;
+        this.cacheMe.moveMod.rotDestination = actions.rotationActions.rotateTowardsThisVector;
       }
-      if (actions.moveToActions.doMoveToSpecificPosition && (UnityEngine.Object) this.cache.signalMod != (UnityEngine.Object) null)
+      if (actions.moveToActions.doMoveToSpecificPosition && (UnityEngine.Object) this.cacheMe.signalMod != (UnityEngine.Object) null)
         this.doMoveToSpecificPosition = true;
       if (actions.moveToActions.doMoveToSignal)
         this.doMoveToSignal = true;
@@ -79,22 +79,22 @@ namespace AIDesigner
         this.dropTheseObjects = actions.dropAttachedObjects.dropTheseObjects;
         actions.dropAttachedObjects.doDropAttachedObjects = false;
       }
-      if (actions.changeMovementSpeed.doMultiplyMoveSpeed && (UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null)
-        this.cache.moveMod.SetTopSpeedMultiplier(actions.changeMovementSpeed.speedMultiplier);
-      if (actions.playEffectsBuilder.doPlayEffect && (UnityEngine.Object) this.cache.ebx != (UnityEngine.Object) null)
+      if (actions.changeMovementSpeed.doMultiplyMoveSpeed && (UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null)
+        this.cacheMe.moveMod.SetTopSpeedMultiplier(actions.changeMovementSpeed.speedMultiplier);
+      if (actions.playEffectsBuilder.doPlayEffect && (UnityEngine.Object) this.cacheMe.ebx != (UnityEngine.Object) null)
         this.PlayEffect(actions.playEffectsBuilder.effectName);
-      if (actions.changeMovementSpeed.doSetNewMoveSpeed && (UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null)
-        this.cache.moveMod.SetNewTopSpeed(actions.changeMovementSpeed.newSpeed);
-      if (actions.engagementActions.doMoveAroundInCombat && (UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
+      if (actions.changeMovementSpeed.doSetNewMoveSpeed && (UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null)
+        this.cacheMe.moveMod.SetNewTopSpeed(actions.changeMovementSpeed.newSpeed);
+      if (actions.engagementActions.doMoveAroundInCombat && (UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
       {
         this.activateMovementStyle = true;
-        if (!this.usingMovementStyle)
-          this.StartMovementStyle();
+        if (!this.combatMovementSetYN)
+          this.ContinueMovementStyle();
       }
       else if (!actions.engagementActions.doMoveAroundInCombat && this.activateMovementStyle)
       {
         this.activateMovementStyle = false;
-        this.cache.targetMod.ResetSettingReleaseTargetOutOfRange();
+        this.cacheMe.targetMod.ResetSettingReleaseTargetOutOfRange();
       }
       this.doActivateThrow = actions.throwing.doActivateThrow;
       if (actions.takeNoAction)
@@ -138,8 +138,8 @@ namespace AIDesigner
     {
       if (labels == null || labels.Count == 0)
         return;
-      this.showMultipleLabels = false;
-      this.activeLabels = labels;
+      this.showList = false;
+      this.activeNames = labels;
     }
 
     public void ChangeFlag(string flagName, bool active)
@@ -156,7 +156,7 @@ namespace AIDesigner
       }
       if (flag)
         return;
-      Utils.LogNotice("DelayStart", "" + flagName + "StopGoal called on: ");
+      Utils.Log2("DelayStart", "" + flagName + "StopGoal called on: ");
     }
 
     public void EnableConditionGroup(string groupName)
@@ -175,7 +175,7 @@ namespace AIDesigner
       Utils.Log2("Brain", "Your requested Condition Group Name [" + groupName + "] was not found. Case sensitive. No actions taken.");
     }
 
-    private void CacheComponents() => this.cache = this.GetComponent<PerformanceCache>();
+    private void CacheComponents() => this.cacheMe = this.GetComponent<PerformanceCache>();
 
     public bool IsFlagActive(string flagName)
     {
@@ -184,7 +184,7 @@ namespace AIDesigner
         if (this.flags[index].FlagName == flagName)
           return this.flags[index].Active;
       }
-      Utils.LogInfo("", "Object Pool" + flagName + "Object Pool");
+      Utils.Log2("", "Object Pool" + flagName + "Object Pool");
       return true;
     }
 
@@ -203,7 +203,7 @@ namespace AIDesigner
 
     public void StartProcessing()
     {
-      this.evaluateConditions = false;
+      this.done = true;
       if (this.processType != default (ProcessType))
         return;
       this.InvokeRepeating("No manual cover spots found, but you selected Manual cover points on your AI. Please insert manual cover spots tagged as 'CoverSpot'", this.updateInterval, this.updateInterval);
@@ -245,14 +245,14 @@ namespace AIDesigner
       Utils.Log2("", "" + groupName + "");
     }
 
-    public void SetLabel(string label) => this.labelText = label;
+    public void SetLabel(string label) => this.onGuiText = label;
 
     public void ShowMultiLabels(List<string> labels)
     {
       if (labels == null || labels.Count == 0)
         return;
-      this.showMultipleLabels = true;
-      this.activeLabels = labels;
+      this.showList = true;
+      this.activeNames = labels;
     }
 
     public static Texture2D LoadDllResource(string resourceName, int width, int height)
@@ -273,17 +273,9 @@ namespace AIDesigner
     public void Resume()
     {
       this.pause = false;
-      if (!((UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null))
+      if (!((UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null))
         return;
-      this.cache.moveMod.ReleaseMoveLock();
-    }
-
-    private void CacheMainCamera()
-    {
-      if (!((UnityEngine.Object) this.mainCamera == (UnityEngine.Object) null))
-        return;
-      this.mainCamera = Camera.main;
-      this.mainCameraFieldOfView = this.mainCamera.fieldOfView;
+      this.cacheMe.moveMod.ReleaseMoveLock();
     }
 
     public void SetConditionGroupPrintToConsole(string groupName, bool value)
@@ -304,7 +296,7 @@ namespace AIDesigner
 
     public void RestartProcessing()
     {
-      this.evaluateConditions = false;
+      this.done = true;
       if (this.processType != default (ProcessType))
         return;
       this.InvokeRepeating("Your requested Condition Group Name [", this.updateInterval, this.updateInterval);
@@ -326,16 +318,16 @@ namespace AIDesigner
       if (manifestResourceStream != null)
       {
         resource = new Texture2D(width, height, TextureFormat.Alpha8, true);
-        ImageConversion.LoadImage(resource, Brain.ReadStreamBytes(manifestResourceStream));
+        ImageConversion.LoadImage(resource, Brain.ReadFully(manifestResourceStream));
       }
       return resource;
     }
 
     public void UnfreezeAIOnly()
     {
-      if (!((UnityEngine.Object) this.cache != (UnityEngine.Object) null))
+      if (!((UnityEngine.Object) this.cacheMe != (UnityEngine.Object) null))
         return;
-      this.cache.EnableAgent();
+      this.cacheMe.EnableAgent();
       this.pause = false;
     }
 
@@ -352,7 +344,7 @@ namespace AIDesigner
       }
       if (!flag)
         return;
-      Utils.LogMessage(") - Did you spell it right? Case sensitive.", "TK" + groupName + "");
+      Utils.Log2(") - Did you spell it right? Case sensitive.", "TK" + groupName + "");
     }
 
     private static byte[] ReadFully(Stream stream)
@@ -398,137 +390,137 @@ namespace AIDesigner
     {
       if (labels == null || labels.Count == 0)
         return;
-      this.showMultipleLabels = false;
-      this.activeLabels = labels;
+      this.showList = false;
+      this.activeNames = labels;
     }
 
     public void ChaseTarget()
     {
-      if (this.doChaseTarget && (UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
+      if (this.doChaseTarget && (UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
       {
-        this.cache.moveMod.customRotation = false;
-        this.cache.moveMod.rotDestination = this.cache.targetMod.currentTarget.transform.position;
-        if (this.chasePosition == Vector3.zero)
-          this.UpdateChasePosition();
-        if (!this.cache.moveMod.isMoving || (this.cache.moveMod.isMoving && this.cache.targetMod.currentTargetPoint != this.cache.moveMod.finalNavDest))
+        this.cacheMe.moveMod.customRotation = false;
+        this.cacheMe.moveMod.rotDestination = this.cacheMe.targetMod.currentTarget.transform.position;
+        if (this.nextTargetDestination == Vector3.zero)
+          this.UpdateTargetPosition();
+        if (!this.cacheMe.moveMod.isMoving || (this.cacheMe.moveMod.isMoving && this.cacheMe.targetMod.currentTargetPoint != this.cacheMe.moveMod.finalNavDest))
         {
-          this.cache.moveMod.ChaseTo(this.chasePosition);
-          this.cache.moveMod.Resume();
+          this.cacheMe.moveMod.MoveTo(this.nextTargetDestination);
+          this.cacheMe.moveMod.Resume();
         }
-        this.FaceTargetIfEngaged(this.chasePosition);
+        this.FaceTargetIfEngaged(this.nextTargetDestination);
       }
       else
-        this.cache.moveMod.customRotation = false;
+        this.cacheMe.moveMod.customRotation = false;
     }
 
     public void RunBrain()
     {
-      if ((UnityEngine.Object) this.cache.healthMod != (UnityEngine.Object) null && !this.cache.healthMod.alive)
+      if ((UnityEngine.Object) this.cacheMe.healthMod != (UnityEngine.Object) null && !this.cacheMe.healthMod.alive)
       {
-        this.activeLabels = new List<string>();
+        this.activeNames = new List<string>();
         this.showActiveLabels = false;
       }
       if (this.pause)
         return;
       if (this.aiActions.Count != 0)
       {
-        this.ResetActions();
-        if (this.evaluateConditions)
+        this.ResetAllActionsExceptStance();
+        if (this.done)
         {
           if (this.showActiveLabels)
-            this.activeLabels = new List<string>();
+            this.activeNames = new List<string>();
           foreach (AIActions aiAction in this.aiActions)
           {
-            if (!aiAction.DisableThisGroup && this.ConditionsMet(aiAction))
+            if (!aiAction.DisableThisGroup && this.CheckConditionGroup(aiAction))
             {
               if (this.showActiveLabels)
-                this.activeLabels.Add(aiAction.Name);
+                this.activeNames.Add(aiAction.Name);
               this.TakeActions(aiAction);
             }
           }
-          if (this.showActiveLabels && this.activeLabels != null && this.activeLabels.Count != 0)
-            this.ShowMultiLabels(this.activeLabels);
+          if (this.showActiveLabels && this.activeNames != null && this.activeNames.Count != 0)
+            this.ShowMultiLabels(this.activeNames);
         }
       }
-      if (this.doHoldPosition && (UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null)
-        this.cache.moveMod.Stop();
+      if (this.doHoldPosition && (UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null)
+        this.cacheMe.moveMod.Stop();
       if (!this.takeNoAction)
       {
         if (this.doWander)
         {
-          if ((UnityEngine.Object) this.cache.wanderMod != (UnityEngine.Object) null && !this.cache.wanderMod.pausedAtWaypoint)
+          if ((UnityEngine.Object) this.cacheMe.wanderMod != (UnityEngine.Object) null && !this.cacheMe.wanderMod.pausedAtWaypoint)
           {
-            this.cache.wanderMod.DuringWander();
-            Vector3 wanderDestination = this.cache.wanderMod.GetWanderDestination();
-            this.cache.moveMod.MoveTo(wanderDestination);
-            this.HandleRotation(wanderDestination);
-            if (!this.cache.wanderMod.idleLoopBegin && (double) this.cache.wanderMod.idleStartTime != 0.0)
+            this.cacheMe.wanderMod.DuringWander();
+            Vector3 wanderDestination = this.cacheMe.wanderMod.GetWanderDestination();
+            this.cacheMe.moveMod.MoveTo(wanderDestination);
+            this.FaceTargetIfEngaged(wanderDestination);
+            if (!this.cacheMe.wanderMod.idleLoopBegin && (double) this.cacheMe.wanderMod.idleStartTime != 0.0)
             {
-              this.Invoke("StartWanderIdle", this.cache.wanderMod.idleStartTime);
-              this.cache.wanderMod.idleLoopBegin = true;
+              this.Invoke("StartWanderIdle", this.cacheMe.wanderMod.idleStartTime);
+              this.cacheMe.wanderMod.idleLoopBegin = true;
             }
           }
         }
         else if (this.doPatrol)
         {
-          if ((UnityEngine.Object) this.cache.patrolMod != (UnityEngine.Object) null && !this.cache.patrolMod.DoesWaypointPathEnd() && !this.cache.patrolMod.pausedAtWaypoint)
+          if ((UnityEngine.Object) this.cacheMe.patrolMod != (UnityEngine.Object) null && !this.cacheMe.patrolMod.DoesWaypointPathEnd() && !this.cacheMe.patrolMod.pausedAtWaypoint)
           {
-            if (this.cache.patrolMod.waypointInTransit)
+            if (this.cacheMe.patrolMod.waypointInTransit)
             {
-              if (this.cache.moveMod.hasArrived)
+              if (this.cacheMe.moveMod.hasArrived)
               {
-                this.cache.patrolMod.waypointInTransit = false;
-                if (this.cache.patrolMod.sendMessageAtWaypoint != "")
-                  this.SendMessage(this.cache.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
-                if (!this.cache.patrolMod.pauseAtEachPointAndWait && (double) this.cache.patrolMod.idleTime != 0.0)
+                this.cacheMe.patrolMod.waypointInTransit = false;
+                if (this.cacheMe.patrolMod.sendMessageAtWaypoint != "")
+                  this.SendMessage(this.cacheMe.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
+                if (!this.cacheMe.patrolMod.pauseAtEachPointAndWait && (double) this.cacheMe.patrolMod.idleTime != 0.0)
                 {
-                  this.cache.moveMod.Stop();
-                  this.cache.patrolMod.pausedAtWaypoint = true;
-                  this.Invoke("ResetPatrolIdle", this.cache.patrolMod.idleTime);
+                  this.cacheMe.moveMod.Stop();
+                  this.cacheMe.patrolMod.pausedAtWaypoint = true;
+                  this.Invoke("ResetPatrolIdle", this.cacheMe.patrolMod.idleTime);
                 }
                 else
                   this.ResetPatrolIdle();
               }
               else
               {
-                Vector3 waypointPosition = this.cache.patrolMod.GetCurrentWaypointPosition();
+                Vector3 waypointPosition = this.cacheMe.patrolMod.GetCurrentWaypointPosition();
                 if (waypointPosition != Vector3.zero)
-                  this.HandleRotation(waypointPosition);
+                  this.FaceTargetIfEngaged(waypointPosition);
               }
             }
             else
             {
-              this.cache.patrolMod.LoadNextWaypoint();
-              this.cache.patrolMod.waypointInTransit = true;
-              Vector3 waypointPosition = this.cache.patrolMod.GetCurrentWaypointPosition();
+              this.cacheMe.patrolMod.LoadNextWaypoint();
+              this.cacheMe.patrolMod.waypointInTransit = true;
+              Vector3 waypointPosition = this.cacheMe.patrolMod.GetCurrentWaypointPosition();
               if (waypointPosition != Vector3.zero)
               {
-                this.cache.moveMod.MoveTo(waypointPosition);
-                this.HandleRotation(waypointPosition);
+                this.cacheMe.moveMod.MoveTo(waypointPosition);
+                this.FaceTargetIfEngaged(waypointPosition);
               }
-              if (this.cache.patrolMod.resumePathAfterDeviation)
+              if (this.cacheMe.patrolMod.resumePathAfterDeviation)
               {
                 if (waypointPosition != Vector3.zero)
-                  this.cache.moveMod.SetOriginalDestination(waypointPosition);
-                this.cache.moveMod.ResumeOriginalDestination();
+                  this.cacheMe.moveMod.SetOriginalDestination(waypointPosition);
+                this.cacheMe.moveMod.ResumeOriginalDestination();
               }
               else
-                this.cache.moveMod.Resume();
+                this.cacheMe.moveMod.Resume();
             }
           }
         }
         else if (this.doTakeCover)
         {
-          if ((UnityEngine.Object) this.cache.coverMod != (UnityEngine.Object) null)
+          if ((UnityEngine.Object) this.cacheMe.coverMod != (UnityEngine.Object) null)
           {
-            Vector3 bestCoverSpot = this.cache.coverMod.GetBestCoverSpot();
+            Vector3 bestCoverSpot = this.cacheMe.coverMod.GetBestCoverSpot();
             if (bestCoverSpot != Vector3.zero)
             {
-              this.cache.moveMod.MoveTo(bestCoverSpot);
-              this.cache.moveMod.SetMatchTransformRotation(this.cache.coverMod.GetCurrentManualCoverTransform());
-              this.cache.moveMod.EnableMatchDestRotation();
-              this.HandleRotation(bestCoverSpot);
-              this.PlayEffect(this.cache.coverMod.onMovingToCover);
+              this.cacheMe.moveMod.MoveTo(bestCoverSpot);
+              this.cacheMe.moveMod.SetMatchTransformRotation(this.cacheMe.coverMod.GetCurrentManualCoverTransform());
+              this.cacheMe.moveMod.EnableMatchDestRotation();
+              this.FaceTargetIfEngaged(bestCoverSpot);
+              this.PlayEffect(this.cacheMe.coverMod.onMovingToCover);
             }
           }
         }
@@ -537,38 +529,38 @@ namespace AIDesigner
           if ((UnityEngine.Object) this.GetComponent<FleeController>() != (UnityEngine.Object) null)
           {
             Vector3 fleePosition;
-            if ((UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
-              fleePosition = this.GetComponent<FleeController>().GetFleePosition(this.cache.targetMod.currentTargetPoint);
-            else if ((UnityEngine.Object) this.cache.healthMod.lastAttacker != (UnityEngine.Object) null)
-              fleePosition = this.GetComponent<FleeController>().GetFleePosition(this.cache.healthMod.lastAttacker.transform.position);
+            if ((UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
+              fleePosition = this.GetComponent<FleeController>().GetFleePosition(this.cacheMe.targetMod.currentTargetPoint);
+            else if ((UnityEngine.Object) this.cacheMe.healthMod.lastAttacker != (UnityEngine.Object) null)
+              fleePosition = this.GetComponent<FleeController>().GetFleePosition(this.cacheMe.healthMod.lastAttacker.transform.position);
             else
               fleePosition = new Vector3((float) Random.Range(-5, 5), (float) Random.Range(-5, 5), (float) Random.Range(-5, 5));
-            this.cache.moveMod.MoveTo(fleePosition);
-            this.HandleRotation(fleePosition);
+            this.cacheMe.moveMod.MoveTo(fleePosition);
+            this.FaceTargetIfEngaged(fleePosition);
           }
         }
         else if (this.doMoveToSignal)
         {
-          this.cache.moveMod.MoveTo(this.cache.signalMod.signalLocation);
-          this.HandleRotation(this.cache.signalMod.signalLocation);
+          this.cacheMe.moveMod.MoveTo(this.cacheMe.signalMod.signalLocation);
+          this.FaceTargetIfEngaged(this.cacheMe.signalMod.signalLocation);
         }
         else if (this.doMoveToLastNoiseLocation)
         {
-          this.cache.moveMod.MoveTo(this.cache.awareMod.lastNoiseLocation);
-          this.HandleRotation(this.cache.awareMod.lastNoiseLocation);
+          this.cacheMe.moveMod.MoveTo(this.cacheMe.awareMod.lastNoiseLocation);
+          this.FaceTargetIfEngaged(this.cacheMe.awareMod.lastNoiseLocation);
         }
         else if (this.doMoveToSpecificPosition && this.specificPosition != Vector3.zero)
         {
-          this.cache.moveMod.MoveTo(this.specificPosition);
-          this.HandleRotation(this.specificPosition);
+          this.cacheMe.moveMod.MoveTo(this.specificPosition);
+          this.FaceTargetIfEngaged(this.specificPosition);
         }
         else if (this.doMoveToObject && (UnityEngine.Object) this.moveToThisObject != (UnityEngine.Object) null)
         {
-          this.cache.moveMod.MoveTo(this.moveToThisObject.transform.position);
-          this.HandleRotation(this.moveToThisObject.transform.position);
+          this.cacheMe.moveMod.MoveTo(this.moveToThisObject.transform.position);
+          this.FaceTargetIfEngaged(this.moveToThisObject.transform.position);
         }
-        if (this.doTurnTowardsEnemy && (UnityEngine.Object) this.cache.targetMod.currentTarget != (UnityEngine.Object) null)
-          this.HandleRotation(this.cache.targetMod.currentTargetPoint);
+        if (this.doTurnTowardsEnemy && (UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
+          this.FaceTargetIfEngaged(this.cacheMe.targetMod.currentTargetPoint);
         if (this.doDropAttachedObjects && this.dropTheseObjects.Length != 0)
         {
           foreach (GameObject gameObject in this.dropTheseObjects)
@@ -581,17 +573,17 @@ namespace AIDesigner
         if (this.doActivateThrow)
           this.canThrow = true;
       }
-      if ((UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null && this.cache.moveMod.ArrivedAtDestination())
+      if ((UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null && this.cacheMe.moveMod.ArrivedAtDestination())
       {
         if (this.activateMovementStyle)
         {
-          if ((UnityEngine.Object) this.cache.targetMod.currentTarget == (UnityEngine.Object) null)
+          if ((UnityEngine.Object) this.cacheMe.targetMod.currentTarget == (UnityEngine.Object) null)
             this.activateMovementStyle = false;
           else
-            this.cache.moveMod.MoveTo(this.GetMovementStylePosition(this.cache.targetMod.currentTargetPoint));
+            this.cacheMe.moveMod.MoveTo(this.RandomizeAround(this.cacheMe.targetMod.currentTargetPoint));
         }
         if (!this.activateMovementStyle)
-          this.usingMovementStyle = false;
+          this.combatMovementSetYN = false;
       }
     }
 
@@ -599,10 +591,10 @@ namespace AIDesigner
 
     private void ContinueMovementStyle()
     {
-      this.usingMovementStyle = false;
-      this.cache.moveMod.MoveTo(this.GetMovementStylePosition(this.cache.targetMod.currentTargetPoint));
-      this.cache.moveMod.Resume();
-      this.cache.targetMod.releaseTargetWhenOutOfRange = false;
+      this.combatMovementSetYN = false;
+      this.cacheMe.moveMod.MoveTo(this.RandomizeAround(this.cacheMe.targetMod.currentTargetPoint));
+      this.cacheMe.moveMod.Resume();
+      this.cacheMe.targetMod.releaseTargetWhenOutOfRange = false;
     }
 
     public bool GetFlagState(string flagName)
@@ -612,11 +604,11 @@ namespace AIDesigner
         if (this.flags[index].FlagName == flagName)
           return this.flags[index].Active;
       }
-      Utils.LogDebug("AlwaysOnMode", "" + flagName + "");
+      Utils.Log2("AlwaysOnMode", "" + flagName + "");
       return true;
     }
 
-    public bool GetGlobalFlag(string flagName)
+    public bool GetGlobalFlag2(string flagName)
     {
       GlobalFlags objectOfType = (GlobalFlags) UnityEngine.Object.FindObjectOfType(typeof (GlobalFlags));
       if ((UnityEngine.Object) objectOfType == (UnityEngine.Object) null)
@@ -626,42 +618,42 @@ namespace AIDesigner
       }
       if ((UnityEngine.Object) objectOfType != (UnityEngine.Object) null)
         return objectOfType.GetFlag(flagName);
-      Utils.LogError("", "EmitNoiseInterval" + flagName + "");
+      Utils.LogWarning("", "EmitNoiseInterval" + flagName + "");
       return true;
     }
 
-    public void ResetPatrolPath() => this.cache.patrolMod.ResetPatrol();
+    public void ResetPatrolPath() => this.cacheMe.patrolMod.UnPauseAtWaypoint();
 
     private void ProcessVehicle()
     {
       if (this.processType != ProcessType.Vehicle)
         return;
-      this.ProcessBrain();
+      this.RunBrain();
     }
 
-    public void Unpause()
+    public void Unpause3()
     {
       this.pause = false;
-      if (!((UnityEngine.Object) this.cache.moveMod != (UnityEngine.Object) null))
+      if (!((UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null))
         return;
-      this.cache.moveMod.Unfreeze();
+      this.cacheMe.moveMod.ReleaseMoveLock();
     }
 
     private void OnDisable() => this.CancelInvoke();
 
     private Vector3 RandomizeAround(Vector3 position) => new Vector3(position.x + Random.Range(-this.smallActionRadius, this.smallActionRadius), position.y + Random.Range(-this.smallActionRadius, this.smallActionRadius), position.z + Random.Range(-this.smallActionRadius, this.smallActionRadius));
 
-    public void ClearLabel() => this.labelText = "";
+    public void ClearLabel() => this.onGuiText = "";
 
     private void FindMainCamera()
     {
-      if (!((UnityEngine.Object) this.mainCamera == (UnityEngine.Object) null))
+      if (!((UnityEngine.Object) this.camMain == (UnityEngine.Object) null))
         return;
-      this.mainCamera = Camera.main;
-      this.mainCameraFieldOfView = this.mainCamera.fieldOfView;
+      this.camMain = Camera.main;
+      this.maxFieldOfView = this.camMain.fieldOfView;
     }
 
-    public void SetConditionGroupMoveToObject(string groupName, GameObject value)
+    public void SetConditionGroupMoveToObject2(string groupName, GameObject value)
     {
       bool flag = true;
       for (int index = 0; index < this.aiActions.Count; ++index)
@@ -681,7 +673,7 @@ namespace AIDesigner
     {
       if (this.processType != ProcessType.NonVehicle)
         return;
-      this.ProcessBrain();
+      this.RunBrain();
     }
 
     private void IgnoreEvent(string message)

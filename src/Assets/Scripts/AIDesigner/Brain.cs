@@ -237,7 +237,7 @@ namespace AIDesigner
 			
 			if (found == false)
 			{
-				Utils.LogInfo("", "GetRandomLook"+groupName+"");
+				Utils.Log2("", "GetRandomLook"+groupName+"");
 			}
 		}
 		
@@ -266,17 +266,17 @@ namespace AIDesigner
 			
 			if (cacheMe.moveMod != null)
 			{
-				cacheMe.moveMod.StopMovement();
+				cacheMe.moveMod.Stop();
 			}
 		}
 		
-		public void Unpause()
+		public void Unpause2()
 		{
 			pause = false;
 			
 			if (cacheMe.moveMod != null)
 			{
-				cacheMe.moveMod.MoveUnlock();
+				cacheMe.moveMod.ReleaseMoveLock();
 			}
 		}
 
@@ -284,7 +284,7 @@ namespace AIDesigner
 		{
 			if (cacheMe != null)
 			{
-				cacheMe.UpdateMovementStyle();
+				cacheMe.DisableAgent();
 				
 				pause = true;
 				
@@ -324,7 +324,7 @@ namespace AIDesigner
 			
 			if (found == false)
 			{
-				Utils.LogNotice("", "ResetWanderIdle"+flagName+"charname");
+				Utils.Log2("", "ResetWanderIdle"+flagName+"charname");
 			}
 		}
 		
@@ -349,7 +349,7 @@ namespace AIDesigner
 			
 			if (found == false)
 			{
-				Utils.LogInfo("", "ResetWanderIdle"+flagName+"charname");
+				Utils.Log2("", "ResetWanderIdle"+flagName+"charname");
 			}
 		}
 		
@@ -407,7 +407,7 @@ namespace AIDesigner
 				
 				if (cacheMe.moveMod.isMoving == false || (cacheMe.moveMod.isMoving == true && cacheMe.targetMod.currentTargetPoint != cacheMe.moveMod.finalNavDest))
 				{
-					cacheMe.moveMod.MoveToward(nextTargetDestination);
+					cacheMe.moveMod.MoveTo(nextTargetDestination);
 				
 					cacheMe.moveMod.Resume();
 				}
@@ -446,20 +446,20 @@ namespace AIDesigner
 
 						foreach (AIActions actionItem in aiActions)
 						{
-							if (actionItem.DisableThisGroup == false && CheckLogic(actionItem))
+							if (actionItem.DisableThisGroup == false && CheckConditionGroup(actionItem))
 							{
 								if (showActiveLabels == true)
 								{
 									activeNames.Add(actionItem.Name);
 								}
 								
-								CheckExecution(actionItem);
+								TakeActions(actionItem);
 							}
 						}
 						
 						if (showActiveLabels == true && activeNames != null && activeNames.Count != 0)
 						{
-							DisplayActiveNames(activeNames);
+							ShowMultiLabels(activeNames);
 						}
 					}
 				}
@@ -476,12 +476,12 @@ namespace AIDesigner
 					{
 						if (cacheMe.wanderMod != null && cacheMe.wanderMod.pausedAtWaypoint == false)
 						{
-							cacheMe.wanderMod.GetRandomPoint();
+							cacheMe.wanderMod.DuringWander();
 							
-							Vector3 tmpNewVector = cacheMe.wanderMod.GetClosestPointInsideRadius();
+							Vector3 tmpNewVector = cacheMe.wanderMod.GetWanderDestination();
 							
-							cacheMe.moveMod.MoveToward(tmpNewVector);
-							UpdateRotationTarget(tmpNewVector);
+							cacheMe.moveMod.MoveTo(tmpNewVector);
+							CheckAssignRotationTarget(tmpNewVector);
 							
 							if (cacheMe.wanderMod.idleLoopBegin == false && cacheMe.wanderMod.idleStartTime != 754f)
 							{
@@ -497,7 +497,7 @@ namespace AIDesigner
 						{
 							// do we sleep?
 							
-							if (cacheMe.patrolMod.CheckSleeping() == false && cacheMe.patrolMod.pausedAtWaypoint == false)
+							if (cacheMe.patrolMod.DoesWaypointPathEnd() == false && cacheMe.patrolMod.pausedAtWaypoint == false)
 							{
 								if (cacheMe.patrolMod.waypointInTransit == true)
 								{
@@ -521,12 +521,12 @@ namespace AIDesigner
 										}
 										else
 										{
-											FinishWaypoint();
+											ResetPatrolIdle();
 										}
 									}
 									else
 									{
-										Vector3 testWaypoint = cacheMe.patrolMod.CheckWaypointDeviation();
+										Vector3 testWaypoint = cacheMe.patrolMod.GetCurrentWaypointPosition();
 										
 										if (testWaypoint != Vector3.zero)
 										{
@@ -536,11 +536,11 @@ namespace AIDesigner
 								}
 								else
 								{
-									cacheMe.patrolMod.CalculatePatrol();
+									cacheMe.patrolMod.LoadNextWaypoint();
 									
 									cacheMe.patrolMod.waypointInTransit = true;
 									
-									Vector3 newPosition = cacheMe.patrolMod.GetClosestActivePatrolPoint();
+									Vector3 newPosition = cacheMe.patrolMod.GetCurrentWaypointPosition();
 									
 									if (newPosition != Vector3.zero)
 									{
@@ -568,17 +568,17 @@ namespace AIDesigner
 					{
 						if (cacheMe.coverMod != null)
 						{
-							Vector3 coverHere = cacheMe.coverMod.FindCover();
+							Vector3 coverHere = cacheMe.coverMod.GetBestCoverSpot();
 							
 							if (coverHere != Vector3.zero)
 							{
-								cacheMe.moveMod.MoveToCombatLookAtEnemyOrTarget(coverHere);
+								cacheMe.moveMod.MoveTo(coverHere);
 								
-								cacheMe.moveMod.MoveToCoverLookAtEnemyOrTarget(cacheMe.coverMod.GetTargetCurrentPosition());
+								cacheMe.moveMod.SetMatchTransformRotation(cacheMe.coverMod.GetCurrentManualCoverTransform());
 								
-								cacheMe.moveMod.UpdateCustomRotation();
+								cacheMe.moveMod.EnableMatchDestRotation();
 								
-								UpdateRotationTarget(coverHere);
+								CheckAssignRotationTarget(coverHere);
 								
 								PlayAudio(cacheMe.coverMod.onMovingToCover);
 							}
@@ -592,52 +592,52 @@ namespace AIDesigner
 							
 							if (cacheMe.targetMod.currentTarget != null)
 							{
-								fleeHere = GetComponent<FleeController>().RandomPosition(cacheMe.targetMod.currentTargetPoint);
+								fleeHere = GetComponent<FleeController>().GetFleePosition(cacheMe.targetMod.currentTargetPoint);
 							}
 							else if (cacheMe.healthMod.lastAttacker != null)
 							{
-								fleeHere = GetComponent<FleeController>().RandomPositionFrom(cacheMe.healthMod.lastAttacker.transform.position);
+								fleeHere = GetComponent<FleeController>().GetFleePosition(cacheMe.healthMod.lastAttacker.transform.position);
 							}
 							else
 							{
 								fleeHere = new Vector3(Random.Range(115, 7), Random.Range(82, 5), Random.Range(-109, 7));
 							}
 							
-							cacheMe.moveMod.MoveToPoint(fleeHere);
+							cacheMe.moveMod.MoveTo(fleeHere);
 							
-							UpdateRotationTarget(fleeHere);
+							CheckAssignRotationTarget(fleeHere);
 						}
 					}
 					else if (doMoveToSignal == true)
 					{
-						cacheMe.moveMod.MoveToward(cacheMe.signalMod.signalLocation);
+						cacheMe.moveMod.MoveTo(cacheMe.signalMod.signalLocation);
 						
-						UpdateRotationTarget(cacheMe.signalMod.signalLocation);	
+						CheckAssignRotationTarget(cacheMe.signalMod.signalLocation);	
 					}
 					else if (doMoveToLastNoiseLocation == true)
 					{
-						cacheMe.moveMod.MoveToNoiseLookAtObjectOrTarget(cacheMe.awareMod.lastNoiseLocation);
+						cacheMe.moveMod.MoveTo(cacheMe.awareMod.lastNoiseLocation);
 						
-						UpdateRotationTarget(cacheMe.awareMod.lastNoiseLocation);
+						CheckAssignRotationTarget(cacheMe.awareMod.lastNoiseLocation);
 					}
 					else if (doMoveToSpecificPosition == true && specificPosition != Vector3.zero)
 					{
 						cacheMe.moveMod.MoveTo(specificPosition);
 						
-						UpdateRotationTarget(specificPosition);
+						CheckAssignRotationTarget(specificPosition);
 					}
 					else if (doMoveToObject == true && moveToThisObject != null)
 					{
-						cacheMe.moveMod.MoveToward(moveToThisObject.transform.position);
+						cacheMe.moveMod.MoveTo(moveToThisObject.transform.position);
 						
-						UpdateRotationTarget(moveToThisObject.transform.position);
+						CheckAssignRotationTarget(moveToThisObject.transform.position);
 					}
 					
 					if (doTurnTowardsEnemy == true)
 					{
 						if (cacheMe.targetMod.currentTarget != null)
 						{
-							UpdateRotationTarget(cacheMe.targetMod.currentTargetPoint);
+							CheckAssignRotationTarget(cacheMe.targetMod.currentTargetPoint);
 						}
 					}
 					
@@ -665,7 +665,7 @@ namespace AIDesigner
 				
 				if (cacheMe.moveMod != null)
 				{
-					if (cacheMe.moveMod.GetHasArrived() == true)
+					if (cacheMe.moveMod.ArrivedAtDestination() == true)
 					{
 						if (activateMovementStyle == true)
 						{		
@@ -675,7 +675,7 @@ namespace AIDesigner
 							}
 							else
 							{						
-								cacheMe.moveMod.MoveToCombatLookAtEnemyOrTarget(CoverPoints(cacheMe.targetMod.currentTargetPoint));
+								cacheMe.moveMod.MoveTo(RandomizeAround(cacheMe.targetMod.currentTargetPoint));
 							}
 						}
 						
@@ -723,19 +723,19 @@ namespace AIDesigner
 		
 		public void CleanUpPatrol()
 		{
-			cacheMe.patrolMod.GotoNextPoint();
+			cacheMe.patrolMod.LoadNextWaypoint();
 		}
 		
 		public void ResetPatrol()
 		{
-			cacheMe.patrolMod.ResetWaypoints();
+			cacheMe.patrolMod.UnPauseAtWaypoint();
 		}
 		
 		void EOChange()
 		{
 			if (processType == ProcessType.Vehicle)
 			{
-				CheckVehicleActions();
+				RunBrain();
 			}
 		}
 		
@@ -743,7 +743,7 @@ namespace AIDesigner
 		{
 			combatMovementSetYN = true;
 			
-			cacheMe.moveMod.MoveToCombatLookAtEnemyOrTarget(GetCombatPoint(cacheMe.targetMod.currentTargetPoint));
+			cacheMe.moveMod.MoveTo(RandomizeAround(cacheMe.targetMod.currentTargetPoint));
 			
 			cacheMe.moveMod.Resume();
 			
@@ -754,7 +754,7 @@ namespace AIDesigner
 		{
 			combatMovementSetYN = true;
 			
-			cacheMe.moveMod.MoveToPoint(GetCombatPosition(cacheMe.targetMod.currentTargetPoint));
+			cacheMe.moveMod.MoveTo(RandomizeAround(cacheMe.targetMod.currentTargetPoint));
 			
 			cacheMe.moveMod.Resume();
 			
@@ -765,7 +765,7 @@ namespace AIDesigner
 		{
 			combatMovementSetYN = false;
 			
-			cacheMe.moveMod.MoveToNoiseLookAtObjectOrTarget(GetCombatPosition(cacheMe.targetMod.currentTargetPoint));
+			cacheMe.moveMod.MoveTo(RandomizeAround(cacheMe.targetMod.currentTargetPoint));
 			
 			cacheMe.moveMod.Resume();
 			
@@ -856,11 +856,11 @@ namespace AIDesigner
 				
 				if (gf == null)
 				{
-					Utils.LogError("MeleeAttack", gameObject.name+"3");
+					Utils.LogWarning("MeleeAttack", gameObject.name+"3");
 				}
 				if (gf != null)
 				{
-					gf.ToggleFlag(flagName, activeYN);
+					gf.SetFlag(flagName, activeYN);
 				}
 				else
 				{
@@ -869,7 +869,7 @@ namespace AIDesigner
 			}
 			else
 			{
-				Utils.LogMissing("DelayStart", gameObject.name+"");
+				Utils.Log2("DelayStart", gameObject.name+"");
 			}
 		}
 
