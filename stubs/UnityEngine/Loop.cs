@@ -70,10 +70,11 @@ namespace UnityEngine
 
         static void RunInvokes()
         {
-            foreach (var p in Scene.invokes.Where(p => p.due <= Time.time + 1e-5).OrderBy(p => p.due).ToArray())
+            Scene.invokes.RemoveAll(p => p.target.destroyed);
+            for (;;)
             {
-                if (p.target.destroyed) { Scene.invokes.Remove(p); continue; }
-                if (!Scene.invokes.Contains(p) || !p.target.gameObject.activeInHierarchy) continue;
+                var p = Scene.invokes.Where(x => x.due <= Time.time + 1e-5 && x.target.gameObject.activeInHierarchy).OrderBy(x => x.due).FirstOrDefault();
+                if (p == null) return;
                 if (p.rate < 0f) Scene.invokes.Remove(p);
                 else p.due += Math.Max(p.rate, 1e-3f);
                 Scene.Call(p.target, p.method);

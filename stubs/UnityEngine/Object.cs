@@ -163,7 +163,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();
         internal static readonly List<Pending> invokes = new List<Pending>();
         internal static readonly List<(Object obj, double due)> destroyQueue = new List<(Object, double)>();
-        static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
+        static readonly Dictionary<(Type, string), (MethodInfo, MethodInfo[])> methodCache = new Dictionary<(Type, string), (MethodInfo, MethodInfo[])>();
 
         internal static void Clear()
         {
@@ -171,24 +171,27 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); pendingStart.Clear(); invokes.Clear(); destroyQueue.Clear();
         }
 
-        static MethodInfo[] Methods(Type type, string name)
+        static (MethodInfo none, MethodInfo[] ones) Methods(Type type, string name)
         {
             if (methodCache.TryGetValue((type, name), out var found)) return found;
             var list = new List<MethodInfo>();
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) list.Add(m);
-            return methodCache[(type, name)] = list.ToArray();
+                    if (m.Name == name && !m.IsGenericMethodDefinition) list.Add(m);
+            return methodCache[(type, name)] = (list.FirstOrDefault(m => m.GetParameters().Length == 0), list.Where(m => m.GetParameters().Length == 1).ToArray());
         }
 
-        // Calls the named method (0 params, or 1 param fitting the argument); returns whether one was found.
+        // Calls the named method (1 param fitting the argument, else 0 params); returns whether one was found.
         internal static bool Call(MonoBehaviour mb, string name, object arg = null, bool hasArg = false)
         {
-            var ms = Methods(mb.GetType(), name);
-            MethodInfo m = hasArg ? ms.FirstOrDefault(x => x.GetParameters().Length == 1 && Fits(x.GetParameters()[0].ParameterType, arg)) : null;
-            m ??= ms.FirstOrDefault(x => x.GetParameters().Length == 0);
-            if (m == null) return false;
-            try { m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null); }
+            var (none, ones) = Methods(mb.GetType(), name);
+            MethodInfo m = hasArg ? ones.FirstOrDefault(x => Fits(x.GetParameters()[0].ParameterType, arg)) : null;
+            try
+            {
+                if (m != null) m.Invoke(mb, new[] { arg });
+                else if (none != null) none.Invoke(mb, null);
+                else return false;
+            }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
             return true;
         }
