@@ -25,7 +25,7 @@ namespace UnityEngine
         {
             Scene.Clear();
             Physics.Reset();
-            Time.time = 0f; Time.deltaTime = 0f; fixedClock = 0;
+            Time.now = 0; Time.deltaTime = 0f; fixedClock = 0;
             Input.Reset();
             Debug.logLines.Clear();
             Random.InitState(0);
@@ -33,12 +33,12 @@ namespace UnityEngine
 
         public static void Step(float dt)
         {
-            Time.time += dt;
+            Time.now += dt;
             foreach (var mb in Scene.pendingStart.ToArray())
                 if (mb.destroyed) Scene.pendingStart.Remove(mb);
                 else if (mb.live) { Scene.pendingStart.Remove(mb); mb.started = true; Scene.Call(mb, "Start"); }
             Time.deltaTime = Time.fixedDeltaTime;
-            while (fixedClock + Time.fixedDeltaTime <= Time.time + 1e-5)
+            while (fixedClock + Time.fixedDeltaTime <= Time.now + 1e-6)
             {
                 fixedClock += Time.fixedDeltaTime;
                 Each("FixedUpdate");
@@ -48,7 +48,7 @@ namespace UnityEngine
             RunInvokes();
             Each("Update");
             Each("LateUpdate");
-            foreach (var d in Scene.destroyQueue.Where(d => d.due <= Time.time + 1e-5).ToArray())
+            foreach (var d in Scene.destroyQueue.Where(d => d.due <= Time.now + 1e-6).ToArray())
             {
                 Scene.destroyQueue.Remove(d);
                 Scene.DestroyNow(d.obj);
@@ -58,8 +58,8 @@ namespace UnityEngine
 
         public static void Run(float seconds, float dt = 0.02f)
         {
-            double end = Time.time + seconds - 1e-5;
-            while (Time.time < end) Step(dt);
+            double end = Time.now + seconds - 1e-6;
+            while (Time.now < end) Step(dt);
         }
 
         static void Each(string message)
@@ -73,7 +73,7 @@ namespace UnityEngine
             Scene.invokes.RemoveAll(p => p.target.destroyed);
             for (;;)
             {
-                var p = Scene.invokes.Where(x => x.due <= Time.time + 1e-5 && x.target.gameObject.activeInHierarchy).OrderBy(x => x.due).FirstOrDefault();
+                var p = Scene.invokes.Where(x => x.due <= Time.now + 1e-6 && x.target.gameObject.activeInHierarchy).OrderBy(x => x.due).FirstOrDefault();
                 if (p == null) return;
                 if (p.rate < 0f) Scene.invokes.Remove(p);
                 else p.due += Math.Max(p.rate, 1e-3f);
@@ -84,7 +84,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static double now;
+        public static float time => (float)now;
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
     }

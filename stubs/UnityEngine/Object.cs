@@ -23,7 +23,7 @@ namespace UnityEngine
         public override string ToString() => $"{name} ({GetType().FullName})";
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) { if (!Dead(obj)) Scene.destroyQueue.Add((obj, Time.time + t)); }
+        public static void Destroy(Object obj, float t) { if (!Dead(obj)) Scene.destroyQueue.Add((obj, Time.now + t)); }
         public static void DontDestroyOnLoad(Object target) { }
 
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
@@ -144,8 +144,8 @@ namespace UnityEngine
 
         public bool useGUILayout { get; set; } = true;
 
-        public void Invoke(string methodName, float time) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.time + time, -1f));
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.time + time, repeatRate));
+        public void Invoke(string methodName, float time) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.now + time, -1f));
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.now + time, repeatRate));
         public void CancelInvoke() => Scene.invokes.RemoveAll(p => p.target == this);
         public void CancelInvoke(string methodName) => Scene.invokes.RemoveAll(p => p.target == this && p.method == methodName);
     }

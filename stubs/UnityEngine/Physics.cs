@@ -156,14 +156,23 @@ namespace UnityEngine
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cols.Length; i++)
                 for (int j = i + 1; j < cols.Length; j++)
-                    if ((cols[i].isTrigger || cols[j].isTrigger) && cols[i].gameObject != cols[j].gameObject && Overlap(cols[i], cols[j]))
+                    if ((cols[i].isTrigger || cols[j].isTrigger) && !Related(cols[i].gameObject, cols[j].gameObject) && Overlap(cols[i], cols[j]))
                         now.Add((cols[i], cols[j]));
             foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToArray())
             {
-                if (a.Live && b.Live) Scene.Send(new[] { a.gameObject }, "OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
-                if (a.Live && b.Live) Scene.Send(new[] { b.gameObject }, "OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+                if (a.Live && b.Live) Scene.Send(Receivers(a), "OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                if (a.Live && b.Live) Scene.Send(Receivers(b), "OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
             }
             touching = now;
+        }
+
+        static bool Related(GameObject a, GameObject b) => a == b || a.transform.parent != null && Related(a.transform.parent.gameObject, b) || b.transform.parent != null && Related(a, b.transform.parent.gameObject);
+
+        // The collider's GameObject, and the GameObject of the Rigidbody it belongs to (as Unity sends trigger messages).
+        static GameObject[] Receivers(Collider c)
+        {
+            var rb = c.gameObject.GetComponentInParent<Rigidbody>();
+            return rb == null || rb.gameObject == c.gameObject ? new[] { c.gameObject } : new[] { c.gameObject, rb.gameObject };
         }
 
         internal static void Reset() => touching.Clear();
