@@ -27,10 +27,14 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) { }
 
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type type) =>
-            Scene.objects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.Cast<Object>().Prepend(g))
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.Cast<Object>().Prepend(g))
                 .Where(o => type.IsInstanceOfType(o)).ToArray();
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            found.CopyTo(typed, 0);
+            return typed;
+        }
 
         public static Object Instantiate(Object original) => Scene.Clone(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Scene.Clone(original, position, rotation);
