@@ -118,7 +118,7 @@ namespace UnityEngine
 
         static void Write(string kind, object message)
         {
-            string line = kind + message;
+            string line = kind + (message ?? "Null");
             Console.WriteLine(line);
             logLines.Add(line);
             if (logLines.Count > 500) logLines.RemoveAt(0);

@@ -12,8 +12,7 @@ namespace UnityEngine
         internal virtual Vector3 localCenter => Vector3.zero;
         internal virtual Vector3 localSize => Vector3.zero;
         internal virtual float sphereRadius => -1f;
-        internal Vector3 worldCenter => transform.position + transform.rotation * localCenter;
-        public Bounds bounds => new Bounds(worldCenter, localSize);
+        public Bounds bounds => new Bounds(transform.position + transform.rotation * localCenter, localSize);
         internal bool Live => !destroyed && enabled && gameObject.activeInHierarchy;
     }
 
@@ -77,67 +76,91 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static IEnumerable<Collider> All() =>
-            Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToArray();
-
-        static Vector3 Closest(Collider c, Vector3 p)
+        // A collider's world shape at the time of the query: a sphere (radius >= 0) or an axis-aligned box.
+        struct Shape
         {
-            if (c.sphereRadius >= 0f)
+            internal Collider c; internal Vector3 center, min, max; internal float radius;
+            internal Shape(Collider col)
             {
-                Vector3 d = p - c.worldCenter;
-                return d.magnitude <= c.sphereRadius ? p : c.worldCenter + d.normalized * c.sphereRadius;
+                c = col;
+                Vector3 local = col.localCenter;
+                center = col.transform.position + (local.sqrMagnitude == 0f ? local : col.transform.rotation * local);
+                Vector3 half = col.localSize * 0.5f;
+                min = center - half; max = center + half; radius = col.sphereRadius;
             }
-            Bounds b = c.bounds;
-            return new Vector3(Mathf.Clamp(p.x, b.min.x, b.max.x), Mathf.Clamp(p.y, b.min.y, b.max.y), Mathf.Clamp(p.z, b.min.z, b.max.z));
-        }
-
-        static bool Overlap(Collider a, Collider b)
-        {
-            if (a.sphereRadius >= 0f) return (Closest(b, a.worldCenter) - a.worldCenter).magnitude <= a.sphereRadius;
-            if (b.sphereRadius >= 0f) return Overlap(b, a);
-            Bounds p = a.bounds, q = b.bounds;
-            return p.min.x <= q.max.x && q.min.x <= p.max.x && p.min.y <= q.max.y && q.min.y <= p.max.y && p.min.z <= q.max.z && q.min.z <= p.max.z;
-        }
-
-        // Distance along the unit ray to the collider grown by r, or -1 if missed or started inside.
-        static float Cast(Collider c, Vector3 o, Vector3 dir, float r)
-        {
-            if (c.sphereRadius >= 0f)
+            internal Vector3 Closest(Vector3 p)
             {
-                float rad = c.sphereRadius + r;
-                Vector3 m = o - c.worldCenter;
+                if (radius >= 0f)
+                {
+                    Vector3 d = p - center;
+                    return d.sqrMagnitude <= radius * radius ? p : center + d.normalized * radius;
+                }
+                return new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
+            }
+        }
+
+        static List<Shape> All()
+        {
+            var list = new List<Shape>();
+            foreach (var g in Scene.objects)
+                if (g.activeInHierarchy)
+                    foreach (var c in g.components)
+                        if (c is Collider col && col.enabled) list.Add(new Shape(col));
+            return list;
+        }
+
+        static bool Overlap(in Shape a, in Shape b)
+        {
+            if (a.radius >= 0f) return (b.Closest(a.center) - a.center).sqrMagnitude <= a.radius * a.radius;
+            if (b.radius >= 0f) return Overlap(b, a);
+            return a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y && a.min.z <= b.max.z && b.min.z <= a.max.z;
+        }
+
+        // Distance along the unit ray to the shape grown by r, or -1 if missed or started inside.
+        static float Cast(in Shape s, Vector3 o, Vector3 dir, float r)
+        {
+            if (s.radius >= 0f)
+            {
+                float rad = s.radius + r;
+                Vector3 m = o - s.center;
                 float b = Vector3.Dot(m, dir), cc = m.sqrMagnitude - rad * rad;
                 if (cc <= 0f) return -1f;
                 float disc = b * b - cc;
                 if (disc < 0f || b > 0f) return -1f;
                 return -b - (float)Math.Sqrt(disc);
             }
-            Bounds bx = c.bounds;
-            Vector3 grow = new Vector3(r, r, r), min = bx.min - grow, max = bx.max + grow;
+            Vector3 grow = new Vector3(r, r, r), min = s.min - grow, max = s.max + grow;
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-            float[] os = { o.x, o.y, o.z }, ds = { dir.x, dir.y, dir.z }, lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
             for (int i = 0; i < 3; i++)
             {
-                if (Math.Abs(ds[i]) < 1e-9f) { if (os[i] < lo[i] || os[i] > hi[i]) return -1f; continue; }
-                float t1 = (lo[i] - os[i]) / ds[i], t2 = (hi[i] - os[i]) / ds[i];
+                float oi = i == 0 ? o.x : i == 1 ? o.y : o.z, di = i == 0 ? dir.x : i == 1 ? dir.y : dir.z;
+                float lo = i == 0 ? min.x : i == 1 ? min.y : min.z, hi = i == 0 ? max.x : i == 1 ? max.y : max.z;
+                if (Math.Abs(di) < 1e-9f) { if (oi < lo || oi > hi) return -1f; continue; }
+                float t1 = (lo - oi) / di, t2 = (hi - oi) / di;
                 tmin = Math.Max(tmin, Math.Min(t1, t2));
                 tmax = Math.Min(tmax, Math.Max(t1, t2));
             }
             return tmin <= tmax && tmin > 0f ? tmin : -1f;
         }
 
-        static IEnumerable<RaycastHit> Hits(Vector3 origin, Vector3 direction, float radius, float maxDistance)
+        static List<RaycastHit> Hits(Vector3 origin, Vector3 direction, float radius, float maxDistance)
         {
             Vector3 dir = direction.normalized;
-            foreach (var c in All())
+            var hits = new List<RaycastHit>();
+            foreach (var s in All())
             {
-                float t = Cast(c, origin, dir, radius);
-                if (t >= 0f && t <= maxDistance) yield return new RaycastHit { collider = c, distance = t, point = origin + dir * t };
+                float t = Cast(s, origin, dir, radius);
+                if (t >= 0f && t <= maxDistance) hits.Add(new RaycastHit { collider = s.c, distance = t, point = origin + dir * t });
             }
+            return hits;
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius) =>
-            All().Where(c => (Closest(c, position) - position).magnitude <= radius).ToArray();
+        public static Collider[] OverlapSphere(Vector3 position, float radius)
+        {
+            var found = new List<Collider>();
+            foreach (var s in All()) if ((s.Closest(position) - position).sqrMagnitude <= radius * radius) found.Add(s.c);
+            return found.ToArray();
+        }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) => Raycast(origin, direction, out hitInfo, Mathf.Infinity);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
@@ -150,14 +173,15 @@ namespace UnityEngine
 
         internal static void Simulate(float dt)
         {
-            foreach (var rb in Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
-                if (!rb.isKinematic && !rb.destroyed) rb.transform.position = rb.transform.position + rb.velocity * dt;
-            var cols = All().Where(c => c.GetComponent<Rigidbody>() == null || c.GetComponent<Rigidbody>().detectCollisions).ToArray();
+            foreach (var g in Scene.objects.ToArray())
+                if (g.activeInHierarchy && g.GetComponent<Rigidbody>() is Rigidbody rb && !rb.isKinematic)
+                    rb.transform.position = rb.transform.position + rb.velocity * dt;
+            var cols = All().Where(s => s.c.GetComponent<Rigidbody>() is not Rigidbody r || r.detectCollisions).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cols.Length; i++)
                 for (int j = i + 1; j < cols.Length; j++)
-                    if ((cols[i].isTrigger || cols[j].isTrigger) && !Related(cols[i].gameObject, cols[j].gameObject) && Overlap(cols[i], cols[j]))
-                        now.Add((cols[i], cols[j]));
+                    if ((cols[i].c.isTrigger || cols[j].c.isTrigger) && Overlap(cols[i], cols[j]) && !Related(cols[i].c.gameObject, cols[j].c.gameObject))
+                        now.Add((cols[i].c, cols[j].c));
             foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToArray())
             {
                 if (a.Live && b.Live) Scene.Send(Receivers(a), "OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
