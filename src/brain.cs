@@ -62,7 +62,10 @@ namespace AIDesigner
         this.cacheMe.moveMod.rotDestination = actions.rotationActions.rotateTowardsThisVector;
       }
       if (actions.moveToActions.doMoveToSpecificPosition && (UnityEngine.Object) this.cacheMe.signalMod != (UnityEngine.Object) null)
+      {
         this.doMoveToSpecificPosition = true;
+        this.specificPosition = actions.moveToActions.specificPosition;
+      }
       if (actions.moveToActions.doMoveToSignal)
         this.doMoveToSignal = true;
       if (actions.moveToActions.doMoveToObject && (UnityEngine.Object) actions.moveToActions.moveToThisObject != (UnityEngine.Object) null)
