@@ -48,7 +48,8 @@ namespace AIDesigner.Tests
             return brain;
         }
 
-        static PerformanceCache Cache(Brain brain) => brain.GetComponent<PerformanceCache>();
+        static MovementController Move(Brain brain) => brain.GetComponent<MovementController>();
+        static TargetController Target(Brain brain) => brain.GetComponent<TargetController>();
         static List<string> Heard(Brain brain) => brain.GetComponent<Listener>().heard;
 
         static GameObject Thing(string name, Vector3 position)
@@ -83,18 +84,22 @@ namespace AIDesigner.Tests
             var fight = Group("Fight", "fight");
             fight.targetingConditions.TargetInSight = true;
             fight.engagementActions.doHoldPosition = true;
+            fight.engagementActions.doTurnTowardsEnemy = true;
             var brain = Agent(calm, fight);
-            var move = Cache(brain).moveMod;
+            var move = Move(brain);
 
             EngineLoop.Run(2.5f);
             Assert.Equal(new[] { "calm" }, Heard(brain));
             Assert.Equal(post.transform.position, move.finalNavDest);
             Assert.True(move.canMove);
 
-            Cache(brain).targetMod.currentTarget = Thing("Enemy", new Vector3(0f, 0f, 5f));
-            EngineLoop.Run(0.5f);
+            Target(brain).currentTarget = Thing("Enemy", new Vector3(0f, 0f, 5f));
+            Target(brain).currentTargetPoint = new Vector3(0f, 0f, 5f);
+            EngineLoop.Run(0.3f);
             Assert.Equal(new[] { "calm", "fight" }, Heard(brain));
             Assert.False(move.canMove); // hold position stops the agent
+            Assert.True(move.customRotation); // and it turns towards the enemy
+            Assert.Equal(new Vector3(0f, 0f, 5f), move.rotDestination);
         }
 
         // Conditions the checker reads: target range, distance, own health, under attack, signal received, noise heard.
@@ -116,7 +121,7 @@ namespace AIDesigner.Tests
             brain.gameObject.AddComponent<AISignalReceiver>();
             EngineLoop.Step(0.02f);
 
-            var cache = Cache(brain);
+            var cache = brain.GetComponent<PerformanceCache>();
             cache.targetMod.currentTarget = Thing("Enemy", new Vector3(0f, 0f, 3f));
             cache.targetMod.canMeleeAttack = true;
             cache.targetMod.distanceToTarget = 3f;
@@ -166,7 +171,7 @@ namespace AIDesigner.Tests
 
             EngineLoop.Run(2.7f); // 2 ticks
 
-            Assert.Equal(new Vector3(4f, 0f, 4f), Cache(brain).moveMod.finalNavDest);
+            Assert.Equal(new Vector3(4f, 0f, 4f), Move(brain).finalNavDest);
             Assert.Null(helmet.transform.parent);
             Assert.NotNull(helmet.GetComponent<Rigidbody>());
             Assert.True(brain.canThrow);
@@ -236,7 +241,7 @@ namespace AIDesigner.Tests
             go.moveToActions.doMoveToObject = true;
             go.moveToActions.moveToThisObject = post;
             var brain = Agent(go);
-            var move = Cache(brain).moveMod;
+            var move = Move(brain);
 
             brain.DisableConditionGroup("Go");
             EngineLoop.Run(2.2f);
@@ -269,21 +274,28 @@ namespace AIDesigner.Tests
         public void PauseResumeAndFreezeUnpause()
         {
             EngineLoop.Reset();
-            var brain = Agent(Group("Tick", "tick"));
+            var walk = Group("Walk", "walk");
+            walk.moveToActions.doMoveToObject = true;
+            walk.moveToActions.moveToThisObject = Thing("Far", new Vector3(0f, 0f, 50f));
+            var brain = Agent(walk);
+            Move(brain).motorType = MotorType.ForwardOnly;
             EngineLoop.Run(2.2f);
             Assert.Single(Heard(brain));
 
             brain.Pause();
+            Vector3 at = brain.transform.position;
             EngineLoop.Run(1f);
             Assert.True(brain.pause);
             Assert.Single(Heard(brain));
+            Assert.Equal(at, brain.transform.position); // movement locked
 
             brain.Resume();
             EngineLoop.Run(0.5f);
             Assert.False(brain.pause);
             Assert.Equal(2, Heard(brain).Count);
+            Assert.NotEqual(at, brain.transform.position);
 
-            var cache = Cache(brain);
+            var cache = brain.GetComponent<PerformanceCache>();
             brain.Freeze();
             Assert.True(brain.pause);
             Assert.False(cache.moveMod.enabled);
@@ -304,8 +316,8 @@ namespace AIDesigner.Tests
             chase.targetingConditions.TargetInSight = true;
             chase.engagementActions.doChaseTarget = true;
             var brain = Agent(chase);
-            var target = Cache(brain).targetMod;
-            var move = Cache(brain).moveMod;
+            var target = Target(brain);
+            var move = Move(brain);
             var enemy = Thing("Enemy", new Vector3(6f, 0f, 0f));
             target.currentTarget = enemy;
             target.currentTargetPoint = enemy.transform.position;
@@ -330,7 +342,7 @@ namespace AIDesigner.Tests
             var wanderMod = brain.gameObject.AddComponent<WanderController>();
             wanderMod.idleStartTime = 1f;
             wanderMod.idleTime = 2f;
-            var move = Cache(brain).moveMod;
+            var move = Move(brain);
 
             EngineLoop.Run(2.2f); // first tick: wanders, idle due at 3.1 s
             Assert.False(wanderMod.pausedAtWaypoint);
