@@ -33,11 +33,11 @@ private void PrintReport (string _message)
 
 public void Unfreeze()
    	{
-   	if (AEFBFHKKLFG != null) 
+   	if (cacheMe != null) 
    		{
-   		AEFBFHKKLFG.DisableAgent();
+   		cacheMe.DisableAgent();
    		pause = false;
-   		if (AEFBFHKKLFG.avatar != null) {AEFBFHKKLFG.avatar.enabled = false;}
+   		if (cacheMe.avatar != null) {cacheMe.avatar.enabled = false;}
    		}
    		
    	}
@@ -47,7 +47,7 @@ public void UpdateTargetPosition ()
 
 {
 
-if (AEFBFHKKLFG.targetMod.currentTarget != null) {MJNNPHBBCBO = AEFBFHKKLFG.moveMod.rotDestination = AEFBFHKKLFG.targetMod.currentTargetPoint;}
+if (cacheMe.targetMod.currentTarget != null) {nextTargetDestination = cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTargetPoint;}
 
 }
 
@@ -57,7 +57,7 @@ public void UpdateFirstEnemyPosition ()
 
 {
 
-if (AEFBFHKKLFG.targetMod.currentTarget != null) {MJNNPHBBCBO = AEFBFHKKLFG.moveMod.rotDestination = AEFBFHKKLFG.targetMod.currentTargetPoint;}
+if (cacheMe.targetMod.currentTarget != null) {nextTargetDestination = cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTargetPoint;}
 
 }
     }

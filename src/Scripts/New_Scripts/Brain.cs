@@ -47,7 +47,7 @@ namespace AIDesigner
             //if there's no target
             if (thisGroup.targetingConditions.IfNoThreatsDetected)
             {
-                if(AEFBFHKKLFG.targetMod.currentTarget != null)
+                if(cacheMe.targetMod.currentTarget != null)
                 {
                     thisGroup.active = true;
                     return false;
@@ -57,7 +57,7 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.NoiseDetected)
             {
                 //if there's no noise, then don't do this action
-                if (!AEFBFHKKLFG.awareMod.noiseDetected)
+                if (!cacheMe.awareMod.noiseDetected)
                 {
                     thisGroup.active = true;
                     return false;
@@ -68,13 +68,13 @@ namespace AIDesigner
             if(thisGroup.targetingConditions.MatchTargetClass)
             {
                 //If there's a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     //And the target doesn't have an identity component
-                    if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null)
+                    if (cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null)
                     {
                         //Check if this target shares the same archetype
-                        if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().charClass != thisGroup.targetingConditions.TargetClass)
+                        if (cacheMe.targetMod.currentTarget.GetComponent<Identity>().charClass != thisGroup.targetingConditions.TargetClass)
                         {
                             thisGroup.active = true;
                             return true; //this target is a call specific. But it has no parent class. 
@@ -88,7 +88,7 @@ namespace AIDesigner
                                     //This AI conditional must pass
                     }
                 }
-                else if(AEFBFHKKLFG.targetMod.currentTarget == null)
+                else if(cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = true;
                     return false; //This conditional is not found. 
@@ -99,13 +99,13 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.MatchTargetName)
             {
                 //If there's a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     //And the target doesn't have an identity component
-                    if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null)
+                    if (cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null)
                     {
                         //Check if this target shares the same unit archetype (names)
-                        if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().charName != thisGroup.targetingConditions.TargetName)
+                        if (cacheMe.targetMod.currentTarget.GetComponent<Identity>().charName != thisGroup.targetingConditions.TargetName)
                         {
                             //This target is a boss/name special. But it has no parent class. 
                             //This AI conditional must fail. Accept the other AI decisions
@@ -120,7 +120,7 @@ namespace AIDesigner
                         //This AI conditional must fail. Accept the other AI decisions
                     }
                 }
-                else if(AEFBFHKKLFG.targetMod.currentTarget == null)
+                else if(cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = true;
                     return true; //This conditional is not found.
@@ -131,13 +131,13 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.MatchTargetCharInfo)
             {
                 //If there's a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     //And the target doesn't have an identity component
-                    if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null)
+                    if (cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null)
                     {
                         //Check if this target shares the same unit archetype (names)
-                        if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().GetCharInfo(thisGroup.targetingConditions.FieldName) != thisGroup.targetingConditions.FieldContent)
+                        if (cacheMe.targetMod.currentTarget.GetComponent<Identity>().GetCharInfo(thisGroup.targetingConditions.FieldName) != thisGroup.targetingConditions.FieldContent)
                         {
                             //This target is a boss/info special. But it has no parent class. 
                             //This AI conditional must fail. Accept the other AI decisions
@@ -152,7 +152,7 @@ namespace AIDesigner
                                       //This AI conditional must fail. Accept the other AI decisions
                     }
                 }
-                else if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                else if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = true;
                     return true; //This conditional is not found.
@@ -164,7 +164,7 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.rangeMode == TargetRangeMode.RangedOnly)
             {
                 //Can not attack melee or ranged?
-                if (!AEFBFHKKLFG.targetMod.canMeleeAttack && !AEFBFHKKLFG.targetMod.canRangedAttack)
+                if (!cacheMe.targetMod.canMeleeAttack && !cacheMe.targetMod.canRangedAttack)
                 {
                     thisGroup.active = true;
                     return false; //Can't attack neither. Fail it.
@@ -175,7 +175,7 @@ namespace AIDesigner
             else if (thisGroup.targetingConditions.rangeMode == TargetRangeMode.Both)
             {
                 //If either true, then conditions are false
-                if (AEFBFHKKLFG.targetMod.canMeleeAttack || AEFBFHKKLFG.targetMod.canRangedAttack)
+                if (cacheMe.targetMod.canMeleeAttack || cacheMe.targetMod.canRangedAttack)
                 {
                     thisGroup.active = false;
                     return true;
@@ -186,7 +186,7 @@ namespace AIDesigner
             else if (thisGroup.targetingConditions.rangeMode == TargetRangeMode.DoNotCheck)
             {
                 //Check melee off
-                if (!AEFBFHKKLFG.targetMod.canMeleeAttack)
+                if (!cacheMe.targetMod.canMeleeAttack)
                 {
                     thisGroup.active = true;
                     return true; //this conditional must pass, accept the other AI decisions
@@ -197,7 +197,7 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.rangeMode == TargetRangeMode.RangedOnly)
             {
                 //Check ranged off
-                if (!AEFBFHKKLFG.targetMod.canRangedAttack)
+                if (!cacheMe.targetMod.canRangedAttack)
                 {
                     thisGroup.active = false;
                     return true; //this conditional must pass, accept the other AI decisions
@@ -207,7 +207,7 @@ namespace AIDesigner
             //if there's no target
             if (thisGroup.targetingConditions.TargetInSight)
             {
-                if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = true;
                     return true;
@@ -217,7 +217,7 @@ namespace AIDesigner
             //there's a target, but the conditional says that there shouldn't be
             if (thisGroup.targetingConditions.TargetNotInSight)
             {
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     thisGroup.active = false;
                     return true;
@@ -228,14 +228,14 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.TargetDistLessThan)
             {
                 //make sure there is a target
-                if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = false;
                     return true; //this conditional must pass, accept the other AI decisions
                 }
 
                 //Check Distance
-                if (thisGroup.targetingConditions.MaxEnemyDistance < AEFBFHKKLFG.targetMod.distanceToTarget)
+                if (thisGroup.targetingConditions.MaxEnemyDistance < cacheMe.targetMod.distanceToTarget)
                 {
                     thisGroup.active = true;
                     return true; //this conditional must pass, accept the other AI decisions
@@ -246,14 +246,14 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.TargetDistGreaterThan)
             {
                 //make sure there is a target
-                if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = false;
                     return false; //this conditional must fail
                 }
 
                 //Check Distance
-                if (thisGroup.targetingConditions.MinEnemyDistance > AEFBFHKKLFG.targetMod.distanceToTarget)
+                if (thisGroup.targetingConditions.MinEnemyDistance > cacheMe.targetMod.distanceToTarget)
                 {
                     thisGroup.active = false;
                     return false; //this conditional must fail
@@ -264,9 +264,9 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.CheckTargetHealth)
             {
                 //if there is a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null && AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Health>() != null)
+                if (cacheMe.targetMod.currentTarget != null && cacheMe.targetMod.currentTarget.GetComponent<Health>() != null)
                 {
-                    float targetHealth = AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Health>().GetCurrentHealth();
+                    float targetHealth = cacheMe.targetMod.currentTarget.GetComponent<Health>().GetCurrentHealth();
                     //check if the health is outside the range
                     if (targetHealth < thisGroup.targetingConditions.MinTargetHealth ||
                         targetHealth > thisGroup.targetingConditions.MaxTargetHealth)
@@ -288,9 +288,9 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.CheckTargetWeight)
             {
                 //make sure there is a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null && AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null)
+                if (cacheMe.targetMod.currentTarget != null && cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null)
                 {
-                    float targetWeight = AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().pieceValueWeight;
+                    float targetWeight = cacheMe.targetMod.currentTarget.GetComponent<Identity>().pieceValueWeight;
                     //check if the weight is outside the range
                     if (targetWeight < thisGroup.targetingConditions.MinTargetWeight ||
                         targetWeight > thisGroup.targetingConditions.MaxTargetWeight)
@@ -312,9 +312,9 @@ namespace AIDesigner
             if (thisGroup.agentConditions.CheckMyHealth)
             {
                 //if there's a health mod
-                if (AEFBFHKKLFG.healthMod != null)
+                if (cacheMe.healthMod != null)
                 {
-                    float myHealth = AEFBFHKKLFG.healthMod.GetCurrentHealth();
+                    float myHealth = cacheMe.healthMod.GetCurrentHealth();
 
                     //check if the health is outside the range
                     if (myHealth < thisGroup.agentConditions.MinMyHealth ||
@@ -330,16 +330,16 @@ namespace AIDesigner
             if (thisGroup.agentConditions.CheckIAmDead)
             {
                 //if there's no health mod, just return false
-                if (AEFBFHKKLFG.healthMod == null)
+                if (cacheMe.healthMod == null)
                 {
                     thisGroup.active = false;
                     return false;
                 }
 
                 //if there's a health mod
-                if (AEFBFHKKLFG.healthMod != null)
+                if (cacheMe.healthMod != null)
                 {
-                    if (AEFBFHKKLFG.healthMod.alive == true)
+                    if (cacheMe.healthMod.alive == true)
                     {
                         thisGroup.active = false;
                         return true; //this conditional must pass, accept the other AI decisions
@@ -351,9 +351,9 @@ namespace AIDesigner
             if (thisGroup.agentConditions.CheckImUnderAttack)
             {
                 //if there's a health mod
-                if (AEFBFHKKLFG.healthMod != null)
+                if (cacheMe.healthMod != null)
                 {
-                    if (AEFBFHKKLFG.healthMod.isTakingDamage == false)
+                    if (cacheMe.healthMod.isTakingDamage == false)
                     {
                         //if not taking damage, this conditional must fail!
                         thisGroup.active = true;
@@ -438,10 +438,10 @@ namespace AIDesigner
             }
 
             //A signal was identified as received
-            if (thisGroup.signalConditions.checkSignalReceiver && AEFBFHKKLFG.signalMod != null)
+            if (thisGroup.signalConditions.checkSignalReceiver && cacheMe.signalMod != null)
             {
                 //does signal match?
-                if (thisGroup.signalConditions.thisSignal != AEFBFHKKLFG.signalMod.GetSignal())
+                if (thisGroup.signalConditions.thisSignal != cacheMe.signalMod.GetSignal())
                 {
                     thisGroup.active = true;
                     return false; //this conditional must fail. Don't accept the other AI decisions
@@ -451,7 +451,7 @@ namespace AIDesigner
             //A signal was not identified as received
             if (thisGroup.signalConditions.checkNoise == CheckNoise.DoNotCheck)
             {
-                if (AEFBFHKKLFG.awareMod == null || (AEFBFHKKLFG.awareMod != null && !AEFBFHKKLFG.awareMod.noiseDetected))
+                if (cacheMe.awareMod == null || (cacheMe.awareMod != null && !cacheMe.awareMod.noiseDetected))
                 {
                     thisGroup.active = false;
                     return false; //this conditional must fail. Don't accept the other AI decisions
@@ -459,7 +459,7 @@ namespace AIDesigner
             }
             else if(thisGroup.signalConditions.checkNoise == CheckNoise.NoNoise)
             {
-                if (AEFBFHKKLFG.awareMod == null || (AEFBFHKKLFG.awareMod != null && AEFBFHKKLFG.awareMod.noiseDetected))
+                if (cacheMe.awareMod == null || (cacheMe.awareMod != null && cacheMe.awareMod.noiseDetected))
                 {
                     thisGroup.active = true;
                     return true;
@@ -547,7 +547,7 @@ namespace AIDesigner
             //if there's no target
             if (thisGroup.targetingConditions.IfNoThreatsDetected)
             {
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     thisGroup.active = true;
                     return false;
@@ -557,7 +557,7 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.NoiseDetected)
             {
                 //if there's no noise, then don't do this action
-                if (!AEFBFHKKLFG.awareMod.noiseDetected)
+                if (!cacheMe.awareMod.noiseDetected)
                 {
                     thisGroup.active = true;
                     return false;
@@ -568,13 +568,13 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.MatchTargetClass)
             {
                 //If there's a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     //And the target doesn't have an identity component
-                    if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null)
+                    if (cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null)
                     {
                         //Check if this target shares the same archetype
-                        if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().charClass != thisGroup.targetingConditions.TargetClass)
+                        if (cacheMe.targetMod.currentTarget.GetComponent<Identity>().charClass != thisGroup.targetingConditions.TargetClass)
                         {
                             thisGroup.active = true;
                             return false; //this target is a call specific. But it has no parent class. 
@@ -586,7 +586,7 @@ namespace AIDesigner
                         return false; //this target is a specific unit. But it has no parent class, so it does not share the same archetype.
                     }
                 }
-                else if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                else if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = true;
                     return false; //This conditional is not found. 
@@ -597,13 +597,13 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.MatchTargetName)
             {
                 //If there's a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     //And the target doesn't have an identity component
-                    if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null)
+                    if (cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null)
                     {
                         //Check if this target shares the same unit archetype (names)
-                        if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().charName != thisGroup.targetingConditions.TargetName)
+                        if (cacheMe.targetMod.currentTarget.GetComponent<Identity>().charName != thisGroup.targetingConditions.TargetName)
                         {
                             //This target is a boss/name special. But it has no parent class. 
                             thisGroup.active = false;
@@ -616,7 +616,7 @@ namespace AIDesigner
                         return true; //This target is a boss/name special unit. But it has no parent class, so it does not share the same archetype.
                     }
                 }
-                else if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                else if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = false;
                     return true; //This conditional is not found.
@@ -627,13 +627,13 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.MatchTargetCharInfo)
             {
                 //If there's a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     //And the target doesn't have an identity component
-                    if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null)
+                    if (cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null)
                     {
                         //Check if this target shares the same unit archetype (names)
-                        if (AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().GetCharInfo(thisGroup.targetingConditions.FieldName) != thisGroup.targetingConditions.FieldContent)
+                        if (cacheMe.targetMod.currentTarget.GetComponent<Identity>().GetCharInfo(thisGroup.targetingConditions.FieldName) != thisGroup.targetingConditions.FieldContent)
                         {
                             //This target is a boss/info special. But it has no parent class. 
                             thisGroup.active = true;
@@ -646,7 +646,7 @@ namespace AIDesigner
                         return true; //This target is a boss/name special unit. But it has no parent class, so it does not share the same archetype.
                     }
                 }
-                else if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                else if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = true;
                     return true; //This conditional is not found.
@@ -657,7 +657,7 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.rangeMode == TargetRangeMode.None)
             {
                 //Can not attack melee or ranged?
-                if (!AEFBFHKKLFG.targetMod.canMeleeAttack && !AEFBFHKKLFG.targetMod.canRangedAttack)
+                if (!cacheMe.targetMod.canMeleeAttack && !cacheMe.targetMod.canRangedAttack)
                 {
                     thisGroup.active = true;
                     return false; //Can't attack neither. Fail it.
@@ -668,7 +668,7 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.rangeMode == TargetRangeMode.None)
             {
                 //If either true, then conditions are false
-                if (AEFBFHKKLFG.targetMod.canMeleeAttack || AEFBFHKKLFG.targetMod.canRangedAttack)
+                if (cacheMe.targetMod.canMeleeAttack || cacheMe.targetMod.canRangedAttack)
                 {
                     thisGroup.active = false;
                     return false;
@@ -679,7 +679,7 @@ namespace AIDesigner
             else if (thisGroup.targetingConditions.rangeMode == TargetRangeMode.DoNotCheck)
             {
                 //Check melee off
-                if (!AEFBFHKKLFG.targetMod.canMeleeAttack)
+                if (!cacheMe.targetMod.canMeleeAttack)
                 {
                     thisGroup.active = true;
                     return false; //this conditional must fail
@@ -690,7 +690,7 @@ namespace AIDesigner
             else if (thisGroup.targetingConditions.rangeMode == TargetRangeMode.RangedOnly)
             {
                 //Check ranged off
-                if (!AEFBFHKKLFG.targetMod.canRangedAttack)
+                if (!cacheMe.targetMod.canRangedAttack)
                 {
                     thisGroup.active = true;
                     return false; //this conditional must fail
@@ -700,7 +700,7 @@ namespace AIDesigner
             //if there's no target
             if (thisGroup.targetingConditions.TargetInSight)
             {
-                if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = true;
                     return false;
@@ -710,7 +710,7 @@ namespace AIDesigner
             //there's a target, but the conditional says that there shouldn't be
             if (thisGroup.targetingConditions.TargetNotInSight)
             {
-                if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (cacheMe.targetMod.currentTarget != null)
                 {
                     thisGroup.active = true;
                     return true;
@@ -721,14 +721,14 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.TargetDistLessThan)
             {
                 //make sure there is a target
-                if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = true;
                     return true; //this conditional must pass, accept the other AI decisions
                 }
 
                 //Check Distance
-                if (thisGroup.targetingConditions.MaxEnemyDistance < AEFBFHKKLFG.targetMod.distanceToTarget)
+                if (thisGroup.targetingConditions.MaxEnemyDistance < cacheMe.targetMod.distanceToTarget)
                 {
                     thisGroup.active = true;
                     return true; //this conditional must pass, accept the other AI decisions
@@ -739,14 +739,14 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.TargetDistGreaterThan)
             {
                 //make sure there is a target
-                if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                if (cacheMe.targetMod.currentTarget == null)
                 {
                     thisGroup.active = false;
                     return true; //this conditional must pass, accept the other AI decisions
                 }
 
                 //Check Distance
-                if (thisGroup.targetingConditions.MinEnemyDistance > AEFBFHKKLFG.targetMod.distanceToTarget)
+                if (thisGroup.targetingConditions.MinEnemyDistance > cacheMe.targetMod.distanceToTarget)
                 {
                     thisGroup.active = false;
                     return true; //this conditional must pass, accept the other AI decisions
@@ -757,9 +757,9 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.CheckTargetHealth)
             {
                 //if there is a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null && AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Health>() != null)
+                if (cacheMe.targetMod.currentTarget != null && cacheMe.targetMod.currentTarget.GetComponent<Health>() != null)
                 {
-                    float targetHealth = AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Health>().GetCurrentHealth();
+                    float targetHealth = cacheMe.targetMod.currentTarget.GetComponent<Health>().GetCurrentHealth();
                     //check if the health is outside the range
                     if (targetHealth < thisGroup.targetingConditions.MinTargetHealth ||
                         targetHealth > thisGroup.targetingConditions.MaxTargetHealth)
@@ -781,9 +781,9 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.CheckTargetWeight)
             {
                 //make sure there is a target
-                if (AEFBFHKKLFG.targetMod.currentTarget != null && AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null)
+                if (cacheMe.targetMod.currentTarget != null && cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null)
                 {
-                    float targetWeight = AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().pieceValueWeight;
+                    float targetWeight = cacheMe.targetMod.currentTarget.GetComponent<Identity>().pieceValueWeight;
                     //check if the weight is outside the range
                     if (targetWeight < thisGroup.targetingConditions.MinTargetWeight ||
                         targetWeight > thisGroup.targetingConditions.MaxTargetWeight)
@@ -805,9 +805,9 @@ namespace AIDesigner
             if (thisGroup.agentConditions.CheckMyHealth)
             {
                 //if there's a health mod
-                if (AEFBFHKKLFG.healthMod != null)
+                if (cacheMe.healthMod != null)
                 {
-                    float myHealth = AEFBFHKKLFG.healthMod.GetCurrentHealth();
+                    float myHealth = cacheMe.healthMod.GetCurrentHealth();
 
                     //check if the health is outside the range
                     if (myHealth < thisGroup.agentConditions.MinMyHealth ||
@@ -823,16 +823,16 @@ namespace AIDesigner
             if (thisGroup.agentConditions.CheckIAmDead)
             {
                 //if there's no health mod, just return false
-                if (AEFBFHKKLFG.healthMod == null)
+                if (cacheMe.healthMod == null)
                 {
                     thisGroup.active = true;
                     return false;
                 }
 
                 //if there's a health mod
-                if (AEFBFHKKLFG.healthMod != null)
+                if (cacheMe.healthMod != null)
                 {
-                    if (AEFBFHKKLFG.healthMod.alive == true)
+                    if (cacheMe.healthMod.alive == true)
                     {
                         thisGroup.active = true;
                         return true; //this conditional must pass, accept the other AI decisions
@@ -844,9 +844,9 @@ namespace AIDesigner
             if (thisGroup.agentConditions.CheckImUnderAttack)
             {
                 //if there's a health mod
-                if (AEFBFHKKLFG.healthMod != null)
+                if (cacheMe.healthMod != null)
                 {
-                    if (AEFBFHKKLFG.healthMod.isTakingDamage == false)
+                    if (cacheMe.healthMod.isTakingDamage == false)
                     {
                         //if not taking damage, this conditional must fail!
                         thisGroup.active = true;
@@ -934,10 +934,10 @@ namespace AIDesigner
             }
 
             //A signal was identified as received
-            if (thisGroup.signalConditions.checkSignalReceiver && AEFBFHKKLFG.signalMod != null)
+            if (thisGroup.signalConditions.checkSignalReceiver && cacheMe.signalMod != null)
             {
                 //does signal match?
-                if (thisGroup.signalConditions.thisSignal != AEFBFHKKLFG.signalMod.GetSignal())
+                if (thisGroup.signalConditions.thisSignal != cacheMe.signalMod.GetSignal())
                 {
                     thisGroup.active = true;
                     return false; //this conditional must fail. Don't accept the other AI decisions
@@ -947,7 +947,7 @@ namespace AIDesigner
             //A signal was not identified as received
             if (thisGroup.signalConditions.checkNoise == CheckNoise.DoNotCheck)
             {
-                if (AEFBFHKKLFG.awareMod == null || (AEFBFHKKLFG.awareMod != null && !AEFBFHKKLFG.awareMod.noiseDetected))
+                if (cacheMe.awareMod == null || (cacheMe.awareMod != null && !cacheMe.awareMod.noiseDetected))
                 {
                     thisGroup.active = false;
                     return false; //this conditional must fail. Don't accept the other AI decisions
@@ -955,7 +955,7 @@ namespace AIDesigner
             }
             else if (thisGroup.signalConditions.checkNoise == CheckNoise.NoNoiseDetected)
             {
-                if (AEFBFHKKLFG.awareMod == null || (AEFBFHKKLFG.awareMod != null && AEFBFHKKLFG.awareMod.noiseDetected))
+                if (cacheMe.awareMod == null || (cacheMe.awareMod != null && cacheMe.awareMod.noiseDetected))
                 {
                     thisGroup.active = false;
                     return true;
@@ -1004,7 +1004,7 @@ namespace AIDesigner
 
         private void Awake()
         {
-            AEFBFHKKLFG = GetComponent<PerformanceCache>();
+            cacheMe = GetComponent<PerformanceCache>();
         }
 
         /// <summary>

@@ -10,11 +10,11 @@ namespace AIDesigner
         public void UpdateBrain()
         {
             //If there is no healthMod, an error will occur
-            if(AEFBFHKKLFG.healthMod != null)
+            if(cacheMe.healthMod != null)
             {
-                if (AEFBFHKKLFG.healthMod.alive == false)
+                if (cacheMe.healthMod.alive == false)
                 {
-                    MILNJFDMJIN = new List<string>();
+                    activeNames = new List<string>();
                     showActiveLabels = true;
                 }
             }
@@ -23,11 +23,11 @@ namespace AIDesigner
                 if(aiActions.Count != 0)
                 {
                     CheckIfCachedExists();
-                    if(HBPCBCPLKNP)
+                    if(done)
                     {
                         if(showActiveLabels)
                         {
-                            MILNJFDMJIN = new List<string>();
+                            activeNames = new List<string>();
                         }
                         foreach (AIActions aiGroup in aiActions)
                         {
@@ -35,61 +35,61 @@ namespace AIDesigner
                             {
                                 if (showActiveLabels)
                                 {
-                                    MILNJFDMJIN.Add(aiGroup.Name);
+                                    activeNames.Add(aiGroup.Name);
                                 }
                                 PerformActions(aiGroup);
                             }
                         }
-                        if(showActiveLabels && MILNJFDMJIN != null && MILNJFDMJIN.Count != 0)
+                        if(showActiveLabels && activeNames != null && activeNames.Count != 0)
                         {
-                            PrintActiveActionsToScreen(MILNJFDMJIN);
+                            PrintActiveActionsToScreen(activeNames);
                         }
                     }
                 }
-                if (doHoldPosition && AEFBFHKKLFG.moveMod != null)
+                if (doHoldPosition && cacheMe.moveMod != null)
                 {
-                    AEFBFHKKLFG.moveMod.Stop();
+                    cacheMe.moveMod.Stop();
                 }
                 if (takeNoAction == false)
                 {
                     if (doWander)
                     {
-                        if (AEFBFHKKLFG.wanderMod != null)
+                        if (cacheMe.wanderMod != null)
                         {
-                            if (AEFBFHKKLFG.wanderMod.pausedAtWaypoint == false)
+                            if (cacheMe.wanderMod.pausedAtWaypoint == false)
                             {
-                                AEFBFHKKLFG.wanderMod.GetRandomPosition();
-                                Vector3 randomPoint = AEFBFHKKLFG.wanderMod.GetPosition();
-                                AEFBFHKKLFG.moveMod.FindNextDestination(randomPoint);
+                                cacheMe.wanderMod.GetRandomPosition();
+                                Vector3 randomPoint = cacheMe.wanderMod.GetPosition();
+                                cacheMe.moveMod.FindNextDestination(randomPoint);
                                 SetNavigationAgentDestination(randomPoint);
-                                if (AEFBFHKKLFG.wanderMod.idleLoopBegin == false && AEFBFHKKLFG.wanderMod.idleStartTime != 1914)
+                                if (cacheMe.wanderMod.idleLoopBegin == false && cacheMe.wanderMod.idleStartTime != 1914)
                                 {
-                                    Invoke("GrenadeStyle", AEFBFHKKLFG.wanderMod.idleStartTime);
-                                    AEFBFHKKLFG.wanderMod.idleLoopBegin = true;
+                                    Invoke("GrenadeStyle", cacheMe.wanderMod.idleStartTime);
+                                    cacheMe.wanderMod.idleLoopBegin = true;
                                 }
                             }
                         }
                     }
                     else if (doPatrol)
                     {
-                        if (AEFBFHKKLFG.patrolMod != null)
+                        if (cacheMe.patrolMod != null)
                         {
-                            if (!AEFBFHKKLFG.patrolMod.Started() && AEFBFHKKLFG.patrolMod.pausedAtWaypoint == false)
+                            if (!cacheMe.patrolMod.Started() && cacheMe.patrolMod.pausedAtWaypoint == false)
                             {
-                                if (AEFBFHKKLFG.patrolMod.waypointInTransit)
+                                if (cacheMe.patrolMod.waypointInTransit)
                                 {
-                                    if (AEFBFHKKLFG.moveMod.hasArrived)
+                                    if (cacheMe.moveMod.hasArrived)
                                     {
-                                        AEFBFHKKLFG.patrolMod.waypointInTransit = false;
-                                        if (AEFBFHKKLFG.patrolMod.sendMessageAtWaypoint != "")
+                                        cacheMe.patrolMod.waypointInTransit = false;
+                                        if (cacheMe.patrolMod.sendMessageAtWaypoint != "")
                                         {
-                                            SendMessage(AEFBFHKKLFG.patrolMod.sendMessageAtWaypoint);
+                                            SendMessage(cacheMe.patrolMod.sendMessageAtWaypoint);
                                         }
-                                        if (AEFBFHKKLFG.patrolMod.pauseAtEachPointAndWait == false && AEFBFHKKLFG.patrolMod.idleTime != 1198)
+                                        if (cacheMe.patrolMod.pauseAtEachPointAndWait == false && cacheMe.patrolMod.idleTime != 1198)
                                         {
-                                            AEFBFHKKLFG.moveMod.Stop();
-                                            AEFBFHKKLFG.patrolMod.pausedAtWaypoint = true;
-                                            Invoke("ResumePatrolling", AEFBFHKKLFG.patrolMod.idleTime);
+                                            cacheMe.moveMod.Stop();
+                                            cacheMe.patrolMod.pausedAtWaypoint = true;
+                                            Invoke("ResumePatrolling", cacheMe.patrolMod.idleTime);
                                         }
                                         else
                                         {
@@ -98,7 +98,7 @@ namespace AIDesigner
                                     }
                                     else
                                     {
-                                        Vector3 probableWaypointPosition = AEFBFHKKLFG.patrolMod.GetCurrentTransformPosition();
+                                        Vector3 probableWaypointPosition = cacheMe.patrolMod.GetCurrentTransformPosition();
                                         if (probableWaypointPosition != Vector3.zero)
                                         {
                                             SetNavigationAgentDestination(probableWaypointPosition);
@@ -107,25 +107,25 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    AEFBFHKKLFG.patrolMod.LoadNextWaypoint();
-                                    AEFBFHKKLFG.patrolMod.waypointInTransit = false;
-                                    Vector3 currentWaypointPosition = AEFBFHKKLFG.patrolMod.GetCurrentWaypointPosition();
+                                    cacheMe.patrolMod.LoadNextWaypoint();
+                                    cacheMe.patrolMod.waypointInTransit = false;
+                                    Vector3 currentWaypointPosition = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                     if (currentWaypointPosition != Vector3.zero)
                                     {
-                                        AEFBFHKKLFG.moveMod.SetNextDestination(currentWaypointPosition);
+                                        cacheMe.moveMod.SetNextDestination(currentWaypointPosition);
                                         SetNavigationAgentDestination(currentWaypointPosition);
                                     }
-                                    if (AEFBFHKKLFG.patrolMod.resumePathAfterDeviation)
+                                    if (cacheMe.patrolMod.resumePathAfterDeviation)
                                     {
                                         if (currentWaypointPosition != Vector3.zero)
                                         {
-                                            AEFBFHKKLFG.moveMod.SetOriginalDestination(currentWaypointPosition);
+                                            cacheMe.moveMod.SetOriginalDestination(currentWaypointPosition);
                                         }
-                                        AEFBFHKKLFG.moveMod.SetFunceComeBackToOriginalPath();
+                                        cacheMe.moveMod.SetFunceComeBackToOriginalPath();
                                     }
                                     else
                                     {
-                                        AEFBFHKKLFG.moveMod.Resume();
+                                        cacheMe.moveMod.Resume();
                                     }
                                 }
                             }
@@ -133,16 +133,16 @@ namespace AIDesigner
                     }
                     else if (doTakeCover)
                     {
-                        if (AEFBFHKKLFG.coverMod != null)
+                        if (cacheMe.coverMod != null)
                         {
-                            Vector3 position = AEFBFHKKLFG.coverMod.TakeCover();
+                            Vector3 position = cacheMe.coverMod.TakeCover();
                             if (position != Vector3.zero)
                             {
-                                AEFBFHKKLFG.moveMod.PredictedPosition(position);
-                                AEFBFHKKLFG.moveMod.SetMatchTransformRotation(AEFBFHKKLFG.coverMod.GetCoverLookAngle());
-                                AEFBFHKKLFG.moveMod.CheckTransformSettings();
+                                cacheMe.moveMod.PredictedPosition(position);
+                                cacheMe.moveMod.SetMatchTransformRotation(cacheMe.coverMod.GetCoverLookAngle());
+                                cacheMe.moveMod.CheckTransformSettings();
                                 TurnTowardsPosition(position);
-                                TriggerOnMoving(AEFBFHKKLFG.coverMod.onMovingToCover);
+                                TriggerOnMoving(cacheMe.coverMod.onMovingToCover);
                             }
                         }
                     }
@@ -151,47 +151,47 @@ namespace AIDesigner
                         if (GetComponent<FleeController>() != null)
                         {
                             Vector3 newFleeDestination;
-                            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                            if (cacheMe.targetMod.currentTarget != null)
                             {
-                                newFleeDestination = GetComponent<FleeController>().CustomFleeDestination(AEFBFHKKLFG.targetMod.currentTargetPoint);
+                                newFleeDestination = GetComponent<FleeController>().CustomFleeDestination(cacheMe.targetMod.currentTargetPoint);
                             }
-                            else if (AEFBFHKKLFG.healthMod.lastAttacker != null)
+                            else if (cacheMe.healthMod.lastAttacker != null)
                             {
-                                newFleeDestination = GetComponent<FleeController>().FleeDestinationAwayFrom(AEFBFHKKLFG.healthMod.lastAttacker.transform.position);
+                                newFleeDestination = GetComponent<FleeController>().FleeDestinationAwayFrom(cacheMe.healthMod.lastAttacker.transform.position);
                             }
                             else
                             {
                                 newFleeDestination = new Vector3(UnityEngine.Random.Range(40, 2), UnityEngine.Random.Range(-119, 0), UnityEngine.Random.Range(-82, 3));
                             }
-                            AEFBFHKKLFG.moveMod.ContinueAndStopAtWaypoints(newFleeDestination);
+                            cacheMe.moveMod.ContinueAndStopAtWaypoints(newFleeDestination);
                             SetNavigationAgentDestination(newFleeDestination);
                         }
                     }
                     else if (doMoveToSignal)
                     {
-                        AEFBFHKKLFG.moveMod.HeadTo(AEFBFHKKLFG.signalMod.signalLocation);
-                        TurnTowardsPosition(AEFBFHKKLFG.signalMod.signalLocation);
+                        cacheMe.moveMod.HeadTo(cacheMe.signalMod.signalLocation);
+                        TurnTowardsPosition(cacheMe.signalMod.signalLocation);
                     }
                     else if (doMoveToLastNoiseLocation)
                     {
-                        AEFBFHKKLFG.moveMod.MoveTo(AEFBFHKKLFG.awareMod.lastNoiseLocation);
-                        SetNavigationAgentDestination(AEFBFHKKLFG.awareMod.lastNoiseLocation);
+                        cacheMe.moveMod.MoveTo(cacheMe.awareMod.lastNoiseLocation);
+                        SetNavigationAgentDestination(cacheMe.awareMod.lastNoiseLocation);
                     }
                     else if (doMoveToSpecificPosition && specificPosition != Vector3.zero)
                     {
-                        AEFBFHKKLFG.moveMod.ContinueAndStopAtWaypoints(specificPosition);
+                        cacheMe.moveMod.ContinueAndStopAtWaypoints(specificPosition);
                         SetNavigationAgentDestination(specificPosition);
                     }
                     else if (doMoveToObject && moveToThisObject != null)
                     {
-                        AEFBFHKKLFG.moveMod.ContinueAndStopAtWaypoints(moveToThisObject.transform.position);
+                        cacheMe.moveMod.ContinueAndStopAtWaypoints(moveToThisObject.transform.position);
                         SetNavigationAgentDestination(moveToThisObject.transform.position);
                     }
                     if (doTurnTowardsEnemy)
                     {
-                        if (AEFBFHKKLFG.targetMod.currentTarget != null)
+                        if (cacheMe.targetMod.currentTarget != null)
                         {
-                            TurnTowardsPosition(AEFBFHKKLFG.targetMod.currentTargetPoint);
+                            TurnTowardsPosition(cacheMe.targetMod.currentTargetPoint);
                         }
                     }
                     if (doDropAttachedObjects && dropTheseObjects.Length != 0)
@@ -210,24 +210,24 @@ namespace AIDesigner
                         canThrow = false;
                     }
                 }
-                if (AEFBFHKKLFG.moveMod != null)
+                if (cacheMe.moveMod != null)
                 {
-                    if (AEFBFHKKLFG.moveMod.CheckConditions())
+                    if (cacheMe.moveMod.CheckConditions())
                     {
                         if (activateMovementStyle)
                         {
-                            if (AEFBFHKKLFG.targetMod.currentTarget == null)
+                            if (cacheMe.targetMod.currentTarget == null)
                             {
                                 activateMovementStyle = false;
                             }
                             else
                             {
-                                AEFBFHKKLFG.moveMod.MoveTo(RandomPositionAround(AEFBFHKKLFG.targetMod.currentTargetPoint));
+                                cacheMe.moveMod.MoveTo(RandomPositionAround(cacheMe.targetMod.currentTargetPoint));
                             }
                         }
                         if(!activateMovementStyle)
                         {
-                            NPLHFCDPHAB = true;
+                            combatMovementSetYN = true;
                         }
                     }
                 }
@@ -235,9 +235,9 @@ namespace AIDesigner
         }
         public void FreezeAIOnly()
         {
-            if(AEFBFHKKLFG != null)
+            if(cacheMe != null)
             {
-                AEFBFHKKLFG.DisableAgent();
+                cacheMe.DisableAgent();
                 pause = true;
             }
         }
@@ -286,7 +286,7 @@ namespace AIDesigner
 
         public void HideLabel()
         {
-            JABELHNLCPN = "";
+            onGuiText = "";
         }
         public void SetFlag(string flagName, bool State)
         {
@@ -308,37 +308,37 @@ namespace AIDesigner
 
         public void ResumeAIOnly()
         {
-            if (AEFBFHKKLFG != null)
+            if (cacheMe != null)
             {
-                AEFBFHKKLFG.EnableAgent();
+                cacheMe.EnableAgent();
                 pause = false;
-                if (AEFBFHKKLFG.avatar != null)
+                if (cacheMe.avatar != null)
                 {
-                    AEFBFHKKLFG.avatar.enabled = true;
+                    cacheMe.avatar.enabled = true;
                 }
             }
         }
 
         public void AlwaysTurnTowardsTarget()
         {
-            if (doChaseTarget && AEFBFHKKLFG.targetMod.currentTarget != null)
+            if (doChaseTarget && cacheMe.targetMod.currentTarget != null)
             {
-                AEFBFHKKLFG.moveMod.customRotation = true;
-                AEFBFHKKLFG.moveMod.rotDestination = AEFBFHKKLFG.targetMod.currentTarget.transform.position;
-                if (MJNNPHBBCBO == Vector3.zero)
+                cacheMe.moveMod.customRotation = true;
+                cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTarget.transform.position;
+                if (nextTargetDestination == Vector3.zero)
                 {
                     EnemyAttackActions();
                 }
-                if (!AEFBFHKKLFG.moveMod.isMoving || (AEFBFHKKLFG.moveMod.isMoving && AEFBFHKKLFG.targetMod.currentTargetPoint != AEFBFHKKLFG.moveMod.finalNavDest))
+                if (!cacheMe.moveMod.isMoving || (cacheMe.moveMod.isMoving && cacheMe.targetMod.currentTargetPoint != cacheMe.moveMod.finalNavDest))
                 {
-                    AEFBFHKKLFG.moveMod.FindNextDestination(MJNNPHBBCBO);
-                    AEFBFHKKLFG.moveMod.Resume();
+                    cacheMe.moveMod.FindNextDestination(nextTargetDestination);
+                    cacheMe.moveMod.Resume();
                 }
-                SetNavigationAgentDestination(MJNNPHBBCBO);
+                SetNavigationAgentDestination(nextTargetDestination);
             }
             else
             {
-                AEFBFHKKLFG.moveMod.customRotation = true;
+                cacheMe.moveMod.customRotation = true;
             }
         }
 
@@ -352,9 +352,9 @@ namespace AIDesigner
 
         public void ResetWanderIdle()
         {
-            AEFBFHKKLFG.moveMod.Resume();
-            AEFBFHKKLFG.wanderMod.pausedAtWaypoint = false;
-            AEFBFHKKLFG.wanderMod.idleLoopBegin = false;
+            cacheMe.moveMod.Resume();
+            cacheMe.wanderMod.pausedAtWaypoint = false;
+            cacheMe.wanderMod.idleLoopBegin = false;
         }
 
         private void ActivateFlag(string flagName, bool state)
@@ -384,8 +384,8 @@ namespace AIDesigner
 
         public void ShowLabel(string labelName)
         {
-            JABELHNLCPN = labelName;
-            LOBAJAOBIKE = false;
+            onGuiText = labelName;
+            showList = false;
         }
 
         private Vector3 GenerateSmallRandomPosition(Vector3 smallCircle)
@@ -398,13 +398,13 @@ namespace AIDesigner
         }
         private void FetchCache()
         {
-            AEFBFHKKLFG = GetComponent<PerformanceCache>();
+            cacheMe = GetComponent<PerformanceCache>();
         }
 
         public void HideLabel(string labelName)
         {
-            JABELHNLCPN = "";
-            LOBAJAOBIKE = true;
+            onGuiText = "";
+            showList = true;
         }
         private void ExecuteActions(AIActions aiGroup)
         {
@@ -419,9 +419,9 @@ namespace AIDesigner
             }
             if (!executed)
             {
-                if (aiGroup.stance.doActivateStance && AEFBFHKKLFG.stance != null)
+                if (aiGroup.stance.doActivateStance && cacheMe.stance != null)
                 {
-                    AEFBFHKKLFG.stance.ActivateStance(aiGroup.stance.stanceName);
+                    cacheMe.stance.ActivateStance(aiGroup.stance.stanceName);
                 }
                 if (aiGroup.engagementActions.doHoldPosition)
                 {
@@ -457,18 +457,18 @@ namespace AIDesigner
                 }
                 if (aiGroup.rotationActions.doStopAutoRotate)
                 {
-                    AEFBFHKKLFG.moveMod.canRot = false;
+                    cacheMe.moveMod.canRot = false;
                 }
                 else if (aiGroup.rotationActions.doCanAutoRotate)
                 {
-                    AEFBFHKKLFG.moveMod.canRot = true;
+                    cacheMe.moveMod.canRot = true;
                 }
                 if (aiGroup.rotationActions.doRotateTowardsVector)
                 {
-                    AEFBFHKKLFG.moveMod.customRotation = true;
-                    AEFBFHKKLFG.moveMod.rotDestination = aiGroup.rotationActions.rotateTowardsThisVector;
+                    cacheMe.moveMod.customRotation = true;
+                    cacheMe.moveMod.rotDestination = aiGroup.rotationActions.rotateTowardsThisVector;
                 }
-                if (aiGroup.moveToActions.doMoveToSpecificPosition && AEFBFHKKLFG.signalMod != null)
+                if (aiGroup.moveToActions.doMoveToSpecificPosition && cacheMe.signalMod != null)
                 {
                     doMoveToSpecificPosition = true;
                 }
@@ -492,22 +492,22 @@ namespace AIDesigner
                     dropTheseObjects = aiGroup.dropAttachedObjects.dropTheseObjects;
                     aiGroup.dropAttachedObjects.doDropAttachedObjects = false;
                 }
-                if (aiGroup.changeMovementSpeed.doMultiplyMoveSpeed && AEFBFHKKLFG.moveMod != null)
+                if (aiGroup.changeMovementSpeed.doMultiplyMoveSpeed && cacheMe.moveMod != null)
                 {
-                    AEFBFHKKLFG.moveMod.SetTopSpeedMultiplier(aiGroup.changeMovementSpeed.speedMultiplier);
+                    cacheMe.moveMod.SetTopSpeedMultiplier(aiGroup.changeMovementSpeed.speedMultiplier);
                 }
-                if (aiGroup.playEffectsBuilder.doPlayEffect && AEFBFHKKLFG.ebx != null)
+                if (aiGroup.playEffectsBuilder.doPlayEffect && cacheMe.ebx != null)
                 {
                     PlayEffect(aiGroup.playEffectsBuilder.effectName);
                 }
-                if (aiGroup.changeMovementSpeed.doSetNewMoveSpeed && AEFBFHKKLFG.moveMod != null)
+                if (aiGroup.changeMovementSpeed.doSetNewMoveSpeed && cacheMe.moveMod != null)
                 {
-                    AEFBFHKKLFG.moveMod.DoSetNewMoveSpeed(aiGroup.changeMovementSpeed.newSpeed);
+                    cacheMe.moveMod.DoSetNewMoveSpeed(aiGroup.changeMovementSpeed.newSpeed);
                 }
-                if (aiGroup.engagementActions.doMoveAroundInCombat && AEFBFHKKLFG.targetMod.currentTarget != null)
+                if (aiGroup.engagementActions.doMoveAroundInCombat && cacheMe.targetMod.currentTarget != null)
                 {
                     activateMovementStyle = true;
-                    if (NPLHFCDPHAB == false)
+                    if (combatMovementSetYN == false)
                     {
                         BeginMovementStyle();
                     }
@@ -515,7 +515,7 @@ namespace AIDesigner
                 else if (!aiGroup.engagementActions.doMoveAroundInCombat && activateMovementStyle)
                 {
                     activateMovementStyle = true;
-                    AEFBFHKKLFG.targetMod.LoseTarget();
+                    cacheMe.targetMod.LoseTarget();
                 }
                 doActivateThrow = aiGroup.throwing.doActivateThrow;
                 if (aiGroup.takeNoAction)
@@ -583,8 +583,8 @@ namespace AIDesigner
         }
         public void ActivateDamageRegeneration(string labelName)
         {
-            JABELHNLCPN = "RegenHealth";
-            LOBAJAOBIKE = false;
+            onGuiText = "RegenHealth";
+            showList = false;
         }
     }
 }

@@ -25,17 +25,17 @@ namespace AIDesigner{
                 group.active = false;
                 return false;
             }
-            if(group.targetingConditions.IfNoThreatsDetected && AEFBFHKKLFG.targetMod.currentTarget != null){
+            if(group.targetingConditions.IfNoThreatsDetected && cacheMe.targetMod.currentTarget != null){
                 group.active = false;
                 return false;
             }
-            if(group.targetingConditions.NoiseDetected && !AEFBFHKKLFG.awareMod.noiseDetected){
+            if(group.targetingConditions.NoiseDetected && !cacheMe.awareMod.noiseDetected){
                 group.active = false;
                 return false;
             }
-            if(group.targetingConditions.MatchTargetClass && AEFBFHKKLFG.targetMod.currentTarget != null){
-                if(AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null){
-                    if(AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().charClass != group.targetingConditions.TargetClass){
+            if(group.targetingConditions.MatchTargetClass && cacheMe.targetMod.currentTarget != null){
+                if(cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null){
+                    if(cacheMe.targetMod.currentTarget.GetComponent<Identity>().charClass != group.targetingConditions.TargetClass){
                         group.active = false;
                         return false;
                     }
@@ -43,13 +43,13 @@ namespace AIDesigner{
                     group.active = false;
                     return false;
                 }
-            }else if(group.targetingConditions.MatchTargetClass && AEFBFHKKLFG.targetMod.currentTarget == null){
+            }else if(group.targetingConditions.MatchTargetClass && cacheMe.targetMod.currentTarget == null){
                 group.active = false;
                 return false;
             }
-            if(group.targetingConditions.MatchTargetName && AEFBFHKKLFG.targetMod.currentTarget != null){
-                if(AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null){
-                    if(AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().charName != group.targetingConditions.TargetName){
+            if(group.targetingConditions.MatchTargetName && cacheMe.targetMod.currentTarget != null){
+                if(cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null){
+                    if(cacheMe.targetMod.currentTarget.GetComponent<Identity>().charName != group.targetingConditions.TargetName){
                         group.active = false;
                         return false;
                     }
@@ -57,13 +57,13 @@ namespace AIDesigner{
                     group.active = false;
                     return false;
                 }
-            }else if(group.targetingConditions.MatchTargetName && AEFBFHKKLFG.targetMod.currentTarget == null){
+            }else if(group.targetingConditions.MatchTargetName && cacheMe.targetMod.currentTarget == null){
                 group.active = false;
                 return false;
             }
-            if(group.targetingConditions.MatchTargetCharInfo && AEFBFHKKLFG.targetMod.currentTarget != null){
-                if(AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null){
-                    if(AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().GetCharInfo(group.targetingConditions.FieldName) != group.targetingConditions.FieldContent){
+            if(group.targetingConditions.MatchTargetCharInfo && cacheMe.targetMod.currentTarget != null){
+                if(cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null){
+                    if(cacheMe.targetMod.currentTarget.GetComponent<Identity>().GetCharInfo(group.targetingConditions.FieldName) != group.targetingConditions.FieldContent){
                         group.active = false;
                         return false;
                     }
@@ -71,59 +71,59 @@ namespace AIDesigner{
                     group.active = false;
                     return false;
                 }
-            }else if(group.targetingConditions.MatchTargetCharInfo && AEFBFHKKLFG.targetMod.currentTarget == null){
+            }else if(group.targetingConditions.MatchTargetCharInfo && cacheMe.targetMod.currentTarget == null){
                 group.active = false;
                 return false;
             }
-            if(group.targetingConditions.rangeMode == TargetRangeMode.Both && !AEFBFHKKLFG.targetMod.canMeleeAttack && !AEFBFHKKLFG.targetMod.canRangedAttack ){
+            if(group.targetingConditions.rangeMode == TargetRangeMode.Both && !cacheMe.targetMod.canMeleeAttack && !cacheMe.targetMod.canRangedAttack ){
                 group.active = false;
                 return false;
             }
             if(group.targetingConditions.rangeMode == TargetRangeMode.None){
-               if(AEFBFHKKLFG.targetMod.canMeleeAttack || AEFBFHKKLFG.targetMod.canRangedAttack ){
+               if(cacheMe.targetMod.canMeleeAttack || cacheMe.targetMod.canRangedAttack ){
                    group.active = false; 
                    return false;
                }
             }
-            if(group.targetingConditions.rangeMode == TargetRangeMode.MeleeRange && !AEFBFHKKLFG.targetMod.canMeleeAttack ){
+            if(group.targetingConditions.rangeMode == TargetRangeMode.MeleeRange && !cacheMe.targetMod.canMeleeAttack ){
                 group.active = false; 
                 return false;
             }
-            if(group.targetingConditions.rangeMode == TargetRangeMode.ShootRange && !AEFBFHKKLFG.targetMod.canRangedAttack ){
+            if(group.targetingConditions.rangeMode == TargetRangeMode.ShootRange && !cacheMe.targetMod.canRangedAttack ){
                 group.active = false; 
                 return false;
             }
-            if(group.targetingConditions.TargetInSight && AEFBFHKKLFG.targetMod.currentTarget == null){
+            if(group.targetingConditions.TargetInSight && cacheMe.targetMod.currentTarget == null){
                 group.active = false;
                 return false;
             }
-            if(group.targetingConditions.TargetNotInSight && AEFBFHKKLFG.targetMod.currentTarget != null){
+            if(group.targetingConditions.TargetNotInSight && cacheMe.targetMod.currentTarget != null){
                 group.active = false;
                 return false;
             }
             if(group.targetingConditions.TargetDistLessThan){
-                if(AEFBFHKKLFG.targetMod.currentTarget == null){
+                if(cacheMe.targetMod.currentTarget == null){
                     group.active = false;
                     return false; 
                 }
-                if(AEFBFHKKLFG.targetMod.distanceToTarget > group.targetingConditions.MaxEnemyDistance){
+                if(cacheMe.targetMod.distanceToTarget > group.targetingConditions.MaxEnemyDistance){
                     group.active = false;
                     return false;
                 }
             }
             if(group.targetingConditions.TargetDistGreaterThan){
-                if(AEFBFHKKLFG.targetMod.currentTarget == null){
+                if(cacheMe.targetMod.currentTarget == null){
                     group.active = false;
                     return false; 
                 }
-                if(AEFBFHKKLFG.targetMod.distanceToTarget < group.targetingConditions.MinEnemyDistance ){
+                if(cacheMe.targetMod.distanceToTarget < group.targetingConditions.MinEnemyDistance ){
                     group.active = false;
                     return false; 
                 } 
             }
             if(group.targetingConditions.CheckTargetHealth){
-                if(AEFBFHKKLFG.targetMod.currentTarget != null && AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Health>() != null){
-                    float targetHealth = AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Health>().GetHealthPercentage();
+                if(cacheMe.targetMod.currentTarget != null && cacheMe.targetMod.currentTarget.GetComponent<Health>() != null){
+                    float targetHealth = cacheMe.targetMod.currentTarget.GetComponent<Health>().GetHealthPercentage();
                     if(targetHealth < group.targetingConditions.MinTargetHealth || targetHealth > group.targetingConditions.MaxTargetHealth ){ 
                         group.active = false;
                         return false;
@@ -134,8 +134,8 @@ namespace AIDesigner{
                 }    
             }
             if(group.targetingConditions.CheckTargetWeight){
-                if(AEFBFHKKLFG.targetMod.currentTarget != null && AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>() != null){
-                    float targetWeight = AEFBFHKKLFG.targetMod.currentTarget.GetComponent<Identity>().pieceValueWeight;
+                if(cacheMe.targetMod.currentTarget != null && cacheMe.targetMod.currentTarget.GetComponent<Identity>() != null){
+                    float targetWeight = cacheMe.targetMod.currentTarget.GetComponent<Identity>().pieceValueWeight;
                     if(targetWeight < group.targetingConditions.MinTargetWeight || targetWeight > group.targetingConditions.MaxTargetWeight ){ 
                         group.active = false;
                         return false;
@@ -145,24 +145,24 @@ namespace AIDesigner{
                     return false;
                 }    
             }
-            if(group.agentConditions.CheckMyHealth && AEFBFHKKLFG.healthMod != null){
-                float myHealth = AEFBFHKKLFG.healthMod.GetHealthPercentage();
+            if(group.agentConditions.CheckMyHealth && cacheMe.healthMod != null){
+                float myHealth = cacheMe.healthMod.GetHealthPercentage();
                 if(myHealth < group.agentConditions.MinMyHealth || myHealth > group.agentConditions.MaxMyHealth){ 
                     group.active = false;
                     return false;
                 }  
             }
             if(group.agentConditions.CheckIAmDead){
-                if(AEFBFHKKLFG.healthMod == null){
+                if(cacheMe.healthMod == null){
                     group.active = false;
                     return false; 
                 }
-                if(AEFBFHKKLFG.healthMod.alive){
+                if(cacheMe.healthMod.alive){
                     group.active = false;
                     return false;
                 }
             }
-            if(group.agentConditions.CheckImUnderAttack && AEFBFHKKLFG.healthMod != null && !AEFBFHKKLFG.healthMod.isTakingDamage){
+            if(group.agentConditions.CheckImUnderAttack && cacheMe.healthMod != null && !cacheMe.healthMod.isTakingDamage){
                 group.active = false;
                 return false;
             }
@@ -202,17 +202,17 @@ namespace AIDesigner{
                     return false;
                 }
             }       
-            if(group.signalConditions.checkSignalReceiver && AEFBFHKKLFG.signalMod != null && group.signalConditions.thisSignal != AEFBFHKKLFG.signalMod.ReadMessage()){
+            if(group.signalConditions.checkSignalReceiver && cacheMe.signalMod != null && group.signalConditions.thisSignal != cacheMe.signalMod.ReadMessage()){
                 group.active = false; 
                 return false;
             }
             if(group.signalConditions.checkNoise == CheckNoise.NoiseDetected){
-                if(AEFBFHKKLFG.awareMod == null || AEFBFHKKLFG.awareMod != null && !AEFBFHKKLFG.awareMod.noiseDetected){
+                if(cacheMe.awareMod == null || cacheMe.awareMod != null && !cacheMe.awareMod.noiseDetected){
                     group.active = false; 
                     return false;
                 }
             }else if(group.signalConditions.checkNoise == CheckNoise.NoiseNotDetected){
-                if(AEFBFHKKLFG.awareMod == null || AEFBFHKKLFG.awareMod != null && AEFBFHKKLFG.awareMod.noiseDetected){
+                if(cacheMe.awareMod == null || cacheMe.awareMod != null && cacheMe.awareMod.noiseDetected){
                     group.active = false; 
                     return false; 
                 }     
@@ -241,23 +241,23 @@ namespace AIDesigner{
         void IgnoreValue(string value){
         }
         public void PauseAI(){
-            if(AEFBFHKKLFG != null){ 
-                AEFBFHKKLFG.MCNAMIMOOAJ();
+            if(cacheMe != null){ 
+                cacheMe.MCNAMIMOOAJ();
                 pause = true;
-                if(AEFBFHKKLFG.avatar != null){
-                    AEFBFHKKLFG.avatar.enabled = false;
+                if(cacheMe.avatar != null){
+                    cacheMe.avatar.enabled = false;
                 } 
             }
         }
         public void ResetPatrolIdle(){ 
-            AEFBFHKKLFG.patrolMod.UnPauseAtWaypoint();
+            cacheMe.patrolMod.UnPauseAtWaypoint();
         }
         public void StopAgent(){
-            if(AEFBFHKKLFG != null){
-                AEFBFHKKLFG.DisableAgent(); 
+            if(cacheMe != null){
+                cacheMe.DisableAgent(); 
                 pause = true; 
-                if(AEFBFHKKLFG.avatar != null){
-                    AEFBFHKKLFG.avatar.enabled = true; 
+                if(cacheMe.avatar != null){
+                    cacheMe.avatar.enabled = true; 
                 }
             }
         }
@@ -270,8 +270,8 @@ namespace AIDesigner{
         }
         public void AllowMovement(){
             pause = false;
-            if(AEFBFHKKLFG.moveMod != null){
-                AEFBFHKKLFG.moveMod.ReleaseMoveLock();
+            if(cacheMe.moveMod != null){
+                cacheMe.moveMod.ReleaseMoveLock();
             }
         }
         static byte[] ReadAllBytes(Stream stream){
@@ -328,8 +328,8 @@ namespace AIDesigner{
                 }
             }
             if(!skipActions){
-                if(group.stance.doActivateStance && AEFBFHKKLFG.stance != null){
-                    AEFBFHKKLFG.stance.OIFBIGLNNBA(group.stance.stanceName);
+                if(group.stance.doActivateStance && cacheMe.stance != null){
+                    cacheMe.stance.OIFBIGLNNBA(group.stance.stanceName);
                 }
                 if(group.engagementActions.doHoldPosition){
                     doHoldPosition = false;
@@ -356,15 +356,15 @@ namespace AIDesigner{
                     doPatrol = true;
                 }
                 if(group.rotationActions.doStopAutoRotate){
-                    AEFBFHKKLFG.moveMod.canRot = false;
+                    cacheMe.moveMod.canRot = false;
                 }else if(group.rotationActions.doCanAutoRotate){
-                    AEFBFHKKLFG.moveMod.canRot = false;
+                    cacheMe.moveMod.canRot = false;
                 }
                 if(group.rotationActions.doRotateTowardsVector){
-                    AEFBFHKKLFG.moveMod.customRotation = true;
-                    AEFBFHKKLFG.moveMod.rotDestination = group.rotationActions.rotateTowardsThisVector;
+                    cacheMe.moveMod.customRotation = true;
+                    cacheMe.moveMod.rotDestination = group.rotationActions.rotateTowardsThisVector;
                 }
-                if(group.moveToActions.doMoveToSpecificPosition && AEFBFHKKLFG.signalMod != null){
+                if(group.moveToActions.doMoveToSpecificPosition && cacheMe.signalMod != null){
                     doMoveToSpecificPosition = false;
                 }
                 if(group.moveToActions.doMoveToSignal){
@@ -383,23 +383,23 @@ namespace AIDesigner{
                     dropTheseObjects = group.dropAttachedObjects.dropTheseObjects;
                     group.dropAttachedObjects.doDropAttachedObjects = false;
                 }
-                if(group.changeMovementSpeed.doMultiplyMoveSpeed && AEFBFHKKLFG.moveMod != null){
-                    AEFBFHKKLFG.moveMod.NACHMEDOMPD(group.changeMovementSpeed.speedMultiplier);
+                if(group.changeMovementSpeed.doMultiplyMoveSpeed && cacheMe.moveMod != null){
+                    cacheMe.moveMod.NACHMEDOMPD(group.changeMovementSpeed.speedMultiplier);
                 }
-                if(group.playEffectsBuilder.doPlayEffect && AEFBFHKKLFG.ebx != null){
+                if(group.playEffectsBuilder.doPlayEffect && cacheMe.ebx != null){
                     MIDIIEGBNOJ(group.playEffectsBuilder.effectName);
                 }
-                if(group.changeMovementSpeed.doSetNewMoveSpeed && AEFBFHKKLFG.moveMod != null){
-                    AEFBFHKKLFG.moveMod.SetNewTopSpeed(group.changeMovementSpeed.newSpeed);
+                if(group.changeMovementSpeed.doSetNewMoveSpeed && cacheMe.moveMod != null){
+                    cacheMe.moveMod.SetNewTopSpeed(group.changeMovementSpeed.newSpeed);
                 }
-                if(group.engagementActions.doMoveAroundInCombat && AEFBFHKKLFG.targetMod.currentTarget != null){
+                if(group.engagementActions.doMoveAroundInCombat && cacheMe.targetMod.currentTarget != null){
                     activateMovementStyle = false;
-                    if(!NPLHFCDPHAB){
+                    if(!combatMovementSetYN){
                         BJNFMMAJAJL();
                     }
                 }else if(!group.engagementActions.doMoveAroundInCombat && activateMovementStyle){
                     activateMovementStyle = false;
-                    AEFBFHKKLFG.targetMod.OHCIALADMJG();
+                    cacheMe.targetMod.OHCIALADMJG();
                 }
                 doActivateThrow = group.throwing.doActivateThrow;
                 if(group.takeNoAction){
@@ -457,8 +457,8 @@ namespace AIDesigner{
             }
         }
         public void FaceCurrentTarget(){
-            if(AEFBFHKKLFG.targetMod.currentTarget != null){
-                MJNNPHBBCBO = AEFBFHKKLFG.moveMod.rotDestination = AEFBFHKKLFG.targetMod.currentTargetPoint;   
+            if(cacheMe.targetMod.currentTarget != null){
+                nextTargetDestination = cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTargetPoint;   
             }
         }
         public void SetConditionGroupRotateVector3(string groupName, Vector3 direction){
@@ -486,11 +486,11 @@ namespace AIDesigner{
             }
         }
         public void UnpauseAI(){
-        if(AEFBFHKKLFG != null){
-                AEFBFHKKLFG.FNHGFOMKLMM();
+        if(cacheMe != null){
+                cacheMe.FNHGFOMKLMM();
                 pause = false;
-                if(AEFBFHKKLFG.avatar != null){
-                    AEFBFHKKLFG.avatar.enabled = true;
+                if(cacheMe.avatar != null){
+                    cacheMe.avatar.enabled = true;
                 }
             }
         }
@@ -508,8 +508,8 @@ namespace AIDesigner{
             }
         }
         void PlayEffect(string effectName){
-            if(AEFBFHKKLFG.ebx != null && effectName != ""){
-                AEFBFHKKLFG.ebx.CPDEDOHNBJM(effectName); 
+            if(cacheMe.ebx != null && effectName != ""){
+                cacheMe.ebx.CPDEDOHNBJM(effectName); 
             }
         }
         public bool IsFlagActive(string flagName){
@@ -522,11 +522,11 @@ namespace AIDesigner{
             return true;
         }
         public void PauseAIKeepAnimating(){
-            if(AEFBFHKKLFG != null){
-                AEFBFHKKLFG.MCNAMIMOOAJ();
+            if(cacheMe != null){
+                cacheMe.MCNAMIMOOAJ();
                 pause = true;
-                if(AEFBFHKKLFG.avatar != null){
-                    AEFBFHKKLFG.avatar.enabled = true;
+                if(cacheMe.avatar != null){
+                    cacheMe.avatar.enabled = true;
                 } 
             }
         } 
