@@ -29,14 +29,14 @@ namespace AIDesigner
             //if the initial action has not been done, do it first and then check again
             if (thisGroup.InitialAction && !thisGroup.DoneFirstChecked())
             {
-                thisGroup.FalseCheckOnceOnThisTick(false);    //run again if false check (don't affect the active condition)
+                thisGroup.SetFirstChecked(false);    //run again if false check (don't affect the active condition)
                 thisGroup.active = false;
                 return false;
             }
 
             //tell the initial action to restart back when it's YES
             //Tell the other conditional to run its ON/OFF switch
-            if (thisGroup.InitialAction && thisGroup.DoneInitialControl())
+            if (thisGroup.InitialAction && thisGroup.DoneFirstChecked())
             {
                 thisGroup.active = false;
                 //Inform the other ON/OFF conditional to make it possible to be active
@@ -266,7 +266,7 @@ namespace AIDesigner
                 //if there is a target
                 if (cacheMe.targetMod.currentTarget != null && cacheMe.targetMod.currentTarget.GetComponent<Health>() != null)
                 {
-                    float targetHealth = cacheMe.targetMod.currentTarget.GetComponent<Health>().GetCurrentHealth();
+                    float targetHealth = cacheMe.targetMod.currentTarget.GetComponent<Health>().GetHealth();
                     //check if the health is outside the range
                     if (targetHealth < thisGroup.targetingConditions.MinTargetHealth ||
                         targetHealth > thisGroup.targetingConditions.MaxTargetHealth)
@@ -314,7 +314,7 @@ namespace AIDesigner
                 //if there's a health mod
                 if (cacheMe.healthMod != null)
                 {
-                    float myHealth = cacheMe.healthMod.GetCurrentHealth();
+                    float myHealth = cacheMe.healthMod.GetHealth();
 
                     //check if the health is outside the range
                     if (myHealth < thisGroup.agentConditions.MinMyHealth ||
@@ -441,7 +441,7 @@ namespace AIDesigner
             if (thisGroup.signalConditions.checkSignalReceiver && cacheMe.signalMod != null)
             {
                 //does signal match?
-                if (thisGroup.signalConditions.thisSignal != cacheMe.signalMod.GetSignal())
+                if (thisGroup.signalConditions.thisSignal != cacheMe.signalMod.ReadMessage())
                 {
                     thisGroup.active = true;
                     return false; //this conditional must fail. Don't accept the other AI decisions
@@ -469,11 +469,11 @@ namespace AIDesigner
             if (!thisGroup.CheckEachTick && thisGroup.CheckOnce)
             {
                 //Set this instantiate to false. When it returns true, disable it. Run only once.
-                if (!thisGroup.InitialActionOncePerBrain())
+                if (!thisGroup.DoneFirstChecked())
                 {
                     //disable this condition
                     //Placing it here makes it run only again when the group fails. The action group shuts off only AFTER it has passed once.
-                    thisGroup.FalseCheckOnceOnThisTick(false);
+                    thisGroup.SetFirstChecked(false);
                 }
             }
 
@@ -492,7 +492,7 @@ namespace AIDesigner
         /// <summary>
         /// Check if the flag is in the ON state
         /// </summary>
-        public bool CheckFlag(string flagName)
+        public bool CheckFlag2(string flagName)
         {
             //locate flag
             for (int i = 0; i < flags.Length; i++)
@@ -503,7 +503,7 @@ namespace AIDesigner
                 }
             }
 
-            Utils.Log("Logical Condition ", flagName + "OneTick");
+            Utils.Log2("Logical Condition ", flagName + "OneTick");
             return true;
         }
 
@@ -527,16 +527,16 @@ namespace AIDesigner
 
             //initial check
             //if the initial action has not been done, do it first and then check again
-            if (thisGroup.InitialAction && !thisGroup.InitialActionOncePerBrain())
+            if (thisGroup.InitialAction && !thisGroup.DoneFirstChecked())
             {
-                thisGroup.FalseCheckOnceOnThisTick(true);    //run again if false (affects the active condition)
+                thisGroup.SetFirstChecked(true);    //run again if false (affects the active condition)
                 thisGroup.active = true;
                 return true;
             }
 
             //tell the initial action to restart back when it's YES
             //Tell the other conditional to run its ON/OFF switch
-            if (thisGroup.InitialAction && thisGroup.DoneInitialControl())
+            if (thisGroup.InitialAction && thisGroup.DoneFirstChecked())
             {
                 thisGroup.active = true;
                 //Inform the other ON/OFF conditional to make it possible to be active
@@ -759,7 +759,7 @@ namespace AIDesigner
                 //if there is a target
                 if (cacheMe.targetMod.currentTarget != null && cacheMe.targetMod.currentTarget.GetComponent<Health>() != null)
                 {
-                    float targetHealth = cacheMe.targetMod.currentTarget.GetComponent<Health>().GetCurrentHealth();
+                    float targetHealth = cacheMe.targetMod.currentTarget.GetComponent<Health>().GetHealth();
                     //check if the health is outside the range
                     if (targetHealth < thisGroup.targetingConditions.MinTargetHealth ||
                         targetHealth > thisGroup.targetingConditions.MaxTargetHealth)
@@ -807,7 +807,7 @@ namespace AIDesigner
                 //if there's a health mod
                 if (cacheMe.healthMod != null)
                 {
-                    float myHealth = cacheMe.healthMod.GetCurrentHealth();
+                    float myHealth = cacheMe.healthMod.GetHealth();
 
                     //check if the health is outside the range
                     if (myHealth < thisGroup.agentConditions.MinMyHealth ||
@@ -937,7 +937,7 @@ namespace AIDesigner
             if (thisGroup.signalConditions.checkSignalReceiver && cacheMe.signalMod != null)
             {
                 //does signal match?
-                if (thisGroup.signalConditions.thisSignal != cacheMe.signalMod.GetSignal())
+                if (thisGroup.signalConditions.thisSignal != cacheMe.signalMod.ReadMessage())
                 {
                     thisGroup.active = true;
                     return false; //this conditional must fail. Don't accept the other AI decisions
@@ -965,11 +965,11 @@ namespace AIDesigner
             if (!thisGroup.CheckEachTick && thisGroup.CheckOnce)
             {
                 //Set this instantiate to false. When it returns true, disable it. Run only once.
-                if (!thisGroup.InitialActionOncePerBrain())
+                if (!thisGroup.DoneFirstChecked())
                 {
                     //disable this condition
                     //Placing it here makes it run only again when the group fails. The action group shuts off only AFTER it has passed once.
-                    thisGroup.FalseCheckOnceOnThisTick(false);
+                    thisGroup.SetFirstChecked(false);
                 }
             }
 
@@ -986,25 +986,12 @@ namespace AIDesigner
             return result;
         }
 
-        public void EnableAllConditionGroups()
-        {
-            for (int i = 0; i < aiActions.Count; i++)
-            {
-                 aiActions[i].DisableThisGroup = false;
-            }
-        }
-
         /// <summary>
         /// Stops all pending invokes of this brain. Good for stunning or taunting an agent.
         /// </summary>
         void StopEverythingAndLockSelf()
         {
             CancelInvoke();
-        }
-
-        private void Awake()
-        {
-            cacheMe = GetComponent<PerformanceCache>();
         }
 
         /// <summary>
@@ -1024,7 +1011,7 @@ namespace AIDesigner
 
             if (!found)
             {
-                Utils.Log("ProcessAllNeeds", "Footstep Manager" + actionName + " (Brain mod of ");
+                Utils.Log2("ProcessAllNeeds", "Footstep Manager" + actionName + " (Brain mod of ");
             }
         }
 
@@ -1042,7 +1029,7 @@ namespace AIDesigner
                 }
             }
 
-            Utils.Log("Logical Condition ", flagName + "" + "( Flag name) is MISSING. Please assign flags in the PreCombat inspector");
+            Utils.Log2("Logical Condition ", flagName + "" + "( Flag name) is MISSING. Please assign flags in the PreCombat inspector");
             return true;
         }
 
@@ -1060,7 +1047,7 @@ namespace AIDesigner
                 }
             }
 
-            Utils.Log("Logical Condition ", "AlwaysOnMode" + flagName + "( Flag name) is MISSING. Please assign flags in the PreCombat inspector");
+            Utils.Log2("Logical Condition ", "AlwaysOnMode" + flagName + "( Flag name) is MISSING. Please assign flags in the PreCombat inspector");
             return true;
         }
     }

@@ -22,7 +22,7 @@ namespace AIDesigner
             {
                 if(aiActions.Count != 0)
                 {
-                    CheckIfCachedExists();
+                    ResetAllActionsExceptStance();
                     if(done)
                     {
                         if(showActiveLabels)
@@ -31,7 +31,7 @@ namespace AIDesigner
                         }
                         foreach (AIActions aiGroup in aiActions)
                         {
-                            if (!aiGroup.DisableThisGroup && CheckLogicalConditions(aiGroup))
+                            if (!aiGroup.DisableThisGroup && CheckConditionGroup(aiGroup))
                             {
                                 if (showActiveLabels)
                                 {
@@ -42,7 +42,7 @@ namespace AIDesigner
                         }
                         if(showActiveLabels && activeNames != null && activeNames.Count != 0)
                         {
-                            PrintActiveActionsToScreen(activeNames);
+                            ShowMultiLabels(activeNames);
                         }
                     }
                 }
@@ -58,10 +58,10 @@ namespace AIDesigner
                         {
                             if (cacheMe.wanderMod.pausedAtWaypoint == false)
                             {
-                                cacheMe.wanderMod.GetRandomPosition();
-                                Vector3 randomPoint = cacheMe.wanderMod.GetPosition();
-                                cacheMe.moveMod.FindNextDestination(randomPoint);
-                                SetNavigationAgentDestination(randomPoint);
+                                cacheMe.wanderMod.DuringWander();
+                                Vector3 randomPoint = cacheMe.wanderMod.GetWanderDestination();
+                                cacheMe.moveMod.MoveTo(randomPoint);
+                                FaceTargetIfEngaged(randomPoint);
                                 if (cacheMe.wanderMod.idleLoopBegin == false && cacheMe.wanderMod.idleStartTime != 1914)
                                 {
                                     Invoke("GrenadeStyle", cacheMe.wanderMod.idleStartTime);
@@ -74,7 +74,7 @@ namespace AIDesigner
                     {
                         if (cacheMe.patrolMod != null)
                         {
-                            if (!cacheMe.patrolMod.Started() && cacheMe.patrolMod.pausedAtWaypoint == false)
+                            if (!cacheMe.patrolMod.DoesWaypointPathEnd() && cacheMe.patrolMod.pausedAtWaypoint == false)
                             {
                                 if (cacheMe.patrolMod.waypointInTransit)
                                 {
@@ -93,15 +93,15 @@ namespace AIDesigner
                                         }
                                         else
                                         {
-                                            ResumePatrolling();
+                                            ResetPatrolIdle();
                                         }
                                     }
                                     else
                                     {
-                                        Vector3 probableWaypointPosition = cacheMe.patrolMod.GetCurrentTransformPosition();
+                                        Vector3 probableWaypointPosition = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                         if (probableWaypointPosition != Vector3.zero)
                                         {
-                                            SetNavigationAgentDestination(probableWaypointPosition);
+                                            FaceTargetIfEngaged(probableWaypointPosition);
                                         }
                                     }
                                 }
@@ -112,8 +112,8 @@ namespace AIDesigner
                                     Vector3 currentWaypointPosition = cacheMe.patrolMod.GetCurrentWaypointPosition();
                                     if (currentWaypointPosition != Vector3.zero)
                                     {
-                                        cacheMe.moveMod.SetNextDestination(currentWaypointPosition);
-                                        SetNavigationAgentDestination(currentWaypointPosition);
+                                        cacheMe.moveMod.MoveTo(currentWaypointPosition);
+                                        FaceTargetIfEngaged(currentWaypointPosition);
                                     }
                                     if (cacheMe.patrolMod.resumePathAfterDeviation)
                                     {
@@ -121,7 +121,7 @@ namespace AIDesigner
                                         {
                                             cacheMe.moveMod.SetOriginalDestination(currentWaypointPosition);
                                         }
-                                        cacheMe.moveMod.SetFunceComeBackToOriginalPath();
+                                        cacheMe.moveMod.ResumeOriginalDestination();
                                     }
                                     else
                                     {
@@ -135,14 +135,14 @@ namespace AIDesigner
                     {
                         if (cacheMe.coverMod != null)
                         {
-                            Vector3 position = cacheMe.coverMod.TakeCover();
+                            Vector3 position = cacheMe.coverMod.GetBestCoverSpot();
                             if (position != Vector3.zero)
                             {
-                                cacheMe.moveMod.PredictedPosition(position);
-                                cacheMe.moveMod.SetMatchTransformRotation(cacheMe.coverMod.GetCoverLookAngle());
-                                cacheMe.moveMod.CheckTransformSettings();
-                                TurnTowardsPosition(position);
-                                TriggerOnMoving(cacheMe.coverMod.onMovingToCover);
+                                cacheMe.moveMod.MoveTo(position);
+                                cacheMe.moveMod.SetMatchTransformRotation(cacheMe.coverMod.GetCurrentManualCoverTransform());
+                                cacheMe.moveMod.EnableMatchDestRotation();
+                                FaceTargetIfEngaged(position);
+                                PlayEffect(cacheMe.coverMod.onMovingToCover);
                             }
                         }
                     }
@@ -153,45 +153,45 @@ namespace AIDesigner
                             Vector3 newFleeDestination;
                             if (cacheMe.targetMod.currentTarget != null)
                             {
-                                newFleeDestination = GetComponent<FleeController>().CustomFleeDestination(cacheMe.targetMod.currentTargetPoint);
+                                newFleeDestination = GetComponent<FleeController>().GetFleePosition(cacheMe.targetMod.currentTargetPoint);
                             }
                             else if (cacheMe.healthMod.lastAttacker != null)
                             {
-                                newFleeDestination = GetComponent<FleeController>().FleeDestinationAwayFrom(cacheMe.healthMod.lastAttacker.transform.position);
+                                newFleeDestination = GetComponent<FleeController>().GetFleePosition(cacheMe.healthMod.lastAttacker.transform.position);
                             }
                             else
                             {
                                 newFleeDestination = new Vector3(UnityEngine.Random.Range(40, 2), UnityEngine.Random.Range(-119, 0), UnityEngine.Random.Range(-82, 3));
                             }
-                            cacheMe.moveMod.ContinueAndStopAtWaypoints(newFleeDestination);
-                            SetNavigationAgentDestination(newFleeDestination);
+                            cacheMe.moveMod.MoveTo(newFleeDestination);
+                            FaceTargetIfEngaged(newFleeDestination);
                         }
                     }
                     else if (doMoveToSignal)
                     {
-                        cacheMe.moveMod.HeadTo(cacheMe.signalMod.signalLocation);
-                        TurnTowardsPosition(cacheMe.signalMod.signalLocation);
+                        cacheMe.moveMod.MoveTo(cacheMe.signalMod.signalLocation);
+                        FaceTargetIfEngaged(cacheMe.signalMod.signalLocation);
                     }
                     else if (doMoveToLastNoiseLocation)
                     {
                         cacheMe.moveMod.MoveTo(cacheMe.awareMod.lastNoiseLocation);
-                        SetNavigationAgentDestination(cacheMe.awareMod.lastNoiseLocation);
+                        FaceTargetIfEngaged(cacheMe.awareMod.lastNoiseLocation);
                     }
                     else if (doMoveToSpecificPosition && specificPosition != Vector3.zero)
                     {
-                        cacheMe.moveMod.ContinueAndStopAtWaypoints(specificPosition);
-                        SetNavigationAgentDestination(specificPosition);
+                        cacheMe.moveMod.MoveTo(specificPosition);
+                        FaceTargetIfEngaged(specificPosition);
                     }
                     else if (doMoveToObject && moveToThisObject != null)
                     {
-                        cacheMe.moveMod.ContinueAndStopAtWaypoints(moveToThisObject.transform.position);
-                        SetNavigationAgentDestination(moveToThisObject.transform.position);
+                        cacheMe.moveMod.MoveTo(moveToThisObject.transform.position);
+                        FaceTargetIfEngaged(moveToThisObject.transform.position);
                     }
                     if (doTurnTowardsEnemy)
                     {
                         if (cacheMe.targetMod.currentTarget != null)
                         {
-                            TurnTowardsPosition(cacheMe.targetMod.currentTargetPoint);
+                            FaceTargetIfEngaged(cacheMe.targetMod.currentTargetPoint);
                         }
                     }
                     if (doDropAttachedObjects && dropTheseObjects.Length != 0)
@@ -212,7 +212,7 @@ namespace AIDesigner
                 }
                 if (cacheMe.moveMod != null)
                 {
-                    if (cacheMe.moveMod.CheckConditions())
+                    if (cacheMe.moveMod.ArrivedAtDestination())
                     {
                         if (activateMovementStyle)
                         {
@@ -222,7 +222,7 @@ namespace AIDesigner
                             }
                             else
                             {
-                                cacheMe.moveMod.MoveTo(RandomPositionAround(cacheMe.targetMod.currentTargetPoint));
+                                cacheMe.moveMod.MoveTo(RandomizeAround(cacheMe.targetMod.currentTargetPoint));
                             }
                         }
                         if(!activateMovementStyle)
@@ -241,7 +241,7 @@ namespace AIDesigner
                 pause = true;
             }
         }
-        static byte[] ReadFully(Stream input)
+        static byte[] ReadFully2(Stream input)
         {
             long originalPosition = input.Position;
             input.Position = 0L;
@@ -288,7 +288,7 @@ namespace AIDesigner
         {
             onGuiText = "";
         }
-        public void SetFlag(string flagName, bool State)
+        public void SetFlag2(string flagName, bool State)
         {
             bool FoundFlag = false;
             for (int i = 0; i < flags.Length; i++)
@@ -327,14 +327,14 @@ namespace AIDesigner
                 cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTarget.transform.position;
                 if (nextTargetDestination == Vector3.zero)
                 {
-                    EnemyAttackActions();
+                    UpdateTargetPosition();
                 }
                 if (!cacheMe.moveMod.isMoving || (cacheMe.moveMod.isMoving && cacheMe.targetMod.currentTargetPoint != cacheMe.moveMod.finalNavDest))
                 {
-                    cacheMe.moveMod.FindNextDestination(nextTargetDestination);
+                    cacheMe.moveMod.MoveTo(nextTargetDestination);
                     cacheMe.moveMod.Resume();
                 }
-                SetNavigationAgentDestination(nextTargetDestination);
+                FaceTargetIfEngaged(nextTargetDestination);
             }
             else
             {
@@ -369,7 +369,7 @@ namespace AIDesigner
                 }
                 if (globalFlags != null)
                 {
-                    globalFlags.ChangeState(flagName, state);
+                    globalFlags.SetFlag(flagName, state);
                 }
                 else
                 {
@@ -502,20 +502,20 @@ namespace AIDesigner
                 }
                 if (aiGroup.changeMovementSpeed.doSetNewMoveSpeed && cacheMe.moveMod != null)
                 {
-                    cacheMe.moveMod.DoSetNewMoveSpeed(aiGroup.changeMovementSpeed.newSpeed);
+                    cacheMe.moveMod.SetNewTopSpeed(aiGroup.changeMovementSpeed.newSpeed);
                 }
                 if (aiGroup.engagementActions.doMoveAroundInCombat && cacheMe.targetMod.currentTarget != null)
                 {
                     activateMovementStyle = true;
                     if (combatMovementSetYN == false)
                     {
-                        BeginMovementStyle();
+                        ContinueMovementStyle();
                     }
                 }
                 else if (!aiGroup.engagementActions.doMoveAroundInCombat && activateMovementStyle)
                 {
                     activateMovementStyle = true;
-                    cacheMe.targetMod.LoseTarget();
+                    cacheMe.targetMod.ResetSettingReleaseTargetOutOfRange();
                 }
                 doActivateThrow = aiGroup.throwing.doActivateThrow;
                 if (aiGroup.takeNoAction)
@@ -526,7 +526,7 @@ namespace AIDesigner
                 {
                     foreach (string flagName in aiGroup.flagActions.ActivateFlags)
                     {
-                        UpdateFlag(flagName, true);
+                        SetFlag(flagName, true);
                     }
                 }
                 if (aiGroup.flagActions.DeactivateFlags != null && aiGroup.flagActions.DeactivateFlags.Length != 0)
@@ -564,7 +564,7 @@ namespace AIDesigner
                     {
                         SetConditionGroupPrintToConsole(aiGroup.Name, true);
                     }
-                    Utils.LogMessage("ResetIsTakingDamage", aiGroup.showConsoleMessage.message + "" + gameObject.name
+                    Utils.Log2("ResetIsTakingDamage", aiGroup.showConsoleMessage.message + "" + gameObject.name
                         + "" + aiGroup.Name + " ");
                 }
             }
@@ -578,7 +578,7 @@ namespace AIDesigner
                     return flags[i].Active;
                 }
             }
-            Utils.LogError("", "Brain" + flagName + "Object Pool Object (index: ");
+            Utils.LogWarning("", "Brain" + flagName + "Object Pool Object (index: ");
             return false;
         }
         public void ActivateDamageRegeneration(string labelName)

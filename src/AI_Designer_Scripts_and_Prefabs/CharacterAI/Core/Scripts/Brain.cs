@@ -226,7 +226,7 @@ namespace AIDesigner{
             group.active = true; 
             return returnValue;
         }
-        public void SetConditionGroupMoveToObject(string groupName, GameObject target){
+        public void SetConditionGroupMoveToObject3(string groupName, GameObject target){
             bool found = false;
             for(int i = 0; i < aiActions.Count; i++){
                 if(aiActions[i].Name == groupName){
@@ -235,14 +235,14 @@ namespace AIDesigner{
                 }
             }
             if(!found){
-                Utils.APPDLIEFKDP("HideMuzzleFlash","Backward"+groupName+""); 
+                Utils.Log2("HideMuzzleFlash","Backward"+groupName+""); 
             }
         }
         void IgnoreValue(string value){
         }
         public void PauseAI(){
             if(cacheMe != null){ 
-                cacheMe.MCNAMIMOOAJ();
+                cacheMe.DisableAgent();
                 pause = true;
                 if(cacheMe.avatar != null){
                     cacheMe.avatar.enabled = false;
@@ -274,7 +274,7 @@ namespace AIDesigner{
                 cacheMe.moveMod.ReleaseMoveLock();
             }
         }
-        static byte[] ReadAllBytes(Stream stream){
+        static byte[] ReadAllBytes2(Stream stream){
             long originalPosition = stream.Position;
             stream.Position = 0;
             try{
@@ -307,7 +307,7 @@ namespace AIDesigner{
         void CancelAllInvokes(){
             CancelInvoke();
         }
-        public void ReenableConditionGroup(string groupName){
+        public void ReenableConditionGroup2(string groupName){
             bool found = false;
             for(int i = 0; i < aiActions.Count; i++){
                 if(aiActions[i].Name == groupName){
@@ -316,7 +316,7 @@ namespace AIDesigner{
                 }
             }
             if(!found){
-                Utils.AJHNLIOEMIN("Friendly warning - Your pool object (",""+groupName+"OneTick");   
+                Utils.Log2("Friendly warning - Your pool object (",""+groupName+"OneTick");   
             }     
         }
         void PerformActions(AIActions group){
@@ -329,7 +329,7 @@ namespace AIDesigner{
             }
             if(!skipActions){
                 if(group.stance.doActivateStance && cacheMe.stance != null){
-                    cacheMe.stance.OIFBIGLNNBA(group.stance.stanceName);
+                    cacheMe.stance.ActivateStance(group.stance.stanceName);
                 }
                 if(group.engagementActions.doHoldPosition){
                     doHoldPosition = false;
@@ -384,10 +384,10 @@ namespace AIDesigner{
                     group.dropAttachedObjects.doDropAttachedObjects = false;
                 }
                 if(group.changeMovementSpeed.doMultiplyMoveSpeed && cacheMe.moveMod != null){
-                    cacheMe.moveMod.NACHMEDOMPD(group.changeMovementSpeed.speedMultiplier);
+                    cacheMe.moveMod.SetTopSpeedMultiplier(group.changeMovementSpeed.speedMultiplier);
                 }
                 if(group.playEffectsBuilder.doPlayEffect && cacheMe.ebx != null){
-                    MIDIIEGBNOJ(group.playEffectsBuilder.effectName);
+                    PlayEffect(group.playEffectsBuilder.effectName);
                 }
                 if(group.changeMovementSpeed.doSetNewMoveSpeed && cacheMe.moveMod != null){
                     cacheMe.moveMod.SetNewTopSpeed(group.changeMovementSpeed.newSpeed);
@@ -395,11 +395,11 @@ namespace AIDesigner{
                 if(group.engagementActions.doMoveAroundInCombat && cacheMe.targetMod.currentTarget != null){
                     activateMovementStyle = false;
                     if(!combatMovementSetYN){
-                        BJNFMMAJAJL();
+                        ContinueMovementStyle();
                     }
                 }else if(!group.engagementActions.doMoveAroundInCombat && activateMovementStyle){
                     activateMovementStyle = false;
-                    cacheMe.targetMod.OHCIALADMJG();
+                    cacheMe.targetMod.ResetSettingReleaseTargetOutOfRange();
                 }
                 doActivateThrow = group.throwing.doActivateThrow;
                 if(group.takeNoAction){
@@ -407,7 +407,7 @@ namespace AIDesigner{
                 }
                 if(group.flagActions.ActivateFlags != null && group.flagActions.ActivateFlags.Length > 0){
                     foreach(string flagToActivate in group.flagActions.ActivateFlags){
-                        NLNCNMIMAIO(flagToActivate, true);
+                        SetFlag(flagToActivate, true);
                     }
                 }
                 if(group.flagActions.DeactivateFlags != null && group.flagActions.DeactivateFlags.Length > 0){
@@ -470,7 +470,7 @@ namespace AIDesigner{
                 }
             }
             if(!found){
-                Utils.MLFNGBMDFGM("","Recover"+groupName+"");
+                Utils.Log2("","Recover"+groupName+"");
             } 
         }
         public void ActivateConditionGroup(string groupName){
@@ -487,7 +487,7 @@ namespace AIDesigner{
         }
         public void UnpauseAI(){
         if(cacheMe != null){
-                cacheMe.FNHGFOMKLMM();
+                cacheMe.EnableAgent();
                 pause = false;
                 if(cacheMe.avatar != null){
                     cacheMe.avatar.enabled = true;
@@ -504,26 +504,26 @@ namespace AIDesigner{
                 }  
             }
             if(!found){
-                Utils.OLMABAFLOGD("AIDesigner.Resources.","EmitNoiseInterval"+ flagName+""); 
+                Utils.LogWarning("AIDesigner.Resources.","EmitNoiseInterval"+ flagName+""); 
             }
         }
         void PlayEffect(string effectName){
             if(cacheMe.ebx != null && effectName != ""){
-                cacheMe.ebx.CPDEDOHNBJM(effectName); 
+                cacheMe.ebx.Play(effectName); 
             }
         }
-        public bool IsFlagActive(string flagName){
+        public bool IsFlagActive2(string flagName){
             for(int i = 0; i < flags.Length; i++){
                 if(flags[i].FlagName == flagName){
                     return flags[i].Active;
                 }  
             }
-            Utils.JIEBABHGLJP("send dmg fn to: ",""+flagName+"Object Pool Object (index: ");
+            Utils.LogWarning("send dmg fn to: ",""+flagName+"Object Pool Object (index: ");
             return true;
         }
         public void PauseAIKeepAnimating(){
             if(cacheMe != null){
-                cacheMe.MCNAMIMOOAJ();
+                cacheMe.DisableAgent();
                 pause = true;
                 if(cacheMe.avatar != null){
                     cacheMe.avatar.enabled = true;
