@@ -23,14 +23,18 @@ namespace UnityEngine
         public override string ToString() => $"{name} ({GetType().FullName})";
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) { if (!Dead(obj)) Scene.destroyQueue.Add((obj, Time.time + t)); }
+        public static void Destroy(Object obj, float t) { if (!Dead(obj)) Scene.destroyQueue.Add((obj, Time.now + t)); }
         public static void DontDestroyOnLoad(Object target) { }
 
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type type) =>
-            Scene.objects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.Cast<Object>().Prepend(g))
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.Cast<Object>().Prepend(g))
                 .Where(o => type.IsInstanceOfType(o)).ToArray();
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            found.CopyTo(typed, 0);
+            return typed;
+        }
 
         public static Object Instantiate(Object original) => Scene.Clone(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Scene.Clone(original, position, rotation);
@@ -144,8 +148,8 @@ namespace UnityEngine
 
         public bool useGUILayout { get; set; } = true;
 
-        public void Invoke(string methodName, float time) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.time + time, -1f));
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.time + time, repeatRate));
+        public void Invoke(string methodName, float time) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.now + time, -1f));
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.now + time, repeatRate));
         public void CancelInvoke() => Scene.invokes.RemoveAll(p => p.target == this);
         public void CancelInvoke(string methodName) => Scene.invokes.RemoveAll(p => p.target == this && p.method == methodName);
     }
