@@ -134,4 +134,4 @@ namespace UnityEngine.Events
 }
 
 namespace UnityEngine.SceneManagement { public static class SceneManager { } }
-namespace UnityEngine.Profiling { }
+namespace UnityEngine.Profiling { public static class Profiler { } }
