@@ -133,6 +133,21 @@ namespace AIDesigner.Tests
             Assert.Equal(new[] { "melee", "near", "hurt", "signal", "noise" }, Heard(brain));
         }
 
+        // Vehicle mode: the brain ticks from FixedUpdate (each 0.02 s step) once InitCheckConditions has opened the gate.
+        [Fact]
+        public void VehicleModeTicksEachFixedStep()
+        {
+            EngineLoop.Reset();
+            var brain = Agent(Group("Drive", "drive"));
+            brain.processType = ProcessType.Vehicle;
+
+            EngineLoop.Run(1.5f);
+            Assert.Empty(Heard(brain));
+
+            EngineLoop.Run(0.2f); // the gate opens at 1.6 s
+            Assert.InRange(Heard(brain).Count, 4, 6);
+        }
+
         // The chance roll blocks a group by its percentage: 100 % always acts, 0 % never does.
         [Fact]
         public void ChanceRollBlocksGroupByPercentage()
