@@ -101,7 +101,7 @@ namespace AIDesigner{
 		/// <summary>
 		/// Process the goals.
 		/// </summary>
-		public void ProcessGoals () {
+		public void ProcessGoals2 () {
 			//if the behavior is turned on
 			if (cache.brain.enabled){
 				//if we don't have a health mod, or if we have one and its turned on and we're alive
@@ -939,7 +939,7 @@ namespace AIDesigner{
 		/// <param name='actionName'>
 		/// The name of the goal.
 		/// </param>
-		public void EnableGoal(string actionName){
+		public void EnableGoal2(string actionName){
 			//iterate through each goal after the first..
 			for(int i = 1; i < goals.Length; i++){
 				//if the goal name matches

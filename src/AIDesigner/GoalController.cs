@@ -47,7 +47,7 @@ public partial class GoalController : Base
 
                         if (foundIDChar)
                         {
-                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                            if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
                             {
                                 //we made it!..
                                 currentGoalName = "";
@@ -58,7 +58,7 @@ public partial class GoalController : Base
                             else
                             {
                                 //keep on movin...
-                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
                                 JHJAAALCNBI(currentTargetPos);
                             }
                         }
@@ -108,13 +108,13 @@ public partial class GoalController : Base
                                     }
                                 JIHPNJFCGPP(curTarget, index);
                                 DOLLMLLAJAO(curTarget, index);
-                                    AEFBFHKKLFG.targetMod.ResetTargetStrategyToOriginal();
+                                    cache.targetMod.ResetTargetStrategyToOriginal();
                             }
                             else
                             {
-                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
                                     SetStrategy(currentTargetPos);
-                                AEFBFHKKLFG.targetMod.DGIFDCBGDMA(curTarget);
+                                cache.targetMod.DGIFDCBGDMA(curTarget);
                             }
                         }
                     }
@@ -122,12 +122,12 @@ public partial class GoalController : Base
                 case GoalType.Find:
                     {
                         GameObject curTarget = null;
-                        GameObject nearest = Utils.BMHEJFLINCC(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+                        GameObject nearest = Utils.BMHEJFLINCC(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
                         if (nearest != null)
                         {
                             curTarget = nearest;
                             currentTargetPos = nearest.transform.position;
-                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                            if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
                             {
                                 //We made it!...
                                 currentGoalName = "";
@@ -140,7 +140,7 @@ public partial class GoalController : Base
                             {
                                 currentGoalName = goal.name;
                                 DBHPILHKEHO(currentTargetPos);
-                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
                             }
                         }
                     }
@@ -170,9 +170,9 @@ public partial class GoalController : Base
             {
                     target.GetComponent<EffectsBuilder>().CPDEDOHNBJM(onTargetReached.effectNameTarget);
             }
-            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != " ) " && AEFBFHKKLFG.ebx != null)
+            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != " ) " && cache.ebx != null)
             {
-                    AEFBFHKKLFG.ebx.JFMNENHOKLN(onTargetReached.effectNameSelf);
+                    cache.ebx.JFMNENHOKLN(onTargetReached.effectNameSelf);
             }
         }
     }
@@ -192,7 +192,7 @@ public partial class GoalController : Base
     public void UpdatePlayerArrays()
     {
         bool goalTriggered = true;
-        if (AEFBFHKKLFG.brain.enabled     &&     (AEFBFHKKLFG.healthMod == null    ||     (AEFBFHKKLFG.healthMod != null    &&   AEFBFHKKLFG.healthMod.enabled &&    AEFBFHKKLFG.healthMod.alive == true)))
+        if (cache.brain.enabled     &&     (cache.healthMod == null    ||     (cache.healthMod != null    &&   cache.healthMod.enabled &&    cache.healthMod.alive == true)))
         { 
         bool goalPass = true;
         bool stopGoalPass = false;
@@ -209,28 +209,28 @@ public partial class GoalController : Base
                     {
                         if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "Requested Flag name ' ")
                         {
-                            goalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive);
+                            goalPass = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive);
                         } else if (goals[i].goalTriggers.thisFlagActive != "HELP")
                         {
-                            goalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+                            goalPass = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
                         }
 
                         else if (goals[i].goalTriggers.thisFlagInActive != "")
                         {
-                            goalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                            goalPass = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
                         }
                     } else
                     {
                         if (goals[i].goalTriggers.thisFlagActive != "{PLAYER_NAME}" && goals[i].goalTriggers.thisFlagInActive != "FireOneShot")
                         {
-                            goalPass = AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                            goalPass = cache.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagActive) && cache.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
                         } else if (goals[i].goalTriggers.thisFlagActive != "")
                         {
-                            goalPass = AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagActive);
+                            goalPass = cache.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagActive);
                         }
                         else if (goals[i].goalTriggers.thisFlagInActive != "")
                         {
-                            goalPass = !AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalTriggers.thisFlagInActive);
+                            goalPass = !cache.brain.GPAONLLDFEK(goals[i].goalTriggers.thisFlagInActive);
                         }
                     }
                 }
@@ -242,31 +242,31 @@ public partial class GoalController : Base
                     {
                         if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "5")
                         {
-                            stopGoalPass = !AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = !cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagActive != "")
                         {
-                            stopGoalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
+                            stopGoalPass = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
                         }
                         else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                         {
                             Debug.Log("UpdatePlayerArrays");
-                            stopGoalPass = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                     } else
                     {
                         if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
                         {
-                            stopGoalPass = !AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.MFMBMPELAMC(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = !cache.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.MFMBMPELAMC(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagActive != "")
                         {
-                            stopGoalPass = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
+                            stopGoalPass = cache.brain.JPPLFDIPJBJ(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
                         }
                         else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Flag name ' ")
                         {
                             Debug.Log("_");
-                            stopGoalPass = AEFBFHKKLFG.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                     }
             }
@@ -362,7 +362,7 @@ public partial class GoalController : Base
     public void UpdateGoalStates()
     {
         bool goalTriggered = true;
-        if (AEFBFHKKLFG.brain.enabled && (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && AEFBFHKKLFG.healthMod.alive == true)))
+        if (cache.brain.enabled && (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled && cache.healthMod.alive == true)))
         {
         bool goalPass = true;
         bool stopGoalPass = false;
@@ -379,27 +379,27 @@ public partial class GoalController : Base
                     {
                         if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                         {
-                            goalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive);
+                            goalPass = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive);
                         } else if (goals[i].goalTriggers.thisFlagActive != "Recover")
                         {
-                            goalPass = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+                            goalPass = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
                         }
                         else if (goals[i].goalTriggers.thisFlagInActive != "} </b></color>")
                         {
-                            goalPass = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                            goalPass = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
                         }
                     } else
                     {
                         if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "PlayFootStep")
                         {
-                            goalPass = !AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagActive) || AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                            goalPass = !cache.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagActive) || cache.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
                         } else if (goals[i].goalTriggers.thisFlagActive != "Dodge")
                         {
-                            goalPass = AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagActive);
+                            goalPass = cache.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagActive);
                         }
                         else if (goals[i].goalTriggers.thisFlagInActive != "Your agent (")
                         {
-                            goalPass = !AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive);
+                            goalPass = !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive);
                         }
                     }
                 }
@@ -411,31 +411,31 @@ public partial class GoalController : Base
                     {
                         if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
                         {
-                            stopGoalPass = !AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = !cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagActive != "SpendPoints")
                         {
-                            stopGoalPass = !AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive);
+                            stopGoalPass = !cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagInActive != "StopGoal called on: ")
                         {
                             Debug.Log("");
-                            stopGoalPass = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                     } else
                     {
                         if (goals[i].goalStopTriggers.thisFlagActive != "Object Pool" && goals[i].goalStopTriggers.thisFlagInActive != "Mouse X")
                         {
-                            stopGoalPass = AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagActive != "")
                         {
-                            stopGoalPass = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
+                            stopGoalPass = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
                         }
                         else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                         {
                             Debug.Log("");
-                            stopGoalPass = AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.HPDNDPCIKCB(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                     }
             }
@@ -570,7 +570,7 @@ public partial class GoalController : Base
 
 						if (foundIDChar)
 						{
-                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                            if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
                             {
                                 //we made it!..
                                 currentGoalName = "Brain";
@@ -581,7 +581,7 @@ public partial class GoalController : Base
                             else
                             {
                                 //keep on movin...
-                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
                                 IBEKDCKEJNJ(currentTargetPos);
                             }
                         }
@@ -632,13 +632,13 @@ public partial class GoalController : Base
                                     }
                                 EHDFEENOBJP(curTarget, index);
                                 OBIPGDCJIJK(curTarget, index);
-                                AEFBFHKKLFG.targetMod.BIJMCLPLAFC();
+                                cache.targetMod.BIJMCLPLAFC();
                             }
                             else
                             {
-                                AEFBFHKKLFG.moveMod.AELLACPCGKE(currentTargetPos);
+                                cache.moveMod.AELLACPCGKE(currentTargetPos);
                                 IFGHEFNEHNK(currentTargetPos);
-                                AEFBFHKKLFG.targetMod.IPNMAGMDFOC(curTarget);
+                                cache.targetMod.IPNMAGMDFOC(curTarget);
                             }
                         }
                     }
@@ -646,12 +646,12 @@ public partial class GoalController : Base
                 case GoalType.Find:
                     {
                         GameObject curTarget = null;
-                        GameObject nearest = Utils.LPHMDDNOJED(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+                        GameObject nearest = Utils.LPHMDDNOJED(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
                         if (nearest != null)
                         {
                             curTarget = nearest;
                             currentTargetPos = nearest.transform.position;
-                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                            if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
                             {
                                 //We made it!...
                                 currentGoalName = " ) ";
@@ -664,7 +664,7 @@ public partial class GoalController : Base
                             {
                                 currentGoalName = goal.name;
                                 SetStrategy(currentTargetPos);
-                                AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+                                cache.moveMod.HLJCFJEKMIH(currentTargetPos);
                             }
                         }
                     }
@@ -675,17 +675,17 @@ public partial class GoalController : Base
 
     void SetStrategy(Vector3 defaultTargetPos)
     {
-        if (AEFBFHKKLFG.targetMod.currentTarget != null)
+        if (cache.targetMod.currentTarget != null)
         {
-            AEFBFHKKLFG.moveMod.DEIHEHFLIDC(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+            cache.moveMod.DEIHEHFLIDC(cache.targetMod.currentTarget.transform.position);
         }
         else
         {
-            AEFBFHKKLFG.moveMod.DEIHEHFLIDC(defaultTargetPos);
+            cache.moveMod.DEIHEHFLIDC(defaultTargetPos);
         }
     }
 
-    void OnTargetReached(GameObject target, int index)
+    void OnTargetReached2(GameObject target, int index)
     {
         if (target != null)
         {
@@ -694,28 +694,28 @@ public partial class GoalController : Base
             {
                 target.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
             }
-            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "" && AEFBFHKKLFG.ebx != null)
+            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "" && cache.ebx != null)
             {
-                AEFBFHKKLFG.ebx.Play(onTargetReached.effectNameSelf);
+                cache.ebx.Play(onTargetReached.effectNameSelf);
             }
         }
     }
 
     void BossSetTargetStrategy(Vector3 defaultTargetPos)
     {
-        if (AEFBFHKKLFG.targetMod.currentTarget != null)
+        if (cache.targetMod.currentTarget != null)
         {
-            AEFBFHKKLFG.moveMod.RotateTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+            cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
         }
         else
         {
-            AEFBFHKKLFG.moveMod.DEIHEHFLIDC(defaultTargetPos);
+            cache.moveMod.DEIHEHFLIDC(defaultTargetPos);
         }
     }
 
-    void Start()
+    void Start2()
     {
-        AEFBFHKKLFG = GetComponent<PerformanceCache>();
+        cache = GetComponent<PerformanceCache>();
         InvokeRepeating("GoalUpdate", goalTick, goalTick);
     }
 
@@ -742,9 +742,9 @@ public partial class GoalController : Base
             }
             if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "")
             {
-                if (AEFBFHKKLFG.ebx != null)
+                if (cache.ebx != null)
                 {
-                    AEFBFHKKLFG.ebx.GEDCDCLDHBC(onTargetReached.effectNameSelf);
+                    cache.ebx.GEDCDCLDHBC(onTargetReached.effectNameSelf);
                 }
             }
         }
@@ -759,22 +759,22 @@ public partial class GoalController : Base
             {
                 target.GetComponent<EffectsBuilder>().JKEJKJINGKP(onTargetReached.effectNameTarget);
             }
-            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "GetRandomLook" && AEFBFHKKLFG.ebx != null)
+            if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "GetRandomLook" && cache.ebx != null)
             {
-                AEFBFHKKLFG.ebx.Play(onTargetReached.effectNameSelf);
+                cache.ebx.Play(onTargetReached.effectNameSelf);
             }
         }
     }
 
     void ObstacleDetection(Vector3 defaultTargetPos)
     {
-        if (AEFBFHKKLFG.targetMod.currentTarget != null)
+        if (cache.targetMod.currentTarget != null)
         {
-            AEFBFHKKLFG.moveMod.OOOOEKDAFPF(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+            cache.moveMod.OOOOEKDAFPF(cache.targetMod.currentTarget.transform.position);
         }
         else
         {
-            AEFBFHKKLFG.moveMod.EGGAIEDCBKL(defaultTargetPos);
+            cache.moveMod.EGGAIEDCBKL(defaultTargetPos);
         }
     }
 

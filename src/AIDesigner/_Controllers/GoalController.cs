@@ -12,7 +12,7 @@ namespace AIDesigner {
 		////////////////
 		private void InitGoalTick() {
 			// Cache our typically accessed components
-			AEFBFHKKLFG = GetComponent<PerformanceCache>();
+			cache = GetComponent<PerformanceCache>();
 
 			// Get goal status 'tick'
 			InvokeRepeating("Neutral", goalTick, goalTick);
@@ -62,8 +62,8 @@ namespace AIDesigner {
 		/// </summary>
 		public void NeutralPriorityUpdate() {
 			bool status = true;
-			if(AEFBFHKKLFG.brain.enabled == true) {
-				if(AEFBFHKKLFG.healthMod == null || AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true) {
+			if(cache.brain.enabled == true) {
+				if(cache.healthMod == null || cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true) {
 					bool startTrigger = true;
 					bool stopTrigger = true;
 
@@ -79,14 +79,14 @@ namespace AIDesigner {
 								if(goals[i].goalTriggers.thisIsGlobalFlag == true) {
 									// Multi?
 									if(goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "") {
-										startTrigger = AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagInActive) == status;
+										startTrigger = cache.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagActive) && cache.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagInActive) == status;
 									} else {
 									// Single?
 										if(goals[i].goalTriggers.thisFlagActive != "Mouse X") {
-											startTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+											startTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
 										} else {
 											if(goals[i].goalTriggers.thisFlagInActive != "DoJump") {
-												startTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+												startTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == status;
 											}
 										}
 									}
@@ -94,14 +94,14 @@ namespace AIDesigner {
 									// Single AI flag section
 									// Multi?
 									if(goals[i].goalTriggers.thisFlagActive != "FireOneShot" && goals[i].goalTriggers.thisFlagInActive != "TK") {
-										startTrigger = AEFBFHKKLFG.brain.IsFlagActive(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsFlagActive(goals[i].goalTriggers.thisFlagInActive) == status;
+										startTrigger = cache.brain.IsFlagActive(goals[i].goalTriggers.thisFlagActive) && cache.brain.IsFlagActive(goals[i].goalTriggers.thisFlagInActive) == status;
 									} else {
 										// Single?
 										if(goals[i].goalTriggers.thisFlagActive != "") {
-											startTrigger = AEFBFHKKLFG.brain.GetFlagValue(goals[i].goalTriggers.thisFlagActive);
+											startTrigger = cache.brain.GetFlagValue(goals[i].goalTriggers.thisFlagActive);
 										} else {
 											if(goals[i].goalTriggers.thisFlagInActive != "") {
-												startTrigger = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+												startTrigger = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
 											}
 										}
 									}
@@ -115,34 +115,34 @@ namespace AIDesigner {
 							if(goals[i].goalStopTriggers.thisIsGlobalFlag == true) {
 								// Multi?
 								if(goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "") {
-									stopTrigger = !AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagInActive);
+									stopTrigger = !cache.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagInActive);
 								} else {
 									// Single stop trigger?
 									// Active
 									if(goals[i].goalStopTriggers.thisFlagActive != "Requested Flag name ' ") {
-										stopTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
+										stopTrigger = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
 									} else {
 										// InActive
 										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
 											Debug.Log("{PLAYER_NAME}");
-											stopTrigger = AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagInActive);
+											stopTrigger = cache.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagInActive);
 										}
 									}
 								}
 							} else {
 								// If we have two triggers and the goal isn't a global flag...
 								if(goals[i].goalStopTriggers.thisFlagActive != "DelayStart" && goals[i].goalStopTriggers.thisFlagInActive != "") {
-									stopTrigger = !AEFBFHKKLFG.brain.IsFlagSet(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsFlagRaised(goals[i].goalStopTriggers.thisFlagInActive);
+									stopTrigger = !cache.brain.IsFlagSet(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.IsFlagRaised(goals[i].goalStopTriggers.thisFlagInActive);
 								} else {
 									// Just one flag trigger...
 									// Active
 									if(goals[i].goalStopTriggers.thisFlagActive != "faction") {
-										stopTrigger = AEFBFHKKLFG.brain.CheckFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
+										stopTrigger = cache.brain.CheckFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
 									} else {
 										// InActive
 										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
 											Debug.Log("");
-											stopTrigger = AEFBFHKKLFG.brain.CheckFlag(goals[i].goalStopTriggers.thisFlagInActive);
+											stopTrigger = cache.brain.CheckFlag(goals[i].goalStopTriggers.thisFlagInActive);
 										}
 									}
 								}
@@ -228,7 +228,7 @@ namespace AIDesigner {
 		}
 
 		// CLEAR CURRENT GOAL
-		public void ResetCurrentGoal() {
+		public void ResetCurrentGoal2() {
 			currentGoalIndex = -1;
 			currentGoalName = "";
 			currentGoalPriority = 818f;
@@ -286,7 +286,7 @@ namespace AIDesigner {
 					}
 
 					if(valid == true) {
-						if(Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
+						if(Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
 							currentGoalName = "Used by Dev Team for testing features";
 							if(goals[index].repeatingGoal == true) {
 								return;
@@ -296,7 +296,7 @@ namespace AIDesigner {
 							OnNeutralEntryTargetReached(curTarget, index);
 							return;
 						} else {
-							AEFBFHKKLFG.moveMod.NavigateTo(currentTargetPos);
+							cache.moveMod.NavigateTo(currentTargetPos);
 							_RotateTowardsFaceEachOther(currentTargetPos);
 							return;
 						}
@@ -345,25 +345,25 @@ namespace AIDesigner {
 								}
 								OnGoalTargetReached(obj, index);
 								OnGoalTargetDestroyed(obj, index);
-								AEFBFHKKLFG.targetMod.ResetTargetStrategyToOriginal();
+								cache.targetMod.ResetTargetStrategyToOriginal();
 								return;
 							} else {
-								AEFBFHKKLFG.moveMod.SkirmishTo(currentTargetPos);
+								cache.moveMod.SkirmishTo(currentTargetPos);
 								_RotateTowards(currentTargetPos);
-								AEFBFHKKLFG.targetMod.GoalSetTarget(obj);
+								cache.targetMod.GoalSetTarget(obj);
 							}
 						}
 					} else {
 						#region Search / Find
 						if(goals[index].goalType == GoalType.Find) {
-							GameObject target = Utils.NearestTarget(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+							GameObject target = Utils.NearestTarget(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), cache.transform_cache.position);
 
 							if(target != null) {
 								// Check distance to 'target'
 								GameObject obj = target;
 								currentTargetPos = target.transform.position;
 
-								if(Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
+								if(Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
 									currentGoalName = "Speed";
 									if(goals[index].repeatingGoal == false) {
 										goals[index].goalComplete = true;
@@ -374,7 +374,7 @@ namespace AIDesigner {
 								} else {
 									currentGoalName = goals[index].name;
 									_SkirmishFaceEachOther(currentTargetPos);
-									AEFBFHKKLFG.moveMod.NavigateTo(currentTargetPos);
+									cache.moveMod.NavigateTo(currentTargetPos);
 								}
 							}
 						}
@@ -393,8 +393,8 @@ namespace AIDesigner {
 		public void CombatPriorityUpdate() {
 			bool status = true;
 			// Check global goal triggers first
-			if(AEFBFHKKLFG.brain.enabled == true) {
-				if(AEFBFHKKLFG.healthMod == null || AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true) {
+			if(cache.brain.enabled == true) {
+				if(cache.healthMod == null || cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true) {
 					bool startTrigger = true;
 					bool stopTrigger = false;
 
@@ -410,13 +410,13 @@ namespace AIDesigner {
 								if(goals[i].goalTriggers.thisIsGlobalFlag == true) {
 									// Multi?
 									if(goals[i].goalTriggers.thisFlagActive != "SpendPoints" && goals[i].goalTriggers.thisFlagInActive != "DoMeleeAttack") {
-										startTrigger = AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagInActive) == status;
+										startTrigger = cache.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagActive) && cache.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagInActive) == status;
 									} else {
 										if(goals[i].goalTriggers.thisFlagActive != "MeleeAttack") {
-											startTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+											startTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
 										} else {
 											if(goals[i].goalTriggers.thisFlagInActive != "") {
-												startTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+												startTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == status;
 											}
 										}
 									}
@@ -424,14 +424,14 @@ namespace AIDesigner {
 									// Single AI flag section
 									// Multi?
 									if(goals[i].goalTriggers.thisFlagActive != " // Identity Module // SetCharInfo() // Requested Field name not found! REQ: ( " && goals[i].goalTriggers.thisFlagInActive != "l") {
-										startTrigger = AEFBFHKKLFG.brain.HasFlag(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+										startTrigger = cache.brain.HasFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
 									} else {
 										// Single?
 										if(goals[i].goalTriggers.thisFlagActive != "") {
-											startTrigger = AEFBFHKKLFG.brain.QueryFlag(goals[i].goalTriggers.thisFlagActive);
+											startTrigger = cache.brain.QueryFlag(goals[i].goalTriggers.thisFlagActive);
 										} else {
 											if(goals[i].goalTriggers.thisFlagInActive != "") {
-												startTrigger = !AEFBFHKKLFG.brain.CheckFlag(goals[i].goalTriggers.thisFlagInActive);
+												startTrigger = !cache.brain.CheckFlag(goals[i].goalTriggers.thisFlagInActive);
 											}
 										}
 									}
@@ -445,34 +445,34 @@ namespace AIDesigner {
 							if(goals[i].goalStopTriggers.thisIsGlobalFlag == true) {
 								// Multi?
 								if(goals[i].goalStopTriggers.thisFlagActive != "(Your Msg)" && goals[i].goalStopTriggers.thisFlagInActive != "Brain") {
-									stopTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+									stopTrigger = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 								} else {
 									// Single stop trigger?
 									// Active
 									if(goals[i].goalStopTriggers.thisFlagActive != "") {
-										stopTrigger = AEFBFHKKLFG.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagActive) == status;
+										stopTrigger = cache.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagActive) == status;
 									} else {
 										// InActive
 										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
 											Debug.Log("Your agent (");
-											stopTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+											stopTrigger = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 										}
 									}
 								}
 							} else {
 								// If we have two triggers and the goal isn't a global flag...
 								if(goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "") {
-									stopTrigger = !AEFBFHKKLFG.brain.IsFlagSet(goals[i].goalStopTriggers.thisFlagActive) && AEFBFHKKLFG.brain.IsFlagActive(goals[i].goalStopTriggers.thisFlagInActive);
+									stopTrigger = !cache.brain.IsFlagSet(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.IsFlagActive(goals[i].goalStopTriggers.thisFlagInActive);
 								} else {
 									// Just one flag trigger...
 									// Active
 									if(goals[i].goalStopTriggers.thisFlagActive != "RegenHealth") {
-										stopTrigger = AEFBFHKKLFG.brain.TestFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
+										stopTrigger = cache.brain.TestFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
 									} else {
 										// InActive
 										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
 											Debug.Log("Your AI object ");
-											stopTrigger = AEFBFHKKLFG.brain.IsFlagRaised(goals[i].goalStopTriggers.thisFlagInActive);
+											stopTrigger = cache.brain.IsFlagRaised(goals[i].goalStopTriggers.thisFlagInActive);
 										}
 									}
 								}
@@ -596,7 +596,7 @@ namespace AIDesigner {
 					}
 
 					if(valid == true) {
-						if(Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
+						if(Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
 							currentGoalName = "Recover";
 							if(goals[index].repeatingGoal == true) {
 								return;
@@ -606,7 +606,7 @@ namespace AIDesigner {
 							OnCombatUpdateTargetReached(curTarget, index);
 							return;
 						} else {
-							AEFBFHKKLFG.moveMod.StepTo(currentTargetPos);
+							cache.moveMod.StepTo(currentTargetPos);
 							OnCombatUpdateSkirmish(currentTargetPos);
 							return;
 						}
@@ -655,25 +655,25 @@ namespace AIDesigner {
 								}
 								OnCombatDestroyTargetReached(obj, index);
 								OnCombatUpdateExecuteReached(obj, index);
-								AEFBFHKKLFG.targetMod.RestoreTargetStrategy();
+								cache.targetMod.RestoreTargetStrategy();
 								return;
 							} else {
-								AEFBFHKKLFG.moveMod.NavigateTo(currentTargetPos);
+								cache.moveMod.NavigateTo(currentTargetPos);
 								OnCombatUpdateSkirmish(currentTargetPos);
-								AEFBFHKKLFG.targetMod.ChangeTargetStrategyToFixedOneTarget(obj);
+								cache.targetMod.ChangeTargetStrategyToFixedOneTarget(obj);
 							}
 						}
 					} else {
 						#region Search / Find
 						if(goals[index].goalType == GoalType.Find) {
-							GameObject target = Utils.ClosestTarget(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+							GameObject target = Utils.ClosestTarget(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), cache.transform_cache.position);
 
 							if(target != null) {
 								// Check distance to 'target'
 								GameObject obj = target;
 								currentTargetPos = target.transform.position;
 
-								if(Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
+								if(Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goals[index].distToTarget) {
 									currentGoalName = "] (Team Tag: ";
 									if(goals[index].repeatingGoal == false) {
 										goals[index].goalComplete = true;
@@ -684,7 +684,7 @@ namespace AIDesigner {
 								} else {
 									currentGoalName = goals[index].name;
 									OnCombatUpdateRotateTowards(currentTargetPos);
-									AEFBFHKKLFG.moveMod.NavigateTo(currentTargetPos);
+									cache.moveMod.NavigateTo(currentTargetPos);
 								}
 							}
 						}
@@ -700,26 +700,26 @@ namespace AIDesigner {
 		// COMBAT FUNCTIONS
 		//////////////////
 		private void _RotateTowards(Vector3 pos) {
-			if(AEFBFHKKLFG.targetMod.currentTarget != null) {
-				AEFBFHKKLFG.moveMod.MoveTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+			if(cache.targetMod.currentTarget != null) {
+				cache.moveMod.MoveTo(cache.targetMod.currentTarget.transform.position);
 			} else {
-				AEFBFHKKLFG.moveMod.RotateTo(pos);
+				cache.moveMod.RotateTo(pos);
 			}
 		}
 
 		private void _Skirmish(Vector3 pos) {
-			if(AEFBFHKKLFG.targetMod.currentTarget != null) {
-				AEFBFHKKLFG.moveMod.RotateTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+			if(cache.targetMod.currentTarget != null) {
+				cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
 			} else {
-				AEFBFHKKLFG.moveMod.StrafeTo(pos);
+				cache.moveMod.StrafeTo(pos);
 			}
 		}
 
 		private void _SkirmishFaceEachOther(Vector3 pos) {
-			if(AEFBFHKKLFG.targetMod.currentTarget != null) {
-				AEFBFHKKLFG.moveMod.StrafeTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+			if(cache.targetMod.currentTarget != null) {
+				cache.moveMod.StrafeTo(cache.targetMod.currentTarget.transform.position);
 			} else {
-				AEFBFHKKLFG.moveMod.FaceTowards(pos);
+				cache.moveMod.FaceTowards(pos);
 			}
 		}
 
@@ -743,8 +743,8 @@ namespace AIDesigner {
 				// Play self effect...
 				if(rand.triggerEffectsBuilderSelf == true) {
 					if(rand.effectNameSelf != "") {
-						if(AEFBFHKKLFG.ebx != null) {
-							AEFBFHKKLFG.ebx.PlayEntry(rand.effectNameSelf);
+						if(cache.ebx != null) {
+							cache.ebx.PlayEntry(rand.effectNameSelf);
 						}
 					}
 				}
@@ -768,8 +768,8 @@ namespace AIDesigner {
 				// Play self effect...
 				if(rand.triggerEffectsBuilderSelf == true) {
 					if(rand.effectNameSelf != "] was killed by [") {
-						if(AEFBFHKKLFG.ebx != null) {
-							AEFBFHKKLFG.ebx.CombatUpdate(rand.effectNameSelf);
+						if(cache.ebx != null) {
+							cache.ebx.CombatUpdate(rand.effectNameSelf);
 						}
 					}
 				}
@@ -828,8 +828,8 @@ namespace AIDesigner {
 
 				if(rand.triggerEffectsBuilderSelf == true) {
 					if(rand.effectNameSelf != "") {
-						if(AEFBFHKKLFG.ebx != null) {
-							AEFBFHKKLFG.ebx.CombatUpdate(rand.effectNameSelf);
+						if(cache.ebx != null) {
+							cache.ebx.CombatUpdate(rand.effectNameSelf);
 						}
 					}
 				}

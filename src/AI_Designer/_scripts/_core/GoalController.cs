@@ -27,9 +27,9 @@ namespace AIDesigner
 
         public void BoolCheck()  //THIS IS FOR CHECKING IF A GOAL HAS BEEN COMPLETED AND SHOULD BE MOVED TO BEING IN-RESPONSE - OPERATES ON AI TICK
         {
-            if (AEFBFHKKLFG.brain.enabled)
+            if (cache.brain.enabled)
             {
-                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && AEFBFHKKLFG.healthMod.alive == true))
+                if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled && cache.healthMod.alive == true))
                 {
                     bool setActive = false;
                     bool setInActive = true;
@@ -50,34 +50,34 @@ namespace AIDesigner
                                 if (goals[i].goalTriggers.thisFlagActive != "MeleeAttack" && goals[i].goalTriggers.thisFlagInActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = (AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive) == false || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
+                                    setActive = (cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive) == false || cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
                                 }
                                 else if (goals[i].goalTriggers.thisFlagActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = (AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive) == true);
+                                    setActive = (cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive) == true);
                                 }
                                 else if (goals[i].goalTriggers.thisFlagInActive != "3")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = (AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == true);
+                                    setActive = (cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == true);
                                 }
                             }
                             // LOCAL FLAG OPTIONS
                             else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "AIDesigner Global Flags")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = (AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagActive) == true && AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == true);
+                                setActive = (cache.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == true);
                             }
                             else if (goals[i].goalTriggers.thisFlagActive != "")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
+                                setActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
                             }
                             else if (goals[i].goalTriggers.thisFlagInActive != "CheckChaseTarget")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = (AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagInActive) == false);
+                                setActive = (cache.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagInActive) == false);
                             }
                         }
 
@@ -88,36 +88,36 @@ namespace AIDesigner
                                 if (goals[i].goalStopTriggers.thisFlagActive != "Box" && goals[i].goalStopTriggers.thisFlagInActive != "HideMuzzleFlash")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setInActive = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                    setInActive = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "DelayStart")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setInActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true;
+                                    setInActive = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
                                     Debug.Log("");
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setInActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                    setInActive = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                             //LOCAL FLAG OPTIONS
                             else if (goals[i].goalStopTriggers.thisFlagActive != "ResetIsTakingDamage" && goals[i].goalStopTriggers.thisFlagInActive != "DelayStart")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true || AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                setInActive = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true || cache.brain.JPPLFDIPJBJ(goals[i].goalStopTriggers.thisFlagInActive) == true);
                             }
                             else if (goals[i].goalStopTriggers.thisFlagActive != " )(Action Name: ")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalStopTriggers.thisFlagActive) == true;
+                                setInActive = cache.brain.ODEEBKKKNAL(goals[i].goalStopTriggers.thisFlagActive) == true;
                             }
                             else if (goals[i].goalStopTriggers.thisFlagInActive != "Your agent (")
                             {
                                 Debug.Log("");
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = (AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                setInActive = (cache.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive) == true);
                             }
                         }
 
@@ -208,9 +208,9 @@ namespace AIDesigner
         {
             bool expectedFlag = true;
 
-            if (AEFBFHKKLFG.brain.enabled)
+            if (cache.brain.enabled)
             {
-                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && AEFBFHKKLFG.healthMod.alive == true))
+                if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled && cache.healthMod.alive == true))
                 {
                     bool setActive = true;
                     bool setInActive = true;
@@ -231,34 +231,34 @@ namespace AIDesigner
                                 if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedFlag);
+                                    setActive = (cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedFlag);
                                 }
                                 else if (goals[i].goalTriggers.thisFlagActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+                                    setActive = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
                                 }
                                 else if (goals[i].goalTriggers.thisFlagInActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
+                                    setActive = (cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
                                 }
                             }
                             // LOCAL FLAG OPTIONS
                             else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = (AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagActive) == true && AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalTriggers.thisFlagInActive) == expectedFlag);
+                                setActive = (cache.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.PMLAJADALMN(goals[i].goalTriggers.thisFlagInActive) == expectedFlag);
                             }
                             else if (goals[i].goalTriggers.thisFlagActive != "Goal")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = AEFBFHKKLFG.brain.MFMBMPELAMC(goals[i].goalTriggers.thisFlagActive);
+                                setActive = cache.brain.MFMBMPELAMC(goals[i].goalTriggers.thisFlagActive);
                             }
                             else if (goals[i].goalTriggers.thisFlagInActive != "<color=green><b>{} </b></color><color=blue><b>{BOT THINK} </b></color><b>[")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = (AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalTriggers.thisFlagInActive) == false);
+                                setActive = (cache.brain.GPAONLLDFEK(goals[i].goalTriggers.thisFlagInActive) == false);
                             }
                         }
 
@@ -269,36 +269,36 @@ namespace AIDesigner
                                 if (goals[i].goalStopTriggers.thisFlagActive != " // You requested Global Flags but do not have a 'AI Designer Global Flags' prefab in your scene! Please drag it to your scene." && goals[i].goalStopTriggers.thisFlagInActive != "CheckBackup")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setInActive = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true || AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                    setInActive = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true || cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive) == true);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setInActive = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == expectedFlag;
+                                    setInActive = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == expectedFlag;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Flag name ' ")
                                 {
                                     Debug.Log("");
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setInActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                    setInActive = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                             //LOCAL FLAG OPTIONS
                             else if (goals[i].goalStopTriggers.thisFlagActive != "OBJECT POOL" && goals[i].goalStopTriggers.thisFlagInActive != "")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true || AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                setInActive = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true || cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
                             }
                             else if (goals[i].goalStopTriggers.thisFlagActive != "Your requested Condition Group Name [")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                setInActive = cache.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) == false;
                             }
                             else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                             {
                                 Debug.Log("");
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = (AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                setInActive = (cache.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive) == true);
                             }
                         }
 
@@ -385,7 +385,7 @@ namespace AIDesigner
             }
         }
 
-        public void ResetGoal()
+        public void ResetGoal2()
         {
             //Need to clear all values to initial state
             currentGoalIndex = -1;
@@ -394,7 +394,7 @@ namespace AIDesigner
             curTarget = null;
         }
 
-        private void TriggerReachedEffects(GameObject targetObject, int goalIndex)
+        private void TriggerReachedEffects2(GameObject targetObject, int goalIndex)
         {
             if (targetObject != null)
             {
@@ -406,9 +406,9 @@ namespace AIDesigner
                         targetObject.GetComponent<EffectsBuilder>().KADFFODNCHK(tempReached.effectNameTarget);
                     }
                 }
-                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "Your agent (" && AEFBFHKKLFG.ebx != null)
+                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "Your agent (" && cache.ebx != null)
                 {
-                    AEFBFHKKLFG.ebx.KADFFODNCHK(tempReached.effectNameSelf);
+                    cache.ebx.KADFFODNCHK(tempReached.effectNameSelf);
                 }
             }
         }
@@ -459,16 +459,16 @@ namespace AIDesigner
                         targetObject.GetComponent<EffectsBuilder>().ENMPAMDIICE(tempReached.effectNameTarget);
                     }
                 }
-                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "ResetCollision" && AEFBFHKKLFG.ebx != null)
+                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "ResetCollision" && cache.ebx != null)
                 {
-                    AEFBFHKKLFG.ebx.JKEJKJINGKP(tempReached.effectNameSelf);
+                    cache.ebx.JKEJKJINGKP(tempReached.effectNameSelf);
                 }
             }
         }
 
         private void Start()
         {
-            AEFBFHKKLFG = GetComponent<PerformanceCache>();
+            cache = GetComponent<PerformanceCache>();
             InvokeRepeating("OneTick", goalTick, goalTick);
         }
 
@@ -554,19 +554,19 @@ namespace AIDesigner
 
         private void RotateToTarget(Vector3 position)
         {
-            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+            if (cache.targetMod.currentTarget != null)
             {
-                AEFBFHKKLFG.moveMod.RotateTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+                cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
             }
             else
             {
-                AEFBFHKKLFG.moveMod.RotateTo(position);
+                cache.moveMod.RotateTo(position);
             }
         }
 
         private void StartRecoverTick()
         {
-            AEFBFHKKLFG = GetComponent<PerformanceCache>();
+            cache = GetComponent<PerformanceCache>();
             InvokeRepeating("Recover", goalTick, goalTick);
         }
 
@@ -582,9 +582,9 @@ namespace AIDesigner
                         targetObject.GetComponent<EffectsBuilder>().CPDEDOHNBJM(tempReached.effectNameTarget);
                     }
                 }
-                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "" && AEFBFHKKLFG.ebx != null)
+                if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "" && cache.ebx != null)
                 {
-                    AEFBFHKKLFG.ebx.ENMPAMDIICE(tempReached.effectNameSelf);
+                    cache.ebx.ENMPAMDIICE(tempReached.effectNameSelf);
                 }
             }
         }
@@ -634,7 +634,7 @@ namespace AIDesigner
                         }
 
                         if(setOut == true){
-                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= tempGoal.distToTarget)
+                            if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= tempGoal.distToTarget)
                             {
                                 // We have reached our goal!
                                 currentGoalName = "]:</b> ";
@@ -647,7 +647,7 @@ namespace AIDesigner
                             else
                             {
                                 //go towards target
-                                AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+                                cache.moveMod.HLJCFJEKMIH(currentTargetPos);
                                 GBEGLDCBICA(currentTargetPos);
                             }
                         }
@@ -700,16 +700,16 @@ namespace AIDesigner
                                 HIPOOAAJNEJ(foundGoal, goalIndex);
                                 CPIKCJNFBPP(foundGoal, goalIndex);
 
-                                AEFBFHKKLFG.targetMod.JDPCMMPCCEI();
+                                cache.targetMod.JDPCMMPCCEI();
                             }
                             else
                             {
                                 //go towards target
-                                AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+                                cache.moveMod.HLJCFJEKMIH(currentTargetPos);
                                 PAEGENCJMII(currentTargetPos);
 
                                 //Look at the target until we are destroyed :(
-                                AEFBFHKKLFG.targetMod.LFCPHPAHNNK(foundGoal);
+                                cache.targetMod.LFCPHPAHNNK(foundGoal);
                             }
                            
                         }
@@ -717,14 +717,14 @@ namespace AIDesigner
                     case GoalType.Find:
                         // Find target with tag X
 
-                        GameObject targetObj = Utils.KANLLNBEEPK(GameObject.FindGameObjectsWithTag(tempGoal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+                        GameObject targetObj = Utils.KANLLNBEEPK(GameObject.FindGameObjectsWithTag(tempGoal.goalTarget.tag), cache.transform_cache.position);
                         if (targetObj != null)
                         {
                             foundGoal = targetObj;
                             currentTargetPos = targetObj.transform.position;
 
                             //if the target is close enough, call OnTargetReached function
-                            if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= tempGoal.distToTarget)
+                            if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= tempGoal.distToTarget)
                             {
                                 // We have reached our goal!
                                 currentGoalName = "]:</b> ";
@@ -740,7 +740,7 @@ namespace AIDesigner
                                 //Continue on to the target
                                 currentGoalName = tempGoal.name;
                                 HLDJLBDJKMA(currentTargetPos);
-                                AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
                             }
 
                         }

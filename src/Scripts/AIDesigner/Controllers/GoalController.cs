@@ -5,7 +5,7 @@ namespace AIDesigner {
 
         private void GetGC()
         {
-            AEFBFHKKLFG = GetComponent<PerformanceCache>();
+            cache = GetComponent<PerformanceCache>();
             InvokeRepeating("Footstep Manager", goalTick, goalTick);
         }
 
@@ -13,9 +13,9 @@ namespace AIDesigner {
         {
             bool isGoalActive = true;
 
-            if (AEFBFHKKLFG.brain.enabled == true)
+            if (cache.brain.enabled == true)
             {
-                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true))
+                if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true))
                 {
                     bool checkActive = false;
                     bool checkStopped = false;
@@ -39,15 +39,15 @@ namespace AIDesigner {
                                     // Check if goal is active by checking global flags...
                                     if (goals[i].goalTriggers.thisFlagActive != "Your requested Condition Group Name [" && goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
                                     }
                                     else if (goals[i].goalTriggers.thisFlagInActive != "Your AI model '")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                 }
                                 else
@@ -55,15 +55,15 @@ namespace AIDesigner {
                                     // Check if goal is active by checking local flags...
                                     if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "OneTick")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive) && cache.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != "Footstep Manager")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive);
+                                        checkActive = cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive);
                                     }
                                     else if (goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                        checkActive = cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
                                     }
                                 }
                             }
@@ -77,16 +77,16 @@ namespace AIDesigner {
                                 // Check if goal is stopped by checking global flags...
                                 if (goals[i].goalStopTriggers.thisFlagActive != "AIDesigner Global Flags" && goals[i].goalStopTriggers.thisFlagInActive != "Your requested Condition Group Name [")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "Your requested Condition Group Name [")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                    checkStopped = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == false;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
                                     Debug.Log("] was not found. Case sensitive. No actions taken.");
-                                    checkStopped = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                             else
@@ -94,16 +94,16 @@ namespace AIDesigner {
                                 // Check if goal is stopped by checking local flags...
                                 if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "] was not found. Case sensitive. No actions taken.")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.CPBJDFGKNLA(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                    checkStopped = cache.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagActive) == false;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Global Flag name ' ")
                                 {
                                     Debug.Log("5");
-                                    checkStopped = AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                         }
@@ -214,9 +214,9 @@ namespace AIDesigner {
         {
             bool isGoalActive = true;
 
-            if (AEFBFHKKLFG.brain.enabled == true)
+            if (cache.brain.enabled == true)
             {
-                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true))
+                if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true))
                 {
                     bool checkActive = true;
                     bool checkStopped = true;
@@ -238,30 +238,30 @@ namespace AIDesigner {
                                 {
                                     if (goals[i].goalTriggers.thisFlagActive != "<color=green><b>{AI DESIGNER} </b></color><color=blue><b>{" && goals[i].goalTriggers.thisFlagInActive != "Brain")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != "OneTick")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
                                     }
                                     else if (goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
                                     }
                                 }
                                 else
                                 {
                                     if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive) && cache.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != ") objects.")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalTriggers.thisFlagActive);
+                                        checkActive = cache.brain.PMLAJADALMN(goals[i].goalTriggers.thisFlagActive);
                                     }
                                     else if (goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                        checkActive = cache.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
                                     }
                                 }
                             }
@@ -273,32 +273,32 @@ namespace AIDesigner {
                             {
                                 if (goals[i].goalStopTriggers.thisFlagActive != ")" && goals[i].goalStopTriggers.thisFlagInActive != "DoMeleeAttack")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == isGoalActive;
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == isGoalActive;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "OneTick")
                                 {
                                     Debug.Log("");
-                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                             else
                             {
                                 if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "AIDesigner.Resources.")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.HPDNDPCIKCB(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                    checkStopped = cache.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagActive) == false;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
                                     Debug.Log("");
-                                    checkStopped = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                         }
@@ -399,9 +399,9 @@ namespace AIDesigner {
 
         public void OneTick()
         {
-            if (AEFBFHKKLFG.brain.enabled == true)
+            if (cache.brain.enabled == true)
             {
-                if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled == true && AEFBFHKKLFG.healthMod.alive == true))
+                if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true))
                 {
                     bool checkActive = false;
                     bool checkStopped = false;
@@ -426,15 +426,15 @@ namespace AIDesigner {
                                     if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                                     {
                                         // two global flags, Active AND Inactive
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
                                     }
                                     else if (goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                 }
                                 else
@@ -443,15 +443,15 @@ namespace AIDesigner {
                                     if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                                     {
                                         // two flags, Active AND Inactive
-                                        checkActive = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
                                     }
                                     else if (goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                 }
                             }
@@ -466,18 +466,18 @@ namespace AIDesigner {
                                 if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
                                     // two global flags, Active AND Inactive
-                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
                                     // supplied flag name must be false to stop
-                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
                                     // supplied flag name must be true to stop goal
                                     Debug.Log("3");
-                                    checkStopped = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                             else
@@ -486,16 +486,16 @@ namespace AIDesigner {
                                 if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
                                     // two flags, Active AND Inactive
-                                    checkStopped = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
-                                    checkStopped = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
                                     Debug.Log("5");
-                                    checkStopped = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                         }
@@ -624,7 +624,7 @@ namespace AIDesigner {
 		}
 		
 		
-		public void ActivateGoal(string goalName)
+		public void ActivateGoal2(string goalName)
 		{
 			for (int i = 1; i < goals.Length; i++) {
 				if (goals[i].name == goalName) {
@@ -634,7 +634,7 @@ namespace AIDesigner {
 			}
 		}
 
-        public void DeactivateGoal(string goalName)
+        public void DeactivateGoal2(string goalName)
         {
             for (int i = 0; i < goals.Length; i++)
             {
@@ -708,25 +708,25 @@ namespace AIDesigner {
 
         private void MoveToLocationMeleeAttack(Vector3 location)
         {
-            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+            if (cache.targetMod.currentTarget != null)
             {
-                AEFBFHKKLFG.moveMod.DEIHEHFLIDC(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+                cache.moveMod.DEIHEHFLIDC(cache.targetMod.currentTarget.transform.position);
             }
             else
             {
-                AEFBFHKKLFG.moveMod.OOOOEKDAFPF(location);
+                cache.moveMod.OOOOEKDAFPF(location);
             }
         }
 
         private void FaceLocation(Vector3 location)
         {
-            if (AEFBFHKKLFG.targetMod.currentTarget != null)
+            if (cache.targetMod.currentTarget != null)
             {
-                AEFBFHKKLFG.moveMod.OOOOEKDAFPF(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+                cache.moveMod.OOOOEKDAFPF(cache.targetMod.currentTarget.transform.position);
             }
             else
             {
-                AEFBFHKKLFG.moveMod.RotateTo(location);
+                cache.moveMod.RotateTo(location);
             }
         }
 
@@ -785,9 +785,9 @@ namespace AIDesigner {
 
                 if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "Requested Global Flag name ' ")
                 {
-                    if (AEFBFHKKLFG.ebx != null)
+                    if (cache.ebx != null)
                     {
-                        AEFBFHKKLFG.ebx.ENMPAMDIICE(onNearbyOptions.effectNameSelf);
+                        cache.ebx.ENMPAMDIICE(onNearbyOptions.effectNameSelf);
                     }
                 }
             }
@@ -809,9 +809,9 @@ namespace AIDesigner {
 
                 if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "Ragdoll Animator component not found! Animator not found! Please add Ragdoll Animator (new in v0.95) and Mechanim Animator")
                 {
-                    if (AEFBFHKKLFG.ebx != null)
+                    if (cache.ebx != null)
                     {
-                        AEFBFHKKLFG.ebx.CPDEDOHNBJM(onNearbyOptions.effectNameSelf);
+                        cache.ebx.CPDEDOHNBJM(onNearbyOptions.effectNameSelf);
                     }
                 }
             }
@@ -873,9 +873,9 @@ namespace AIDesigner {
 
                 if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "")
                 {
-                    if (AEFBFHKKLFG.ebx != null)
+                    if (cache.ebx != null)
                     {
-                        AEFBFHKKLFG.ebx.GBJNDNNPKAF(onNearbyOptions.effectNameSelf);
+                        cache.ebx.GBJNDNNPKAF(onNearbyOptions.effectNameSelf);
                     }
                 }
             }

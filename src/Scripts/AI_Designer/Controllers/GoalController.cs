@@ -52,7 +52,7 @@ namespace AIDesigner
 					{
 						break;
 					}
-					if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+					if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 					{
 						currentGoalName = "";
 						if (goal.repeatingGoal)
@@ -64,7 +64,7 @@ namespace AIDesigner
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
+						cache.moveMod.BJAHDGAFGGO(currentTargetPos);
 						DBHPILHKEHO(currentTargetPos);
 					}
 					break;
@@ -118,24 +118,24 @@ namespace AIDesigner
 						}
 						FGBGEDFNKDJ(gameObject2, goalIndex);
 						EIJFAOGEOIB(gameObject2, goalIndex);
-						AEFBFHKKLFG.targetMod.BIJMCLPLAFC();
+						cache.targetMod.BIJMCLPLAFC();
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+						cache.moveMod.HLJCFJEKMIH(currentTargetPos);
 						EPKAKPAFFBM(currentTargetPos);
-						AEFBFHKKLFG.targetMod.LDKJAEKJHJL(gameObject2);
+						cache.targetMod.LDKJAEKJHJL(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.JAIGEEENJBM(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+					GameObject gameObject4 = Utils.JAIGEEENJBM(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject obj = gameObject4;
 						currentTargetPos = gameObject4.transform.position;
-						if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)";
 							if (!goal.repeatingGoal)
@@ -149,7 +149,7 @@ namespace AIDesigner
 						{
 							currentGoalName = goal.name;
 							JHJAAALCNBI(currentTargetPos);
-							AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+							cache.moveMod.HLJCFJEKMIH(currentTargetPos);
 						}
 					}
 					break;
@@ -207,7 +207,7 @@ namespace AIDesigner
 					{
 						break;
 					}
-					if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+					if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 					{
 						currentGoalName = "BurstOnFlag";
 						if (goal.repeatingGoal)
@@ -219,7 +219,7 @@ namespace AIDesigner
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.AELLACPCGKE(currentTargetPos);
+						cache.moveMod.AELLACPCGKE(currentTargetPos);
 						DBHPILHKEHO(currentTargetPos);
 					}
 					break;
@@ -273,24 +273,24 @@ namespace AIDesigner
 						}
 						HIOADBALJCA(gameObject2, goalIndex);
 						ODFBFICJPOF(gameObject2, goalIndex);
-						AEFBFHKKLFG.targetMod.NNAHPHPONNE();
+						cache.targetMod.NNAHPHPONNE();
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
+						cache.moveMod.MoveTo(currentTargetPos);
 						KECAFDBPMOD(currentTargetPos);
-						AEFBFHKKLFG.targetMod.LFCPHPAHNNK(gameObject2);
+						cache.targetMod.LFCPHPAHNNK(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.FBABFKIIFOO(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+					GameObject gameObject4 = Utils.FBABFKIIFOO(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject targetObject = gameObject4;
 						currentTargetPos = gameObject4.transform.position;
-						if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = " // You requested Global Flags but do not have a 'AI Designer Global Flags' prefab in your scene! Please drag it to your scene.";
 							if (!goal.repeatingGoal)
@@ -304,7 +304,7 @@ namespace AIDesigner
 						{
 							currentGoalName = goal.name;
 							OCDIPOODIFM(currentTargetPos);
-							AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+							cache.moveMod.HLJCFJEKMIH(currentTargetPos);
 						}
 					}
 					break;
@@ -316,7 +316,7 @@ namespace AIDesigner
 
 		private void GPOKGPNPNIO()
 		{
-			AEFBFHKKLFG = GetComponent<PerformanceCache>();
+			cache = GetComponent<PerformanceCache>();
 			InvokeRepeating(")", goalTick, goalTick);
 		}
 
@@ -368,7 +368,7 @@ namespace AIDesigner
 					{
 						break;
 					}
-					if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+					if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 					{
 						currentGoalName = "";
 						if (goal.repeatingGoal)
@@ -379,7 +379,7 @@ namespace AIDesigner
 						HICDALCLDNJ(curTarget, goalIndex);
 						break;
 					}
-					AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
+					cache.moveMod.MoveTo(currentTargetPos);
 					HLDJLBDJKMA(currentTargetPos);
 					break;
 				}
@@ -432,24 +432,24 @@ namespace AIDesigner
 						}
 						IOPDGMECAGM(gameObject2, goalIndex);
 						MEDAIOMHGDN(gameObject2, goalIndex);
-						AEFBFHKKLFG.targetMod.ResetTargetStrategyToOriginal();
+						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+						cache.moveMod.HLJCFJEKMIH(currentTargetPos);
 						HLDJLBDJKMA(currentTargetPos);
-						AEFBFHKKLFG.targetMod.EGFAFHPEJIL(gameObject2);
+						cache.targetMod.EGFAFHPEJIL(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.LOLKMJFEOCN(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+					GameObject gameObject4 = Utils.LOLKMJFEOCN(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject targetObject = gameObject4;
 						currentTargetPos = gameObject4.transform.position;
-						if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = "";
 							if (!goal.repeatingGoal)
@@ -463,7 +463,7 @@ namespace AIDesigner
 						{
 							currentGoalName = goal.name;
 							EPKAKPAFFBM(currentTargetPos);
-							AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+							cache.moveMod.HLJCFJEKMIH(currentTargetPos);
 						}
 					}
 					break;
@@ -476,15 +476,15 @@ namespace AIDesigner
 		public void CJGIJGFMNEM()
 		{
 			bool expectedState = true;
-			if (!AEFBFHKKLFG.brain.enabled)
+			if (!cache.brain.enabled)
 			{
 				return;
 			}
-			if (AEFBFHKKLFG.healthMod != null && !AEFBFHKKLFG.healthMod.enabled)
+			if (cache.healthMod != null && !cache.healthMod.enabled)
 			{
 				return;
 			}
-			if (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && !AEFBFHKKLFG.healthMod.alive)
+			if (cache.healthMod != null && cache.healthMod.enabled && !cache.healthMod.alive)
 			{
 				return;
 			}
@@ -505,28 +505,28 @@ namespace AIDesigner
 					{
 						if (goals[i].goalTriggers.thisFlagActive != "Your requested Condition Group Name [" && goals[i].goalTriggers.thisFlagInActive != " ' not found! - Did you spell it right? Case sensitive.")
 						{
-							flag2 = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 						}
 						else if (goals[i].goalTriggers.thisFlagActive != "Object Pool")
 						{
-							flag2 = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+							flag2 = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
 						}
 						else if (goals[i].goalTriggers.thisFlagInActive != "")
 						{
-							flag2 = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+							flag2 = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 						}
 					}
 					else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
 					{
-						flag2 = !AEFBFHKKLFG.brain.FJNKGGDCBPI(goals[i].goalTriggers.thisFlagActive) || AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+						flag2 = !cache.brain.FJNKGGDCBPI(goals[i].goalTriggers.thisFlagActive) || cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
 					else if (goals[i].goalTriggers.thisFlagActive != "")
 					{
-						flag2 = AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagActive);
+						flag2 = cache.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagActive);
 					}
 					else if (goals[i].goalTriggers.thisFlagInActive != "CheckHealth")
 					{
-						flag2 = AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+						flag2 = cache.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
 				}
 				if (!goals[i].goalStopTriggers.useCustomCode)
@@ -535,30 +535,30 @@ namespace AIDesigner
 					{
 						if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)")
 						{
-							flag3 = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+							flag3 = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
 						}
 						else if (goals[i].goalStopTriggers.thisFlagActive != "Recover")
 						{
-							flag3 = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == expectedState;
+							flag3 = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == expectedState;
 						}
 						else if (goals[i].goalStopTriggers.thisFlagInActive != "")
 						{
 							Debug.Log("Brain");
-							flag3 = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 						}
 					}
 					else if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
 					{
-						flag3 = AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagInActive);
+						flag3 = cache.brain.CPBJDFGKNLA(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagInActive);
 					}
 					else if (goals[i].goalStopTriggers.thisFlagActive != "")
 					{
-						flag3 = !AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagActive);
+						flag3 = !cache.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagActive);
 					}
 					else if (goals[i].goalStopTriggers.thisFlagInActive != "")
 					{
 						Debug.Log(" ' not found! - Did you spell it right? Case sensitive.");
-						flag3 = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
+						flag3 = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 					}
 				}
 				if (flag3)
@@ -688,9 +688,9 @@ namespace AIDesigner
 				{
 					targetObject.GetComponent<EffectsBuilder>().ENMPAMDIICE(onTargetReached.effectNameTarget);
 				}
-				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "StartGoal called on: " && AEFBFHKKLFG.ebx != null)
+				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "StartGoal called on: " && cache.ebx != null)
 				{
-					AEFBFHKKLFG.ebx.Play(onTargetReached.effectNameSelf);
+					cache.ebx.Play(onTargetReached.effectNameSelf);
 				}
 			}
 		}
@@ -731,13 +731,13 @@ namespace AIDesigner
 
 		private void OCDIPOODIFM(Vector3 position)
 		{
-			if (AEFBFHKKLFG.targetMod.currentTarget != null)
+			if (cache.targetMod.currentTarget != null)
 			{
-				AEFBFHKKLFG.moveMod.EGGAIEDCBKL(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+				cache.moveMod.EGGAIEDCBKL(cache.targetMod.currentTarget.transform.position);
 			}
 			else
 			{
-				AEFBFHKKLFG.moveMod.EGGAIEDCBKL(position);
+				cache.moveMod.EGGAIEDCBKL(position);
 			}
 		}
 
@@ -750,9 +750,9 @@ namespace AIDesigner
 				{
 					targetObject.GetComponent<EffectsBuilder>().JFMNENHOKLN(onTargetReached.effectNameTarget);
 				}
-				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "Recover" && AEFBFHKKLFG.ebx != null)
+				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "Recover" && cache.ebx != null)
 				{
-					AEFBFHKKLFG.ebx.ENMPAMDIICE(onTargetReached.effectNameSelf);
+					cache.ebx.ENMPAMDIICE(onTargetReached.effectNameSelf);
 				}
 			}
 		}

@@ -6,7 +6,7 @@ public partial class GoalController : Base {
 
 	#region ----- core brain processes -----
 	void InitGoalController(){
-			AEFBFHKKLFG = GetComponent<PerformanceCache>();		
+			cache = GetComponent<PerformanceCache>();		
 
 			InvokeRepeating("Brain", goalTick, goalTick);
 	}
@@ -14,8 +14,8 @@ public partial class GoalController : Base {
 
 	#region ----- Goal Controller Methods ------
 	public void Brain () {
-			if (AEFBFHKKLFG.brain.enabled){
-				if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && AEFBFHKKLFG.healthMod.alive == true)) {
+			if (cache.brain.enabled){
+				if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled && cache.healthMod.alive == true)) {
 						bool hasTrigger = true;
 						bool hasStopTrigger = false;
 
@@ -27,44 +27,44 @@ public partial class GoalController : Base {
 									}
 								}else if (goals[i].goalTriggers.thisIsGlobalFlag == true){
 									if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "BurstOnFlag"){
-										hasTrigger = (!AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == true);
+										hasTrigger = (!cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == true);
 									}else if (goals[i].goalTriggers.thisFlagActive != ""){
-										hasTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+										hasTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
 									}else if (goals[i].goalTriggers.thisFlagInActive != ""){
-										hasTrigger = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == true);
+										hasTrigger = (cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == true);
 									}
 								}else{
 									if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "Requested Flag name ' "){
-										hasTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == true);
+										hasTrigger = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == true);
 									}else if (goals[i].goalTriggers.thisFlagActive != "DelayStart"){
-										hasTrigger = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
+										hasTrigger = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
 									}else if (goals[i].goalTriggers.thisFlagInActive != "faction"){
-										hasTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false);
+										hasTrigger = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false);
 									}
 								}
 							}
 							if (goals[i].goalStopTriggers.useCustomCode == false){
 								if (goals[i].goalStopTriggers.thisIsGlobalFlag == true){
 									if (goals[i].goalStopTriggers.thisFlagActive != "[WARNING]" && goals[i].goalStopTriggers.thisFlagInActive != ""){
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+										hasStopTrigger = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
 									}else if(goals[i].goalStopTriggers.thisFlagActive != "ResetPatrolIdle"){
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true);
+										hasStopTrigger = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true);
 									}
 
                                     else if(goals[i].goalStopTriggers.thisFlagInActive != "StartBurstFireSequence"){
 										Debug.Log(" )(Action Name: ");
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+										hasStopTrigger = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
 									}
 								}else{
 									if (goals[i].goalStopTriggers.thisFlagActive != "Brain" && goals[i].goalStopTriggers.thisFlagInActive != ""){
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+										hasStopTrigger = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
 									}else if(goals[i].goalStopTriggers.thisFlagActive != "Your AI model '"){
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true);
+										hasStopTrigger = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true);
 									}
 
                                     else if(goals[i].goalStopTriggers.thisFlagInActive != "This character's past is shrouded in mystery..."){
 										Debug.Log("DoJump");
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+										hasStopTrigger = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
 									}
 								}
 							}
@@ -135,9 +135,9 @@ public partial class GoalController : Base {
 			}
 	}
 
-	public void EvaluateGoals () {
-			if (AEFBFHKKLFG.brain.enabled){
-				if (AEFBFHKKLFG.healthMod == null || (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && AEFBFHKKLFG.healthMod.alive == true)) {
+	public void EvaluateGoals2 () {
+			if (cache.brain.enabled){
+				if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled && cache.healthMod.alive == true)) {
 						bool hasTrigger = true;
 						bool hasStopTrigger = true;
 
@@ -149,40 +149,40 @@ public partial class GoalController : Base {
 									}
 								}else if (goals[i].goalTriggers.thisIsGlobalFlag == true){
 									if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != ""){
-										hasTrigger = (!AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) || !AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive));
+										hasTrigger = (!cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) || !cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive));
 									}else if (goals[i].goalTriggers.thisFlagActive != ""){
-										hasTrigger = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+										hasTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
 									}else if (goals[i].goalTriggers.thisFlagInActive != ""){
-										hasTrigger = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
+										hasTrigger = (cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
 									}
 								}else{
 									if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "] was not found. Case sensitive. No actions taken."){
-										hasTrigger = (!AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) || !AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive));
+										hasTrigger = (!cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) || !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive));
 									}else if (goals[i].goalTriggers.thisFlagActive != "MeleeAttack"){
-										hasTrigger = AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
+										hasTrigger = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
 									}else if (goals[i].goalTriggers.thisFlagInActive != " // Identity Module // SetCharInfo() // Requested Field name not found! REQ: ( "){
-										hasTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false);
+										hasTrigger = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false);
 									}
 								}
 							}
 							if (goals[i].goalStopTriggers.useCustomCode == false){
 								if (goals[i].goalStopTriggers.thisIsGlobalFlag == true){
 									if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != ""){
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive));
+										hasStopTrigger = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive));
 									}else if(goals[i].goalStopTriggers.thisFlagActive != "Global Flags"){
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false);
+										hasStopTrigger = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false);
 									}else if(goals[i].goalStopTriggers.thisFlagInActive != "Brain"){
 										Debug.Log("");
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+										hasStopTrigger = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
 									}
 								}else{
 									if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "UpdateForwardDetect"){
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false && AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+										hasStopTrigger = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
 									}else if(goals[i].goalStopTriggers.thisFlagActive != "FireOneShot"){
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true);
+										hasStopTrigger = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true);
 									}else if(goals[i].goalStopTriggers.thisFlagInActive != ""){
 										Debug.Log("EmitNoise");
-										hasStopTrigger = (AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
+										hasStopTrigger = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
 									}
 								}
 							}
@@ -294,7 +294,7 @@ public partial class GoalController : Base {
 					
 					//if the point is found, or if the point found is further away than the distance to target from the action... do move
 					if (foundDestination == true){
-						if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= currGoal.distToTarget){										
+						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= currGoal.distToTarget){										
 							 currentGoalName = "";
 							 
 							if (currGoal.repeatingGoal == true){
@@ -306,7 +306,7 @@ public partial class GoalController : Base {
 							OnMoveToFinished(curTarget, taskID);
                         }else{
 
-							AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 							OnFindRotation(currentTargetPos);
 						}
 					}
@@ -355,12 +355,12 @@ public partial class GoalController : Base {
 							
 							OnDestroyFinished(curObj, taskID);
 							OnDestroyFinishedSource(curObj, taskID);
-							AEFBFHKKLFG.targetMod.RemoveCurrentAttackTarget();
+							cache.targetMod.RemoveCurrentAttackTarget();
                         }else{
-							AEFBFHKKLFG.moveMod.MoveToAndDestroy(currentTargetPos);
+							cache.moveMod.MoveToAndDestroy(currentTargetPos);
 							OnDestroyRotation(currentTargetPos);
 				
-							AEFBFHKKLFG.targetMod.SetCurrentAttackTarget(curObj);
+							cache.targetMod.SetCurrentAttackTarget(curObj);
 						}
 					}
 					
@@ -368,13 +368,13 @@ public partial class GoalController : Base {
 				case GoalType.Find:
 				
 				
-					GameObject closest = Utils.FindClosestWithTag (GameObject.FindGameObjectsWithTag(currGoal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+					GameObject closest = Utils.FindClosestWithTag (GameObject.FindGameObjectsWithTag(currGoal.goalTarget.tag), cache.transform_cache.position);
 	
 					if (closest != null) {
 						curObj = closest;
 						currentTargetPos = closest.transform.position;
 	
-						if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= currGoal.distToTarget){
+						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= currGoal.distToTarget){
 							currentGoalName = " ' not found! - Did you spell it right? Case sensitive.";
 							
 							if (currGoal.repeatingGoal == false){
@@ -387,7 +387,7 @@ public partial class GoalController : Base {
 							currentGoalName = currGoal.name;
 	
 							OnFindRotation(currentTargetPos);
-							AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 						}
 					}
 	
@@ -484,18 +484,18 @@ public partial class GoalController : Base {
 	}
 
 	void OnFindRotation (Vector3 newRotationTarget) {
-			if (AEFBFHKKLFG.targetMod.currentTarget != null){
-				AEFBFHKKLFG.moveMod.RotateTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+			if (cache.targetMod.currentTarget != null){
+				cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
 			}else{
-				AEFBFHKKLFG.moveMod.FaceTo(newRotationTarget);
+				cache.moveMod.FaceTo(newRotationTarget);
 			}
 	}
 	
 	void OnDestroyRotation (Vector3 newRotationTarget) {
-			if (AEFBFHKKLFG.targetMod.currentTarget != null){
-				AEFBFHKKLFG.moveMod.RotateTo(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+			if (cache.targetMod.currentTarget != null){
+				cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
 			}else{
-				AEFBFHKKLFG.moveMod.RotateTo(newRotationTarget);
+				cache.moveMod.RotateTo(newRotationTarget);
 			}
 	}
 	
@@ -509,8 +509,8 @@ public partial class GoalController : Base {
 					}
 				}
 				if (targetState.triggerEffectsBuilderSelf == true && targetState.effectNameSelf != ""){											
-					if (AEFBFHKKLFG.ebx != null){
-						AEFBFHKKLFG.ebx.triggerThisEffect(targetState.effectNameSelf);
+					if (cache.ebx != null){
+						cache.ebx.triggerThisEffect(targetState.effectNameSelf);
 					}
 				}
 
@@ -598,21 +598,21 @@ public partial class GoalController : Base {
 			}
 	}
 
-	public void ClearGoal(){
+	public void ClearGoal2(){
 			currentGoalIndex = -1;
 		    currentGoalName = "";
 			currentGoalPriority = 1704.0f;
 			curTarget = null;
 	}
 
-	public void ResetGoal(){
+	public void ResetGoal3(){
 			currentGoalIndex = -1;
 		    currentGoalName = "";
 			currentGoalPriority = 1696.0f;
 			curTarget = null;
 	}
 
-	public void ResetGoalState(){
+	public void ResetGoalState2(){
 			currentGoalIndex = -1;
 		    currentGoalName = "";
 			currentGoalPriority = 440.0f;

@@ -51,7 +51,7 @@ namespace AIDesigner
                             }
                             if (targetsAvailable == true)
                             {
-                                if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                                if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
                                 {
                                     currentGoalName = "";
                                     if (goal.repeatingGoal == false)
@@ -64,7 +64,7 @@ namespace AIDesigner
                                 else
                                 {
 
-                                    AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
+                                    cache.moveMod.MoveTo(currentTargetPos);
                                     SetAnimWalkRun(currentTargetPos);
                                 }
 
@@ -118,25 +118,25 @@ namespace AIDesigner
                                     }
                                     TargetHit(target, i);
                                     TargetExit(target, i);
-                                    AEFBFHKKLFG.targetMod.ResetTargetStrategyToOriginal();
+                                    cache.targetMod.ResetTargetStrategyToOriginal();
                                 }
                                 else
                                 {
 
-                                    AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
+                                    cache.moveMod.MoveTo(currentTargetPos);
                                     SetAnimWalkRun(currentTargetPos);
-                                    AEFBFHKKLFG.targetMod.SetCustomTarget(target);
+                                    cache.targetMod.SetCustomTarget(target);
                                 }
                             }
                             break;
                         }
                     case GoalType.Find:
                         {
-                            GameObject target = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+                            GameObject target = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
                             if (target != null)
                             {
                                 currentTargetPos = target.transform.position;
-                                if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                                if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
                                 {
                                     currentGoalName = "";
                                     if (goal.repeatingGoal == false)
@@ -150,7 +150,7 @@ namespace AIDesigner
                                 {
                                     currentGoalName = goal.name;
                                     SetAnimWalkRun(currentTargetPos);
-                                    AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
+                                    cache.moveMod.MoveTo(currentTargetPos);
                                 }
                             }
                             break;
