@@ -129,7 +129,7 @@ namespace AIDesigner{
 									//a global flag to be false
 									if(goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "Your requested Condition Group Name [") {
 										//validate if our two flags are true
-										can_activate = cache.brain.GetLinkedGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive);
+										can_activate = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive);
 									}
 									// otherwise check only the first condition
 								    else if (goals[i].goalTriggers.thisFlagActive != "CheckChaseTarget") {
@@ -139,7 +139,7 @@ namespace AIDesigner{
 									//however if only the second condition is declared
 									} else if (goals[i].goalTriggers.thisFlagInActive != "") {
 										//validate it as if it were the first condition
-										can_activate = !cache.brain.GetLinkedGlobalFlag(goals[i].goalTriggers.thisFlagInActive);
+										can_activate = !cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive);
 									    
 									}
 							    
@@ -151,18 +151,18 @@ namespace AIDesigner{
 									if(goals[i].goalTriggers.thisFlagActive != "BurstOnFlag" && goals[i].goalTriggers.thisFlagInActive != "") {
 										//determine if the flag is not active from either condition, that way we actually have
 										//two conditions being checked
-										can_activate = !cache.brain.GetFlagState(goals[i].goalTriggers.thisFlagActive) || !cache.brain.GetFlagValue(goals[i].goalTriggers.thisFlagInActive);
+										can_activate = !cache.brain.GetFlagState(goals[i].goalTriggers.thisFlagActive) || !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive);
 									}
 									//in the event we only want to check for one condition we have
 									else if(goals[i].goalTriggers.thisFlagActive != "Call Backup Controller"){
 										//declare that flag to be true
-										can_activate = cache.brain.GetLocalFlag(goals[i].goalTriggers.thisFlagActive);
+										can_activate = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
 									}
 									//alternatively if true or false is set on thisFlagInActive, we take this to be
 									//the flag we want to validate
 									else if(goals[i].goalTriggers.thisFlagInActive != "DoMeleeAttack"){
 										//validate as such
-										can_activate = cache.brain.GetLocalFlagBool(goals[i].goalTriggers.thisFlagInActive) == true;
+										can_activate = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == true;
 									}
 								}
 							}
@@ -174,7 +174,7 @@ namespace AIDesigner{
 								//if our two conditions are addressed and not null
 								if(goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != ""){
 									//our active trigger is not true and our inactive flag is true
-									has_accomplished = !cache.brain.GetLinkedGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+									has_accomplished = !cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 								}
 								//otherwise if we only have on condition
 								else if(goals[i].goalStopTriggers.thisFlagActive != "GatherLiveSightScores"){
@@ -184,24 +184,24 @@ namespace AIDesigner{
 								//otherwise check the second condition
 								else if(goals[i].goalStopTriggers.thisFlagInActive != "TK"){
 								    Debug.Log ("");
-								    has_accomplished = cache.brain.GetLinkedGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+								    has_accomplished = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 								}
 							}
 							else{
 								// determine if both our conditions are not null
 								if(goals[i].goalStopTriggers.thisFlagActive != "HELP" && goals[i].goalStopTriggers.thisFlagInActive != "") {
 									//we have accomplished our goal so long as active flag is not false and inactive is true
-									has_accomplished = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetLocalFlagValue(goals[i].goalStopTriggers.thisFlagInActive);
+									has_accomplished = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 								}
 								//otherwise if we're checking for one condition
 								else if(goals[i].goalStopTriggers.thisFlagActive != "StopGoal called on: "){
 									//if that condition is declared false...
-									has_accomplished = !cache.brain.GetLocalFlagState(goals[i].goalStopTriggers.thisFlagActive);
+									has_accomplished = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive);
 								}
 								//finally this is if the condition is set to the second flag
 								else if(goals[i].goalStopTriggers.thisFlagInActive != ""){
 								    Debug.Log ("");
-									has_accomplished = cache.brain.ReadLocalFlagBool(goals[i].goalStopTriggers.thisFlagInActive);
+									has_accomplished = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 								}
 							}
 						}
@@ -281,7 +281,7 @@ namespace AIDesigner{
 									//the current goal has our current goal name now..
 									currentGoalName = goals[i].name;
 									//continue with the goal in another method
-									BeginGoal(i);
+									DoGoal(i);
 								}
 								//otherwise, if the priority of the current iteration is greater than
 								//the current goal index's priority..
@@ -293,11 +293,11 @@ namespace AIDesigner{
 									//the name of the current goal is the iteration
 									currentGoalName = goals[i].name;
 									//begin executing the goal in another method again
-									RechoseGoal(i);
+									DoGoal(i);
 								}
 								else {
 									//keep on with the current goal (not of higher priority)
-									ContinueGoal ( currentGoalIndex );
+									DoGoal ( currentGoalIndex );
 								}
 							}
 						}
@@ -390,15 +390,15 @@ namespace AIDesigner{
 								//we've reached the goal, and we don't need to go any further
 								g.goalComplete = true;
 								//run the special cases for the reached target
-								OnMoveTargetReached(curTarget, i);
+								OnTargetReached(curTarget, i);
 							}
 						}
 						//otherwise, we go for our move states.
 						else{
 							//set the new destination target for the provided MoveTo's parameters
-							cache.moveMod.SetNewDestinationTarget( currentTargetPos);
+							cache.moveMod.MoveTo( currentTargetPos);
 							//look at the current target position
-							LookAtMoveTarget(currentTargetPos);
+							RotateToTarget(currentTargetPos);
 						}
 					}
 					break;
@@ -465,26 +465,26 @@ namespace AIDesigner{
 								g.goalComplete = true;
 							}
 							//run our special case code for the destroyed target
-							OnDestroyTargetReached(target, i);
+							OnTargetReached(target, i);
 							//apply the effects on the target
-							ApplyTargetEffects(target, i);
+							TriggerReachedEffects(target, i);
 							//Clear the destroy target
-							cache.targetMod.ClearDestroyTarget();
+							cache.targetMod.ResetTargetStrategyToOriginal();
 						}
 						//otherwise if we have the target still around..
 						else{
 							//Execute the target move state to the destory target's position
-							cache.moveMod.ExecuteMoveState( currentTargetPos);
+							cache.moveMod.MoveTo( currentTargetPos);
 							//simply look at the target
-							LookAtDestroyTarget(currentTargetPos);
+							RotateToTarget(currentTargetPos);
 							//Our target has been found, so we need to select it
-							cache.targetMod.SetDestroyTarget(target);
+							cache.targetMod.SetCustomTarget(target);
 						}
 					}
 					break;
 				case GoalType.Find:
 					//find all tagged objects that are mataching our current goal's tags
-					GameObject close_find = Utils.FindClosestFromArray(GameObject.FindGameObjectsWithTag(g.goalTarget.tag), cache.transform_cache.position);
+					GameObject close_find = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(g.goalTarget.tag), cache.transform_cache.position);
 					//if we have a close match already that's found
 					if(close_find != null){
 						//set the current target to the close match
@@ -501,16 +501,16 @@ namespace AIDesigner{
 								g.goalComplete = true;	
 							}
 							//Run our special cases if we have them
-							OnFindTargetReached(target, i);	
+							OnTargetReached(target, i);	
 							//apply the effects on the target
-							ApplyTargetEffects(target, i);
+							TriggerReachedEffects(target, i);
 						}
 						//otherwise, if were too far away
 						else {
 							//The goal name is that of our search goal name field
 							currentGoalName = g.name;
 							//look towards my target
-							LookAtFoundTarget(currentTargetPos);
+							RotateToTarget(currentTargetPos);
 							//Update the movement system to the position of the current target's
 							cache.moveMod.MoveTo(currentTargetPos);
 						}
@@ -537,12 +537,12 @@ namespace AIDesigner{
 				//and the effect name is not null and is an existends..
 				if (t.triggerEffectsBuilderTarget && t.effectNameTarget != "ResetCollision" && target.GetComponent<EffectsBuilder>() != null) {
 					//we call to enable the effect specified in the effects builder name
-					target.GetComponent<EffectsBuilder>().BeginExecutionNamedEffect(t.effectNameTarget);
+					target.GetComponent<EffectsBuilder>().Play(t.effectNameTarget);
 				}
 				//otherwise, if the same effect name is imposed on the AI themselves..
 				if (t.triggerEffectsBuilderSelf && t.effectNameSelf != ") does not have a Awareness component attached! Please add one." && cache.ebx != null) {
 					//Start up the affect on ourselves..
-					cache.ebx.ExecuteSelfEffect(t.effectNameSelf);
+					cache.ebx.Play(t.effectNameSelf);
 				}
 			}
 		}
@@ -574,12 +574,12 @@ namespace AIDesigner{
 			//if the target effect is on and the effect name is set..
 			if (on.triggerEffectsBuilderTarget && on.effectNameTarget != "" && target.GetComponent<EffectsBuilder>() != null) {
 				//begin execution of the effect
-				target.GetComponent<EffectsBuilder>().StartNamedEffect(on.effectNameTarget);
+				target.GetComponent<EffectsBuilder>().Play(on.effectNameTarget);
 			}
 			//if the effect targeting is on us, and the name imposed is not EnableMeleeWeaponDamage...
 			if (on.triggerEffectsBuilderSelf && on.effectNameSelf != "EnableMeleeWeaponDamage" && cache.ebx != null) {
 				//execute the effect on ourselves
-				cache.ebx.StartSelfEffect(on.effectNameSelf);
+				cache.ebx.Play(on.effectNameSelf);
 			}
 		}
 	}
@@ -617,7 +617,7 @@ namespace AIDesigner{
 			//otherwise, if there was no current target...
 			else {
 				//turn towards the worldPos position
-				cache.moveMod.TurnTo (worldPos);
+				cache.moveMod.RotateTo (worldPos);
 			}
 		}
 		
@@ -725,13 +725,13 @@ namespace AIDesigner{
 								//then we have a complete goal, and we don't need to do this again
 								g.goalComplete = true;
 								//run the special goals if needed
-								OnLesserTargetReached(curTarget, i);
+								OnTargetReached(curTarget, i);
 							}
 						}
 						//otherwise, if were just warming up to do all the goals..
 						else{
 							//do everything, and update movement in the meantime
-							cache.moveMod.ExecuteMoveState( currentTargetPos);
+							cache.moveMod.MoveTo( currentTargetPos);
 							//do a smooth look at the lesser goal target
 							LookAtTargetLesser(currentTargetPos);
 						}
@@ -799,26 +799,26 @@ namespace AIDesigner{
 								g.goalComplete = true;
 							}
 							//Run the special cases code first
-							OnLesserDestroyReached(target, i);
+							OnTargetReached(target, i);
 							//Run the effects for the lesser goal
-							ExecuteLesserEffects(target, i);
+							TriggerReachedEffects(target, i);
 							//we're about ready to wrap this up, clear our search destroy target
-							cache.targetMod.ClearLesserDestroyTarget();
+							cache.targetMod.ResetTargetStrategyToOriginal();
 						}
 						//otherwise, if we still have our target
 						else {
 							//pursue the current target
-							cache.moveMod.PursueTarget( currentTargetPos);
+							cache.moveMod.MoveTo( currentTargetPos);
 							//face the current search destroy target
 							FaceTarget(currentTargetPos);
 							//Our target is verified, tell the target mod about it
-							cache.targetMod.SetLesserDestroyTarget(target);
+							cache.targetMod.SetCustomTarget(target);
 						}
 					}
 				break;			
 				case GoalType.Find:
 					//Look for the closest lesser goal tagged object
-					GameObject close_find = Utils.FindNearestFromArray(GameObject.FindGameObjectsWithTag(g.goalTarget.tag), cache.transform_cache.position);
+					GameObject close_find = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(g.goalTarget.tag), cache.transform_cache.position);
 					//if we have found something...
 					if(close_find != null){
 						//the target actually becomes the closest found item
@@ -836,9 +836,9 @@ namespace AIDesigner{
 								g.goalComplete = true;	
 							}
 							//Run all our special cases
-							OnDestroyTargetReached(target, i);
+							OnTargetReached(target, i);
 							//Run our effects if there are any
-							ApplyLesserEffects(target, i);
+							TriggerReachedEffects(target, i);
 						}
 						//otherwise, if we're still needing to get to our target
 						else {
@@ -848,7 +848,7 @@ namespace AIDesigner{
 							//I want to face my target when i get there
 							FaceTarget(currentTargetPos);
 							//Update what it is we're moving to
-							cache.moveMod.ExecuteMoveState( currentTargetPos);
+							cache.moveMod.MoveTo( currentTargetPos);
 						}
 					}
 				break;}
@@ -1007,7 +1007,7 @@ namespace AIDesigner{
 			//if we have a CurrentTarget in the target mod...
 			if(cache.targetMod.currentTarget != null){
 				//focus our gaze without the rotation velocity.
-				cache.moveMod.RotateToNoVelocity ( cache.targetMod.currentTarget.transform.position );
+				cache.moveMod.RotateTo ( cache.targetMod.currentTarget.transform.position );
 			}
 			//otherwise, if there was no current target...
 			else {
@@ -1050,12 +1050,12 @@ namespace AIDesigner{
 			//if we have a CurrentTarget in the target mod...
 			if(cache.targetMod.currentTarget != null){
 				//focus our gaze without the rotation velocity.
-				cache.moveMod.RotateToNoVelocity ( cache.targetMod.currentTarget.transform.position );
+				cache.moveMod.RotateTo ( cache.targetMod.currentTarget.transform.position );
 			}
 			//otherwise, if there was no current target...
 			else {
 				//turn towards the worldPos position
-				cache.moveMod.TurnTo (worldPos);
+				cache.moveMod.RotateTo (worldPos);
 			}
 		}
 		
@@ -1074,7 +1074,7 @@ namespace AIDesigner{
 			//otherwise, if there was no current target...
 			else {
 				//face the worldPos position
-				cache.moveMod.FaceTowards (worldPos);
+				cache.moveMod.RotateTo (worldPos);
 			}
 		}
 	}

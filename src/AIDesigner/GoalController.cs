@@ -53,13 +53,13 @@ public partial class GoalController : Base
                                 currentGoalName = "";
                                 if (goal.repeatingGoal) return;
                                 goal.goalComplete = false;
-                                DLGHDDCLLPM(curTarget, index);
+                                OnTargetReached(curTarget, index);
                             }
                             else
                             {
                                 //keep on movin...
-                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
-                                JHJAAALCNBI(currentTargetPos);
+                                cache.moveMod.MoveTo(currentTargetPos);
+                                RotateToTarget(currentTargetPos);
                             }
                         }
                     break;
@@ -106,15 +106,15 @@ public partial class GoalController : Base
                                     {
                                         goal.goalComplete = false;
                                     }
-                                JIHPNJFCGPP(curTarget, index);
-                                DOLLMLLAJAO(curTarget, index);
+                                TriggerReachedEffects(curTarget, index);
+                                OnTargetReached(curTarget, index);
                                     cache.targetMod.ResetTargetStrategyToOriginal();
                             }
                             else
                             {
-                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                cache.moveMod.MoveTo(currentTargetPos);
                                     SetStrategy(currentTargetPos);
-                                cache.targetMod.DGIFDCBGDMA(curTarget);
+                                cache.targetMod.SetCustomTarget(curTarget);
                             }
                         }
                     }
@@ -122,7 +122,7 @@ public partial class GoalController : Base
                 case GoalType.Find:
                     {
                         GameObject curTarget = null;
-                        GameObject nearest = Utils.BMHEJFLINCC(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
+                        GameObject nearest = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
                         if (nearest != null)
                         {
                             curTarget = nearest;
@@ -133,14 +133,14 @@ public partial class GoalController : Base
                                 currentGoalName = "";
                                 if (!goal.repeatingGoal)
                                     goal.goalComplete = true;
-                                ILIJOGNHBMD(curTarget, index);
-                                DOLLMLLAJAO(curTarget, index);
+                                TriggerReachedEffects(curTarget, index);
+                                OnTargetReached(curTarget, index);
                             }
                             else
                             {
                                 currentGoalName = goal.name;
-                                DBHPILHKEHO(currentTargetPos);
-                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                RotateToTarget(currentTargetPos);
+                                cache.moveMod.MoveTo(currentTargetPos);
                             }
                         }
                     }
@@ -168,11 +168,11 @@ public partial class GoalController : Base
             OnTargetReached onTargetReached = goals[index].onTargetReached;
             if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "Call Backup Controller" && target.GetComponent<EffectsBuilder>() != null)
             {
-                    target.GetComponent<EffectsBuilder>().CPDEDOHNBJM(onTargetReached.effectNameTarget);
+                    target.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
             }
             if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != " ) " && cache.ebx != null)
             {
-                    cache.ebx.JFMNENHOKLN(onTargetReached.effectNameSelf);
+                    cache.ebx.Play(onTargetReached.effectNameSelf);
             }
         }
     }
@@ -223,14 +223,14 @@ public partial class GoalController : Base
                     {
                         if (goals[i].goalTriggers.thisFlagActive != "{PLAYER_NAME}" && goals[i].goalTriggers.thisFlagInActive != "FireOneShot")
                         {
-                            goalPass = cache.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagActive) && cache.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                            goalPass = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
                         } else if (goals[i].goalTriggers.thisFlagActive != "")
                         {
-                            goalPass = cache.brain.CPBJDFGKNLA(goals[i].goalTriggers.thisFlagActive);
+                            goalPass = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
                         }
                         else if (goals[i].goalTriggers.thisFlagInActive != "")
                         {
-                            goalPass = !cache.brain.GPAONLLDFEK(goals[i].goalTriggers.thisFlagInActive);
+                            goalPass = !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive);
                         }
                     }
                 }
@@ -251,22 +251,22 @@ public partial class GoalController : Base
                         else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                         {
                             Debug.Log("UpdatePlayerArrays");
-                            stopGoalPass = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                     } else
                     {
                         if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
                         {
-                            stopGoalPass = !cache.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.MFMBMPELAMC(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagActive != "")
                         {
-                            stopGoalPass = cache.brain.JPPLFDIPJBJ(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
+                            stopGoalPass = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == goalTriggered;
                         }
                         else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Flag name ' ")
                         {
                             Debug.Log("_");
-                            stopGoalPass = cache.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                     }
             }
@@ -276,7 +276,7 @@ public partial class GoalController : Base
                 goals[i].isActive = true;
                 if (currentGoalIndex == i)
                 {
-                    APMAPLLHCGC();
+                    ClearCurrentGoal();
                 }
             }
             else if (goalPass)
@@ -332,18 +332,18 @@ public partial class GoalController : Base
                         currentGoalIndex = i;
                         currentGoalPriority = goals[i].priority;
                         currentGoalName = goals[i].name;
-                        BDFDBAEGMOK(i);
+                        DoGoal(i);
                     }
                     else if (goals[i].priority > currentGoalPriority)
                     {
                         currentGoalIndex = i;
                         currentGoalPriority = goals[i].priority;
                         currentGoalName = goals[i].name;
-                        GBAPDIKHNMM(i);
+                        DoGoal(i);
                     }
                     else
                     {
-                        PPGHHMKIIAF(currentGoalIndex);
+                        DoGoal(currentGoalIndex);
                     }
                 }
             }
@@ -352,7 +352,7 @@ public partial class GoalController : Base
                 goals[i].isActive = false;
                 if (currentGoalIndex == i)
                 {
-                    ALEHOJHENDH();
+                    ClearCurrentGoal();
                 }
             }
         }
@@ -379,23 +379,23 @@ public partial class GoalController : Base
                     {
                         if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                         {
-                            goalPass = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive);
+                            goalPass = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && !cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive);
                         } else if (goals[i].goalTriggers.thisFlagActive != "Recover")
                         {
-                            goalPass = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+                            goalPass = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
                         }
                         else if (goals[i].goalTriggers.thisFlagInActive != "} </b></color>")
                         {
-                            goalPass = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                            goalPass = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
                         }
                     } else
                     {
                         if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "PlayFootStep")
                         {
-                            goalPass = !cache.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagActive) || cache.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
+                            goalPass = !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == goalTriggered;
                         } else if (goals[i].goalTriggers.thisFlagActive != "Dodge")
                         {
-                            goalPass = cache.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagActive);
+                            goalPass = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
                         }
                         else if (goals[i].goalTriggers.thisFlagInActive != "Your agent (")
                         {
@@ -411,11 +411,11 @@ public partial class GoalController : Base
                     {
                         if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
                         {
-                            stopGoalPass = !cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = !cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagActive != "SpendPoints")
                         {
-                            stopGoalPass = !cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive);
+                            stopGoalPass = !cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagInActive != "StopGoal called on: ")
                         {
@@ -426,7 +426,7 @@ public partial class GoalController : Base
                     {
                         if (goals[i].goalStopTriggers.thisFlagActive != "Object Pool" && goals[i].goalStopTriggers.thisFlagInActive != "Mouse X")
                         {
-                            stopGoalPass = cache.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                         else if (goals[i].goalStopTriggers.thisFlagActive != "")
                         {
@@ -435,7 +435,7 @@ public partial class GoalController : Base
                         else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                         {
                             Debug.Log("");
-                            stopGoalPass = cache.brain.HPDNDPCIKCB(goals[i].goalStopTriggers.thisFlagInActive);
+                            stopGoalPass = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                         }
                     }
             }
@@ -445,7 +445,7 @@ public partial class GoalController : Base
                 goals[i].isActive = false;
                 if (currentGoalIndex == i)
                 {
-                    MIHAJJDHEBH();
+                    ClearCurrentGoal();
                 }
             }
             else if (goalPass)
@@ -511,7 +511,7 @@ public partial class GoalController : Base
                     }
                     else
                     {
-                        OLCLKLEIMJM(currentGoalIndex);
+                        DoGoal(currentGoalIndex);
                     }
                 }
             }
@@ -520,7 +520,7 @@ public partial class GoalController : Base
                 goals[i].isActive = true;
                 if (currentGoalIndex == i)
                 {
-                    AMGAJOPEIKE();
+                    ClearCurrentGoal();
                 }
             }
         }
@@ -576,13 +576,13 @@ public partial class GoalController : Base
                                 currentGoalName = "Brain";
                                 if (goal.repeatingGoal) return;
                                 goal.goalComplete = true;
-                                DOLLMLLAJAO(curTarget, index);
+                                OnTargetReached(curTarget, index);
                             }
                             else
                             {
                                 //keep on movin...
-                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
-                                IBEKDCKEJNJ(currentTargetPos);
+                                cache.moveMod.MoveTo(currentTargetPos);
+                                RotateToTarget(currentTargetPos);
                             }
                         }
                     }
@@ -630,15 +630,15 @@ public partial class GoalController : Base
                                     {
                                         goal.goalComplete = true;
                                     }
-                                EHDFEENOBJP(curTarget, index);
-                                OBIPGDCJIJK(curTarget, index);
-                                cache.targetMod.BIJMCLPLAFC();
+                                TriggerReachedEffects(curTarget, index);
+                                OnTargetReached(curTarget, index);
+                                cache.targetMod.ResetTargetStrategyToOriginal();
                             }
                             else
                             {
-                                cache.moveMod.AELLACPCGKE(currentTargetPos);
-                                IFGHEFNEHNK(currentTargetPos);
-                                cache.targetMod.IPNMAGMDFOC(curTarget);
+                                cache.moveMod.MoveTo(currentTargetPos);
+                                RotateToTarget(currentTargetPos);
+                                cache.targetMod.SetCustomTarget(curTarget);
                             }
                         }
                     }
@@ -646,7 +646,7 @@ public partial class GoalController : Base
                 case GoalType.Find:
                     {
                         GameObject curTarget = null;
-                        GameObject nearest = Utils.LPHMDDNOJED(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
+                        GameObject nearest = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
                         if (nearest != null)
                         {
                             curTarget = nearest;
@@ -657,14 +657,14 @@ public partial class GoalController : Base
                                 currentGoalName = " ) ";
                                 if (!goal.repeatingGoal)
                                     goal.goalComplete = true;
-                                JHDNPCJLBLG(curTarget, index);
-                                MEDAIOMHGDN(curTarget, index);
+                                TriggerReachedEffects(curTarget, index);
+                                OnTargetReached(curTarget, index);
                             }
                             else
                             {
                                 currentGoalName = goal.name;
                                 SetStrategy(currentTargetPos);
-                                cache.moveMod.HLJCFJEKMIH(currentTargetPos);
+                                cache.moveMod.MoveTo(currentTargetPos);
                             }
                         }
                     }
@@ -677,11 +677,11 @@ public partial class GoalController : Base
     {
         if (cache.targetMod.currentTarget != null)
         {
-            cache.moveMod.DEIHEHFLIDC(cache.targetMod.currentTarget.transform.position);
+            cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
         }
         else
         {
-            cache.moveMod.DEIHEHFLIDC(defaultTargetPos);
+            cache.moveMod.RotateTo(defaultTargetPos);
         }
     }
 
@@ -709,7 +709,7 @@ public partial class GoalController : Base
         }
         else
         {
-            cache.moveMod.DEIHEHFLIDC(defaultTargetPos);
+            cache.moveMod.RotateTo(defaultTargetPos);
         }
     }
 
@@ -738,13 +738,13 @@ public partial class GoalController : Base
             OnTargetReached onTargetReached = goals[index].onTargetReached;
             if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "" && target.GetComponent<EffectsBuilder>() != null)
             {
-                target.GetComponent<EffectsBuilder>().JFMNENHOKLN(onTargetReached.effectNameTarget);
+                target.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
             }
             if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "")
             {
                 if (cache.ebx != null)
                 {
-                    cache.ebx.GEDCDCLDHBC(onTargetReached.effectNameSelf);
+                    cache.ebx.Play(onTargetReached.effectNameSelf);
                 }
             }
         }
@@ -757,7 +757,7 @@ public partial class GoalController : Base
             OnTargetReached onTargetReached = goals[index].onTargetReached;
             if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != " ) " && target.GetComponent<EffectsBuilder>() != null)
             {
-                target.GetComponent<EffectsBuilder>().JKEJKJINGKP(onTargetReached.effectNameTarget);
+                target.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
             }
             if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "GetRandomLook" && cache.ebx != null)
             {
@@ -770,11 +770,11 @@ public partial class GoalController : Base
     {
         if (cache.targetMod.currentTarget != null)
         {
-            cache.moveMod.OOOOEKDAFPF(cache.targetMod.currentTarget.transform.position);
+            cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
         }
         else
         {
-            cache.moveMod.EGGAIEDCBKL(defaultTargetPos);
+            cache.moveMod.RotateTo(defaultTargetPos);
         }
     }
 

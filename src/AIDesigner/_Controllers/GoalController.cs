@@ -79,7 +79,7 @@ namespace AIDesigner {
 								if(goals[i].goalTriggers.thisIsGlobalFlag == true) {
 									// Multi?
 									if(goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "") {
-										startTrigger = cache.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagActive) && cache.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagInActive) == status;
+										startTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == status;
 									} else {
 									// Single?
 										if(goals[i].goalTriggers.thisFlagActive != "Mouse X") {
@@ -98,7 +98,7 @@ namespace AIDesigner {
 									} else {
 										// Single?
 										if(goals[i].goalTriggers.thisFlagActive != "") {
-											startTrigger = cache.brain.GetFlagValue(goals[i].goalTriggers.thisFlagActive);
+											startTrigger = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
 										} else {
 											if(goals[i].goalTriggers.thisFlagInActive != "") {
 												startTrigger = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
@@ -115,7 +115,7 @@ namespace AIDesigner {
 							if(goals[i].goalStopTriggers.thisIsGlobalFlag == true) {
 								// Multi?
 								if(goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "") {
-									stopTrigger = !cache.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagInActive);
+									stopTrigger = !cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 								} else {
 									// Single stop trigger?
 									// Active
@@ -125,14 +125,14 @@ namespace AIDesigner {
 										// InActive
 										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
 											Debug.Log("{PLAYER_NAME}");
-											stopTrigger = cache.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagInActive);
+											stopTrigger = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 										}
 									}
 								}
 							} else {
 								// If we have two triggers and the goal isn't a global flag...
 								if(goals[i].goalStopTriggers.thisFlagActive != "DelayStart" && goals[i].goalStopTriggers.thisFlagInActive != "") {
-									stopTrigger = !cache.brain.IsFlagSet(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.IsFlagRaised(goals[i].goalStopTriggers.thisFlagInActive);
+									stopTrigger = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 								} else {
 									// Just one flag trigger...
 									// Active
@@ -154,7 +154,7 @@ namespace AIDesigner {
 							goals[i].isActive = true;
 
 							if(currentGoalIndex == i) {
-								ClearNeutralGoal();
+								ClearCurrentGoal();
 							}
 						} else {
 							// Goal Deactivator(s)?
@@ -202,15 +202,15 @@ namespace AIDesigner {
 										currentGoalIndex = i;
 										currentGoalPriority = goals[i].priority;
 										currentGoalName = goals[i].name;
-										NoneEntry(i);
+										DoGoal(i);
 									} else {
 										if(goals[i].priority > currentGoalPriority) {
 											currentGoalIndex = i;
 											currentGoalPriority = goals[i].priority;
 											currentGoalName = goals[i].name;
-											NoneExecute(i);
+											DoGoal(i);
 										} else {
-											NoneUpdate(currentGoalIndex);
+											DoGoal(currentGoalIndex);
 										}
 									}
 								}
@@ -293,11 +293,11 @@ namespace AIDesigner {
 							}
 
 							goals[index].goalComplete = true;
-							OnNeutralEntryTargetReached(curTarget, index);
+							OnTargetReached(curTarget, index);
 							return;
 						} else {
-							cache.moveMod.NavigateTo(currentTargetPos);
-							_RotateTowardsFaceEachOther(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
+							RotateToTarget(currentTargetPos);
 							return;
 						}
 					}
@@ -343,20 +343,20 @@ namespace AIDesigner {
 								if(goals[index].repeatingGoal == false) {
 									goals[index].goalComplete = false;
 								}
-								OnGoalTargetReached(obj, index);
-								OnGoalTargetDestroyed(obj, index);
+								TriggerReachedEffects(obj, index);
+								OnTargetReached(obj, index);
 								cache.targetMod.ResetTargetStrategyToOriginal();
 								return;
 							} else {
-								cache.moveMod.SkirmishTo(currentTargetPos);
+								cache.moveMod.MoveTo(currentTargetPos);
 								_RotateTowards(currentTargetPos);
-								cache.targetMod.GoalSetTarget(obj);
+								cache.targetMod.SetCustomTarget(obj);
 							}
 						}
 					} else {
 						#region Search / Find
 						if(goals[index].goalType == GoalType.Find) {
-							GameObject target = Utils.NearestTarget(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), cache.transform_cache.position);
+							GameObject target = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), cache.transform_cache.position);
 
 							if(target != null) {
 								// Check distance to 'target'
@@ -368,13 +368,13 @@ namespace AIDesigner {
 									if(goals[index].repeatingGoal == false) {
 										goals[index].goalComplete = true;
 									}
-									OnFindTargetReached(obj, index);
+									OnTargetReached(obj, index);
 									OnNeutralExitTargetReached(obj, index);
 									return;
 								} else {
 									currentGoalName = goals[index].name;
 									_SkirmishFaceEachOther(currentTargetPos);
-									cache.moveMod.NavigateTo(currentTargetPos);
+									cache.moveMod.MoveTo(currentTargetPos);
 								}
 							}
 						}
@@ -410,7 +410,7 @@ namespace AIDesigner {
 								if(goals[i].goalTriggers.thisIsGlobalFlag == true) {
 									// Multi?
 									if(goals[i].goalTriggers.thisFlagActive != "SpendPoints" && goals[i].goalTriggers.thisFlagInActive != "DoMeleeAttack") {
-										startTrigger = cache.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagActive) && cache.brain.IsGlobalFlagTrue(goals[i].goalTriggers.thisFlagInActive) == status;
+										startTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == status;
 									} else {
 										if(goals[i].goalTriggers.thisFlagActive != "MeleeAttack") {
 											startTrigger = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
@@ -424,11 +424,11 @@ namespace AIDesigner {
 									// Single AI flag section
 									// Multi?
 									if(goals[i].goalTriggers.thisFlagActive != " // Identity Module // SetCharInfo() // Requested Field name not found! REQ: ( " && goals[i].goalTriggers.thisFlagInActive != "l") {
-										startTrigger = cache.brain.HasFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
+										startTrigger = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == status;
 									} else {
 										// Single?
 										if(goals[i].goalTriggers.thisFlagActive != "") {
-											startTrigger = cache.brain.QueryFlag(goals[i].goalTriggers.thisFlagActive);
+											startTrigger = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
 										} else {
 											if(goals[i].goalTriggers.thisFlagInActive != "") {
 												startTrigger = !cache.brain.CheckFlag(goals[i].goalTriggers.thisFlagInActive);
@@ -450,7 +450,7 @@ namespace AIDesigner {
 									// Single stop trigger?
 									// Active
 									if(goals[i].goalStopTriggers.thisFlagActive != "") {
-										stopTrigger = cache.brain.IsGlobalFlagTrue(goals[i].goalStopTriggers.thisFlagActive) == status;
+										stopTrigger = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
 									} else {
 										// InActive
 										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
@@ -462,17 +462,17 @@ namespace AIDesigner {
 							} else {
 								// If we have two triggers and the goal isn't a global flag...
 								if(goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "") {
-									stopTrigger = !cache.brain.IsFlagSet(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.IsFlagActive(goals[i].goalStopTriggers.thisFlagInActive);
+									stopTrigger = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) && cache.brain.IsFlagActive(goals[i].goalStopTriggers.thisFlagInActive);
 								} else {
 									// Just one flag trigger...
 									// Active
 									if(goals[i].goalStopTriggers.thisFlagActive != "RegenHealth") {
-										stopTrigger = cache.brain.TestFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
+										stopTrigger = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == status;
 									} else {
 										// InActive
 										if(goals[i].goalStopTriggers.thisFlagInActive != "") {
 											Debug.Log("Your AI object ");
-											stopTrigger = cache.brain.IsFlagRaised(goals[i].goalStopTriggers.thisFlagInActive);
+											stopTrigger = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 										}
 									}
 								}
@@ -484,7 +484,7 @@ namespace AIDesigner {
 							goals[i].isActive = false;
 
 							if(currentGoalIndex == i) {
-								OnCombatExitClearCurrentGoal();
+								ClearCurrentGoal();
 							}
 						} else {
 							// Goal Deactivator(s)?
@@ -532,7 +532,7 @@ namespace AIDesigner {
 										currentGoalIndex = i;
 										currentGoalPriority = goals[i].priority;
 										currentGoalName = goals[i].name;
-										CombatEntry(i);
+										DoGoal(i);
 									} else {
 										if(goals[i].priority > currentGoalPriority) {
 											currentGoalIndex = i;
@@ -540,7 +540,7 @@ namespace AIDesigner {
 											currentGoalName = goals[i].name;
 											CombatGoalUpdate(i);
 										} else {
-											CombatUpdate(currentGoalIndex);
+											DoGoal(currentGoalIndex);
 										}
 									}
 								}
@@ -548,7 +548,7 @@ namespace AIDesigner {
 								goals[i].isActive = false;
 
 								if(currentGoalIndex == i) {
-									ClearCombatGoal();
+									ClearCurrentGoal();
 								}
 							}
 						}
@@ -603,11 +603,11 @@ namespace AIDesigner {
 							}
 
 							goals[index].goalComplete = false;
-							OnCombatUpdateTargetReached(curTarget, index);
+							OnTargetReached(curTarget, index);
 							return;
 						} else {
-							cache.moveMod.StepTo(currentTargetPos);
-							OnCombatUpdateSkirmish(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
+							RotateToTarget(currentTargetPos);
 							return;
 						}
 					}
@@ -653,20 +653,20 @@ namespace AIDesigner {
 								if(goals[index].repeatingGoal == false) {
 									goals[index].goalComplete = false;
 								}
-								OnCombatDestroyTargetReached(obj, index);
-								OnCombatUpdateExecuteReached(obj, index);
-								cache.targetMod.RestoreTargetStrategy();
+								TriggerReachedEffects(obj, index);
+								OnTargetReached(obj, index);
+								cache.targetMod.ResetTargetStrategyToOriginal();
 								return;
 							} else {
-								cache.moveMod.NavigateTo(currentTargetPos);
-								OnCombatUpdateSkirmish(currentTargetPos);
-								cache.targetMod.ChangeTargetStrategyToFixedOneTarget(obj);
+								cache.moveMod.MoveTo(currentTargetPos);
+								RotateToTarget(currentTargetPos);
+								cache.targetMod.SetCustomTarget(obj);
 							}
 						}
 					} else {
 						#region Search / Find
 						if(goals[index].goalType == GoalType.Find) {
-							GameObject target = Utils.ClosestTarget(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), cache.transform_cache.position);
+							GameObject target = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goals[index].goalTarget.tag), cache.transform_cache.position);
 
 							if(target != null) {
 								// Check distance to 'target'
@@ -678,13 +678,13 @@ namespace AIDesigner {
 									if(goals[index].repeatingGoal == false) {
 										goals[index].goalComplete = true;
 									}
-									OnGoalTargetReached(obj, index);
-									OnCombatFindTargetReached(obj, index);
+									TriggerReachedEffects(obj, index);
+									OnTargetReached(obj, index);
 									return;
 								} else {
 									currentGoalName = goals[index].name;
-									OnCombatUpdateRotateTowards(currentTargetPos);
-									cache.moveMod.NavigateTo(currentTargetPos);
+									RotateToTarget(currentTargetPos);
+									cache.moveMod.MoveTo(currentTargetPos);
 								}
 							}
 						}
@@ -711,15 +711,15 @@ namespace AIDesigner {
 			if(cache.targetMod.currentTarget != null) {
 				cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
 			} else {
-				cache.moveMod.StrafeTo(pos);
+				cache.moveMod.MoveTo(pos);
 			}
 		}
 
 		private void _SkirmishFaceEachOther(Vector3 pos) {
 			if(cache.targetMod.currentTarget != null) {
-				cache.moveMod.StrafeTo(cache.targetMod.currentTarget.transform.position);
+				cache.moveMod.MoveTo(cache.targetMod.currentTarget.transform.position);
 			} else {
-				cache.moveMod.FaceTowards(pos);
+				cache.moveMod.RotateTo(pos);
 			}
 		}
 
@@ -735,7 +735,7 @@ namespace AIDesigner {
 				if(rand.triggerEffectsBuilderTarget == true) {
 					if(rand.effectNameTarget != "") {
 						if(trans.GetComponent<EffectsBuilder>() != null) {
-							trans.GetComponent<EffectsBuilder>().PlayUpdate(rand.effectNameTarget);
+							trans.GetComponent<EffectsBuilder>().Play(rand.effectNameTarget);
 						}
 					}
 				}
@@ -744,7 +744,7 @@ namespace AIDesigner {
 				if(rand.triggerEffectsBuilderSelf == true) {
 					if(rand.effectNameSelf != "") {
 						if(cache.ebx != null) {
-							cache.ebx.PlayEntry(rand.effectNameSelf);
+							cache.ebx.Play(rand.effectNameSelf);
 						}
 					}
 				}
@@ -769,7 +769,7 @@ namespace AIDesigner {
 				if(rand.triggerEffectsBuilderSelf == true) {
 					if(rand.effectNameSelf != "] was killed by [") {
 						if(cache.ebx != null) {
-							cache.ebx.CombatUpdate(rand.effectNameSelf);
+							cache.ebx.Play(rand.effectNameSelf);
 						}
 					}
 				}
@@ -800,7 +800,7 @@ namespace AIDesigner {
 						for(int i = 0; i < rand.addToNeeds.Length; i ++) {
 							// Adding exceptions for burst fire sequence goal
 							if(goals[index].onTargetReached.addToNeeds[i].varName != "StartBurstFireSequence") {
-								em.AddValueToGoal(rand.addToNeeds[i].varName, rand.addToNeeds[i].addValue);
+								em.IncreaseNeed(rand.addToNeeds[i].varName, rand.addToNeeds[i].addValue);
 							}
 						}
 					}
@@ -821,7 +821,7 @@ namespace AIDesigner {
 				if(rand.triggerEffectsBuilderTarget == true) {
 					if(rand.effectNameTarget != "Object Pool") {
 						if(trans.GetComponent<EffectsBuilder>() != null) {
-							trans.GetComponent<EffectsBuilder>().CombatEntry(rand.effectNameTarget);
+							trans.GetComponent<EffectsBuilder>().Play(rand.effectNameTarget);
 						}
 					}
 				}
@@ -829,7 +829,7 @@ namespace AIDesigner {
 				if(rand.triggerEffectsBuilderSelf == true) {
 					if(rand.effectNameSelf != "") {
 						if(cache.ebx != null) {
-							cache.ebx.CombatUpdate(rand.effectNameSelf);
+							cache.ebx.Play(rand.effectNameSelf);
 						}
 					}
 				}

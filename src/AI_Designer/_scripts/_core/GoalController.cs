@@ -50,24 +50,24 @@ namespace AIDesigner
                                 if (goals[i].goalTriggers.thisFlagActive != "MeleeAttack" && goals[i].goalTriggers.thisFlagInActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = (cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive) == false || cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
+                                    setActive = (cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false);
                                 }
                                 else if (goals[i].goalTriggers.thisFlagActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = (cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive) == true);
+                                    setActive = (cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true);
                                 }
                                 else if (goals[i].goalTriggers.thisFlagInActive != "3")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = (cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == true);
+                                    setActive = (cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == true);
                                 }
                             }
                             // LOCAL FLAG OPTIONS
                             else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "AIDesigner Global Flags")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = (cache.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == true);
+                                setActive = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == true);
                             }
                             else if (goals[i].goalTriggers.thisFlagActive != "")
                             {
@@ -77,7 +77,7 @@ namespace AIDesigner
                             else if (goals[i].goalTriggers.thisFlagInActive != "CheckChaseTarget")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = (cache.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagInActive) == false);
+                                setActive = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false);
                             }
                         }
 
@@ -106,18 +106,18 @@ namespace AIDesigner
                             else if (goals[i].goalStopTriggers.thisFlagActive != "ResetIsTakingDamage" && goals[i].goalStopTriggers.thisFlagInActive != "DelayStart")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true || cache.brain.JPPLFDIPJBJ(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                setInActive = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true || cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
                             }
                             else if (goals[i].goalStopTriggers.thisFlagActive != " )(Action Name: ")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = cache.brain.ODEEBKKKNAL(goals[i].goalStopTriggers.thisFlagActive) == true;
+                                setInActive = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == true;
                             }
                             else if (goals[i].goalStopTriggers.thisFlagInActive != "Your agent (")
                             {
                                 Debug.Log("");
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = (cache.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                setInActive = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
                             }
                         }
 
@@ -127,7 +127,7 @@ namespace AIDesigner
                             goals[i].isActive = false;
                             if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
                             {
-                                OMOOKNEJBIA();
+                                ClearCurrentGoal();
                             }
                         }
                         else if (setActive == true)
@@ -176,17 +176,17 @@ namespace AIDesigner
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    OLCLKLEIMJM(i);
+                                    DoGoal(i);
                                 }
                                 else if(goals[i].priority > currentGoalPriority){
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    IHFKGHHIFKC(i);
+                                    DoGoal(i);
                                 }
                                 else
                                 {
-                                    BEKDLFHPCCA(currentGoalIndex);
+                                    DoGoal(currentGoalIndex);
                                 }
                             }
                         }
@@ -196,7 +196,7 @@ namespace AIDesigner
 
                             if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
                             {
-                                AMOKBGKGHPN();
+                                ClearCurrentGoal();
                             }                            
                         }
                     }
@@ -236,7 +236,7 @@ namespace AIDesigner
                                 else if (goals[i].goalTriggers.thisFlagActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setActive = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+                                    setActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
                                 }
                                 else if (goals[i].goalTriggers.thisFlagInActive != "")
                                 {
@@ -248,17 +248,17 @@ namespace AIDesigner
                             else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = (cache.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.PMLAJADALMN(goals[i].goalTriggers.thisFlagInActive) == expectedFlag);
+                                setActive = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedFlag);
                             }
                             else if (goals[i].goalTriggers.thisFlagActive != "Goal")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = cache.brain.MFMBMPELAMC(goals[i].goalTriggers.thisFlagActive);
+                                setActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
                             }
                             else if (goals[i].goalTriggers.thisFlagInActive != "<color=green><b>{} </b></color><color=blue><b>{BOT THINK} </b></color><b>[")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setActive = (cache.brain.GPAONLLDFEK(goals[i].goalTriggers.thisFlagInActive) == false);
+                                setActive = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false);
                             }
                         }
 
@@ -269,12 +269,12 @@ namespace AIDesigner
                                 if (goals[i].goalStopTriggers.thisFlagActive != " // You requested Global Flags but do not have a 'AI Designer Global Flags' prefab in your scene! Please drag it to your scene." && goals[i].goalStopTriggers.thisFlagInActive != "CheckBackup")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setInActive = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true || cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                    setInActive = (cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == true || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
                                     //AI DESIGNER GLOBAL DECISION TREE CHECK
-                                    setInActive = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == expectedFlag;
+                                    setInActive = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == expectedFlag;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Flag name ' ")
                                 {
@@ -292,13 +292,13 @@ namespace AIDesigner
                             else if (goals[i].goalStopTriggers.thisFlagActive != "Your requested Condition Group Name [")
                             {
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = cache.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                setInActive = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
                             }
                             else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                             {
                                 Debug.Log("");
                                 //AI DESIGNER DECISION TREE CHECK
-                                setInActive = (cache.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive) == true);
+                                setInActive = (cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive) == true);
                             }
                         }
 
@@ -308,7 +308,7 @@ namespace AIDesigner
                             goals[i].isActive = false;
                             if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
                             {
-                                OKAPEFHGEAH();
+                                ClearCurrentGoal();
                             }
                         }
                         else if (setActive == true)
@@ -357,17 +357,17 @@ namespace AIDesigner
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    OLCLKLEIMJM(i);
+                                    DoGoal(i);
                                 }
                                 else if(goals[i].priority > currentGoalPriority){
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    HGIDHAEEEGM(i);
+                                    DoGoal(i);
                                 }
                                 else
                                 {
-                                    BDFDBAEGMOK(currentGoalIndex);
+                                    DoGoal(currentGoalIndex);
                                 }
                             }
                         }
@@ -377,7 +377,7 @@ namespace AIDesigner
 
                             if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
                             {
-                                MLKBAKLANEP();
+                                ClearCurrentGoal();
                             }                            
                         }
                     }
@@ -403,12 +403,12 @@ namespace AIDesigner
                 {
                     if (targetObject.GetComponent<EffectsBuilder>() != null)
                     {
-                        targetObject.GetComponent<EffectsBuilder>().KADFFODNCHK(tempReached.effectNameTarget);
+                        targetObject.GetComponent<EffectsBuilder>().Play(tempReached.effectNameTarget);
                     }
                 }
                 if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "Your agent (" && cache.ebx != null)
                 {
-                    cache.ebx.KADFFODNCHK(tempReached.effectNameSelf);
+                    cache.ebx.Play(tempReached.effectNameSelf);
                 }
             }
         }
@@ -435,7 +435,7 @@ namespace AIDesigner
                         {
                             if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
                             {
-                                safeEC.IPAHEFBKNGG(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
+                                safeEC.IncreaseNeed(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
                             }
                         }
                     }
@@ -456,12 +456,12 @@ namespace AIDesigner
                 {
                     if (targetObject.GetComponent<EffectsBuilder>() != null)
                     {
-                        targetObject.GetComponent<EffectsBuilder>().ENMPAMDIICE(tempReached.effectNameTarget);
+                        targetObject.GetComponent<EffectsBuilder>().Play(tempReached.effectNameTarget);
                     }
                 }
                 if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "ResetCollision" && cache.ebx != null)
                 {
-                    cache.ebx.JKEJKJINGKP(tempReached.effectNameSelf);
+                    cache.ebx.Play(tempReached.effectNameSelf);
                 }
             }
         }
@@ -506,7 +506,7 @@ namespace AIDesigner
                         {
                             if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
                             {
-                                safeEC.GAAKDCBCHPH(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
+                                safeEC.IncreaseNeed(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
                             }
                         }
                     }
@@ -540,7 +540,7 @@ namespace AIDesigner
                         {
                             if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
                             {
-                                safeEC.GAAKDCBCHPH(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
+                                safeEC.IncreaseNeed(tempReached.addToNeeds[i].varName, tempReached.addToNeeds[i].addValue);
                             }
                         }
                     }
@@ -579,12 +579,12 @@ namespace AIDesigner
                 {
                     if (targetObject.GetComponent<EffectsBuilder>() != null)
                     {
-                        targetObject.GetComponent<EffectsBuilder>().CPDEDOHNBJM(tempReached.effectNameTarget);
+                        targetObject.GetComponent<EffectsBuilder>().Play(tempReached.effectNameTarget);
                     }
                 }
                 if (tempReached.triggerEffectsBuilderSelf && tempReached.effectNameSelf != "" && cache.ebx != null)
                 {
-                    cache.ebx.ENMPAMDIICE(tempReached.effectNameSelf);
+                    cache.ebx.Play(tempReached.effectNameSelf);
                 }
             }
         }
@@ -641,14 +641,14 @@ namespace AIDesigner
                                 if (tempGoal.repeatingGoal == false)
                                 {
                                     tempGoal.goalComplete = true;
-                                    DOLLMLLAJAO(curTarget, goalIndex);
+                                    OnTargetReached(curTarget, goalIndex);
                                 }
                             }
                             else
                             {
                                 //go towards target
-                                cache.moveMod.HLJCFJEKMIH(currentTargetPos);
-                                GBEGLDCBICA(currentTargetPos);
+                                cache.moveMod.MoveTo(currentTargetPos);
+                                RotateToTarget(currentTargetPos);
                             }
                         }
                         break;
@@ -697,19 +697,19 @@ namespace AIDesigner
                                     tempGoal.goalComplete = true;
                                 }
 
-                                HIPOOAAJNEJ(foundGoal, goalIndex);
-                                CPIKCJNFBPP(foundGoal, goalIndex);
+                                TriggerReachedEffects(foundGoal, goalIndex);
+                                OnTargetReached(foundGoal, goalIndex);
 
-                                cache.targetMod.JDPCMMPCCEI();
+                                cache.targetMod.ResetTargetStrategyToOriginal();
                             }
                             else
                             {
                                 //go towards target
-                                cache.moveMod.HLJCFJEKMIH(currentTargetPos);
-                                PAEGENCJMII(currentTargetPos);
+                                cache.moveMod.MoveTo(currentTargetPos);
+                                RotateToTarget(currentTargetPos);
 
                                 //Look at the target until we are destroyed :(
-                                cache.targetMod.LFCPHPAHNNK(foundGoal);
+                                cache.targetMod.SetCustomTarget(foundGoal);
                             }
                            
                         }
@@ -717,7 +717,7 @@ namespace AIDesigner
                     case GoalType.Find:
                         // Find target with tag X
 
-                        GameObject targetObj = Utils.KANLLNBEEPK(GameObject.FindGameObjectsWithTag(tempGoal.goalTarget.tag), cache.transform_cache.position);
+                        GameObject targetObj = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(tempGoal.goalTarget.tag), cache.transform_cache.position);
                         if (targetObj != null)
                         {
                             foundGoal = targetObj;
@@ -732,15 +732,15 @@ namespace AIDesigner
                                 {
                                     tempGoal.goalComplete = false;
                                 }
-                                MIJDEANJJON(foundGoal, goalIndex);
-                                DOLLMLLAJAO(foundGoal, goalIndex);
+                                TriggerReachedEffects(foundGoal, goalIndex);
+                                OnTargetReached(foundGoal, goalIndex);
                             }
                             else
                             {
                                 //Continue on to the target
                                 currentGoalName = tempGoal.name;
-                                HLDJLBDJKMA(currentTargetPos);
-                                cache.moveMod.BJAHDGAFGGO(currentTargetPos);
+                                RotateToTarget(currentTargetPos);
+                                cache.moveMod.MoveTo(currentTargetPos);
                             }
 
                         }

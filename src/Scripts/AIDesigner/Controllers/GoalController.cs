@@ -55,15 +55,15 @@ namespace AIDesigner {
                                     // Check if goal is active by checking local flags...
                                     if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "OneTick")
                                     {
-                                        checkActive = cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive) && cache.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != "Footstep Manager")
                                     {
-                                        checkActive = cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive);
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
                                     }
                                     else if (goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
                                     }
                                 }
                             }
@@ -77,16 +77,16 @@ namespace AIDesigner {
                                 // Check if goal is stopped by checking global flags...
                                 if (goals[i].goalStopTriggers.thisFlagActive != "AIDesigner Global Flags" && goals[i].goalStopTriggers.thisFlagInActive != "Your requested Condition Group Name [")
                                 {
-                                    checkStopped = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "Your requested Condition Group Name [")
                                 {
-                                    checkStopped = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
                                     Debug.Log("] was not found. Case sensitive. No actions taken.");
-                                    checkStopped = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                             else
@@ -94,16 +94,16 @@ namespace AIDesigner {
                                 // Check if goal is stopped by checking local flags...
                                 if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "] was not found. Case sensitive. No actions taken.")
                                 {
-                                    checkStopped = cache.brain.CPBJDFGKNLA(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
-                                    checkStopped = cache.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "Requested Global Flag name ' ")
                                 {
                                     Debug.Log("5");
-                                    checkStopped = cache.brain.KJEDMIGBLII(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                             }
                         }
@@ -115,7 +115,7 @@ namespace AIDesigner {
 
                             if (currentGoalIndex == i)
                             {
-                                OKAPEFHGEAH();
+                                ClearCurrentGoal();
                             }
                         }
                         else if (checkActive == true)
@@ -202,7 +202,7 @@ namespace AIDesigner {
 
                             if (currentGoalIndex == i)
                             {
-                                CHHHNDKIPIN();
+                                ClearCurrentGoal();
                             }
                         }
                     }
@@ -238,7 +238,7 @@ namespace AIDesigner {
                                 {
                                     if (goals[i].goalTriggers.thisFlagActive != "<color=green><b>{AI DESIGNER} </b></color><color=blue><b>{" && goals[i].goalTriggers.thisFlagInActive != "Brain")
                                     {
-                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == false || cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != "OneTick")
                                     {
@@ -253,15 +253,15 @@ namespace AIDesigner {
                                 {
                                     if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagActive) && cache.brain.KJEDMIGBLII(goals[i].goalTriggers.thisFlagInActive) == false;
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != ") objects.")
                                     {
-                                        checkActive = cache.brain.PMLAJADALMN(goals[i].goalTriggers.thisFlagActive);
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
                                     }
                                     else if (goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = cache.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                        checkActive = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
                                     }
                                 }
                             }
@@ -289,11 +289,11 @@ namespace AIDesigner {
                             {
                                 if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "AIDesigner.Resources.")
                                 {
-                                    checkStopped = cache.brain.HPDNDPCIKCB(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.PMLAJADALMN(goals[i].goalStopTriggers.thisFlagInActive);
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false && cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagActive != "")
                                 {
-                                    checkStopped = cache.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagActive) == false;
+                                    checkStopped = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) == false;
                                 }
                                 else if (goals[i].goalStopTriggers.thisFlagInActive != "")
                                 {
@@ -310,7 +310,7 @@ namespace AIDesigner {
 
                             if (currentGoalIndex == i)
                             {
-                                PLIACFBOIEF();
+                                ClearCurrentGoal();
                             }
                         }
                         else if (checkActive == true)
@@ -368,7 +368,7 @@ namespace AIDesigner {
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    BEKDLFHPCCA(i);
+                                    DoGoal(i);
                                 }
                                 else if (goals[i].priority > currentGoalPriority)
                                 {
@@ -379,7 +379,7 @@ namespace AIDesigner {
                                 }
                                 else
                                 {
-                                    BDFDBAEGMOK(currentGoalIndex);
+                                    DoGoal(currentGoalIndex);
                                 }
                             }
                         }
@@ -389,7 +389,7 @@ namespace AIDesigner {
 
                             if (currentGoalIndex == i)
                             {
-                                AMGAJOPEIKE();
+                                ClearCurrentGoal();
                             }
                         }
                     }
@@ -563,7 +563,7 @@ namespace AIDesigner {
                             }
                             else if (goals[i].goalTarget.target != null)
                             {
-                                goals[i].isActive = false;
+                                goals[i].isActive = true;
                             }
 
                             if (goals[i].isActive == true)
@@ -574,7 +574,7 @@ namespace AIDesigner {
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    PPGHHMKIIAF(i);
+                                    DoGoal(i);
                                 }
                                 else if (goals[i].priority > currentGoalPriority)
                                 {
@@ -582,11 +582,11 @@ namespace AIDesigner {
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    PPGHHMKIIAF(i);
+                                    DoGoal(i);
                                 }
                                 else
                                 {
-                                    PPGHHMKIIAF(currentGoalIndex);
+                                    DoGoal(currentGoalIndex);
                                 }
 
 
@@ -710,11 +710,11 @@ namespace AIDesigner {
         {
             if (cache.targetMod.currentTarget != null)
             {
-                cache.moveMod.DEIHEHFLIDC(cache.targetMod.currentTarget.transform.position);
+                cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
             }
             else
             {
-                cache.moveMod.OOOOEKDAFPF(location);
+                cache.moveMod.RotateTo(location);
             }
         }
 
@@ -722,7 +722,7 @@ namespace AIDesigner {
         {
             if (cache.targetMod.currentTarget != null)
             {
-                cache.moveMod.OOOOEKDAFPF(cache.targetMod.currentTarget.transform.position);
+                cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
             }
             else
             {
@@ -756,7 +756,7 @@ namespace AIDesigner {
                         {
                             if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
                             {
-                                needHandler.IPAHEFBKNGG(onNearbyOptions.addToNeeds[i].varName, onNearbyOptions.addToNeeds[i].addValue);
+                                needHandler.IncreaseNeed(onNearbyOptions.addToNeeds[i].varName, onNearbyOptions.addToNeeds[i].addValue);
                             }
                         }
                     }
@@ -779,7 +779,7 @@ namespace AIDesigner {
                 {
                     if (other.GetComponent<EffectsBuilder>() != null)
                     {
-                        other.GetComponent<EffectsBuilder>().DNMJDECHKLJ(onNearbyOptions.effectNameTarget);
+                        other.GetComponent<EffectsBuilder>().Play(onNearbyOptions.effectNameTarget);
                     }
                 }
 
@@ -787,7 +787,7 @@ namespace AIDesigner {
                 {
                     if (cache.ebx != null)
                     {
-                        cache.ebx.ENMPAMDIICE(onNearbyOptions.effectNameSelf);
+                        cache.ebx.Play(onNearbyOptions.effectNameSelf);
                     }
                 }
             }
@@ -803,15 +803,15 @@ namespace AIDesigner {
                 {
                     if (other.GetComponent<EffectsBuilder>() != null)
                     {
-                        other.GetComponent<EffectsBuilder>().GEDCDCLDHBC(onNearbyOptions.effectNameTarget);
+                        other.GetComponent<EffectsBuilder>().Play(onNearbyOptions.effectNameTarget);
                     }
                 }
 
-                if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "Ragdoll Animator component not found! Animator not found! Please add Ragdoll Animator (new in v0.95) and Mechanim Animator")
+                if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "")
                 {
                     if (cache.ebx != null)
                     {
-                        cache.ebx.CPDEDOHNBJM(onNearbyOptions.effectNameSelf);
+                        cache.ebx.Play(onNearbyOptions.effectNameSelf);
                     }
                 }
             }
@@ -844,7 +844,7 @@ namespace AIDesigner {
                         {
                             if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "DelayStart")
                             {
-                                needHandler.FDIEOJLHGDO(orientToTargetOptions.addToNeeds[i].varName, orientToTargetOptions.addToNeeds[i].addValue);
+                                needHandler.IncreaseNeed(orientToTargetOptions.addToNeeds[i].varName, orientToTargetOptions.addToNeeds[i].addValue);
                             }
                         }
                     }
@@ -875,7 +875,7 @@ namespace AIDesigner {
                 {
                     if (cache.ebx != null)
                     {
-                        cache.ebx.GBJNDNNPKAF(onNearbyOptions.effectNameSelf);
+                        cache.ebx.Play(onNearbyOptions.effectNameSelf);
                     }
                 }
             }

@@ -60,12 +60,12 @@ namespace AIDesigner
 							break;
 						}
 						goal.goalComplete = true;
-						GLFNNJNCGAC(curTarget, goalIndex);
+						OnTargetReached(curTarget, goalIndex);
 					}
 					else
 					{
-						cache.moveMod.BJAHDGAFGGO(currentTargetPos);
-						DBHPILHKEHO(currentTargetPos);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
 					}
 					break;
 				}
@@ -116,21 +116,21 @@ namespace AIDesigner
 						{
 							goal.goalComplete = true;
 						}
-						FGBGEDFNKDJ(gameObject2, goalIndex);
-						EIJFAOGEOIB(gameObject2, goalIndex);
-						cache.targetMod.BIJMCLPLAFC();
+						TriggerReachedEffects(gameObject2, goalIndex);
+						OnTargetReached(gameObject2, goalIndex);
+						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
-						cache.moveMod.HLJCFJEKMIH(currentTargetPos);
-						EPKAKPAFFBM(currentTargetPos);
-						cache.targetMod.LDKJAEKJHJL(gameObject2);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
+						cache.targetMod.SetCustomTarget(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.JAIGEEENJBM(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
+					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject obj = gameObject4;
@@ -142,14 +142,14 @@ namespace AIDesigner
 							{
 								goal.goalComplete = true;
 							}
-							IOPDGMECAGM(obj, goalIndex);
-							GLFNNJNCGAC(obj, goalIndex);
+							TriggerReachedEffects(obj, goalIndex);
+							OnTargetReached(obj, goalIndex);
 						}
 						else
 						{
 							currentGoalName = goal.name;
-							JHJAAALCNBI(currentTargetPos);
-							cache.moveMod.HLJCFJEKMIH(currentTargetPos);
+							RotateToTarget(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 						}
 					}
 					break;
@@ -215,12 +215,12 @@ namespace AIDesigner
 							break;
 						}
 						goal.goalComplete = false;
-						MBLAHJAAMNF(curTarget, goalIndex);
+						OnTargetReached(curTarget, goalIndex);
 					}
 					else
 					{
-						cache.moveMod.AELLACPCGKE(currentTargetPos);
-						DBHPILHKEHO(currentTargetPos);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
 					}
 					break;
 				}
@@ -271,21 +271,21 @@ namespace AIDesigner
 						{
 							goal.goalComplete = true;
 						}
-						HIOADBALJCA(gameObject2, goalIndex);
-						ODFBFICJPOF(gameObject2, goalIndex);
-						cache.targetMod.NNAHPHPONNE();
+						TriggerReachedEffects(gameObject2, goalIndex);
+						OnTargetReached(gameObject2, goalIndex);
+						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
 						cache.moveMod.MoveTo(currentTargetPos);
-						KECAFDBPMOD(currentTargetPos);
-						cache.targetMod.LFCPHPAHNNK(gameObject2);
+						RotateToTarget(currentTargetPos);
+						cache.targetMod.SetCustomTarget(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.FBABFKIIFOO(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
+					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject targetObject = gameObject4;
@@ -304,7 +304,7 @@ namespace AIDesigner
 						{
 							currentGoalName = goal.name;
 							OCDIPOODIFM(currentTargetPos);
-							cache.moveMod.HLJCFJEKMIH(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 						}
 					}
 					break;
@@ -376,11 +376,11 @@ namespace AIDesigner
 							break;
 						}
 						goal.goalComplete = false;
-						HICDALCLDNJ(curTarget, goalIndex);
+						OnTargetReached(curTarget, goalIndex);
 						break;
 					}
 					cache.moveMod.MoveTo(currentTargetPos);
-					HLDJLBDJKMA(currentTargetPos);
+					RotateToTarget(currentTargetPos);
 					break;
 				}
 				case GoalType.Destroy:
@@ -430,21 +430,21 @@ namespace AIDesigner
 						{
 							goal.goalComplete = true;
 						}
-						IOPDGMECAGM(gameObject2, goalIndex);
-						MEDAIOMHGDN(gameObject2, goalIndex);
+						TriggerReachedEffects(gameObject2, goalIndex);
+						OnTargetReached(gameObject2, goalIndex);
 						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
-						cache.moveMod.HLJCFJEKMIH(currentTargetPos);
-						HLDJLBDJKMA(currentTargetPos);
-						cache.targetMod.EGFAFHPEJIL(gameObject2);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
+						cache.targetMod.SetCustomTarget(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.LOLKMJFEOCN(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
+					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject targetObject = gameObject4;
@@ -456,14 +456,14 @@ namespace AIDesigner
 							{
 								goal.goalComplete = false;
 							}
-							MMGAGIDDNBK(targetObject, goalIndex);
-							CPIKCJNFBPP(targetObject, goalIndex);
+							TriggerReachedEffects(targetObject, goalIndex);
+							OnTargetReached(targetObject, goalIndex);
 						}
 						else
 						{
 							currentGoalName = goal.name;
-							EPKAKPAFFBM(currentTargetPos);
-							cache.moveMod.HLJCFJEKMIH(currentTargetPos);
+							RotateToTarget(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 						}
 					}
 					break;
@@ -505,28 +505,28 @@ namespace AIDesigner
 					{
 						if (goals[i].goalTriggers.thisFlagActive != "Your requested Condition Group Name [" && goals[i].goalTriggers.thisFlagInActive != " ' not found! - Did you spell it right? Case sensitive.")
 						{
-							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 						}
 						else if (goals[i].goalTriggers.thisFlagActive != "Object Pool")
 						{
-							flag2 = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
 						}
 						else if (goals[i].goalTriggers.thisFlagInActive != "")
 						{
-							flag2 = cache.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 						}
 					}
 					else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
 					{
-						flag2 = !cache.brain.FJNKGGDCBPI(goals[i].goalTriggers.thisFlagActive) || cache.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+						flag2 = !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
 					else if (goals[i].goalTriggers.thisFlagActive != "")
 					{
-						flag2 = cache.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagActive);
+						flag2 = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
 					}
 					else if (goals[i].goalTriggers.thisFlagInActive != "CheckHealth")
 					{
-						flag2 = cache.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+						flag2 = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
 				}
 				if (!goals[i].goalStopTriggers.useCustomCode)
@@ -535,11 +535,11 @@ namespace AIDesigner
 					{
 						if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)")
 						{
-							flag3 = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 						}
 						else if (goals[i].goalStopTriggers.thisFlagActive != "Recover")
 						{
-							flag3 = cache.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == expectedState;
+							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == expectedState;
 						}
 						else if (goals[i].goalStopTriggers.thisFlagInActive != "")
 						{
@@ -549,11 +549,11 @@ namespace AIDesigner
 					}
 					else if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
 					{
-						flag3 = cache.brain.CPBJDFGKNLA(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagInActive);
+						flag3 = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 					}
 					else if (goals[i].goalStopTriggers.thisFlagActive != "")
 					{
-						flag3 = !cache.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagActive);
+						flag3 = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive);
 					}
 					else if (goals[i].goalStopTriggers.thisFlagInActive != "")
 					{
@@ -628,7 +628,7 @@ namespace AIDesigner
 							currentGoalIndex = i;
 							currentGoalPriority = goals[i].priority;
 							currentGoalName = goals[i].name;
-							HGIDHAEEEGM(i);
+							DoGoal(i);
 						}
 						else
 						{
@@ -686,7 +686,7 @@ namespace AIDesigner
 				OnTargetReached onTargetReached = goals[goalIndex].onTargetReached;
 				if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "" && targetObject.GetComponent<EffectsBuilder>() != null)
 				{
-					targetObject.GetComponent<EffectsBuilder>().ENMPAMDIICE(onTargetReached.effectNameTarget);
+					targetObject.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
 				}
 				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "StartGoal called on: " && cache.ebx != null)
 				{
@@ -733,11 +733,11 @@ namespace AIDesigner
 		{
 			if (cache.targetMod.currentTarget != null)
 			{
-				cache.moveMod.EGGAIEDCBKL(cache.targetMod.currentTarget.transform.position);
+				cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
 			}
 			else
 			{
-				cache.moveMod.EGGAIEDCBKL(position);
+				cache.moveMod.RotateTo(position);
 			}
 		}
 
@@ -748,11 +748,11 @@ namespace AIDesigner
 				OnTargetReached onTargetReached = goals[goalIndex].onTargetReached;
 				if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "" && targetObject.GetComponent<EffectsBuilder>() != null)
 				{
-					targetObject.GetComponent<EffectsBuilder>().JFMNENHOKLN(onTargetReached.effectNameTarget);
+					targetObject.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
 				}
 				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "Recover" && cache.ebx != null)
 				{
-					cache.ebx.ENMPAMDIICE(onTargetReached.effectNameSelf);
+					cache.ebx.Play(onTargetReached.effectNameSelf);
 				}
 			}
 		}

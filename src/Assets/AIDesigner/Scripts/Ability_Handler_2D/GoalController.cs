@@ -111,16 +111,16 @@ public partial class GoalController : Base {
 										currentGoalPriority = goals[i].priority;
 										currentGoalName = goals[i].name;
 										
-										OnGoalStarted(i);	
+										DoGoal(i);	
 									}else{
 										if (goals[i].priority > currentGoalPriority){ 
 											currentGoalIndex = i;
 											currentGoalPriority = goals[i].priority;
 											currentGoalName = goals[i].name;
 											
-											OnNewGoalQueued(i);
+											DoGoal(i);
 										}else{
-											OnGoalContinue(currentGoalIndex);
+											DoGoal(currentGoalIndex);
 										}
 									}
 								}							
@@ -229,16 +229,16 @@ public partial class GoalController : Base {
 										currentGoalPriority = goals[i].priority;
 										currentGoalName = goals[i].name;
 										
-										OnGoalStarted(i);	
+										DoGoal(i);	
 									}else{
 										if (goals[i].priority > currentGoalPriority){ 
 											currentGoalIndex = i;
 											currentGoalPriority = goals[i].priority;
 											currentGoalName = goals[i].name;
 											
-											OnNewGoalQueued(i);
+											DoGoal(i);
 										}else{
-											OnGoalStarted(currentGoalIndex);
+											DoGoal(currentGoalIndex);
 										}
 									}
 								}							
@@ -355,12 +355,12 @@ public partial class GoalController : Base {
 							
 							OnDestroyFinished(curObj, taskID);
 							OnDestroyFinishedSource(curObj, taskID);
-							cache.targetMod.RemoveCurrentAttackTarget();
+							cache.targetMod.ResetTargetStrategyToOriginal();
                         }else{
-							cache.moveMod.MoveToAndDestroy(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 							OnDestroyRotation(currentTargetPos);
 				
-							cache.targetMod.SetCurrentAttackTarget(curObj);
+							cache.targetMod.SetCustomTarget(curObj);
 						}
 					}
 					
@@ -368,7 +368,7 @@ public partial class GoalController : Base {
 				case GoalType.Find:
 				
 				
-					GameObject closest = Utils.FindClosestWithTag (GameObject.FindGameObjectsWithTag(currGoal.goalTarget.tag), cache.transform_cache.position);
+					GameObject closest = Utils.ReturnNearestGameObject (GameObject.FindGameObjectsWithTag(currGoal.goalTarget.tag), cache.transform_cache.position);
 	
 					if (closest != null) {
 						curObj = closest;
@@ -413,7 +413,7 @@ public partial class GoalController : Base {
 					if (gin != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != "ChangePaths"){
-								gin.AddToNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -443,7 +443,7 @@ public partial class GoalController : Base {
 					if (gin != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != "3"){
-								gin.AddToNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -471,7 +471,7 @@ public partial class GoalController : Base {
 					if (gin != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != "TestForJump"){
-								gin.AddToNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -487,7 +487,7 @@ public partial class GoalController : Base {
 			if (cache.targetMod.currentTarget != null){
 				cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
 			}else{
-				cache.moveMod.FaceTo(newRotationTarget);
+				cache.moveMod.RotateTo(newRotationTarget);
 			}
 	}
 	
@@ -505,12 +505,12 @@ public partial class GoalController : Base {
 
 				if (targetState.triggerEffectsBuilderTarget == true && targetState.effectNameTarget != ""){						
 					if (target.GetComponent<EffectsBuilder>() != null){
-						target.GetComponent<EffectsBuilder>().TriggerThisEffect(targetState.effectNameTarget);
+						target.GetComponent<EffectsBuilder>().Play(targetState.effectNameTarget);
 					}
 				}
 				if (targetState.triggerEffectsBuilderSelf == true && targetState.effectNameSelf != ""){											
 					if (cache.ebx != null){
-						cache.ebx.triggerThisEffect(targetState.effectNameSelf);
+						cache.ebx.Play(targetState.effectNameSelf);
 					}
 				}
 
@@ -533,7 +533,7 @@ public partial class GoalController : Base {
 					if (gin != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != ""){
-								gin.AddToNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -560,7 +560,7 @@ public partial class GoalController : Base {
 					if (gin != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != "StartBurstFireSequence"){
-								gin.AddToNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -587,7 +587,7 @@ public partial class GoalController : Base {
 					if (gin != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != ""){
-								gin.AddToNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}

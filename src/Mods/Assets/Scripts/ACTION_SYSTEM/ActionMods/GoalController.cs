@@ -57,7 +57,7 @@ namespace AIDesigner
                                     if (goal.repeatingGoal == false)
                                     {
                                         goal.goalComplete = true;
-                                        TargetExit(curTarget, i);
+                                        OnTargetReached(curTarget, i);
                                     }
 
                                 }
@@ -65,7 +65,7 @@ namespace AIDesigner
                                 {
 
                                     cache.moveMod.MoveTo(currentTargetPos);
-                                    SetAnimWalkRun(currentTargetPos);
+                                    RotateToTarget(currentTargetPos);
                                 }
 
                             }
@@ -116,15 +116,15 @@ namespace AIDesigner
                                     {
                                         goal.goalComplete = true;
                                     }
-                                    TargetHit(target, i);
-                                    TargetExit(target, i);
+                                    TriggerReachedEffects(target, i);
+                                    OnTargetReached(target, i);
                                     cache.targetMod.ResetTargetStrategyToOriginal();
                                 }
                                 else
                                 {
 
                                     cache.moveMod.MoveTo(currentTargetPos);
-                                    SetAnimWalkRun(currentTargetPos);
+                                    RotateToTarget(currentTargetPos);
                                     cache.targetMod.SetCustomTarget(target);
                                 }
                             }
@@ -143,13 +143,13 @@ namespace AIDesigner
                                     {
                                         goal.goalComplete = true;
                                     }
-                                    TargetHit(target, i);
-                                    TargetExit(target, i);
+                                    TriggerReachedEffects(target, i);
+                                    OnTargetReached(target, i);
                                 }
                                 else
                                 {
                                     currentGoalName = goal.name;
-                                    SetAnimWalkRun(currentTargetPos);
+                                    RotateToTarget(currentTargetPos);
                                     cache.moveMod.MoveTo(currentTargetPos);
                                 }
                             }
