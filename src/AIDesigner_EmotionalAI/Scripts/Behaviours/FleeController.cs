@@ -16,7 +16,7 @@ namespace AIDesigner
         public Vector3 GetFleePosition(Vector3 targetVector3)
         {
             Vector3 h = (performance_cache.transform_cache.position - targetVector3);
-            return h * fleeDistanceMultiplier;
+            return performance_cache.transform_cache.position + h * fleeDistanceMultiplier;
         }
     }
 }
