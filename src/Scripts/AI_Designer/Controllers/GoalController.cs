@@ -52,7 +52,7 @@ namespace AIDesigner
 					{
 						break;
 					}
-					if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+					if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 					{
 						currentGoalName = "";
 						if (goal.repeatingGoal)
@@ -60,12 +60,12 @@ namespace AIDesigner
 							break;
 						}
 						goal.goalComplete = true;
-						GLFNNJNCGAC(curTarget, goalIndex);
+						OnTargetReached(curTarget, goalIndex);
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.BJAHDGAFGGO(currentTargetPos);
-						DBHPILHKEHO(currentTargetPos);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
 					}
 					break;
 				}
@@ -116,40 +116,40 @@ namespace AIDesigner
 						{
 							goal.goalComplete = true;
 						}
-						FGBGEDFNKDJ(gameObject2, goalIndex);
-						EIJFAOGEOIB(gameObject2, goalIndex);
-						AEFBFHKKLFG.targetMod.BIJMCLPLAFC();
+						TriggerReachedEffects(gameObject2, goalIndex);
+						OnTargetReached(gameObject2, goalIndex);
+						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
-						EPKAKPAFFBM(currentTargetPos);
-						AEFBFHKKLFG.targetMod.LDKJAEKJHJL(gameObject2);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
+						cache.targetMod.SetCustomTarget(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.JAIGEEENJBM(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject obj = gameObject4;
 						currentTargetPos = gameObject4.transform.position;
-						if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)";
 							if (!goal.repeatingGoal)
 							{
 								goal.goalComplete = true;
 							}
-							IOPDGMECAGM(obj, goalIndex);
-							GLFNNJNCGAC(obj, goalIndex);
+							TriggerReachedEffects(obj, goalIndex);
+							OnTargetReached(obj, goalIndex);
 						}
 						else
 						{
 							currentGoalName = goal.name;
-							JHJAAALCNBI(currentTargetPos);
-							AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+							RotateToTarget(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 						}
 					}
 					break;
@@ -207,7 +207,7 @@ namespace AIDesigner
 					{
 						break;
 					}
-					if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+					if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 					{
 						currentGoalName = "BurstOnFlag";
 						if (goal.repeatingGoal)
@@ -215,12 +215,12 @@ namespace AIDesigner
 							break;
 						}
 						goal.goalComplete = false;
-						MBLAHJAAMNF(curTarget, goalIndex);
+						OnTargetReached(curTarget, goalIndex);
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.AELLACPCGKE(currentTargetPos);
-						DBHPILHKEHO(currentTargetPos);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
 					}
 					break;
 				}
@@ -271,26 +271,26 @@ namespace AIDesigner
 						{
 							goal.goalComplete = true;
 						}
-						HIOADBALJCA(gameObject2, goalIndex);
-						ODFBFICJPOF(gameObject2, goalIndex);
-						AEFBFHKKLFG.targetMod.NNAHPHPONNE();
+						TriggerReachedEffects(gameObject2, goalIndex);
+						OnTargetReached(gameObject2, goalIndex);
+						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
-						KECAFDBPMOD(currentTargetPos);
-						AEFBFHKKLFG.targetMod.LFCPHPAHNNK(gameObject2);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
+						cache.targetMod.SetCustomTarget(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.FBABFKIIFOO(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject targetObject = gameObject4;
 						currentTargetPos = gameObject4.transform.position;
-						if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = " // You requested Global Flags but do not have a 'AI Designer Global Flags' prefab in your scene! Please drag it to your scene.";
 							if (!goal.repeatingGoal)
@@ -304,7 +304,7 @@ namespace AIDesigner
 						{
 							currentGoalName = goal.name;
 							OCDIPOODIFM(currentTargetPos);
-							AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 						}
 					}
 					break;
@@ -316,7 +316,7 @@ namespace AIDesigner
 
 		private void GPOKGPNPNIO()
 		{
-			AEFBFHKKLFG = GetComponent<PerformanceCache>();
+			cache = GetComponent<PerformanceCache>();
 			InvokeRepeating(")", goalTick, goalTick);
 		}
 
@@ -368,7 +368,7 @@ namespace AIDesigner
 					{
 						break;
 					}
-					if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+					if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 					{
 						currentGoalName = "";
 						if (goal.repeatingGoal)
@@ -376,11 +376,11 @@ namespace AIDesigner
 							break;
 						}
 						goal.goalComplete = false;
-						HICDALCLDNJ(curTarget, goalIndex);
+						OnTargetReached(curTarget, goalIndex);
 						break;
 					}
-					AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
-					HLDJLBDJKMA(currentTargetPos);
+					cache.moveMod.MoveTo(currentTargetPos);
+					RotateToTarget(currentTargetPos);
 					break;
 				}
 				case GoalType.Destroy:
@@ -430,40 +430,40 @@ namespace AIDesigner
 						{
 							goal.goalComplete = true;
 						}
-						IOPDGMECAGM(gameObject2, goalIndex);
-						MEDAIOMHGDN(gameObject2, goalIndex);
-						AEFBFHKKLFG.targetMod.ResetTargetStrategyToOriginal();
+						TriggerReachedEffects(gameObject2, goalIndex);
+						OnTargetReached(gameObject2, goalIndex);
+						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
-						AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
-						HLDJLBDJKMA(currentTargetPos);
-						AEFBFHKKLFG.targetMod.EGFAFHPEJIL(gameObject2);
+						cache.moveMod.MoveTo(currentTargetPos);
+						RotateToTarget(currentTargetPos);
+						cache.targetMod.SetCustomTarget(gameObject2);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.LOLKMJFEOCN(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
 					if (gameObject4 != null)
 					{
 						GameObject targetObject = gameObject4;
 						currentTargetPos = gameObject4.transform.position;
-						if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = "";
 							if (!goal.repeatingGoal)
 							{
 								goal.goalComplete = false;
 							}
-							MMGAGIDDNBK(targetObject, goalIndex);
-							CPIKCJNFBPP(targetObject, goalIndex);
+							TriggerReachedEffects(targetObject, goalIndex);
+							OnTargetReached(targetObject, goalIndex);
 						}
 						else
 						{
 							currentGoalName = goal.name;
-							EPKAKPAFFBM(currentTargetPos);
-							AEFBFHKKLFG.moveMod.HLJCFJEKMIH(currentTargetPos);
+							RotateToTarget(currentTargetPos);
+							cache.moveMod.MoveTo(currentTargetPos);
 						}
 					}
 					break;
@@ -476,15 +476,15 @@ namespace AIDesigner
 		public void CJGIJGFMNEM()
 		{
 			bool expectedState = true;
-			if (!AEFBFHKKLFG.brain.enabled)
+			if (!cache.brain.enabled)
 			{
 				return;
 			}
-			if (AEFBFHKKLFG.healthMod != null && !AEFBFHKKLFG.healthMod.enabled)
+			if (cache.healthMod != null && !cache.healthMod.enabled)
 			{
 				return;
 			}
-			if (AEFBFHKKLFG.healthMod != null && AEFBFHKKLFG.healthMod.enabled && !AEFBFHKKLFG.healthMod.alive)
+			if (cache.healthMod != null && cache.healthMod.enabled && !cache.healthMod.alive)
 			{
 				return;
 			}
@@ -505,28 +505,28 @@ namespace AIDesigner
 					{
 						if (goals[i].goalTriggers.thisFlagActive != "Your requested Condition Group Name [" && goals[i].goalTriggers.thisFlagInActive != " ' not found! - Did you spell it right? Case sensitive.")
 						{
-							flag2 = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 						}
 						else if (goals[i].goalTriggers.thisFlagActive != "Object Pool")
 						{
-							flag2 = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagActive);
+							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
 						}
 						else if (goals[i].goalTriggers.thisFlagInActive != "")
 						{
-							flag2 = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 						}
 					}
 					else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
 					{
-						flag2 = !AEFBFHKKLFG.brain.FJNKGGDCBPI(goals[i].goalTriggers.thisFlagActive) || AEFBFHKKLFG.brain.JPPLFDIPJBJ(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+						flag2 = !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
 					else if (goals[i].goalTriggers.thisFlagActive != "")
 					{
-						flag2 = AEFBFHKKLFG.brain.HPDNDPCIKCB(goals[i].goalTriggers.thisFlagActive);
+						flag2 = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
 					}
 					else if (goals[i].goalTriggers.thisFlagInActive != "CheckHealth")
 					{
-						flag2 = AEFBFHKKLFG.brain.ODEEBKKKNAL(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+						flag2 = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
 				}
 				if (!goals[i].goalStopTriggers.useCustomCode)
@@ -535,30 +535,30 @@ namespace AIDesigner
 					{
 						if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)")
 						{
-							flag3 = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagInActive);
+							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 						}
 						else if (goals[i].goalStopTriggers.thisFlagActive != "Recover")
 						{
-							flag3 = AEFBFHKKLFG.brain.CLFEIOKAHHD(goals[i].goalStopTriggers.thisFlagActive) == expectedState;
+							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == expectedState;
 						}
 						else if (goals[i].goalStopTriggers.thisFlagInActive != "")
 						{
 							Debug.Log("Brain");
-							flag3 = AEFBFHKKLFG.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 						}
 					}
 					else if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
 					{
-						flag3 = AEFBFHKKLFG.brain.CPBJDFGKNLA(goals[i].goalStopTriggers.thisFlagActive) || AEFBFHKKLFG.brain.FJNKGGDCBPI(goals[i].goalStopTriggers.thisFlagInActive);
+						flag3 = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 					}
 					else if (goals[i].goalStopTriggers.thisFlagActive != "")
 					{
-						flag3 = !AEFBFHKKLFG.brain.GPAONLLDFEK(goals[i].goalStopTriggers.thisFlagActive);
+						flag3 = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive);
 					}
 					else if (goals[i].goalStopTriggers.thisFlagInActive != "")
 					{
 						Debug.Log(" ' not found! - Did you spell it right? Case sensitive.");
-						flag3 = AEFBFHKKLFG.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
+						flag3 = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 					}
 				}
 				if (flag3)
@@ -628,7 +628,7 @@ namespace AIDesigner
 							currentGoalIndex = i;
 							currentGoalPriority = goals[i].priority;
 							currentGoalName = goals[i].name;
-							HGIDHAEEEGM(i);
+							DoGoal(i);
 						}
 						else
 						{
@@ -686,11 +686,11 @@ namespace AIDesigner
 				OnTargetReached onTargetReached = goals[goalIndex].onTargetReached;
 				if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "" && targetObject.GetComponent<EffectsBuilder>() != null)
 				{
-					targetObject.GetComponent<EffectsBuilder>().ENMPAMDIICE(onTargetReached.effectNameTarget);
+					targetObject.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
 				}
-				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "StartGoal called on: " && AEFBFHKKLFG.ebx != null)
+				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "StartGoal called on: " && cache.ebx != null)
 				{
-					AEFBFHKKLFG.ebx.Play(onTargetReached.effectNameSelf);
+					cache.ebx.Play(onTargetReached.effectNameSelf);
 				}
 			}
 		}
@@ -731,13 +731,13 @@ namespace AIDesigner
 
 		private void OCDIPOODIFM(Vector3 position)
 		{
-			if (AEFBFHKKLFG.targetMod.currentTarget != null)
+			if (cache.targetMod.currentTarget != null)
 			{
-				AEFBFHKKLFG.moveMod.EGGAIEDCBKL(AEFBFHKKLFG.targetMod.currentTarget.transform.position);
+				cache.moveMod.RotateTo(cache.targetMod.currentTarget.transform.position);
 			}
 			else
 			{
-				AEFBFHKKLFG.moveMod.EGGAIEDCBKL(position);
+				cache.moveMod.RotateTo(position);
 			}
 		}
 
@@ -748,11 +748,11 @@ namespace AIDesigner
 				OnTargetReached onTargetReached = goals[goalIndex].onTargetReached;
 				if (onTargetReached.triggerEffectsBuilderTarget && onTargetReached.effectNameTarget != "" && targetObject.GetComponent<EffectsBuilder>() != null)
 				{
-					targetObject.GetComponent<EffectsBuilder>().JFMNENHOKLN(onTargetReached.effectNameTarget);
+					targetObject.GetComponent<EffectsBuilder>().Play(onTargetReached.effectNameTarget);
 				}
-				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "Recover" && AEFBFHKKLFG.ebx != null)
+				if (onTargetReached.triggerEffectsBuilderSelf && onTargetReached.effectNameSelf != "Recover" && cache.ebx != null)
 				{
-					AEFBFHKKLFG.ebx.ENMPAMDIICE(onTargetReached.effectNameSelf);
+					cache.ebx.Play(onTargetReached.effectNameSelf);
 				}
 			}
 		}

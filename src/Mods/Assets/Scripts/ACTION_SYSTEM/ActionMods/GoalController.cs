@@ -51,21 +51,21 @@ namespace AIDesigner
                             }
                             if (targetsAvailable == true)
                             {
-                                if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                                if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
                                 {
                                     currentGoalName = "";
                                     if (goal.repeatingGoal == false)
                                     {
                                         goal.goalComplete = true;
-                                        TargetExit(curTarget, i);
+                                        OnTargetReached(curTarget, i);
                                     }
 
                                 }
                                 else
                                 {
 
-                                    AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
-                                    SetAnimWalkRun(currentTargetPos);
+                                    cache.moveMod.MoveTo(currentTargetPos);
+                                    RotateToTarget(currentTargetPos);
                                 }
 
                             }
@@ -116,41 +116,41 @@ namespace AIDesigner
                                     {
                                         goal.goalComplete = true;
                                     }
-                                    TargetHit(target, i);
-                                    TargetExit(target, i);
-                                    AEFBFHKKLFG.targetMod.ResetTargetStrategyToOriginal();
+                                    TriggerReachedEffects(target, i);
+                                    OnTargetReached(target, i);
+                                    cache.targetMod.ResetTargetStrategyToOriginal();
                                 }
                                 else
                                 {
 
-                                    AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
-                                    SetAnimWalkRun(currentTargetPos);
-                                    AEFBFHKKLFG.targetMod.SetCustomTarget(target);
+                                    cache.moveMod.MoveTo(currentTargetPos);
+                                    RotateToTarget(currentTargetPos);
+                                    cache.targetMod.SetCustomTarget(target);
                                 }
                             }
                             break;
                         }
                     case GoalType.Find:
                         {
-                            GameObject target = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), AEFBFHKKLFG.transform_cache.position);
+                            GameObject target = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
                             if (target != null)
                             {
                                 currentTargetPos = target.transform.position;
-                                if (Vector3.Distance(AEFBFHKKLFG.transform_cache.position, currentTargetPos) <= goal.distToTarget)
+                                if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
                                 {
                                     currentGoalName = "";
                                     if (goal.repeatingGoal == false)
                                     {
                                         goal.goalComplete = true;
                                     }
-                                    TargetHit(target, i);
-                                    TargetExit(target, i);
+                                    TriggerReachedEffects(target, i);
+                                    OnTargetReached(target, i);
                                 }
                                 else
                                 {
                                     currentGoalName = goal.name;
-                                    SetAnimWalkRun(currentTargetPos);
-                                    AEFBFHKKLFG.moveMod.MoveTo(currentTargetPos);
+                                    RotateToTarget(currentTargetPos);
+                                    cache.moveMod.MoveTo(currentTargetPos);
                                 }
                             }
                             break;
