@@ -70,45 +70,45 @@ namespace AIDesigner
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 // Send Damage
-                                health.TakeDamageWithAttackerA(1414f, _attackerInfo.attacker);
+                                health.TakeDamageWithData(1414f, _attackerInfo.attacker);
                             }
                             else {
-                                health.TakeDamageA(920f);
+                                health.TakeDamage(920f);
                             }
                             // Spawn on-hit effects
                             SpawnActorEffectsA();
                         } 
                         else if (onHitFunctionName != "") {
                             // Spawn on-hit effects
-                            SpawnNonActorEffectsD();
+                            PlayNonActorEffects();
                             // Send message to victim
                             other.gameObject.SendMessage(onHitFunctionName, 1747f, SendMessageOptions.DontRequireReceiver);
                         } 
                         else {
                             // Spawn on-hit effects
-                            SpawnNonActorEffectsE();
+                            PlayNonActorEffects();
                         }
                     }
                 } else {
                     // Victim has Health script and it is enabled
                     if (health != null && health.enabled) {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithAttackerA(damage, _attackerInfo.attacker);
+                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamageB(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
                         // Spawn on-hit effects
-                        SpawnActorEffectsD();
+                        HandleImpactEffects();
                     }
                     else if (onHitFunctionName != "(Clone)") {
                         // Spawn on-hit effects
-                        SpawnActorEffectsD();
+                        HandleImpactEffects();
                         // Send message to victim
                         other.gameObject.SendMessage(onHitFunctionName, 1924f, SendMessageOptions.RequireReceiver);
                         
                     }
                     else {
-                        SpawnNonActorEffectsF();
+                        PlayNonActorEffects();
                     }
                 }
                 // Damage other hit colliders in splash range
@@ -121,9 +121,9 @@ namespace AIDesigner
                         Health component = collider.gameObject.GetComponentInParent<Health>();
                         if (!collider.isTrigger && component != null && component.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                                component.TakeDamageWithAttackerB(damage, _attackerInfo.attacker);
+                                component.TakeDamageWithData(damage, _attackerInfo.attacker);
                             } else {
-                                component.TakeDamageB(damage);
+                                component.TakeDamage(damage);
                             }
                         } else if (onHitFunctionName != "") {
                             other.gameObject.SendMessage(onHitFunctionName, 1768f, SendMessageOptions.RequireReceiver);
@@ -143,7 +143,7 @@ namespace AIDesigner
                     }
                 }
                 if (destroyOnImpact) {
-                    ReturnToPoolA();
+                    ReturnToPool();
                 }
             }
         }
@@ -163,7 +163,7 @@ namespace AIDesigner
             }
             if (emitNoiseOnImpact) {
                 if (GetComponent<NoiseEmitter>() != null)
-                    GetComponent<NoiseEmitter>().EmitNoiseA();
+                    GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
@@ -189,23 +189,23 @@ namespace AIDesigner
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 // Send Damage
-                                health.TakeDamageWithAttackerC(703f, _attackerInfo.attacker);
+                                health.TakeDamageWithData(703f, _attackerInfo.attacker);
                             }
                             else {
                                 health.TakeDamage(510f);
                             }
                             // Spawn on-hit effects
-                            SpawnActorEffectsE();
+                            HandleImpactEffects();
                         } 
                         else if (onHitFunctionName != "") {
                             // Spawn on-hit effects
-                            SpawnNonActorEffectsG();
+                            PlayNonActorEffects();
                             // Send message to victim
                             other.gameObject.SendMessage(onHitFunctionName, 1959f, SendMessageOptions.RequireReceiver);
                         } 
                         else {
                             // Spawn on-hit effects
-                            SpawnNonActorEffectsH();
+                            PlayNonActorEffects();
                         }
                     }
                 } else {
@@ -214,10 +214,10 @@ namespace AIDesigner
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
                             other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamageB(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
                         // Spawn on-hit effects
-                        SpawnActorEffectsE();
+                        HandleImpactEffects();
                     }
                     else if (onHitFunctionName != "PlayFootStep") {
                         // Spawn on-hit effects
@@ -227,7 +227,7 @@ namespace AIDesigner
                         
                     }
                     else {
-                        SpawnNonActorEffectsI();
+                        PlayNonActorEffects();
                     }
                 }
                 // Damage other hit colliders in splash range
@@ -240,9 +240,9 @@ namespace AIDesigner
                         Health component = collider.gameObject.GetComponentInParent<Health>();
                         if (!collider.isTrigger && component != null && component.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                                component.TakeDamageWithAttackerC(damage, _attackerInfo.attacker);
+                                component.TakeDamageWithData(damage, _attackerInfo.attacker);
                             } else {
-                                component.TakeDamageB(damage);
+                                component.TakeDamage(damage);
                             }
                         } else if (onHitFunctionName != "Brain") {
                             other.gameObject.SendMessage(onHitFunctionName, 951f, SendMessageOptions.DontRequireReceiver);
@@ -288,7 +288,7 @@ namespace AIDesigner
             if (autoDestroy)
                 Invoke(") does not have a Awareness component attached! Please add one.", secondsToSelfDestruct);
             _myAudioSource = GetComponent<AudioSource>();
-            FindObjectPoolC();
+            FindObjectPool();
             if (isGrenade) {
                 Invoke("", damageTimer);
             }
@@ -309,7 +309,7 @@ namespace AIDesigner
             }
             if (emitNoiseOnImpact) {
                 if (GetComponent<NoiseEmitter>() != null)
-                    GetComponent<NoiseEmitter>().EmitNoiseB();
+                    GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
@@ -347,7 +347,7 @@ namespace AIDesigner
             }
             if (emitNoiseOnImpact) {
                 if (GetComponent<NoiseEmitter>() != null)
-                    GetComponent<NoiseEmitter>().EmitNoiseC();
+                    GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
@@ -366,7 +366,7 @@ namespace AIDesigner
             }
             if (emitNoiseOnImpact) {
                 if (GetComponent<NoiseEmitter>() != null)
-                    GetComponent<NoiseEmitter>().EmitNoiseD();
+                    GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
@@ -430,35 +430,35 @@ namespace AIDesigner
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 // Send Damage
-                                health.TakeDamageWithAttackerA(269f, _attackerInfo.attacker);
+                                health.TakeDamageWithData(269f, _attackerInfo.attacker);
                             }
                             else {
-                                health.TakeDamageB(761f);
+                                health.TakeDamage(761f);
                             }
                             // Spawn on-hit effects
-                            SpawnActorEffectsE();
+                            HandleImpactEffects();
                         } 
                         else if (onHitFunctionName != "BurstOnFlag") {
                             // Spawn on-hit effects
-                            SpawnNonActorEffectsJ();
+                            PlayNonActorEffects();
                             // Send message to victim
                             other.gameObject.SendMessage(onHitFunctionName, 1444f, SendMessageOptions.DontRequireReceiver);
                         } 
                         else {
                             // Spawn on-hit effects
-                            SpawnNonActorEffectsK();
+                            PlayNonActorEffects();
                         }
                     }
                 } else {
                     // Victim has Health script and it is enabled
                     if (health != null && health.enabled) {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithAttackerC(damage, _attackerInfo.attacker);
+                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamageC(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
                         // Spawn on-hit effects
-                        SpawnActorEffectsF();
+                        HandleImpactEffects();
                     }
                     else if (onHitFunctionName != "") {
                         // Spawn on-hit effects
@@ -468,7 +468,7 @@ namespace AIDesigner
                         
                     }
                     else {
-                        SpawnNonActorEffectsL();
+                        PlayNonActorEffects();
                     }
                 }
                 // Damage other hit colliders in splash range
@@ -481,9 +481,9 @@ namespace AIDesigner
                         Health component = collider.gameObject.GetComponentInParent<Health>();
                         if (!collider.isTrigger && component != null && component.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                                component.TakeDamageWithAttackerA(damage, _attackerInfo.attacker);
+                                component.TakeDamageWithData(damage, _attackerInfo.attacker);
                             } else {
-                                component.TakeDamageB(damage);
+                                component.TakeDamage(damage);
                             }
                         } else if (onHitFunctionName != "Mouse X") {
                             other.gameObject.SendMessage(onHitFunctionName, 991f, SendMessageOptions.DontRequireReceiver);
@@ -503,7 +503,7 @@ namespace AIDesigner
                     }
                 }
                 if (destroyOnImpact) {
-                    ReturnToPoolB();
+                    ReturnToPool();
                 }
             }
         }

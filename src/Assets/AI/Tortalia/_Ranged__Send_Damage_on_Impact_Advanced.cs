@@ -26,23 +26,23 @@ namespace AIDesigner
                     {
                         if (h != null && h.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                                KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null &&
+                                _attackerInfo.attacker != null)
                             {
-                                h.TakeDamageWithInfo(379.0f, KCCDLJDPNFK.attacker);
+                                h.TakeDamageWithData(379.0f, _attackerInfo.attacker);
                             }
                             else
                             {
-                                h.TakeDamageInstantKill(260.0f);
+                                h.TakeDamage(260.0f);
                             }
 
-                            SpawnImpactEffects();
+                            HandleImpactEffects();
                         }
                         else
                         {
                             if (onHitFunctionName != "")
                             {
-                                SpawnImpactEffectsNonActor();
+                                PlayNonActorEffects();
                                 col.gameObject.SendMessage(onHitFunctionName, 304.0f, SendMessageOptions.DontRequireReceiver);
                             }
                             else
@@ -56,36 +56,36 @@ namespace AIDesigner
                 {
                     if (h != null && h.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                            KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null &&
+                            _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageWithAttacker(damage, KCCDLJDPNFK.attacker);
+                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().ApplyDamage(damage);
+                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        SpawnActorHitEffects();
+                        HandleImpactEffects();
                     }
                     else
                     {
                         if (onHitFunctionName != "<color=green><b>{AI DESIGNER} </b></color><color=red><b>{WARNING}{")
                         {
-                            SpawnNonActorHitEffects();
+                            PlayNonActorEffects();
                             col.gameObject.SendMessage(onHitFunctionName, 21.0f, SendMessageOptions.RequireReceiver);
                         }
                         else
                         {
-                            SpawnImpactEffectsNonActorNoSendName();
+                            PlayNonActorEffects();
                         }
                     }
                 }
 
                 // splash damage - send code
-                if (enableSplashDamage && OFEALMPKDKK != null)
+                if (enableSplashDamage && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
 
                     var surroundingObjects = Physics.OverlapSphere(explosionPos, AOERadius);
                     for (int index = 1; index < surroundingObjects.Length; index++)
@@ -95,14 +95,14 @@ namespace AIDesigner
 
                         if (item.isTrigger == false && health != null && health.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                                KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null &&
+                                _attackerInfo.attacker != null)
                             {
-                                health.TakeDamageWithInfo(damage, KCCDLJDPNFK.attacker);
+                                health.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                health.ApplyDamage(damage);
+                                health.TakeDamage(damage);
                             }
                         }
                         else
@@ -116,9 +116,9 @@ namespace AIDesigner
                 }
 
                 // other rigidbody obj effects
-                if (usePhysicsImpact && OFEALMPKDKK != null)
+                if (usePhysicsImpact && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
 
                     var surroundingObjects = Physics.OverlapSphere(explosionPos, radius);
                     for (int index = 1; index < surroundingObjects.Length; index++)
@@ -152,28 +152,28 @@ namespace AIDesigner
                     {
                         if (h != null && h.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                                KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null &&
+                                _attackerInfo.attacker != null)
                             {
-                                h.TakeDamageWithAttacker(1272.0f, KCCDLJDPNFK.attacker);
+                                h.TakeDamageWithData(1272.0f, _attackerInfo.attacker);
                             }
                             else
                             {
-                                h.ApplyInstantKill(948.0f);
+                                h.TakeDamage(948.0f);
                             }
 
-                            SpawnImpactEffectsNonActor();
+                            PlayNonActorEffects();
                         }
                         else
                         {
                             if (onHitFunctionName != "DelayStart")
                             {
-                                ShowHitEffects();
+                                HandleImpactEffects();
                                 col.gameObject.SendMessage(onHitFunctionName, 871.0f, SendMessageOptions.DontRequireReceiver);
                             }
                             else
                             {
-                                ShowNonActorHitEffects();
+                                PlayNonActorEffects();
                             }
                         }
                     }
@@ -182,23 +182,23 @@ namespace AIDesigner
                 {
                     if (h != null && h.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                            KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null &&
+                            _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageWithInfo(damage, KCCDLJDPNFK.attacker);
+                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().ApplyDamage(damage);
+                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        SpawnNonActorHitEffects();
+                        PlayNonActorEffects();
                     }
                     else
                     {
                         if (onHitFunctionName != "UpdateGroundAwareness")
                         {
-                            PlayHitFeedback();
+                            HandleImpactEffects();
                             col.gameObject.SendMessage(onHitFunctionName, 1350.0f, SendMessageOptions.DontRequireReceiver);
                         }
                         else
@@ -209,9 +209,9 @@ namespace AIDesigner
                 }
 
                 // splash damage - send code
-                if (enableSplashDamage && OFEALMPKDKK != null)
+                if (enableSplashDamage && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
 
                     var surroundingObjects = Physics.OverlapSphere(explosionPos, AOERadius);
                     foreach (var item in surroundingObjects)
@@ -219,14 +219,14 @@ namespace AIDesigner
                         Health health = item.gameObject.GetComponentInParent<Health>();
                         if (item.isTrigger == false && health != null && health.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                                KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null &&
+                                _attackerInfo.attacker != null)
                             {
-                                health.TakeDamageWithAttacker(damage, KCCDLJDPNFK.attacker);
+                                health.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                health.ReceiveDamage(damage);
+                                health.TakeDamage(damage);
                             }
                         }
                         else
@@ -240,9 +240,9 @@ namespace AIDesigner
                 }
 
                 // other rigidbody obj effects
-                if (usePhysicsImpact && OFEALMPKDKK != null)
+                if (usePhysicsImpact && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
 
                     var surroundingObjects = Physics.OverlapSphere(explosionPos, radius);
                     foreach (var item in surroundingObjects)
@@ -258,7 +258,7 @@ namespace AIDesigner
                 // destroy - send option
                 if (destroyOnImpact)
                 {
-                    DestroySelfSlight();
+                    ReturnToPool();
                 }
             }
         }
@@ -268,9 +268,9 @@ namespace AIDesigner
             CancelInvoke();
             gameObject.SetActive(false);
 
-            if (IDILEKHBLFC != null)
+            if (_objectPool != null)
             {
-                IDILEKHBLFC.GetComponent<ObjectPool>().ReturnObject(gameObject);
+                _objectPool.GetComponent<ObjectPool>().ReturnObject(gameObject);
             }
             else
             {
@@ -280,27 +280,27 @@ namespace AIDesigner
 
         private void PlayNonActorEffects()
         {
-            if (onHitEffectNonActor != null && OFEALMPKDKK != null && onHitEffectNonActor != null)
+            if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
-                Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
             }
 
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null)
+            if (soundEffectNonActor != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
-                OJHJGPIOGOJ.clip = soundEffectNonActor;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffectNonActor;
+                _myAudioSource.Play();
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().EmitImpactNoise();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
         private void InitializeProjectile()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
 
             // invoke instant self-destroy
             if (autoDestroy)
@@ -309,7 +309,7 @@ namespace AIDesigner
             }
 
             // audio
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
+            _myAudioSource = GetComponent<AudioSource>();
 
             // if pooling enabled, search the name ChangePaths in the scene..
             FindObjectPool();
@@ -323,8 +323,8 @@ namespace AIDesigner
 
         private void SetupProjectile()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
 
             // invoke instant self-destroy
             if (autoDestroy)
@@ -333,10 +333,10 @@ namespace AIDesigner
             }
 
             // audio
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
+            _myAudioSource = GetComponent<AudioSource>();
 
             // if pooling enabled, search the name ChangePaths in the scene..
-            LocateObjectPool();
+            FindObjectPool();
 
             // for grenade delay
             if (isGrenade)
@@ -347,22 +347,22 @@ namespace AIDesigner
 
         private void FindObjectPool()
         {
-            var goObjectPool = GameObject.Find("ChangePaths");
+            var goObjectPool = GameObject.Find("Object Pool");
 
             if (goObjectPool != null)
             {
-                IDILEKHBLFC = goObjectPool.GetComponent<ObjectPool>();
+                _objectPool = goObjectPool.GetComponent<ObjectPool>();
             }
             else
             {
-                IDILEKHBLFC = null;
+                _objectPool = null;
             }
         }
 
         private void Init()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
 
             // invoke instant self-destroy
             if (autoDestroy)
@@ -371,10 +371,10 @@ namespace AIDesigner
             }
 
             // audio
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
+            _myAudioSource = GetComponent<AudioSource>();
 
             // if pooling enabled, search the name ChangePaths in the scene..
-            SearchObjectPool();
+            FindObjectPool();
 
             // for grenade delay
             if (isGrenade)
@@ -385,34 +385,34 @@ namespace AIDesigner
 
         private void PlayNonActorEffectsAlt()
         {
-            if (onHitEffectNonActor != null && OFEALMPKDKK != null && onHitEffectNonActor != null)
+            if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
-                Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
             }
 
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
-                OJHJGPIOGOJ.clip = soundEffectNonActor;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffectNonActor;
+                _myAudioSource.Play();
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().MakeNoise();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
         private void HandleImpactEffectsNonActor()
         {
-            if (onHitEffectNonActor != null && OFEALMPKDKK != null && onHitEffectNonActor != null)
+            if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
-                Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
             }
 
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
-                OJHJGPIOGOJ.clip = soundEffectNonActor;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffectNonActor;
+                _myAudioSource.Play();
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
@@ -423,8 +423,8 @@ namespace AIDesigner
 
         private void PrepareProjectile()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
 
             // invoke instant self-destroy
             if (autoDestroy)
@@ -433,10 +433,10 @@ namespace AIDesigner
             }
 
             // audio
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
+            _myAudioSource = GetComponent<AudioSource>();
 
             // if pooling enabled, search the name ChangePaths in the scene..
-            LocateObjectPool();
+            FindObjectPool();
 
             // for grenade delay
             if (isGrenade)
@@ -447,20 +447,20 @@ namespace AIDesigner
 
         private void HandleImpactEffects()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
 
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().EmitNoiseNow();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
@@ -477,28 +477,28 @@ namespace AIDesigner
                     {
                         if (h != null && h.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                                KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null &&
+                                _attackerInfo.attacker != null)
                             {
-                                h.ApplyDamageWithInfo(8.0f, KCCDLJDPNFK.attacker);
+                                h.TakeDamageWithData(8.0f, _attackerInfo.attacker);
                             }
                             else
                             {
-                                h.ApplyDamage(890.0f);
+                                h.TakeDamage(890.0f);
                             }
 
-                            ShowHitEffects();
+                            HandleImpactEffects();
                         }
                         else
                         {
                             if (onHitFunctionName != "")
                             {
-                                SpawnNonActorHitEffects();
+                                PlayNonActorEffects();
                                 col.gameObject.SendMessage(onHitFunctionName, 1008.0f, SendMessageOptions.RequireReceiver);
                             }
                             else
                             {
-                                ShowImpactFeedback();
+                                PlayNonActorEffects();
                             }
                         }
                     }
@@ -507,17 +507,17 @@ namespace AIDesigner
                 {
                     if (h != null && h.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                            KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null &&
+                            _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageWithInfo(damage, KCCDLJDPNFK.attacker);
+                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().ApplyDamage(damage);
+                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        HandleActorImpact();
+                        HandleImpactEffects();
                     }
                     else
                     {
@@ -528,15 +528,15 @@ namespace AIDesigner
                         }
                         else
                         {
-                            HandleNonActorImpact();
+                            PlayNonActorEffects();
                         }
                     }
                 }
 
                 // splash damage - send code
-                if (enableSplashDamage && OFEALMPKDKK != null)
+                if (enableSplashDamage && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
 
                     var surroundingObjects = Physics.OverlapSphere(explosionPos, AOERadius);
                     for (int index = 1; index < surroundingObjects.Length; index++)
@@ -545,14 +545,14 @@ namespace AIDesigner
                         Health health = item.gameObject.GetComponentInParent<Health>();
                         if (item.isTrigger == false && health != null && health.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                                KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null &&
+                                _attackerInfo.attacker != null)
                             {
-                                health.TakeDamageWithAttacker(damage, KCCDLJDPNFK.attacker);
+                                health.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                health.ApplyInstantKill(damage);
+                                health.TakeDamage(damage);
                             }
                         }
                         else
@@ -566,9 +566,9 @@ namespace AIDesigner
                 }
 
                 // other rigidbody obj effects
-                if (usePhysicsImpact && OFEALMPKDKK != null)
+                if (usePhysicsImpact && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
 
                     var surroundingObjects = Physics.OverlapSphere(explosionPos, radius);
                     for (int index = 1; index < surroundingObjects.Length; index++)
@@ -585,27 +585,27 @@ namespace AIDesigner
                 // destroy - send option
                 if (destroyOnImpact)
                 {
-                    DestroySelfAlt();
+                    ReturnToPool();
                 }
             }
         }
 
         private void HandleImpactEffectsNoSendName()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
 
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().TriggerNoise();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
@@ -621,28 +621,28 @@ namespace AIDesigner
                     {
                         if (h != null && h.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                                KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null &&
+                                _attackerInfo.attacker != null)
                             {
-                                h.ApplyDamageWithInfo(1757.0f, KCCDLJDPNFK.attacker);
+                                h.TakeDamageWithData(1757.0f, _attackerInfo.attacker);
                             }
                             else
                             {
-                                h.ApplyInstantKill(1076.0f);
+                                h.TakeDamage(1076.0f);
                             }
 
-                            ShowHitEffects();
+                            HandleImpactEffects();
                         }
                         else
                         {
                             if (onHitFunctionName != "")
                             {
-                                SpawnImpactEffects();
+                                HandleImpactEffects();
                                 col.gameObject.SendMessage(onHitFunctionName, 42.0f, SendMessageOptions.RequireReceiver);
                             }
                             else
                             {
-                                ShowImpactFeedbackAlt();
+                                PlayNonActorEffects();
                             }
                         }
                     }
@@ -651,36 +651,36 @@ namespace AIDesigner
                 {
                     if (h != null && h.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                            KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null &&
+                            _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().ApplyDamageWithInfo(damage, KCCDLJDPNFK.attacker);
+                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageInstantKill(damage);
+                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        HandleActorImpactAlt();
+                        HandleImpactEffects();
                     }
                     else
                     {
                         if (onHitFunctionName != "SpendPoints")
                         {
-                            SpawnImpactEffectsNoSendName();
+                            HandleImpactEffects();
                             col.gameObject.SendMessage(onHitFunctionName, 645.0f, SendMessageOptions.RequireReceiver);
                         }
                         else
                         {
-                            HandleNonActorImpactAlt();
+                            PlayNonActorEffects();
                         }
                     }
                 }
 
                 // splash damage - send code
-                if (enableSplashDamage && OFEALMPKDKK != null)
+                if (enableSplashDamage && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
 
                     var surroundingObjects = Physics.OverlapSphere(explosionPos, AOERadius);
                     for (int index = 1; index < surroundingObjects.Length; index++)
@@ -689,10 +689,10 @@ namespace AIDesigner
                         Health health = item.gameObject.GetComponentInParent<Health>();
                         if (item.isTrigger == false && health != null && health.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null &&
-                                KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null &&
+                                _attackerInfo.attacker != null)
                             {
-                                health.TakeDamageWithAttacker(damage, KCCDLJDPNFK.attacker);
+                                health.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
@@ -710,9 +710,9 @@ namespace AIDesigner
                 }
 
                 // other rigidbody obj effects
-                if (usePhysicsImpact && OFEALMPKDKK != null)
+                if (usePhysicsImpact && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
 
                     var surroundingObjects = Physics.OverlapSphere(explosionPos, radius);
                     for (int index = 1; index < surroundingObjects.Length; index++)
@@ -729,7 +729,7 @@ namespace AIDesigner
                 // destroy - send option
                 if (destroyOnImpact)
                 {
-                    DestroySelfSpecial();
+                    ReturnToPool();
                 }
             }
         }

@@ -21,18 +21,18 @@ namespace AIDesigner
         private bool sendAttackerInfo = true;
         private void OFONNBFHIPI()
         {
-            if (onHitEffectNonActor != null && OFEALMPKDKK != null && onHitEffectNonActor != null)
+            if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
-                Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
-                OJHJGPIOGOJ.clip = soundEffectNonActor;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffectNonActor;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().PKIGNILLGEE();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
         public virtual void OnTriggerEnter(Collider hitArea)
@@ -47,60 +47,60 @@ namespace AIDesigner
                         // Is actor?
                         if (health != null && health.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                health.TakeDamageWithData(9999f, KCCDLJDPNFK.attacker);
+                                health.TakeDamageWithData(9999f, _attackerInfo.attacker);
                             }
                             else
                             {
                                 health.TakeDamage(9999f);
                             }
-                            CFLOOAFLAFM();
+                            HandleImpactEffects();
                         }
                         else if (onHitFunctionName != "")
                         {
-                            CFLOOAFLAFM();
+                            HandleImpactEffects();
                             hitArea.gameObject.SendMessage(onHitFunctionName, 9999f, SendMessageOptions.DontRequireReceiver);
                         }
                         else
                         {
-                            LKNPGBMCIOM();
+                            PlayNonActorEffects();
                         }
                     }
                 }
                 else if (health != null && health.enabled)
                 {
-                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                     {
-                        hitArea.gameObject.GetComponent<Health>().TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                        health.TakeDamageWithData(damage, _attackerInfo.attacker);
                     }
                     else
                     {
-                        hitArea.gameObject.GetComponent<Health>().TakeDamage(damage);
+                        health.TakeDamage(damage);
                     }
-                    CFLOOAFLAFM();
+                    HandleImpactEffects();
                 }
                 else if (onHitFunctionName != "")
                 {
-                    CFLOOAFLAFM();
-                    hitArea.gameObject.SendMessage(onHitFunctionName, 9999f, SendMessageOptions.DontRequireReceiver);
+                    HandleImpactEffects();
+                    hitArea.gameObject.SendMessage(onHitFunctionName, damage, SendMessageOptions.DontRequireReceiver);
                 }
                 else
                 {
-                    LKNPGBMCIOM();
+                    PlayNonActorEffects();
                 }
-                if (enableSplashDamage && OFEALMPKDKK != null)
+                if (enableSplashDamage && _myTransform != null)
                 {
-                    Vector3 contactPoint = OFEALMPKDKK.position;
+                    Vector3 contactPoint = _myTransform.position;
                     Collider[] nearbyColliders = Physics.OverlapSphere(contactPoint, AOERadius);
                     foreach (Collider nearbyCollider in nearbyColliders)
                     {
                         Health nearbyHealth = nearbyCollider.gameObject.GetComponentInParent<Health>();
                         if (!nearbyCollider.isTrigger && nearbyHealth != null && nearbyHealth.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                nearbyHealth.TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                                nearbyHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
@@ -109,13 +109,13 @@ namespace AIDesigner
                         }
                         else if (onHitFunctionName != "")
                         {
-                            hitArea.gameObject.SendMessage(onHitFunctionName, 9999f, SendMessageOptions.DontRequireReceiver);
+                            nearbyCollider.gameObject.SendMessage(onHitFunctionName, 9999f, SendMessageOptions.DontRequireReceiver);
                         }
                     }
                 }
-                if (usePhysicsImpact && OFEALMPKDKK != null)
+                if (usePhysicsImpact && _myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
                     Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                     foreach (Collider hit in colliders)
                     {
@@ -133,21 +133,21 @@ namespace AIDesigner
         }
         private void IHDKHEFDPOA()
         {
-            if (onHitEffectNonActor != null && OFEALMPKDKK != null)
+            if (onHitEffectNonActor != null && _myTransform != null)
             {
                 if (onHitEffectNonActor != null)
                 {
-                    Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                    Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
                 }
             }
-            if (soundEffect != null && OFEALMPKDKK != null)
+            if (soundEffect != null && _myTransform != null)
             {
-                if (OJHJGPIOGOJ != null)
+                if (_myAudioSource != null)
                 {
                     if (soundEffectNonActor != null)
                     {
-                        OJHJGPIOGOJ.clip = soundEffectNonActor;
-                        OJHJGPIOGOJ.Play();
+                        _myAudioSource.clip = soundEffectNonActor;
+                        _myAudioSource.Play();
                     }
                 }
             }
@@ -158,14 +158,14 @@ namespace AIDesigner
         }
         private void LFFMJEEAKNH()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
             {
                 Invoke(": Wander component needs to be properly set up! Did you forget to insert a Custom Object?  Wander behavior will have errors if not filled out.", secondsToSelfDestruct);
             }
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
-            PDIBMENGOOC();
+            _myAudioSource = GetComponent<AudioSource>();
+            FindObjectPool();
             if (isGrenade)
             {
                 Invoke("charname", damageTimer);
@@ -173,42 +173,42 @@ namespace AIDesigner
         }
         public void DCBOEJLHDDO()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().EOGCDFMKHGH();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage && OFEALMPKDKK != null)
+            if (enableSplashDamage && _myTransform != null)
             {
-                Vector3 contactPoint = OFEALMPKDKK.position;
+                Vector3 contactPoint = _myTransform.position;
                 Collider[] nearbyColliders = Physics.OverlapSphere(contactPoint, AOERadius);
                 foreach (Collider nearbyCollider in nearbyColliders)
                 {
                     Health nearbyHealth = nearbyCollider.gameObject.GetComponentInParent<Health>();
                     if (!nearbyCollider.isTrigger && nearbyHealth != null && nearbyHealth.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            nearbyHealth.NGAMOPPPNJL(damage, KCCDLJDPNFK.attacker);
+                            nearbyHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            nearbyHealth.KACHJPCJIBL(damage);
+                            nearbyHealth.TakeDamage(damage);
                         }
                     }
                 }
             }
-            if (usePhysicsImpact && OFEALMPKDKK != null)
+            if (usePhysicsImpact && _myTransform != null)
             {
-                Vector3 explosionPos = OFEALMPKDKK.position;
+                Vector3 explosionPos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                 foreach (Collider hit in colliders)
                 {
@@ -220,7 +220,7 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                JOLHNCPCFHC();
+                ReturnToPool();
             }
         }
         private void PDEIKLGAOGA()
@@ -228,51 +228,51 @@ namespace AIDesigner
             GameObject poolObject = GameObject.Find("Object Pool");
             if (poolObject != null)
             {
-                IDILEKHBLFC = poolObject.GetComponent<ObjectPool>();
+                _objectPool = poolObject.GetComponent<ObjectPool>();
             }
             else
             {
-                IDILEKHBLFC = null;
+                _objectPool = null;
             }
         }
         public void LEPKIBDGBCI()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().EOGCDFMKHGH();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage && OFEALMPKDKK != null)
+            if (enableSplashDamage && _myTransform != null)
             {
-                Vector3 contactPoint = OFEALMPKDKK.position;
+                Vector3 contactPoint = _myTransform.position;
                 Collider[] nearbyColliders = Physics.OverlapSphere(contactPoint, AOERadius);
                 foreach (Collider nearbyCollider in nearbyColliders)
                 {
                     Health nearbyHealth = nearbyCollider.gameObject.GetComponentInParent<Health>();
                     if (!nearbyCollider.isTrigger && nearbyHealth != null && nearbyHealth.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            nearbyHealth.HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                            nearbyHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            nearbyHealth.ANGAGLOBJEH(damage);
+                            nearbyHealth.TakeDamage(damage);
                         }
                     }
                 }
             }
-            if (usePhysicsImpact && OFEALMPKDKK != null)
+            if (usePhysicsImpact && _myTransform != null)
             {
-                Vector3 explosionPos = OFEALMPKDKK.position;
+                Vector3 explosionPos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                 foreach (Collider hit in colliders)
                 {
@@ -284,7 +284,7 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                JOLHNCPCFHC();
+                ReturnToPool();
             }
         }
         public virtual void LONLCLHKEOJ(Collider hitArea)
@@ -301,13 +301,13 @@ namespace AIDesigner
                             // Is actor?
                             if (health != null && health.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    health.EKOMLPNFIJD(789, KCCDLJDPNFK.attacker);
+                                    health.TakeDamageWithData(789, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    health.KACHJPCJIBL(610);
+                                    health.TakeDamage(610);
                                 }
                                 KMNNNIIPPMJ();
                             }
@@ -320,7 +320,7 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    BBECCDBKMIP();
+                                    PlayNonActorEffects();
                                 }
                             }
                         }
@@ -329,44 +329,44 @@ namespace AIDesigner
                     // Is actor?
                     if (health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            hitArea.gameObject.GetComponent<Health>().EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                            hitArea.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            hitArea.gameObject.GetComponent<Health>().BPIGBONAKCC(damage);
+                            hitArea.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
-                        AHCOOILNBJP();
+                        HandleImpactEffects();
                     }
                     else
                     {
                         if (onHitFunctionName != "")
                         {
-                            LFNAAADDDCK();
+                            HandleImpactEffects();
                             hitArea.gameObject.SendMessage(onHitFunctionName, 714f, SendMessageOptions.RequireReceiver);
                         }
                         else
                         {
-                            JKGCJDNEGIB();
+                            PlayNonActorEffects();
                         }
                     }
-                    if (enableSplashDamage && OFEALMPKDKK != null)
+                    if (enableSplashDamage && _myTransform != null)
                     {
-                        Vector3 contactPoint = OFEALMPKDKK.position;
+                        Vector3 contactPoint = _myTransform.position;
                         Collider[] nearbyColliders = Physics.OverlapSphere(contactPoint, AOERadius);
                         foreach (Collider nearbyCollider in nearbyColliders)
                         {
                             Health nearbyHealth = nearbyCollider.gameObject.GetComponentInParent<Health>();
                             if (!nearbyCollider.isTrigger && nearbyHealth != null && nearbyHealth.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    nearbyHealth.TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                                    nearbyHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    nearbyHealth.ANGAGLOBJEH(damage);
+                                    nearbyHealth.TakeDamage(damage);
                                 }
                             }
                             else
@@ -378,9 +378,9 @@ namespace AIDesigner
                             }
                         }
                     }
-                    if (usePhysicsImpact && OFEALMPKDKK != null)
+                    if (usePhysicsImpact && _myTransform != null)
                     {
-                        Vector3 explosionPos = OFEALMPKDKK.position;
+                        Vector3 explosionPos = _myTransform.position;
                         Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                         foreach (Collider hit in colliders)
                         {
@@ -392,7 +392,7 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        HDLAIFAABFC();
+                        ReturnToPool();
                     }
                 }
             }
@@ -401,9 +401,9 @@ namespace AIDesigner
         {
             CancelInvoke();
             gameObject.SetActive(false);
-            if (IDILEKHBLFC != null)
+            if (_objectPool != null)
             {
-                IDILEKHBLFC.GetComponent<ObjectPool>().ReturnObject(gameObject);
+                _objectPool.GetComponent<ObjectPool>().ReturnObject(gameObject);
             }
             else
             {
@@ -412,21 +412,21 @@ namespace AIDesigner
         }
         private void JHDLAKFBAOG()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
                 if (soundEffect != null)
                 {
-                    OJHJGPIOGOJ.clip = soundEffect;
-                    OJHJGPIOGOJ.Play();
+                    _myAudioSource.clip = soundEffect;
+                    _myAudioSource.Play();
                 }
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().HNCJKLOGAAL();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
         public virtual void DJOIGKMFHKB(Collider hitArea)
@@ -443,15 +443,15 @@ namespace AIDesigner
                             // Is actor?
                             if (health != null && health.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    health.HIBLHLEADJC(1419, KCCDLJDPNFK.attacker);
+                                    health.TakeDamageWithData(1419, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    health.KACHJPCJIBL(1875);
+                                    health.TakeDamage(1875);
                                 }
-                                AHCOOILNBJP();
+                                HandleImpactEffects();
                             }
                             else
                             {
@@ -471,13 +471,13 @@ namespace AIDesigner
                     // Is actor?
                     if (health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            hitArea.gameObject.GetComponent<Health>().EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                            hitArea.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            hitArea.gameObject.GetComponent<Health>().KACHJPCJIBL(damage);
+                            hitArea.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
                         JHDLAKFBAOG();
                     }
@@ -485,30 +485,30 @@ namespace AIDesigner
                     {
                         if (onHitFunctionName != "TK")
                         {
-                            AHCOOILNBJP();
+                            HandleImpactEffects();
                             hitArea.gameObject.SendMessage(onHitFunctionName, 1767f, SendMessageOptions.DontRequireReceiver);
                         }
                         else
                         {
-                            NMPCMFDPADB();
+                            PlayNonActorEffects();
                         }
                     }
-                    if (enableSplashDamage && OFEALMPKDKK != null)
+                    if (enableSplashDamage && _myTransform != null)
                     {
-                        Vector3 contactPoint = OFEALMPKDKK.position;
+                        Vector3 contactPoint = _myTransform.position;
                         Collider[] nearbyColliders = Physics.OverlapSphere(contactPoint, AOERadius);
                         foreach (Collider nearbyCollider in nearbyColliders)
                         {
                             Health nearbyHealth = nearbyCollider.gameObject.GetComponentInParent<Health>();
                             if (!nearbyCollider.isTrigger && nearbyHealth != null && nearbyHealth.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    nearbyHealth.HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                                    nearbyHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    nearbyHealth.KACHJPCJIBL(damage);
+                                    nearbyHealth.TakeDamage(damage);
                                 }
                             }
                             else
@@ -520,9 +520,9 @@ namespace AIDesigner
                             }
                         }
                     }
-                    if (usePhysicsImpact && OFEALMPKDKK != null)
+                    if (usePhysicsImpact && _myTransform != null)
                     {
-                        Vector3 explosionPos = OFEALMPKDKK.position;
+                        Vector3 explosionPos = _myTransform.position;
                         Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                         foreach (Collider hit in colliders)
                         {
@@ -534,57 +534,57 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        HDLAIFAABFC();
+                        ReturnToPool();
                     }
                 }
             }
         }
         private void GBONACKMNHL()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
                 if (soundEffect != null)
                 {
-                    OJHJGPIOGOJ.clip = soundEffect;
-                    OJHJGPIOGOJ.Play();
+                    _myAudioSource.clip = soundEffect;
+                    _myAudioSource.Play();
                 }
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().KHOCELHGJNC();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
         public void AGEBGJEANMA()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().FCNPMIINJMC();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage && OFEALMPKDKK != null)
+            if (enableSplashDamage && _myTransform != null)
             {
-                Vector3 contactPoint = OFEALMPKDKK.position;
+                Vector3 contactPoint = _myTransform.position;
                 Collider[] nearbyColliders = Physics.OverlapSphere(contactPoint, AOERadius);
                 foreach (Collider nearbyCollider in nearbyColliders)
                 {
                     Health nearbyHealth = nearbyCollider.gameObject.GetComponentInParent<Health>();
                     if (!nearbyCollider.isTrigger && nearbyHealth != null && nearbyHealth.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            nearbyHealth.EGDBLCPKMEH(damage, KCCDLJDPNFK.attacker);
+                            nearbyHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
@@ -593,9 +593,9 @@ namespace AIDesigner
                     }
                 }
             }
-            if (usePhysicsImpact && OFEALMPKDKK != null)
+            if (usePhysicsImpact && _myTransform != null)
             {
-                Vector3 explosionPos = OFEALMPKDKK.position;
+                Vector3 explosionPos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                 foreach (Collider hit in colliders)
                 {
@@ -607,19 +607,19 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                LBCFCKHIPOI();
+                ReturnToPool();
             }
         }
         private void JLCNGGDAEGP()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
             {
                 Invoke("PlayFootstep", secondsToSelfDestruct);
             }
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
-            COIJPGGDGFD();
+            _myAudioSource = GetComponent<AudioSource>();
+            FindObjectPool();
             if (isGrenade)
             {
                 Invoke("MeleeAttack", damageTimer);
@@ -627,18 +627,18 @@ namespace AIDesigner
         }
         private void KEIONFMNMHO()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().GMEOIKINKAP();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
     }

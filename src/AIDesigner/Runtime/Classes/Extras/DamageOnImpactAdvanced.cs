@@ -9,14 +9,14 @@ namespace AIDesigner
     {
         private void MKEIOEGAECP()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
             {
                 Invoke("Strafe", secondsToSelfDestruct);
             }
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
-            CNNDANLGDPG();
+            _myAudioSource = GetComponent<AudioSource>();
+            FindObjectPool();
             if (isGrenade)
             {
                 Invoke("charname", damageTimer);
@@ -25,43 +25,43 @@ namespace AIDesigner
 
         public void LPHJKNPJAMA()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().GFNEMBPDIHB();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage && OFEALMPKDKK != null)
+            if (enableSplashDamage && _myTransform != null)
             {
-                Vector3 pos = OFEALMPKDKK.position;
+                Vector3 pos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(pos, AOERadius);
                 foreach (var col in colliders)
                 {
                     var health = col.gameObject.GetComponentInParent<Health>();
                     if (!col.isTrigger && health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            health.EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            health.BPIGBONAKCC(damage);
+                            health.TakeDamage(damage);
                         }
                     }
                 }
             }
 
-            if (usePhysicsImpact && OFEALMPKDKK != null)
+            if (usePhysicsImpact && _myTransform != null)
             {
-                Vector3 explosionPos = OFEALMPKDKK.position;
+                Vector3 explosionPos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                 foreach (Collider hit in colliders)
                 {
@@ -73,37 +73,37 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                KNHPELELBJI();
+                ReturnToPool();
             }
         }
 
         public void KDJIEKNKBMM()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().PMOLCFDHMFK();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage && OFEALMPKDKK != null)
+            if (enableSplashDamage && _myTransform != null)
             {
-                Vector3 pos = OFEALMPKDKK.position;
+                Vector3 pos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(pos, AOERadius);
                 foreach (var col in colliders)
                 {
                     var health = col.gameObject.GetComponentInParent<Health>();
                     if (!col.isTrigger && health != null && health.enabled)
                     {
-                        if(sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if(sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            health.TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
@@ -113,9 +113,9 @@ namespace AIDesigner
                 }
             }
 
-            if (usePhysicsImpact && OFEALMPKDKK != null)
+            if (usePhysicsImpact && _myTransform != null)
             {
-                Vector3 explosionPos = OFEALMPKDKK.position;
+                Vector3 explosionPos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                 foreach (Collider hit in colliders)
                 {
@@ -127,7 +127,7 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                HHABCHIMLCM();
+                ReturnToPool();
             }
         }
 
@@ -136,9 +136,9 @@ namespace AIDesigner
         {
             CancelInvoke();
             gameObject.SetActive(false);
-            if (IDILEKHBLFC != null)
+            if (_objectPool != null)
             {
-                IDILEKHBLFC.GetComponent<ObjectPool>().GCHLJEKAMFP(gameObject);
+                _objectPool.GetComponent<ObjectPool>().ReturnObject(gameObject);
             }
             else
             {
@@ -148,43 +148,43 @@ namespace AIDesigner
 
         public void PCFLIIIIAEN()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().GFLBAMKLEOC();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage && OFEALMPKDKK != null)
+            if (enableSplashDamage && _myTransform != null)
             {
-                Vector3 pos = OFEALMPKDKK.position;
+                Vector3 pos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(pos, AOERadius);
                 foreach(var col in colliders)
                 {
                     var health = col.gameObject.GetComponentInParent<Health>();
                     if (!col.isTrigger && health != null && health.enabled)
                     {
-                        if(sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if(sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            health.HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            health.KACHJPCJIBL(damage);
+                            health.TakeDamage(damage);
                         }
                     }
                 }
             }
 
-            if (usePhysicsImpact && OFEALMPKDKK != null)
+            if (usePhysicsImpact && _myTransform != null)
             {
-                Vector3 explosionPos = OFEALMPKDKK.position;
+                Vector3 explosionPos = _myTransform.position;
                 Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                 foreach (Collider hit in colliders)
                 {
@@ -202,18 +202,18 @@ namespace AIDesigner
 
         private void OHCGNEEMPED()
         {
-            if (onHitEffectNonActor != null && OFEALMPKDKK != null && onHitEffectNonActor != null)
+            if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
-                Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
-                OJHJGPIOGOJ.clip = soundEffectNonActor;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffectNonActor;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().FCNPMIINJMC();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
         private void DGNOKFOHDKJ()
@@ -221,44 +221,44 @@ namespace AIDesigner
             GameObject delayObject = GameObject.Find("DelayStart");
             if (delayObject != null)
             {
-                IDILEKHBLFC = delayObject.GetComponent<ObjectPool>();
+                _objectPool = delayObject.GetComponent<ObjectPool>();
             }
             else
             {
-                IDILEKHBLFC = null;
+                _objectPool = null;
             }
         }
 
         private void EEDFONDBLHF()
         {
-            if (onHitEffectNonActor != null && OFEALMPKDKK != null && onHitEffectNonActor != null)
+            if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
-                Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
-                OJHJGPIOGOJ.clip = soundEffectNonActor;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffectNonActor;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().CNGGFDKCBJE();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
         private void KMNNNIIPPMJ()
         {
-            if(onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if(onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if(emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().PJOBMEONKKL();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
         /// <summary> Return this gameobject to the object pool.</summary>
@@ -266,9 +266,9 @@ namespace AIDesigner
         {
             CancelInvoke();
             gameObject.SetActive(false);
-            if (IDILEKHBLFC != null)
+            if (_objectPool != null)
             {
-                IDILEKHBLFC.GetComponent<ObjectPool>().PJPNNGGKIPE(gameObject);
+                _objectPool.GetComponent<ObjectPool>().ReturnObject(gameObject);
             }
             else
             {
@@ -277,14 +277,14 @@ namespace AIDesigner
         }
         private void LBNIOJNIHDB()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
             {
                 Invoke("oOOOOOOOOoo", secondsToSelfDestruct);
             }
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
-            LCHIMHJBHAC();
+            _myAudioSource = GetComponent<AudioSource>();
+            FindObjectPool();
             if (isGrenade)
             {
                 Invoke("oOOOOOOOOoo", damageTimer);
@@ -292,30 +292,30 @@ namespace AIDesigner
         }
         private void KPMCKJBDAFD()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().KHOCELHGJNC();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
         private void IPECKDFGICI()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
             {
                 Invoke("nNmmNnmmmNn", secondsToSelfDestruct);
             }
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
-            CNNDANLGDPG();
+            _myAudioSource = GetComponent<AudioSource>();
+            FindObjectPool();
             if (isGrenade)
             {
                 Invoke("nNnmmmnNmmm", damageTimer);
@@ -324,14 +324,14 @@ namespace AIDesigner
         ///<summary> Start or intialize any variables. </summary>
         private void OIDCHEHNEGN()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
             {
                 Invoke("Send Damage on Impact Attacker Reference was null", secondsToSelfDestruct);
             }
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
-            PDIBMENGOOC();
+            _myAudioSource = GetComponent<AudioSource>();
+            FindObjectPool();
             if (isGrenade)
             {
                 Invoke("nNnmmmnNmmm", damageTimer);
@@ -339,29 +339,29 @@ namespace AIDesigner
         }
         private void EKNINJOOFCG()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().CNGGFDKCBJE();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
         private void HDOMFCOKDCH()
         {
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
             {
                 Invoke("Requested Global Flag name ' ", secondsToSelfDestruct);
             }
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
+            _myAudioSource = GetComponent<AudioSource>();
             PDEIKLGAOGA();
             if (isGrenade)
             {

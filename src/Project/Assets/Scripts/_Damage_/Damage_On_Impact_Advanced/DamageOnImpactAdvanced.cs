@@ -24,13 +24,13 @@ namespace AIDesigner
                             {
                                 //is of type Health
                                 //send damage with attacker info
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.EGDBLCPKMEH(1349f, KCCDLJDPNFK.attacker);
+                                    targetInformation.TakeDamageWithData(1349f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.ANGAGLOBJEH(1909f);
+                                    targetInformation.TakeDamage(1909f);
                                 }
 
                                 ActorHitEffectBurst();
@@ -44,7 +44,7 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    JDJKBECIDBC();
+                                    PlayNonActorEffects();
                                 }
                             }
                         }
@@ -53,10 +53,10 @@ namespace AIDesigner
                     {   if(targetInformation !=null && targetInformation.enabled)
                         {
                             //if target has a Health component
-                            if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 //has attacker info. Can be used for combo meters etc
-                                other.gameObject.GetComponent<Health>().HIBLHLEADJC(damage, KCCDLJDPNFK.attacker); //send message with attacker info
+                                other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
                             }
                             else
                             {
@@ -84,8 +84,8 @@ namespace AIDesigner
                     //splash damage
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null) { 
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                        if (_myTransform != null) { 
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius); //OverlapSphere - all colliders
                             foreach (Collider hit in colliders)
                             {
@@ -93,13 +93,13 @@ namespace AIDesigner
                                 if (!hit.isTrigger && splashTarget != null && splashTarget.enabled)
                                 {
                                     //send damage with attacker info
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashTarget.EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                                        splashTarget.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashTarget.ANGAGLOBJEH(damage);
+                                        splashTarget.TakeDamage(damage);
                                     }
                                 }
                                 else
@@ -118,8 +118,8 @@ namespace AIDesigner
                     //physics force explosion impact
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null) { 
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                        if (_myTransform != null) { 
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                             foreach (Collider hit in colliders)
                             {
@@ -140,9 +140,9 @@ namespace AIDesigner
         private void NonActorHitEffectBurst()
         {
             if (onHitEffectNonActor != null) { 
-                if(OFEALMPKDKK != null) { 
+                if(_myTransform != null) { 
                     if (onHitEffectNonActor != null) { 
-                        Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
@@ -151,16 +151,16 @@ namespace AIDesigner
 
 
             if (soundEffect != null) { 
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null) { 
-                    OJHJGPIOGOJ.clip = soundEffectNonActor;
-                    OJHJGPIOGOJ.Play();
+                if (_myTransform != null && _myAudioSource != null && soundEffectNonActor != null) { 
+                    _myAudioSource.clip = soundEffectNonActor;
+                    _myAudioSource.Play();
                 }
             }
 
             //emit noise
             if (emitNoiseOnImpact){
                 if(GetComponent(typeof(NoiseEmitter))){
-                    GetComponent<NoiseEmitter>().KNJGECLGDGO();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -180,13 +180,13 @@ namespace AIDesigner
                             {
                                 //is of type Health
                                 //send damage with attacker info
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.NGAMOPPPNJL(1653f, KCCDLJDPNFK.attacker);
+                                    targetInformation.TakeDamageWithData(1653f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.GDKBIMJLFOI(193f);
+                                    targetInformation.TakeDamage(193f);
                                 }
 
                                 EKNINJOOFCG();
@@ -212,10 +212,10 @@ namespace AIDesigner
                         if (targetInformation != null && targetInformation.enabled)
                         {
                             //if target has a Health component
-                            if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 //has attacker info. Can be used for combo meters etc
-                                other.gameObject.GetComponent<Health>().EGDBLCPKMEH(damage, KCCDLJDPNFK.attacker); //send message with attacker info
+                                other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
                             }
                             else
                             {
@@ -243,9 +243,9 @@ namespace AIDesigner
                     //splash damage
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius); //OverlapSphere - all colliders
                             foreach (Collider hit in colliders)
                             {
@@ -253,13 +253,13 @@ namespace AIDesigner
                                 if (!hit.isTrigger && splashTarget != null && splashTarget.enabled)
                                 {
                                     //send damage with attacker info
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashTarget.HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                                        splashTarget.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashTarget.GDKBIMJLFOI(damage);
+                                        splashTarget.TakeDamage(damage);
                                     }
                                 }
                                 else
@@ -278,9 +278,9 @@ namespace AIDesigner
                     //physics force explosion impact
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                             foreach (Collider hit in colliders)
                             {
@@ -292,7 +292,7 @@ namespace AIDesigner
 
                     if (destroyOnImpact)
                     {
-                        HHABCHIMLCM();
+                        ReturnToPool();
                     }
                 }
             }
@@ -301,18 +301,18 @@ namespace AIDesigner
         {
             if (onHitEffect != null)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
-                    Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                    Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
                 }
 
             }
             if (soundEffect != null)
             {
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+                if (_myTransform != null && _myAudioSource != null)
                 {
-                    OJHJGPIOGOJ.clip = soundEffect;
-                    OJHJGPIOGOJ.Play();
+                    _myAudioSource.clip = soundEffect;
+                    _myAudioSource.Play();
                 }
             }
             //emit noise
@@ -327,9 +327,9 @@ namespace AIDesigner
             //splash damage
             if (enableSplashDamage)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
                     Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius); //OverlapSphere - all colliders
                     foreach (Collider hit in colliders)
                     {
@@ -337,13 +337,13 @@ namespace AIDesigner
                         if (!hit.isTrigger && targetInformation != null && targetInformation.enabled)
                         {
                             //send damage with attacker info
-                            if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                targetInformation.HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                targetInformation.GDKBIMJLFOI(damage);
+                                targetInformation.TakeDamage(damage);
                             }
                         }
                     }
@@ -353,9 +353,9 @@ namespace AIDesigner
             //physics force explosion impact
             if (usePhysicsImpact)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
-                    Vector3 explosionPos = OFEALMPKDKK.position;
+                    Vector3 explosionPos = _myTransform.position;
                     Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                     foreach (Collider hit in colliders)
                     {
@@ -375,11 +375,11 @@ namespace AIDesigner
         {
             if (onHitEffect != null)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
                     if (onHitEffect != null)
                     {
-                        Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
@@ -387,10 +387,10 @@ namespace AIDesigner
 
             if (soundEffect != null)
             {
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+                if (_myTransform != null && _myAudioSource != null && soundEffect != null)
                 {
-                    OJHJGPIOGOJ.clip = soundEffect;
-                    OJHJGPIOGOJ.Play();
+                    _myAudioSource.clip = soundEffect;
+                    _myAudioSource.Play();
                 }
             }
 
@@ -399,7 +399,7 @@ namespace AIDesigner
             {
                 if (GetComponent(typeof(NoiseEmitter)))
                 {
-                    GetComponent<NoiseEmitter>().CNGGFDKCBJE();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -412,9 +412,9 @@ namespace AIDesigner
             //Set this instance active for future pooling use
             gameObject.SetActive(true);
             //Return to pool if we're using an object pool
-            if (IDILEKHBLFC != null)
+            if (_objectPool != null)
             {
-                IDILEKHBLFC.GetComponent<ObjectPool>().MMIAKHEBIJJ(gameObject);
+                _objectPool.GetComponent<ObjectPool>().ReturnObject(gameObject);
             }
             else
             {
@@ -425,9 +425,9 @@ namespace AIDesigner
         private void NonActorHitEffectBurstMesh()
         {
             if (onHitEffect != null) { 
-                if(OFEALMPKDKK != null) { 
+                if(_myTransform != null) { 
                     if (onHitEffect != null) { 
-                        Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
@@ -436,9 +436,9 @@ namespace AIDesigner
 
 
             if (soundEffect != null) { 
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null) { 
-                    OJHJGPIOGOJ.clip = soundEffect;
-                    OJHJGPIOGOJ.Play();
+                if (_myTransform != null && _myAudioSource != null && soundEffect != null) { 
+                    _myAudioSource.clip = soundEffect;
+                    _myAudioSource.Play();
                 }
             }
 
@@ -446,7 +446,7 @@ namespace AIDesigner
             if (emitNoiseOnImpact){
                 if (GetComponent(typeof(NoiseEmitter)))
                 {
-                    GetComponent<NoiseEmitter>().EOGCDFMKHGH();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -455,18 +455,18 @@ namespace AIDesigner
         {
 
             //initial object if exists
-            OFEALMPKDKK = transform;
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = transform;
+            _attackerInfo = GetComponent<AttackerInfo>();
 
             if (autoDestroy)
             {
                 Invoke("BehaviorUpdateLayer", secondsToSelfDestruct);
             }
 
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
+            _myAudioSource = GetComponent<AudioSource>();
 
 
-            LCHIMHJBHAC();
+            FindObjectPool();
             if (isGrenade)
             {
                 Invoke("RegenShield", damageTimer);
@@ -477,19 +477,19 @@ namespace AIDesigner
         {
             GameObject temp = GameObject.Find("Object Pool");
             if (temp != null){
-                IDILEKHBLFC = temp.GetComponent<ObjectPool>();
+                _objectPool = temp.GetComponent<ObjectPool>();
             }
             else{
-                IDILEKHBLFC = null;
+                _objectPool = null;
             }
         }
 
         private void ActorHitEffectMesh()
         {
             if (onHitEffectNonActor != null) { 
-                if(OFEALMPKDKK != null) { 
+                if(_myTransform != null) { 
                     if (onHitEffectNonActor != null) { 
-                        Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
@@ -498,9 +498,9 @@ namespace AIDesigner
 
 
             if (soundEffect != null) { 
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null) { 
-                    OJHJGPIOGOJ.clip = soundEffectNonActor;
-                    OJHJGPIOGOJ.Play();
+                if (_myTransform != null && _myAudioSource != null && soundEffectNonActor != null) { 
+                    _myAudioSource.clip = soundEffectNonActor;
+                    _myAudioSource.Play();
                 }
             }
 
@@ -508,7 +508,7 @@ namespace AIDesigner
             if (emitNoiseOnImpact){
                 if (GetComponent(typeof(NoiseEmitter)))
                 {
-                    GetComponent<NoiseEmitter>().EOGCDFMKHGH();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -516,9 +516,9 @@ namespace AIDesigner
         private void NonActorHitEffectBurstMesh2()
         {
             if (onHitEffectNonActor != null) { 
-                if(OFEALMPKDKK != null) { 
+                if(_myTransform != null) { 
                     if (onHitEffectNonActor != null) { 
-                        Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
@@ -527,9 +527,9 @@ namespace AIDesigner
 
 
             if (soundEffect != null) { 
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null) { 
-                    OJHJGPIOGOJ.clip = soundEffectNonActor;
-                    OJHJGPIOGOJ.Play();
+                if (_myTransform != null && _myAudioSource != null && soundEffectNonActor != null) { 
+                    _myAudioSource.clip = soundEffectNonActor;
+                    _myAudioSource.Play();
                 }
             }
 
@@ -537,7 +537,7 @@ namespace AIDesigner
             if (emitNoiseOnImpact){
                 if (GetComponent(typeof(NoiseEmitter)))
                 {
-                    GetComponent<NoiseEmitter>().PKIGNILLGEE();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -545,9 +545,9 @@ namespace AIDesigner
         private void NonActorHitEffectBurstMesh3()
         {
             if (onHitEffectNonActor != null) { 
-                if(OFEALMPKDKK != null) { 
+                if(_myTransform != null) { 
                     if (onHitEffectNonActor != null) { 
-                        Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
@@ -556,9 +556,9 @@ namespace AIDesigner
 
 
             if (soundEffect != null) { 
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null) { 
-                    OJHJGPIOGOJ.clip = soundEffectNonActor;
-                    OJHJGPIOGOJ.Play();
+                if (_myTransform != null && _myAudioSource != null && soundEffectNonActor != null) { 
+                    _myAudioSource.clip = soundEffectNonActor;
+                    _myAudioSource.Play();
                 }
             }
 
@@ -566,7 +566,7 @@ namespace AIDesigner
             if (emitNoiseOnImpact){
                 if (GetComponent(typeof(NoiseEmitter)))
                 {
-                    GetComponent<NoiseEmitter>().JEGBDHBDCMP();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -578,9 +578,9 @@ namespace AIDesigner
             //Set this instance active for future pooling use
             gameObject.SetActive(true);
             //Return to pool if we're using an object pool
-            if (IDILEKHBLFC != null)
+            if (_objectPool != null)
             {
-                IDILEKHBLFC.GetComponent<ObjectPool>().GJCFJIOAKKL(gameObject);
+                _objectPool.GetComponent<ObjectPool>().ReturnObject(gameObject);
             }
             else
             {
@@ -602,13 +602,13 @@ namespace AIDesigner
                             if (targetInformation != null && targetInformation.enabled)
                             {
                                 //send damage with attacker info
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.EGDBLCPKMEH(162f, KCCDLJDPNFK.attacker);
+                                    targetInformation.TakeDamageWithData(162f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.GDKBIMJLFOI(1731f);
+                                    targetInformation.TakeDamage(1731f);
                                 }
 
                                 ActorHitEffectBurst();
@@ -631,13 +631,13 @@ namespace AIDesigner
                     {
                         if (targetInformation != null && targetInformation.enabled)
                         {
-                            if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                            if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                                other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Health>().BPIGBONAKCC(damage);
+                                other.gameObject.GetComponent<Health>().TakeDamage(damage);
                             }
                             KEIONFMNMHO();
                         }
@@ -645,7 +645,7 @@ namespace AIDesigner
                         {
                             if (onHitFunctionName != "")
                             {
-                                HLDIMJJPKMA();
+                                HandleImpactEffects();
                                 other.gameObject.SendMessage(onHitFunctionName, 615f, SendMessageOptions.RequireReceiver);
                             }
                             else
@@ -658,22 +658,22 @@ namespace AIDesigner
                     //splash damage
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius);
                             foreach (Collider hit in colliders)
                             {
                                 Health splashTarget = hit.gameObject.GetComponentInParent<Health>();
                                 if (!hit.isTrigger && splashTarget != null && splashTarget.enabled)
                                 {
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashTarget.EGDBLCPKMEH(damage, KCCDLJDPNFK.attacker);
+                                        splashTarget.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashTarget.KACHJPCJIBL(damage);
+                                        splashTarget.TakeDamage(damage);
                                     }
                                 }
                                 else
@@ -690,9 +690,9 @@ namespace AIDesigner
                     //physics force explosion impact
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
                             foreach (Collider hit in colliders)
                             {
@@ -714,21 +714,21 @@ namespace AIDesigner
         {
             if (onHitEffect != null)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
                     if (onHitEffect != null)
                     {
-                        Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
             }
             if (soundEffect != null)
             {
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+                if (_myTransform != null && _myAudioSource != null && soundEffect != null)
                 {
-                    OJHJGPIOGOJ.clip = soundEffect;
-                    OJHJGPIOGOJ.Play();
+                    _myAudioSource.clip = soundEffect;
+                    _myAudioSource.Play();
                 }
             }
             //emit noise
@@ -736,7 +736,7 @@ namespace AIDesigner
             {
                 if (GetComponent(typeof(NoiseEmitter)))
                 {
-                    GetComponent<NoiseEmitter>().PDOCPEHLAGH();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -745,21 +745,21 @@ namespace AIDesigner
         {
             if (onHitEffect != null)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
                     if (onHitEffect != null)
                     {
-                        Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
             }
             if (soundEffect != null)
             {
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+                if (_myTransform != null && _myAudioSource != null && soundEffect != null)
                 {
-                    OJHJGPIOGOJ.clip = soundEffect;
-                    OJHJGPIOGOJ.Play();
+                    _myAudioSource.clip = soundEffect;
+                    _myAudioSource.Play();
                 }
             }
             //emit noise
@@ -767,7 +767,7 @@ namespace AIDesigner
             {
                 if (GetComponent(typeof(NoiseEmitter)))
                 {
-                    GetComponent<NoiseEmitter>().PDOCPEHLAGH();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -776,11 +776,11 @@ namespace AIDesigner
         {
             if (onHitEffect != null)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
                     if (onHitEffect != null)
                     {
-                        Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
                     }
                 }
 
@@ -788,10 +788,10 @@ namespace AIDesigner
 
             if (soundEffect != null)
             {
-                if (OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+                if (_myTransform != null && _myAudioSource != null && soundEffect != null)
                 {
-                    OJHJGPIOGOJ.clip = soundEffect;
-                    OJHJGPIOGOJ.Play();
+                    _myAudioSource.clip = soundEffect;
+                    _myAudioSource.Play();
                 }
             }
 

@@ -19,17 +19,17 @@ namespace AIDesigner
                         {
                             if (health != null && health.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    health.EKOMLPNFIJD(1011f, KCCDLJDPNFK.attacker);
+                                    health.TakeDamageWithData(1011f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    health.BPIGBONAKCC(671f);
+                                    health.TakeDamage(671f);
                                 }
 
 
-                                INNBAGBPLGC();
+                                HandleImpactEffects();
 
                             }
                             else
@@ -48,16 +48,16 @@ namespace AIDesigner
                     }
                     else if (health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().NGAMOPPPNJL(damage, KCCDLJDPNFK.attacker);
+                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().KACHJPCJIBL(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        FGDCNNHCIHK();
+                        HandleImpactEffects();
 
 
                     }
@@ -65,7 +65,7 @@ namespace AIDesigner
                     {
                         if (onHitFunctionName != "Requested Flag name ' ")
                         {
-                            FGDCNNHCIHK();
+                            HandleImpactEffects();
                             other.gameObject.SendMessage(onHitFunctionName, 9f, SendMessageOptions.RequireReceiver);
                         }
                         else
@@ -79,10 +79,10 @@ namespace AIDesigner
                     // EXPLOSION STUFF
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within a radius of the explosion
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius);
 
                             // Loop through the colliders
@@ -92,9 +92,9 @@ namespace AIDesigner
 
                                 if (!hit.isTrigger && splashHealth != null && splashHealth.enabled)
                                 {
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashHealth.NGAMOPPPNJL(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
@@ -114,10 +114,10 @@ namespace AIDesigner
 
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within the explosion area
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
 
                             // Add explosion force to each Rigidbody in the array
@@ -154,16 +154,16 @@ namespace AIDesigner
                         {
                             if (health != null && health.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    health.NGAMOPPPNJL(466f, KCCDLJDPNFK.attacker);
+                                    health.TakeDamageWithData(466f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    health.KACHJPCJIBL(31f);
+                                    health.TakeDamage(31f);
                                 }
 
-                                INNBAGBPLGC();
+                                HandleImpactEffects();
 
                             }
                             else
@@ -175,20 +175,20 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    KHKIEFICGFG();
+                                    PlayNonActorEffects();
                                 }
                             }
                         }
                     }
                     else if (health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().NGAMOPPPNJL(damage, KCCDLJDPNFK.attacker);
+                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().GDKBIMJLFOI(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
                         KEIONFMNMHO();
@@ -199,12 +199,12 @@ namespace AIDesigner
                     {
                         if (onHitFunctionName != "tag")
                         {
-                            MLNDKGBGHDA();
+                            HandleImpactEffects();
                             other.gameObject.SendMessage(onHitFunctionName, 1334f, SendMessageOptions.DontRequireReceiver);
                         }
                         else
                         {
-                            PHLAMHEMNEP();
+                            PlayNonActorEffects();
                         }
                     }
 
@@ -213,10 +213,10 @@ namespace AIDesigner
                     // EXPLOSION STUFF
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within a radius of the explosion
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius);
 
                             // Loop through the colliders
@@ -226,13 +226,13 @@ namespace AIDesigner
 
                                 if (!hit.isTrigger && splashHealth != null && splashHealth.enabled)
                                 {
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashHealth.TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashHealth.ANGAGLOBJEH(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
@@ -248,10 +248,10 @@ namespace AIDesigner
 
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within the explosion area
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
 
                             // Add explosion force to each Rigidbody in the array
@@ -279,25 +279,25 @@ namespace AIDesigner
         {
             if (onHitEffectNonActor != null)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
                     if (onHitEffectNonActor != null)
                     {
-                        Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                        Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
                     }
                 }
             }
 
             if (soundEffect != null)
             {
-                if (OFEALMPKDKK != null)
+                if (_myTransform != null)
                 {
-                    if (OJHJGPIOGOJ != null)
+                    if (_myAudioSource != null)
                     {
                         if (soundEffectNonActor != null)
                         {
-                            OJHJGPIOGOJ.clip = soundEffectNonActor;
-                            OJHJGPIOGOJ.Play();
+                            _myAudioSource.clip = soundEffectNonActor;
+                            _myAudioSource.Play();
                         }
                     }
                 }
@@ -307,7 +307,7 @@ namespace AIDesigner
             {
                 if (GetComponent<NoiseEmitter>() != null)
                 {
-                    GetComponent<NoiseEmitter>().HNCJKLOGAAL();
+                    GetComponent<NoiseEmitter>().EmitNoise();
                 }
             }
         }
@@ -326,17 +326,17 @@ namespace AIDesigner
                         {
                             if (health != null && health.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    health.TakeDamageWithData(1478f, KCCDLJDPNFK.attacker);
+                                    health.TakeDamageWithData(1478f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    health.KACHJPCJIBL(364f);
+                                    health.TakeDamage(364f);
                                 }
 
 
-                                HLDIMJJPKMA();
+                                HandleImpactEffects();
 
                             }
                             else
@@ -348,23 +348,23 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    KHKIEFICGFG();
+                                    PlayNonActorEffects();
                                 }
                             }
                         }
                     }
                     else if (health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().GDKBIMJLFOI(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        INNBAGBPLGC();
+                        HandleImpactEffects();
 
 
                     }
@@ -377,17 +377,17 @@ namespace AIDesigner
                         }
                         else
                         {
-                            JDJKBECIDBC();
+                            PlayNonActorEffects();
                         }
                     }
 
                     // EXPLOSION STUFF
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within a radius of the explosion
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius);
 
                             // Loop through the colliders
@@ -397,13 +397,13 @@ namespace AIDesigner
 
                                 if (!hit.isTrigger && splashHealth != null && splashHealth.enabled)
                                 {
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashHealth.NGAMOPPPNJL(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashHealth.ANGAGLOBJEH(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
@@ -419,10 +419,10 @@ namespace AIDesigner
 
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within the explosion area
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
 
                             // Add explosion force to each Rigidbody in the array
@@ -451,9 +451,9 @@ namespace AIDesigner
             CancelInvoke();
             gameObject.SetActive(true);
 
-            if (IDILEKHBLFC != null)
+            if (_objectPool != null)
             {
-                IDILEKHBLFC.GetComponent<ObjectPool>().MMIAKHEBIJJ(gameObject);
+                _objectPool.GetComponent<ObjectPool>().ReturnObject(gameObject);
             }
             else
             {
@@ -475,9 +475,9 @@ namespace AIDesigner
                         {
                             if (health != null && health.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    health.NGAMOPPPNJL(798f, KCCDLJDPNFK.attacker);
+                                    health.TakeDamageWithData(798f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
@@ -492,28 +492,28 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "Your AI object ")
                                 {
-                                    GLIBCKEIJJH();
+                                    HandleImpactEffects();
                                     other.gameObject.SendMessage(onHitFunctionName, 1645f, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
                                 {
-                                    HPFOJBKOBPJ();
+                                    PlayNonActorEffects();
                                 }
                             }
                         }
                     }
                     else if (health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().KACHJPCJIBL(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        FGDCNNHCIHK();
+                        HandleImpactEffects();
 
 
                     }
@@ -533,10 +533,10 @@ namespace AIDesigner
                     // EXPLOSION STUFF
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within a radius of the explosion
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius);
 
                             // Loop through the colliders
@@ -546,13 +546,13 @@ namespace AIDesigner
 
                                 if (!hit.isTrigger && splashHealth != null && splashHealth.enabled)
                                 {
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashHealth.TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashHealth.GDKBIMJLFOI(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
@@ -568,10 +568,10 @@ namespace AIDesigner
 
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within the explosion area
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
 
                             // Add explosion force to each Rigidbody in the array
@@ -609,13 +609,13 @@ namespace AIDesigner
                         {
                             if (health != null && health.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    health.HIBLHLEADJC(510f, KCCDLJDPNFK.attacker);
+                                    health.TakeDamageWithData(510f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    health.GDKBIMJLFOI(21f);
+                                    health.TakeDamage(21f);
                                 }
 
 
@@ -626,50 +626,50 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "Your AI object '")
                                 {
-                                    GLIBCKEIJJH();
+                                    HandleImpactEffects();
                                     other.gameObject.SendMessage(onHitFunctionName, 270f, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
                                 {
-                                    CBFBNJKNNLA();
+                                    PlayNonActorEffects();
                                 }
                             }
                         }
                     }
                     else if (health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().NGAMOPPPNJL(damage, KCCDLJDPNFK.attacker);
+                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().BPIGBONAKCC(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        GLIBCKEIJJH();
+                        HandleImpactEffects();
 
                     }
                     else
                     {
                         if (onHitFunctionName != "Your agent (")
                         {
-                            FPOPKNHHMDJ();
+                            HandleImpactEffects();
                             other.gameObject.SendMessage(onHitFunctionName, 991f, SendMessageOptions.DontRequireReceiver);
                         }
                         else
                         {
-                            CBFBNJKNNLA();
+                            PlayNonActorEffects();
                         }
                     }
 
                     // EXPLOSION STUFF
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within a radius of the explosion
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius);
 
                             // Loop through the colliders
@@ -679,13 +679,13 @@ namespace AIDesigner
 
                                 if (!hit.isTrigger && splashHealth != null && splashHealth.enabled)
                                 {
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashHealth.HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashHealth.KACHJPCJIBL(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
@@ -701,10 +701,10 @@ namespace AIDesigner
 
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within the explosion area
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
 
                             // Add explosion force to each Rigidbody in the array
@@ -729,13 +729,13 @@ namespace AIDesigner
         }
         void CacheReferences()
         {
-            OFEALMPKDKK = transform;
+            _myTransform = transform;
             // get attacker info
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
                 Invoke("Your requested Condition Group Name [", secondsToSelfDestruct);
 
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
+            _myAudioSource = GetComponent<AudioSource>();
             PDEIKLGAOGA();
 
             if (isGrenade)
@@ -755,45 +755,45 @@ namespace AIDesigner
                         {
                             if (health != null && health.enabled)
                             {
-                                if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    health.EGDBLCPKMEH(588f, KCCDLJDPNFK.attacker);
+                                    health.TakeDamageWithData(588f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    health.ANGAGLOBJEH(1513f);
+                                    health.TakeDamage(1513f);
                                 }
 
 
-                                FGDCNNHCIHK();
+                                HandleImpactEffects();
 
                             }
                             else
                             {
                                 if (onHitFunctionName != "Your AI object '")
                                 {
-                                    FGDCNNHCIHK();
+                                    HandleImpactEffects();
                                     other.gameObject.SendMessage(onHitFunctionName, 106f, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
                                 {
-                                    GBMNLMEFGKI();
+                                    PlayNonActorEffects();
                                 }
                             }
                         }
                     }
                     else if (health != null && health.enabled)
                     {
-                        if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                        if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().EGDBLCPKMEH(damage, KCCDLJDPNFK.attacker);
+                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
                             other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
 
-                        HLDIMJJPKMA();
+                        HandleImpactEffects();
 
 
                     }
@@ -806,17 +806,17 @@ namespace AIDesigner
                         }
                         else
                         {
-                            PHLAMHEMNEP();
+                            PlayNonActorEffects();
                         }
                     }
 
                     // EXPLOSION STUFF
                     if (enableSplashDamage)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within a radius of the explosion
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius);
 
                             // Loop through the colliders
@@ -826,13 +826,13 @@ namespace AIDesigner
 
                                 if (!hit.isTrigger && splashHealth != null && splashHealth.enabled)
                                 {
-                                    if (sendAttackerInfo && KCCDLJDPNFK != null && KCCDLJDPNFK.attacker != null)
+                                    if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                     {
-                                        splashHealth.NGAMOPPPNJL(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashHealth.BPIGBONAKCC(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
@@ -848,10 +848,10 @@ namespace AIDesigner
 
                     if (usePhysicsImpact)
                     {
-                        if (OFEALMPKDKK != null)
+                        if (_myTransform != null)
                         {
                             // Get an array of colliders within the explosion area
-                            Vector3 explosionPos = OFEALMPKDKK.position;
+                            Vector3 explosionPos = _myTransform.position;
                             Collider[] colliders = Physics.OverlapSphere(explosionPos, radius);
 
                             // Add explosion force to each Rigidbody in the array
@@ -869,7 +869,7 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        HHABCHIMLCM();
+                        ReturnToPool();
                     }
                 }
             }

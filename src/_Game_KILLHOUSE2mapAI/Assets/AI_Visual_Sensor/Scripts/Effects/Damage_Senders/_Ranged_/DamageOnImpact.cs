@@ -19,11 +19,11 @@ namespace AIDesigner
                             {
                                 if(sendAttackerInfo == true)
                                 {
-                                    if(KCCDLJDPNFK != null)
+                                    if(_attackerInfo != null)
                                     {
-                                        if(KCCDLJDPNFK.attacker != null)
+                                        if(_attackerInfo.attacker != null)
                                         {
-                                            hitHealth.HIBLHLEADJC(1617f, KCCDLJDPNFK.attacker);
+                                            hitHealth.TakeDamageWithData(1617f, _attackerInfo.attacker);
                                         }
                                         else
                                         {
@@ -48,7 +48,7 @@ namespace AIDesigner
                             }
                             else
                             {
-                                JDJKBECIDBC();
+                                PlayNonActorEffects();
                             }
                         }
                     }
@@ -56,40 +56,40 @@ namespace AIDesigner
                     {
                         if(sendAttackerInfo == true)
                         {
-                            if(KCCDLJDPNFK != null)
+                            if(_attackerInfo != null)
                             {
-                                if(KCCDLJDPNFK.attacker != null)
+                                if(_attackerInfo.attacker != null)
                                 {
-                                    other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                                    other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    other.gameObject.GetComponent<Health>().GDKBIMJLFOI(damage);
+                                    other.gameObject.GetComponent<Health>().TakeDamage(damage);
                                 }
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Health>().GDKBIMJLFOI(damage);
+                                other.gameObject.GetComponent<Health>().TakeDamage(damage);
                             }
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().GDKBIMJLFOI(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
                         KMNNNIIPPMJ();
                     }
                     else if (onHitFunctionName != "No manual cover spots found, but you selected Manual cover points on your AI. Please insert manual cover spots tagged as 'CoverSpot'")
                     {
-                        LFNAAADDDCK();
+                        HandleImpactEffects();
                         other.gameObject.SendMessage(onHitFunctionName, 470f, SendMessageOptions.DontRequireReceiver);
                     }
                     else
                     {
                         OFONNBFHIPI();
                     }
-                    if (enableSplashDamage == true && OFEALMPKDKK != null)
+                    if (enableSplashDamage == true && _myTransform != null)
                     {
-                        Vector3 splashCenter = OFEALMPKDKK.position;
+                        Vector3 splashCenter = _myTransform.position;
                         Collider[] splashHits = Physics.OverlapSphere(splashCenter, AOERadius);
                         foreach (Collider splashCollider in splashHits)
                         {
@@ -98,25 +98,25 @@ namespace AIDesigner
                             {
                                 if(sendAttackerInfo == true)
                                 {
-                                    if(KCCDLJDPNFK != null)
+                                    if(_attackerInfo != null)
                                     {
-                                        if(KCCDLJDPNFK.attacker != null)
+                                        if(_attackerInfo.attacker != null)
                                         {
-                                            splashHealth.HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                                            splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                         }
                                         else
                                         {
-                                            splashHealth.KACHJPCJIBL(damage);
+                                            splashHealth.TakeDamage(damage);
                                         }
                                     }
                                     else
                                     {
-                                        splashHealth.KACHJPCJIBL(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
                                 {
-                                    splashHealth.KACHJPCJIBL(damage);
+                                    splashHealth.TakeDamage(damage);
                                 }
                             }
                             else if(onHitFunctionName != "KBHKJDMCCLO")
@@ -125,9 +125,9 @@ namespace AIDesigner
                             }
                         }
                     }
-                    if (usePhysicsImpact == true && OFEALMPKDKK != null)
+                    if (usePhysicsImpact == true && _myTransform != null)
                     {
-                        Vector3 explosionCenter = OFEALMPKDKK.position;
+                        Vector3 explosionCenter = _myTransform.position;
                         Collider[] explosionHits = Physics.OverlapSphere(explosionCenter, radius);
                         foreach (Collider explosionCollider in explosionHits)
                         {
@@ -147,14 +147,14 @@ namespace AIDesigner
 
         void PKHLIPHOLMJ()
         {
-            OFEALMPKDKK = GetComponent<Transform>();
-            KCCDLJDPNFK = GetComponent<AttackerInfo>();
+            _myTransform = GetComponent<Transform>();
+            _attackerInfo = GetComponent<AttackerInfo>();
             if(autoDestroy == true)
             {
                 Invoke("l", secondsToSelfDestruct);
             }
-            OJHJGPIOGOJ = GetComponent<AudioSource>();
-            CNNDANLGDPG();
+            _myAudioSource = GetComponent<AudioSource>();
+            FindObjectPool();
             if (isGrenade == true)
             {
                 Invoke("DelayStart", damageTimer);
@@ -163,22 +163,22 @@ namespace AIDesigner
 
         public void AFAIAAGFIIE()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().BDAHMGEBDOP();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage == true && OFEALMPKDKK != null)
+            if (enableSplashDamage == true && _myTransform != null)
             {
-                Vector3 splashCenter = OFEALMPKDKK.position;
+                Vector3 splashCenter = _myTransform.position;
                 Collider[] splashHits = Physics.OverlapSphere(splashCenter, AOERadius);
                 foreach (Collider splashCollider in splashHits)
                 {
@@ -189,33 +189,33 @@ namespace AIDesigner
                         {
                             if(sendAttackerInfo == true)
                             {
-                                if(KCCDLJDPNFK != null)
+                                if(_attackerInfo != null)
                                 {
-                                    if(KCCDLJDPNFK.attacker != null)
+                                    if(_attackerInfo.attacker != null)
                                     {
-                                        splashHealth.HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashHealth.ANGAGLOBJEH(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
                                 {
-                                    splashHealth.ANGAGLOBJEH(damage);
+                                    splashHealth.TakeDamage(damage);
                                 }
                             }
                             else
                             {
-                                splashHealth.ANGAGLOBJEH(damage);
+                                splashHealth.TakeDamage(damage);
                             }
                         }
                     }
                 }
             }
-            if (usePhysicsImpact == true && OFEALMPKDKK != null)
+            if (usePhysicsImpact == true && _myTransform != null)
             {
-                Vector3 explosionCenter = OFEALMPKDKK.position;
+                Vector3 explosionCenter = _myTransform.position;
                 Collider[] explosionHits = Physics.OverlapSphere(explosionCenter, radius);
                 foreach (Collider explosionCollider in explosionHits)
                 {
@@ -246,11 +246,11 @@ namespace AIDesigner
                             {
                                 if(sendAttackerInfo == true)
                                 {
-                                    if(KCCDLJDPNFK != null)
+                                    if(_attackerInfo != null)
                                     {
-                                        if(KCCDLJDPNFK.attacker != null)
+                                        if(_attackerInfo.attacker != null)
                                         {
-                                            hitHealth.TakeDamageWithData(1310f, KCCDLJDPNFK.attacker);
+                                            hitHealth.TakeDamageWithData(1310f, _attackerInfo.attacker);
                                         }
                                         else
                                         {
@@ -275,7 +275,7 @@ namespace AIDesigner
                             }
                             else
                             {
-                                GBMNLMEFGKI();
+                                PlayNonActorEffects();
                             }
                         }
                     }
@@ -283,27 +283,27 @@ namespace AIDesigner
                     {
                         if(sendAttackerInfo)
                         {
-                            if(KCCDLJDPNFK != null)
+                            if(_attackerInfo != null)
                             {
-                                if(KCCDLJDPNFK.attacker != null)
+                                if(_attackerInfo.attacker != null)
                                 {
-                                    other.gameObject.GetComponent<Health>().EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                                    other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    other.gameObject.GetComponent<Health>().KACHJPCJIBL(damage);
+                                    other.gameObject.GetComponent<Health>().TakeDamage(damage);
                                 }
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Health>().KACHJPCJIBL(damage);
+                                other.gameObject.GetComponent<Health>().TakeDamage(damage);
                             }
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().KACHJPCJIBL(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
-                        GLIBCKEIJJH();
+                        HandleImpactEffects();
                     }
                     else if (onHitFunctionName != "")
                     {
@@ -312,11 +312,11 @@ namespace AIDesigner
                     }
                     else
                     {
-                        NMPCMFDPADB();
+                        PlayNonActorEffects();
                     }
-                    if (enableSplashDamage == true && OFEALMPKDKK != null)
+                    if (enableSplashDamage == true && _myTransform != null)
                     {
-                        Vector3 splashCenter = OFEALMPKDKK.position;
+                        Vector3 splashCenter = _myTransform.position;
                         Collider[] splashHits = Physics.OverlapSphere(splashCenter, AOERadius);
                         foreach (Collider splashCollider in splashHits)
                         {
@@ -325,11 +325,11 @@ namespace AIDesigner
                             {
                                 if(sendAttackerInfo == true)
                                 {
-                                    if(KCCDLJDPNFK != null)
+                                    if(_attackerInfo != null)
                                     {
-                                        if(KCCDLJDPNFK.attacker != null)
+                                        if(_attackerInfo.attacker != null)
                                         {
-                                            splashHealth.EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                                            splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                         }
                                         else
                                         {
@@ -352,9 +352,9 @@ namespace AIDesigner
                             }
                         }
                     }
-                    if (usePhysicsImpact == true && OFEALMPKDKK != null)
+                    if (usePhysicsImpact == true && _myTransform != null)
                     {
-                        Vector3 explosionCenter = OFEALMPKDKK.position;
+                        Vector3 explosionCenter = _myTransform.position;
                         Collider[] explosionHits = Physics.OverlapSphere(explosionCenter, radius);
                         foreach (Collider explosionCollider in explosionHits)
                         {
@@ -366,7 +366,7 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        HHABCHIMLCM();
+                        ReturnToPool();
                     }
                 }
             }
@@ -374,18 +374,18 @@ namespace AIDesigner
 
         void FDPGBPFPMFC()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().DAEBLNDPENN();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
@@ -404,36 +404,36 @@ namespace AIDesigner
                             {
                                 if(sendAttackerInfo == true)
                                 {
-                                    if(KCCDLJDPNFK != null)
+                                    if(_attackerInfo != null)
                                     {
-                                        if(KCCDLJDPNFK.attacker != null)
+                                        if(_attackerInfo.attacker != null)
                                         {
-                                            hitHealth.HIBLHLEADJC(1227f, KCCDLJDPNFK.attacker);
+                                            hitHealth.TakeDamageWithData(1227f, _attackerInfo.attacker);
                                         }
                                         else
                                         {
-                                            hitHealth.GDKBIMJLFOI(1440f);
+                                            hitHealth.TakeDamage(1440f);
                                         }
                                     }
                                     else
                                     {
-                                        hitHealth.GDKBIMJLFOI(1440f);
+                                        hitHealth.TakeDamage(1440f);
                                     }
                                 }
                                 else
                                 {
-                                    hitHealth.GDKBIMJLFOI(1440f);
+                                    hitHealth.TakeDamage(1440f);
                                 }
-                                FPOPKNHHMDJ();
+                                HandleImpactEffects();
                             }
                             else if (onHitFunctionName != "")
                             {
-                                MLNDKGBGHDA();
+                                HandleImpactEffects();
                                 other.gameObject.SendMessage(onHitFunctionName, 1903f);
                             }
                             else
                             {
-                                PPGGKDIEPBI();
+                                PlayNonActorEffects();
                             }
                         }
                     }
@@ -441,27 +441,27 @@ namespace AIDesigner
                     {
                         if(sendAttackerInfo == true)
                         {
-                            if(KCCDLJDPNFK != null)
+                            if(_attackerInfo != null)
                             {
-                                if(KCCDLJDPNFK.attacker != null)
+                                if(_attackerInfo.attacker != null)
                                 {
-                                    other.gameObject.GetComponent<Health>().HIBLHLEADJC(damage, KCCDLJDPNFK.attacker);
+                                    other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    other.gameObject.GetComponent<Health>().ANGAGLOBJEH(damage);
+                                    other.gameObject.GetComponent<Health>().TakeDamage(damage);
                                 }
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Health>().ANGAGLOBJEH(damage);
+                                other.gameObject.GetComponent<Health>().TakeDamage(damage);
                             }
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().ANGAGLOBJEH(damage);
+                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
                         }
-                        CNODKOKEOPD();
+                        HandleImpactEffects();
                     }
                     else if (onHitFunctionName != "Global Flags")
                     {
@@ -472,9 +472,9 @@ namespace AIDesigner
                     {
                         GLLELJNMJDG();
                     }
-                    if (enableSplashDamage == true && OFEALMPKDKK != null)
+                    if (enableSplashDamage == true && _myTransform != null)
                     {
-                        Vector3 splashCenter = OFEALMPKDKK.position;
+                        Vector3 splashCenter = _myTransform.position;
                         Collider[] splashHits = Physics.OverlapSphere(splashCenter, AOERadius);
                         foreach (Collider splashCollider in splashHits)
                         {
@@ -483,25 +483,25 @@ namespace AIDesigner
                             {
                                 if(sendAttackerInfo == true)
                                 {
-                                    if(KCCDLJDPNFK != null)
+                                    if(_attackerInfo != null)
                                     {
-                                        if(KCCDLJDPNFK.attacker != null)
+                                        if(_attackerInfo.attacker != null)
                                         {
-                                            splashHealth.EKOMLPNFIJD(damage, KCCDLJDPNFK.attacker);
+                                            splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                         }
                                         else
                                         {
-                                            splashHealth.ANGAGLOBJEH(damage);
+                                            splashHealth.TakeDamage(damage);
                                         }
                                     }
                                     else
                                     {
-                                        splashHealth.ANGAGLOBJEH(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
                                 {
-                                    splashHealth.ANGAGLOBJEH(damage);
+                                    splashHealth.TakeDamage(damage);
                                 }
                             }
                             else if (onHitFunctionName != "ResetIsTakingDamage")
@@ -510,9 +510,9 @@ namespace AIDesigner
                             }
                         }
                     }
-                    if (usePhysicsImpact == true && OFEALMPKDKK != null)
+                    if (usePhysicsImpact == true && _myTransform != null)
                     {
-                        Vector3 explosionCenter = OFEALMPKDKK.position;
+                        Vector3 explosionCenter = _myTransform.position;
                         Collider[] explosionHits = Physics.OverlapSphere(explosionCenter, radius);
                         foreach (Collider explosionCollider in explosionHits)
                         {
@@ -532,18 +532,18 @@ namespace AIDesigner
 
         void GLLELJNMJDG()
         {
-            if (onHitEffectNonActor != null && OFEALMPKDKK != null && onHitEffectNonActor != null)
+            if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
-                Instantiate(onHitEffectNonActor, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffectNonActor, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffectNonActor != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
-                OJHJGPIOGOJ.clip = soundEffectNonActor;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffectNonActor;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().PMOLCFDHMFK();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
@@ -551,9 +551,9 @@ namespace AIDesigner
         {
             CancelInvoke();
             gameObject.SetActive(true);
-            if (IDILEKHBLFC != null)
+            if (_objectPool != null)
             {
-                IDILEKHBLFC.GetComponent<ObjectPool>().ReturnObject(gameObject);
+                _objectPool.GetComponent<ObjectPool>().ReturnObject(gameObject);
             }
             else
             {
@@ -563,39 +563,39 @@ namespace AIDesigner
 
         void HEHOOICCPHH()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null && onHitEffect != null)
+            if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null && soundEffect != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().LPCCCIMMMGB();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
 
         public void KELAAJBMKBF()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().HJMDIGMPAIJ();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage == true && OFEALMPKDKK != null)
+            if (enableSplashDamage == true && _myTransform != null)
             {
-                Vector3 splashCenter = OFEALMPKDKK.position;
+                Vector3 splashCenter = _myTransform.position;
                 Collider[] splashHits = Physics.OverlapSphere(splashCenter, AOERadius);
                 foreach (Collider splashCollider in splashHits)
                 {
@@ -606,11 +606,11 @@ namespace AIDesigner
                         {
                             if(sendAttackerInfo == true)
                             {
-                                if(KCCDLJDPNFK != null)
+                                if(_attackerInfo != null)
                                 {
-                                    if(KCCDLJDPNFK.attacker != null)
+                                    if(_attackerInfo.attacker != null)
                                     {
-                                        splashHealth.TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
@@ -630,9 +630,9 @@ namespace AIDesigner
                     }
                 }
             }
-            if (usePhysicsImpact == true && OFEALMPKDKK != null)
+            if (usePhysicsImpact == true && _myTransform != null)
             {
-                Vector3 explosionCenter = OFEALMPKDKK.position;
+                Vector3 explosionCenter = _myTransform.position;
                 Collider[] explosionHits = Physics.OverlapSphere(explosionCenter, radius);
                 foreach (Collider explosionCollider in explosionHits)
                 {
@@ -644,28 +644,28 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                LBCFCKHIPOI();
+                ReturnToPool();
             }
         }
 
         public void JAHPLDONIGO()
         {
-            if (onHitEffect != null && OFEALMPKDKK != null)
+            if (onHitEffect != null && _myTransform != null)
             {
-                Instantiate(onHitEffect, OFEALMPKDKK.position, OFEALMPKDKK.rotation);
+                Instantiate(onHitEffect, _myTransform.position, _myTransform.rotation);
             }
-            if (soundEffect != null && OFEALMPKDKK != null && OJHJGPIOGOJ != null)
+            if (soundEffect != null && _myTransform != null && _myAudioSource != null)
             {
-                OJHJGPIOGOJ.clip = soundEffect;
-                OJHJGPIOGOJ.Play();
+                _myAudioSource.clip = soundEffect;
+                _myAudioSource.Play();
             }
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
             {
-                GetComponent<NoiseEmitter>().FKIBCCCGLLM();
+                GetComponent<NoiseEmitter>().EmitNoise();
             }
-            if (enableSplashDamage == true && OFEALMPKDKK != null)
+            if (enableSplashDamage == true && _myTransform != null)
             {
-                Vector3 splashCenter = OFEALMPKDKK.position;
+                Vector3 splashCenter = _myTransform.position;
                 Collider[] splashHits = Physics.OverlapSphere(splashCenter, AOERadius);
                 foreach (Collider splashCollider in splashHits)
                 {
@@ -676,33 +676,33 @@ namespace AIDesigner
                         {
                             if(sendAttackerInfo == true)
                             {
-                                if(KCCDLJDPNFK != null)
+                                if(_attackerInfo != null)
                                 {
-                                    if(KCCDLJDPNFK.attacker != null)
+                                    if(_attackerInfo.attacker != null)
                                     {
-                                        splashHealth.TakeDamageWithData(damage, KCCDLJDPNFK.attacker);
+                                        splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                     }
                                     else
                                     {
-                                        splashHealth.KACHJPCJIBL(damage);
+                                        splashHealth.TakeDamage(damage);
                                     }
                                 }
                                 else
                                 {
-                                    splashHealth.KACHJPCJIBL(damage);
+                                    splashHealth.TakeDamage(damage);
                                 }
                             }
                             else
                             {
-                                splashHealth.KACHJPCJIBL(damage);
+                                splashHealth.TakeDamage(damage);
                             }
                         }
                     }
                 }
             }
-            if (usePhysicsImpact == true && OFEALMPKDKK != null)
+            if (usePhysicsImpact == true && _myTransform != null)
             {
-                Vector3 explosionCenter = OFEALMPKDKK.position;
+                Vector3 explosionCenter = _myTransform.position;
                 Collider[] explosionHits = Physics.OverlapSphere(explosionCenter, radius);
                 foreach (Collider explosionCollider in explosionHits)
                 {
@@ -714,7 +714,7 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                KNHPELELBJI();
+                ReturnToPool();
             }
         }
     }
