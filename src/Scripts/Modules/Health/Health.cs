@@ -395,6 +395,7 @@ namespace AIDesigner
 		private void Start()
 		{
 			maxHealth = health;
+			maxShields = shields;
 			cache = GetComponent<PerformanceCache>();
 		}
 
