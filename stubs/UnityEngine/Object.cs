@@ -23,14 +23,18 @@ namespace UnityEngine
         public override string ToString() => $"{name} ({GetType().FullName})";
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
-        public static void Destroy(Object obj, float t) { if (!Dead(obj)) Scene.destroyQueue.Add((obj, Time.time + t)); }
+        public static void Destroy(Object obj, float t) { if (!Dead(obj)) Scene.destroyQueue.Add((obj, Time.now + t)); }
         public static void DontDestroyOnLoad(Object target) { }
 
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type type) =>
-            Scene.objects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.Cast<Object>().Prepend(g))
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = Scene.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.Cast<Object>().Prepend(g))
                 .Where(o => type.IsInstanceOfType(o)).ToArray();
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            found.CopyTo(typed, 0);
+            return typed;
+        }
 
         public static Object Instantiate(Object original) => Scene.Clone(original, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Scene.Clone(original, position, rotation);
@@ -77,7 +81,7 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        internal Component AddComponent(Type type)
+        public Component AddComponent(Type type)
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(rc.type) == null) AddComponent(rc.type);
@@ -144,8 +148,8 @@ namespace UnityEngine
 
         public bool useGUILayout { get; set; } = true;
 
-        public void Invoke(string methodName, float time) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.time + time, -1f));
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.time + time, repeatRate));
+        public void Invoke(string methodName, float time) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.now + time, -1f));
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Scene.invokes.Add(new Scene.Pending(this, methodName, Time.now + time, repeatRate));
         public void CancelInvoke() => Scene.invokes.RemoveAll(p => p.target == this);
         public void CancelInvoke(string methodName) => Scene.invokes.RemoveAll(p => p.target == this && p.method == methodName);
     }
@@ -163,7 +167,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();
         internal static readonly List<Pending> invokes = new List<Pending>();
         internal static readonly List<(Object obj, double due)> destroyQueue = new List<(Object, double)>();
-        static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
+        static readonly Dictionary<(Type, string), (MethodInfo, MethodInfo[])> methodCache = new Dictionary<(Type, string), (MethodInfo, MethodInfo[])>();
 
         internal static void Clear()
         {
@@ -171,24 +175,27 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); pendingStart.Clear(); invokes.Clear(); destroyQueue.Clear();
         }
 
-        static MethodInfo[] Methods(Type type, string name)
+        static (MethodInfo none, MethodInfo[] ones) Methods(Type type, string name)
         {
             if (methodCache.TryGetValue((type, name), out var found)) return found;
             var list = new List<MethodInfo>();
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) list.Add(m);
-            return methodCache[(type, name)] = list.ToArray();
+                    if (m.Name == name && !m.IsGenericMethodDefinition) list.Add(m);
+            return methodCache[(type, name)] = (list.FirstOrDefault(m => m.GetParameters().Length == 0), list.Where(m => m.GetParameters().Length == 1).ToArray());
         }
 
-        // Calls the named method (0 params, or 1 param fitting the argument); returns whether one was found.
+        // Calls the named method (1 param fitting the argument, else 0 params); returns whether one was found.
         internal static bool Call(MonoBehaviour mb, string name, object arg = null, bool hasArg = false)
         {
-            var ms = Methods(mb.GetType(), name);
-            MethodInfo m = hasArg ? ms.FirstOrDefault(x => x.GetParameters().Length == 1 && Fits(x.GetParameters()[0].ParameterType, arg)) : null;
-            m ??= ms.FirstOrDefault(x => x.GetParameters().Length == 0);
-            if (m == null) return false;
-            try { m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null); }
+            var (none, ones) = Methods(mb.GetType(), name);
+            MethodInfo m = hasArg ? ones.FirstOrDefault(x => Fits(x.GetParameters()[0].ParameterType, arg)) : null;
+            try
+            {
+                if (m != null) m.Invoke(mb, new[] { arg });
+                else if (none != null) none.Invoke(mb, null);
+                else return false;
+            }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
             return true;
         }
