@@ -200,6 +200,7 @@ namespace AIDesigner.Tests
             crate.transform.position = new Vector3(2f, 0f, 2f);
             crate.AddComponent<BoxCollider>();
             var rb = crate.AddComponent<Rigidbody>();
+            var crateRec = crate.AddComponent<DamageRecorder>();
 
             var prefab = Projectile<DamageOnImpactAdvanced>("Rocket", Vector3.zero).gameObject;
             prefab.SetActive(false);
@@ -208,6 +209,7 @@ namespace AIDesigner.Tests
             rocketPrefab.destroyOnImpact = true;
             rocketPrefab.enableSplashDamage = true;
             rocketPrefab.AOERadius = 5f;
+            rocketPrefab.onHitFunctionName = "OnHit";
             var pool = Pool(prefab, 1);
             EngineLoop.Step(0.02f);
 
@@ -219,6 +221,7 @@ namespace AIDesigner.Tests
             Assert.Equal(60f, soldier.GetComponent<Health>().health);   // direct hit, then inside the splash
             Assert.Equal(80f, ally.GetComponent<Health>().health);
             Assert.Equal(100f, far.GetComponent<Health>().health);
+            Assert.Contains("OnHit", crateRec.calls);                    // each nearby non-actor is told
             Assert.True(rb.velocity.magnitude > 0f);
             Assert.False(rocket == null);                                // back in the pool, not destroyed
             Assert.False(rocket.activeSelf);
