@@ -439,7 +439,7 @@ namespace AIDesigner
 
         public void EnableAgent()
         {
-            brain.pause = false;
+            if (brain != null) brain.pause = false;
             if (moveMod != null)
             {
                 moveMod.enabled = true;
@@ -883,7 +883,7 @@ namespace AIDesigner
 
         public void DisableAgent()
         {
-            brain.pause = true;
+            if (brain != null) brain.pause = true;
             if (moveMod != null)
             {
                 moveMod.enabled = false;
@@ -2040,7 +2040,7 @@ namespace AIDesigner
 
         public void DisableAllMovingParts()
         {
-            brain.pause = true;
+            if (brain != null) brain.pause = true;
             if (moveMod != null)
             {
                 moveMod.enabled = false;
