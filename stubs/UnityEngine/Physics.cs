@@ -169,7 +169,10 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) => Raycast(start, end - start, out hitInfo, (end - start).magnitude);
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) => Hits(origin, direction, radius, Mathf.Infinity).ToArray();
+        // As in Unity, colliders the sphere overlaps at the start are returned too (distance 0, point zero).
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) =>
+            All().Where(s => (s.Closest(origin) - origin).sqrMagnitude <= radius * radius).Select(s => new RaycastHit { collider = s.c })
+                .Concat(Hits(origin, direction, radius, Mathf.Infinity)).ToArray();
 
         internal static void Simulate(float dt)
         {
