@@ -170,7 +170,7 @@ namespace AIDesigner.Tests
             var tc = Shooter();
             var near = Actor("Near", "Blue", new Vector3(0, 0, 5));
             near.GetComponent<Identity>().pieceValueWeight = 0.2f;
-            var far = Actor("Far", "Blue", new Vector3(0, 0, 15));
+            var far = Actor("Far", "Blue", new Vector3(6, 0, 15));
             far.GetComponent<Identity>().pieceValueWeight = 0.9f;
             tc.gameObject.SetActive(true);
 
@@ -189,7 +189,7 @@ namespace AIDesigner.Tests
             tc.targetStrategy = TargetStrategy.TargetMostWeight;
             EngineLoop.Run(0.5f);
             Assert.Same(far, tc.currentTarget);
-            Assert.False(tc.canMeleeAttack || tc.canRangedAttack);   // 15 m: out of both ranges
+            Assert.False(tc.canMeleeAttack || tc.canRangedAttack);   // 16 m: out of both ranges
 
             var crate = new GameObject("Crate");
             tc.SetCustomTarget(crate);
@@ -234,7 +234,7 @@ namespace AIDesigner.Tests
             Assert.Contains(Debug.logLines, l => l.Contains("Requested Field name not found"));
 
             var tc = Shooter();
-            Actor("Grunt", "Blue", new Vector3(0, 0, 3)).GetComponent<Identity>().charClass = "Assault";
+            Actor("Grunt", "Blue", new Vector3(3, 0, 3)).GetComponent<Identity>().charClass = "Assault";
             tc.targetStrategy = TargetStrategy.TargetClass;
             tc.targetThisClass = "Medic";
             tc.gameObject.SetActive(true);

@@ -133,5 +133,6 @@ namespace UnityEngine.Events
     }
 }
 
-namespace UnityEngine.SceneManagement { }
+// A namespace with no type is not emitted into the assembly; `using UnityEngine.SceneManagement;` needs one type in it.
+namespace UnityEngine.SceneManagement { public static class SceneManager { } }
 namespace UnityEngine.Profiling { }
