@@ -133,6 +133,5 @@ namespace UnityEngine.Events
     }
 }
 
-// A namespace with no type is not emitted into the assembly; `using UnityEngine.SceneManagement;` needs one type in it.
 namespace UnityEngine.SceneManagement { public static class SceneManager { } }
-namespace UnityEngine.Profiling { }
+namespace UnityEngine.Profiling { public static class Profiler { } }
