@@ -152,6 +152,7 @@ namespace AIDesigner
             if (flag)
             {
                 base.CancelInvoke("EmitNoiseInterval");
+                this.isSendingNoise = false;
             }
         }
         public void DisableMatchDestRotation0()
@@ -205,9 +206,9 @@ namespace AIDesigner
                 for (int i = 1; i < array.Length; i++)
                 {
                     RaycastHit raycastHit = array[i];
-                    if (!(raycastHit.collider == null) && !(raycastHit.collider.GetComponent<Identity>() == null) && !(raycastHit.collider.GetComponent<Awareness>() == null) && !this.PerfCache.awareMod.IsFactionAlly(raycastHit.collider.GetComponent<Identity>().faction))
+                    if (!(raycastHit.collider == null) && !(raycastHit.collider.GetComponent<Identity>() == null) && !(raycastHit.collider.GetComponent<Awareness>() == null) && !this.PerfCache.awareMod.IsObjectAlly(raycastHit.collider.GetComponent<Identity>().faction))
                     {
-                        raycastHit.collider.GetComponent<Awareness>().HearNoise(this.PerfCache.transform_cache.position);
+                        raycastHit.collider.GetComponent<Awareness>().ReceiveNoiseAlert(this.PerfCache.transform_cache.position);
                     }
                 }
                 return;
@@ -392,9 +393,9 @@ namespace AIDesigner
         }
         private bool CheckForCollisions()
         {
-            this.sensorForward = this.collisionSensorPosition.position * this.detectionDistance;
-            this.sensorLeft = this.collisionSensorPosition.position * this.detectionDistance - this.collisionSensorPosition.right;
-            this.sensorRight = this.collisionSensorPosition.position * this.detectionDistance + this.collisionSensorPosition.right;
+            this.sensorForward = this.collisionSensorPosition.position + this.collisionSensorPosition.forward * this.detectionDistance;
+            this.sensorLeft = this.collisionSensorPosition.position + this.collisionSensorPosition.forward * this.detectionDistance - this.collisionSensorPosition.right;
+            this.sensorRight = this.collisionSensorPosition.position + this.collisionSensorPosition.forward * this.detectionDistance + this.collisionSensorPosition.right;
             bool flag = Physics.Linecast(this.collisionSensorPosition.position, this.sensorForward, out this.sensorHit);
             if (flag)
             {
@@ -972,7 +973,7 @@ namespace AIDesigner
                     bool flag4 = this.animatorBackwardBool != "";
                     if (flag4)
                     {
-                        bool flag5 = Utils.IsDestinationInBack(this.PerfCache.transform_cache, this.destination) == 0;
+                        bool flag5 = Utils.IsDestinationInFront(this.PerfCache.transform_cache, this.destination) == 0;
                         if (flag5)
                         {
                             this.PerfCache.avatar.SetBool(this.animatorBackwardBool, false);
@@ -1241,7 +1242,7 @@ namespace AIDesigner
             }
             else
             {
-                result = this.moveEvents.IsDestinationValid(go_dest);
+                result = this.moveEvents.DoesPathExist(go_dest);
             }
             return result;
         }

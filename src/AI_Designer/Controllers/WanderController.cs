@@ -59,7 +59,7 @@ namespace AIDesigner
 			{
 				if (customObject != null)
 				{
-					if (GetComponent<MovementController>().useNavMesh)
+					if (GetComponent<MovementController>().IsUsingNavMesh())
 					{
 						return GetPathableNode(customObject.transform.position + newPosition);
 					}
@@ -74,7 +74,7 @@ namespace AIDesigner
 
 			else
 			{
-				if (cachedComponent.moveMod.useNavMesh)
+				if (cachedComponent.moveMod.IsUsingNavMesh())
 				{
 					return GetPathableNode(cachedComponent.transform_cache.position + newPosition);
 				}

@@ -60,7 +60,7 @@ namespace AIDesigner {
 		if(currentWaypointIndex<waypointGroup.childCount){
 			currentWaypoint = waypointGroup.GetChild(currentWaypointIndex);
 		}
-		if(currentWaypointIndex == waypointGroup.childCount){
+		if(currentWaypointIndex == waypointGroup.childCount - 1){
 			currentWaypointIndex = -1;
 		}
 		break;
