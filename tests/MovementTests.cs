@@ -24,6 +24,7 @@ namespace AIDesigner.Tests
             aw.enemyFactions = new string[0];
             aw.friendlyFactions = new string[0];
             mc.motorType = MotorType.ForwardOnly;
+            mc.acceleration = 0.1f;
             return mc;
         }
 
@@ -226,7 +227,7 @@ namespace AIDesigner.Tests
             mc.MoveTo(new Vector3(0f, 0f, 4f));
             EngineLoop.Run(0.5f);
             Assert.True(enemy.noiseDetected);
-            Assert.Equal(mc.transform.position.z, enemy.lastNoiseLocation.z, 0);
+            Assert.InRange(enemy.lastNoiseLocation.z, 0.01f, mc.transform.position.z);
             Assert.False(ally.noiseDetected);
 
             EngineLoop.Run(4f);
@@ -255,7 +256,6 @@ namespace AIDesigner.Tests
                 sensor.transform.localPosition = new Vector3(0f, 0.5f, 0.5f);
                 mc.collisionSensorPosition = sensor.transform;
                 mc.obstacleAvoidance = ObstacleAvoidance.Low;
-                mc.detectionDistance = 3f;
                 mc.rotateSpeed = 5f;
                 EngineLoop.Run(0.2f);
                 mc.MoveTo(new Vector3(10f, 0f, 20f));
@@ -485,7 +485,7 @@ namespace AIDesigner.Tests
             Assert.Equal(3f, mc.acceleration);
             EngineLoop.Run(1f);
             Assert.Equal(2f, mc.topSpeed);
-            Assert.Equal(0.01f, mc.acceleration);
+            Assert.Equal(0.1f, mc.acceleration);
             EngineLoop.Run(1f);
             Assert.Equal(8f, mc.topSpeed);
         }

@@ -133,5 +133,5 @@ namespace UnityEngine.Events
     }
 }
 
-namespace UnityEngine.SceneManagement { }
-namespace UnityEngine.Profiling { }
+namespace UnityEngine.SceneManagement { public static class SceneManager { } }
+namespace UnityEngine.Profiling { public static class Profiler { } }
