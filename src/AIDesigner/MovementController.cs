@@ -1480,6 +1480,7 @@ namespace AIDesigner
         private void OnDisable()
         {
             base.CancelInvoke();
+            this.isSendingNoise = false;
         }
         public void StopMoving0()
         {
