@@ -171,7 +171,7 @@ namespace UnityEngine
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) => Raycast(start, end - start, out hitInfo, (end - start).magnitude);
         // As in Unity, colliders the sphere overlaps at the start of the sweep come back with distance 0 and point zero.
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) =>
-            All().Where(c => (Closest(c, origin) - origin).magnitude <= radius).Select(c => new RaycastHit { collider = c })
+            All().Where(s => (s.Closest(origin) - origin).sqrMagnitude <= radius * radius).Select(s => new RaycastHit { collider = s.c })
                 .Concat(Hits(origin, direction, radius, Mathf.Infinity)).ToArray();
 
         internal static void Simulate(float dt)
