@@ -36,7 +36,6 @@ namespace AIDesigner.Tests
             void OnMove() => calls.Add("OnMove");
             void OnAccel() => calls.Add("OnAccel");
             void OnDecel() => calls.Add("OnDecel");
-            void AtWaypoint() => calls.Add("AtWaypoint");
         }
 
         class NorthOnly : MovementEvents
@@ -341,7 +340,7 @@ namespace AIDesigner.Tests
         }
 
         [Fact]
-        public void Patrol_WalksTheRouteInOrder_PausingAtEachWaypoint()
+        public void Patrol_LoopRoute_WalkedWaypointByWaypoint_BackToTheFirst()
         {
             EngineLoop.Reset();
             Ground();
