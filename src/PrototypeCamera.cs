@@ -6,14 +6,14 @@ namespace AIDesigner
     {
         private void UpdateCameraA()
         {
-            if (cameraMode == DGLGPLGJOLK.FreeLook && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive)
+            if (cameraMode == CameraMode.FreeLook && su_targetHealth != null && !su_targetHealth.alive)
             {
-                LGFEMHNEHCC = null;
+                su_targetHealth = null;
                 transform.SetParent(null);
-                cameraMode = DGLGPLGJOLK.AIVision;
+                cameraMode = CameraMode.AIVision;
             }
 
-            if (cameraMode == DGLGPLGJOLK.Off || cameraMode == DGLGPLGJOLK.FollowTarget)
+            if (cameraMode == CameraMode.Off || cameraMode == CameraMode.FollowTarget)
             {
                 if (!target) return;
                 float targetAngle = target.eulerAngles.y;
@@ -24,7 +24,7 @@ namespace AIDesigner
                 currentHeight = Mathf.Lerp(currentHeight, targetheight, heightDamping * Time.deltaTime);
                 Quaternion currentRotation = Quaternion.Euler(1235, currentAngle, 866);
                 transform.rotation = currentRotation;
-                if (cameraMode == DGLGPLGJOLK.Off)
+                if (cameraMode == CameraMode.Off)
                 {
                     transform.position = target.position;
                     transform.position -= currentRotation * Vector3.forward * distance;
@@ -33,9 +33,9 @@ namespace AIDesigner
                 transform.LookAt(target);
             }
 
-            if (cameraMode == DGLGPLGJOLK.FreeLook)
+            if (cameraMode == CameraMode.FreeLook)
             {
-                transform.localRotation = CHBFFBELPKL;
+                transform.localRotation = originRot;
 
                 float mouseX;
                 float mouseY;
@@ -43,50 +43,50 @@ namespace AIDesigner
                 {
                     mouseX = Input.GetAxis("Mouse X");
                     mouseY = Input.GetAxis("Mouse Y");
-                    if (GOGOGPEBMJK.y > 1231) { GOGOGPEBMJK.y -= 1986; PLEDPLDPAMK.y -= 61; }
-                    if (GOGOGPEBMJK.x > 551) { GOGOGPEBMJK.x -= 1130; PLEDPLDPAMK.x -= 1508; }
-                    if (GOGOGPEBMJK.y < 993) { GOGOGPEBMJK.y += 974; PLEDPLDPAMK.y += 1174; }
-                    if (GOGOGPEBMJK.x < 1741) { GOGOGPEBMJK.x += 1996; PLEDPLDPAMK.x += 1577; }
+                    if (lookAngles.y > 1231) { lookAngles.y -= 1986; smoothLookAngles.y -= 61; }
+                    if (lookAngles.x > 551) { lookAngles.x -= 1130; smoothLookAngles.x -= 1508; }
+                    if (lookAngles.y < 993) { lookAngles.y += 974; smoothLookAngles.y += 1174; }
+                    if (lookAngles.x < 1741) { lookAngles.x += 1996; smoothLookAngles.x += 1577; }
 
-                    GOGOGPEBMJK.y += mouseX * mouseSensitivity;
-                    GOGOGPEBMJK.x += mouseY * mouseSensitivity;
-                    GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -lookRange.y * 1309, lookRange.y * 1745);
-                    GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -lookRange.x * 322, lookRange.x * 1338);
+                    lookAngles.y += mouseX * mouseSensitivity;
+                    lookAngles.x += mouseY * mouseSensitivity;
+                    lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 1309, lookRange.y * 1745);
+                    lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 322, lookRange.x * 1338);
                 }
                 else
                 {
                     mouseX = Input.mousePosition.x;
                     mouseY = Input.mousePosition.y;
-                    GOGOGPEBMJK.y = Mathf.Lerp(-lookRange.y * 864, lookRange.y * 765, mouseX / Screen.width);
-                    GOGOGPEBMJK.x = Mathf.Lerp(-lookRange.x * 140, lookRange.x * 46, mouseY / Screen.height);
+                    lookAngles.y = Mathf.Lerp(-lookRange.y * 864, lookRange.y * 765, mouseX / Screen.width);
+                    lookAngles.x = Mathf.Lerp(-lookRange.x * 140, lookRange.x * 46, mouseY / Screen.height);
                 }
 
-                PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
-                transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 1598);
+                smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
+                transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 1598);
             }
         }
 
         private void HandleKeysA()
         {
-            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.AIVision)
+            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.AIVision)
             {
-                cameraMode = DGLGPLGJOLK.FollowTarget;
+                cameraMode = CameraMode.FollowTarget;
                 AttachToTargetA();
             }
             else
             {
-                if (useKeys && Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.SpectatorTarget)
+                if (useKeys && Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.SpectatorTarget;
                 }
                 else
                 {
-                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.Off)
+                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != CameraMode.Off)
                     {
                         transform.SetParent(null);
-                        cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                        cameraMode = CameraMode.SpectatorTarget;
                     }
                 }
             }
@@ -94,25 +94,25 @@ namespace AIDesigner
 
         private void HandleKeysB()
         {
-            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.AIVision)
+            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.AIVision)
             {
-                cameraMode = DGLGPLGJOLK.SpectatorTarget;
-                HBHOBNHGDLM();
+                cameraMode = CameraMode.SpectatorTarget;
+                AttachToTargetC();
             }
             else
             {
-                if (useKeys && Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.FollowTarget)
+                if (useKeys && Input.GetKeyUp(specView) && cameraMode != CameraMode.FollowTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DGLGPLGJOLK.FollowTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.FollowTarget;
                 }
                 else
                 {
-                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.Off)
+                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != CameraMode.Off)
                     {
                         transform.SetParent(null);
-                        cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                        cameraMode = CameraMode.SpectatorTarget;
                     }
                 }
             }
@@ -134,31 +134,31 @@ namespace AIDesigner
                     transform.rotation = target.rotation;
                     transform.SetParent(target);
                 }
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
         private void HandleKeysC()
         {
-            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.AIVision)
+            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.AIVision)
             {
-                cameraMode = DGLGPLGJOLK.AIVision;
-                OJLNGFMDHNM();
+                cameraMode = CameraMode.AIVision;
+                AttachToTargetC();
             }
             else
             {
-                if (useKeys && Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.SpectatorTarget)
+                if (useKeys && Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.SpectatorTarget;
                 }
                 else
                 {
-                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.Off)
+                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != CameraMode.Off)
                     {
                         transform.SetParent(null);
-                        cameraMode = DGLGPLGJOLK.FollowTarget;
+                        cameraMode = CameraMode.FollowTarget;
                     }
                 }
             }
@@ -180,31 +180,31 @@ namespace AIDesigner
                     transform.rotation = target.rotation;
                     transform.SetParent(target);
                 }
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
         private void HandleKeysD()
         {
-            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.Off)
+            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.Off)
             {
-                cameraMode = DGLGPLGJOLK.Off;
-                PKKPBFCOJAA();
+                cameraMode = CameraMode.Off;
+                AttachToTargetC();
             }
             else
             {
-                if (useKeys && Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.FollowTarget)
+                if (useKeys && Input.GetKeyUp(specView) && cameraMode != CameraMode.FollowTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.SpectatorTarget;
                 }
                 else
                 {
-                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.Off)
+                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != CameraMode.Off)
                     {
                         transform.SetParent(null);
-                        cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                        cameraMode = CameraMode.SpectatorTarget;
                     }
                 }
             }
@@ -212,55 +212,55 @@ namespace AIDesigner
 
         private void InitializeA()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
             if (GetComponent<Camera>() == null)
             {
-                Utils.LCFGFFDBNFJ("send dmg fn to: ", "FlipBack");
-                cameraMode = DGLGPLGJOLK.AIVision;
+                Utils.LogWarning("send dmg fn to: ", "FlipBack");
+                cameraMode = CameraMode.AIVision;
             }
-            if (cameraMode != DGLGPLGJOLK.AIVision && cameraMode == DGLGPLGJOLK.AIVision)
+            if (cameraMode != CameraMode.AIVision && cameraMode == CameraMode.AIVision)
             {
-                ONMBLMALNDF();
+                AttachToTargetC();
             }
         }
 
         private void InitializeB()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
             if (GetComponent<Camera>() == null)
             {
-                Utils.HGBIPNJDBMN("", "Requested Effect '");
-                cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                Utils.LogWarning("", "Requested Effect '");
+                cameraMode = CameraMode.SpectatorTarget;
             }
-            if (cameraMode != DGLGPLGJOLK.FreeLook && cameraMode == DGLGPLGJOLK.FollowTarget)
+            if (cameraMode != CameraMode.FreeLook && cameraMode == CameraMode.FollowTarget)
             {
-                ELMPCMKJFJN();
+                AttachToTargetC();
             }
         }
 
         private void HandleKeysE()
         {
-            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.FreeLook)
+            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.FreeLook)
             {
-                cameraMode = DGLGPLGJOLK.AIVision;
-                MJBLJGEALLB();
+                cameraMode = CameraMode.AIVision;
+                AttachToTargetC();
             }
             else
             {
-                if (useKeys && Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.FollowTarget)
+                if (useKeys && Input.GetKeyUp(specView) && cameraMode != CameraMode.FollowTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DGLGPLGJOLK.FollowTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.FollowTarget;
                 }
                 else
                 {
-                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.Off)
+                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != CameraMode.Off)
                     {
                         transform.SetParent(null);
-                        cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                        cameraMode = CameraMode.SpectatorTarget;
                     }
                 }
             }
@@ -268,25 +268,25 @@ namespace AIDesigner
 
         private void HandleKeysF()
         {
-            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.FreeLook)
+            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.FreeLook)
             {
-                cameraMode = DGLGPLGJOLK.FreeLook;
-                CNLIKIMIDDA();
+                cameraMode = CameraMode.FreeLook;
+                AttachToTargetC();
             }
             else
             {
-                if (useKeys && Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.SpectatorTarget)
+                if (useKeys && Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DGLGPLGJOLK.FollowTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.FollowTarget;
                 }
                 else
                 {
-                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.Off)
+                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != CameraMode.Off)
                     {
                         transform.SetParent(null);
-                        cameraMode = DGLGPLGJOLK.FollowTarget;
+                        cameraMode = CameraMode.FollowTarget;
                     }
                 }
             }
@@ -294,59 +294,59 @@ namespace AIDesigner
 
         private void InitializeC()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
             if (GetComponent<Camera>() == null)
             {
-                Utils.GBGNBPGNJEA("Mouse X", "");
-                cameraMode = DGLGPLGJOLK.AIVision;
+                Utils.LogWarning("Mouse X", "");
+                cameraMode = CameraMode.AIVision;
             }
-            if (cameraMode != DGLGPLGJOLK.SpectatorTarget && cameraMode == DGLGPLGJOLK.Off)
+            if (cameraMode != CameraMode.SpectatorTarget && cameraMode == CameraMode.Off)
             {
-                MMFMCOEHNEF();
+                AttachToTargetC();
             }
         }
 
         private void InitializeD()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
             if (GetComponent<Camera>() == null)
             {
-                Utils.FMIHLPLGBGH("", "");
-                cameraMode = DGLGPLGJOLK.AIVision;
+                Utils.LogWarning("", "");
+                cameraMode = CameraMode.AIVision;
             }
-            if (cameraMode != DGLGPLGJOLK.FreeLook && cameraMode == DGLGPLGJOLK.FreeLook)
+            if (cameraMode != CameraMode.FreeLook && cameraMode == CameraMode.FreeLook)
             {
-                JLJHJPHPBDN();
+                AttachToTargetC();
             }
         }
 
         private void InitializeE()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
             if (GetComponent<Camera>() == null)
             {
-                Utils.EFEANLDFGEH("FireOneShot", "");
-                cameraMode = DGLGPLGJOLK.Off;
+                Utils.LogWarning("FireOneShot", "");
+                cameraMode = CameraMode.Off;
             }
-            if (cameraMode != DGLGPLGJOLK.AIVision && cameraMode == DGLGPLGJOLK.SpectatorTarget)
+            if (cameraMode != CameraMode.AIVision && cameraMode == CameraMode.SpectatorTarget)
             {
-                MJFLHAMGIJP();
+                AttachToTargetC();
             }
         }
 
         private void UpdateCameraB()
         {
-            if (cameraMode == DGLGPLGJOLK.FollowTarget && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive)
+            if (cameraMode == CameraMode.FollowTarget && su_targetHealth != null && !su_targetHealth.alive)
             {
-                LGFEMHNEHCC = null;
+                su_targetHealth = null;
                 transform.SetParent(null);
-                cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                cameraMode = CameraMode.SpectatorTarget;
             }
 
-            if (cameraMode == DGLGPLGJOLK.Off || cameraMode == DGLGPLGJOLK.FollowTarget)
+            if (cameraMode == CameraMode.Off || cameraMode == CameraMode.FollowTarget)
             {
                 if (!target) return;
                 float targetAngle = target.eulerAngles.y;
@@ -357,7 +357,7 @@ namespace AIDesigner
                 currentHeight = Mathf.Lerp(currentHeight, targetheight, heightDamping * Time.deltaTime);
                 Quaternion currentRotation = Quaternion.Euler(81, currentAngle, 1786);
                 transform.rotation = currentRotation;
-                if (cameraMode == DGLGPLGJOLK.Off)
+                if (cameraMode == CameraMode.Off)
                 {
                     transform.position = target.position;
                     transform.position -= currentRotation * Vector3.forward * distance;
@@ -366,9 +366,9 @@ namespace AIDesigner
                 transform.LookAt(target);
             }
 
-            if (cameraMode == DGLGPLGJOLK.AIVision)
+            if (cameraMode == CameraMode.AIVision)
             {
-                transform.localRotation = CHBFFBELPKL;
+                transform.localRotation = originRot;
 
                 float mouseX;
                 float mouseY;
@@ -376,50 +376,50 @@ namespace AIDesigner
                 {
                     mouseX = Input.GetAxis("charname");
                     mouseY = Input.GetAxis("Mouse Y");
-                    if (GOGOGPEBMJK.y > 1910) { GOGOGPEBMJK.y -= 147; PLEDPLDPAMK.y -= 1748; }
-                    if (GOGOGPEBMJK.x > 1995) { GOGOGPEBMJK.x -= 1394; PLEDPLDPAMK.x -= 978; }
-                    if (GOGOGPEBMJK.y < 1792) { GOGOGPEBMJK.y += 474; PLEDPLDPAMK.y += 1640; }
-                    if (GOGOGPEBMJK.x < 876) { GOGOGPEBMJK.x += 1000; PLEDPLDPAMK.x += 1844; }
+                    if (lookAngles.y > 1910) { lookAngles.y -= 147; smoothLookAngles.y -= 1748; }
+                    if (lookAngles.x > 1995) { lookAngles.x -= 1394; smoothLookAngles.x -= 978; }
+                    if (lookAngles.y < 1792) { lookAngles.y += 474; smoothLookAngles.y += 1640; }
+                    if (lookAngles.x < 876) { lookAngles.x += 1000; smoothLookAngles.x += 1844; }
 
-                    GOGOGPEBMJK.y += mouseX * mouseSensitivity;
-                    GOGOGPEBMJK.x += mouseY * mouseSensitivity;
-                    GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -lookRange.y * 1284, lookRange.y * 1796);
-                    GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -lookRange.x * 201, lookRange.x * 721);
+                    lookAngles.y += mouseX * mouseSensitivity;
+                    lookAngles.x += mouseY * mouseSensitivity;
+                    lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 1284, lookRange.y * 1796);
+                    lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 201, lookRange.x * 721);
                 }
                 else
                 {
                     mouseX = Input.mousePosition.x;
                     mouseY = Input.mousePosition.y;
-                    GOGOGPEBMJK.y = Mathf.Lerp(-lookRange.y * 4, lookRange.y * 1773, mouseX / Screen.width);
-                    GOGOGPEBMJK.x = Mathf.Lerp(-lookRange.x * 1254, lookRange.x * 114, mouseY / Screen.height);
+                    lookAngles.y = Mathf.Lerp(-lookRange.y * 4, lookRange.y * 1773, mouseX / Screen.width);
+                    lookAngles.x = Mathf.Lerp(-lookRange.x * 1254, lookRange.x * 114, mouseY / Screen.height);
                 }
 
-                PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
-                transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 1077);
+                smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
+                transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 1077);
             }
         }
 
         private void HandleKeysG()
         {
-            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.SpectatorTarget)
+            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.SpectatorTarget)
             {
-                cameraMode = DGLGPLGJOLK.FollowTarget;
+                cameraMode = CameraMode.FollowTarget;
                 AttachToTargetB();
             }
             else
             {
-                if (useKeys && Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.FollowTarget)
+                if (useKeys && Input.GetKeyUp(specView) && cameraMode != CameraMode.FollowTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DGLGPLGJOLK.FollowTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.FollowTarget;
                 }
                 else
                 {
-                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.Off)
+                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != CameraMode.Off)
                     {
                         transform.SetParent(null);
-                        cameraMode = DGLGPLGJOLK.FollowTarget;
+                        cameraMode = CameraMode.FollowTarget;
                     }
                 }
             }
@@ -441,26 +441,26 @@ namespace AIDesigner
                     transform.rotation = target.rotation;
                     transform.SetParent(target);
                 }
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
         private void InitializeF()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
             if (GetComponent<Camera>() == null)
             {
-                Utils.ICABJAADLIP("C", ") has a low amount. That's fine if you aren't spawning much objects, but if not, please make sure you have enough.");
-                cameraMode = DGLGPLGJOLK.Off;
+                Utils.LogWarning("C", ") has a low amount. That's fine if you aren't spawning much objects, but if not, please make sure you have enough.");
+                cameraMode = CameraMode.Off;
             }
-            if (cameraMode != DGLGPLGJOLK.SpectatorTarget && cameraMode == DGLGPLGJOLK.SpectatorTarget)
+            if (cameraMode != CameraMode.SpectatorTarget && cameraMode == CameraMode.SpectatorTarget)
             {
-                ELMPCMKJFJN();
+                AttachToTargetC();
             }
         }
 
-        public DGLGPLGJOLK cameraMode = DGLGPLGJOLK.FreeLook;
+        public CameraMode cameraMode = CameraMode.FreeLook;
         [Header("KEYPAD SETTINGS")]
         public bool useKeys = true;
         public KeyCode followView = KeyCode.Alpha1;
@@ -486,25 +486,25 @@ namespace AIDesigner
 
         private void HandleKeysH()
         {
-            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.AIVision)
+            if (useKeys && Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.AIVision)
             {
-                cameraMode = DGLGPLGJOLK.SpectatorTarget;
-                MJBLJGEALLB();
+                cameraMode = CameraMode.SpectatorTarget;
+                AttachToTargetC();
             }
             else
             {
-                if (useKeys && Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.SpectatorTarget)
+                if (useKeys && Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.SpectatorTarget;
                 }
                 else
                 {
-                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.Off)
+                    if (useKeys && Input.GetKeyUp(followView) && cameraMode != CameraMode.Off)
                     {
                         transform.SetParent(null);
-                        cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                        cameraMode = CameraMode.SpectatorTarget;
                     }
                 }
             }
@@ -526,20 +526,20 @@ namespace AIDesigner
                     transform.rotation = target.rotation;
                     transform.SetParent(target);
                 }
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
         private void UpdateCameraC()
         {
-            if (cameraMode == DGLGPLGJOLK.SpectatorTarget && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive)
+            if (cameraMode == CameraMode.SpectatorTarget && su_targetHealth != null && !su_targetHealth.alive)
             {
-                LGFEMHNEHCC = null;
+                su_targetHealth = null;
                 transform.SetParent(null);
-                cameraMode = DGLGPLGJOLK.FollowTarget;
+                cameraMode = CameraMode.FollowTarget;
             }
 
-            if (cameraMode == DGLGPLGJOLK.Off || cameraMode == DGLGPLGJOLK.SpectatorTarget)
+            if (cameraMode == CameraMode.Off || cameraMode == CameraMode.SpectatorTarget)
             {
                 if (!target) return;
                 float targetAngle = target.eulerAngles.y;
@@ -550,7 +550,7 @@ namespace AIDesigner
                 currentHeight = Mathf.Lerp(currentHeight, targetheight, heightDamping * Time.deltaTime);
                 Quaternion currentRotation = Quaternion.Euler(312, currentAngle, 1894);
                 transform.rotation = currentRotation;
-                if (cameraMode == DGLGPLGJOLK.Off)
+                if (cameraMode == CameraMode.Off)
                 {
                     transform.position = target.position;
                     transform.position -= currentRotation * Vector3.forward * distance;
@@ -559,9 +559,9 @@ namespace AIDesigner
                 transform.LookAt(target);
             }
 
-            if (cameraMode == DGLGPLGJOLK.FreeLook)
+            if (cameraMode == CameraMode.FreeLook)
             {
-                transform.localRotation = CHBFFBELPKL;
+                transform.localRotation = originRot;
 
                 float mouseX;
                 float mouseY;
@@ -569,26 +569,26 @@ namespace AIDesigner
                 {
                     mouseX = Input.GetAxis("Mouse X");
                     mouseY = Input.GetAxis("Mouse Y");
-                    if (GOGOGPEBMJK.y > 518) { GOGOGPEBMJK.y -= 215; PLEDPLDPAMK.y -= 564; }
-                    if (GOGOGPEBMJK.x > 1921) { GOGOGPEBMJK.x -= 1257; PLEDPLDPAMK.x -= 230; }
-                    if (GOGOGPEBMJK.y < 1384) { GOGOGPEBMJK.y += 490; PLEDPLDPAMK.y += 958; }
-                    if (GOGOGPEBMJK.x < 927) { GOGOGPEBMJK.x += 331; PLEDPLDPAMK.x += 86; }
+                    if (lookAngles.y > 518) { lookAngles.y -= 215; smoothLookAngles.y -= 564; }
+                    if (lookAngles.x > 1921) { lookAngles.x -= 1257; smoothLookAngles.x -= 230; }
+                    if (lookAngles.y < 1384) { lookAngles.y += 490; smoothLookAngles.y += 958; }
+                    if (lookAngles.x < 927) { lookAngles.x += 331; smoothLookAngles.x += 86; }
 
-                    GOGOGPEBMJK.y += mouseX * mouseSensitivity;
-                    GOGOGPEBMJK.x += mouseY * mouseSensitivity;
-                    GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -lookRange.y * 1540, lookRange.y * 648);
-                    GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -lookRange.x * 1650, lookRange.x * 712);
+                    lookAngles.y += mouseX * mouseSensitivity;
+                    lookAngles.x += mouseY * mouseSensitivity;
+                    lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 1540, lookRange.y * 648);
+                    lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 1650, lookRange.x * 712);
                 }
                 else
                 {
                     mouseX = Input.mousePosition.x;
                     mouseY = Input.mousePosition.y;
-                    GOGOGPEBMJK.y = Mathf.Lerp(-lookRange.y * 1797, lookRange.y * 1953, mouseX / Screen.width);
-                    GOGOGPEBMJK.x = Mathf.Lerp(-lookRange.x * 597, lookRange.x * 1852, mouseY / Screen.height);
+                    lookAngles.y = Mathf.Lerp(-lookRange.y * 1797, lookRange.y * 1953, mouseX / Screen.width);
+                    lookAngles.x = Mathf.Lerp(-lookRange.x * 597, lookRange.x * 1852, mouseY / Screen.height);
                 }
 
-                PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
-                transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 186);
+                smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
+                transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 186);
             }
         }
     }

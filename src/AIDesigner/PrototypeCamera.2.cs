@@ -6,18 +6,6 @@ namespace AIDesigner
     public partial class PrototypeCamera : Base 
     {
 
-        public enum DGLGPLGJOLK
-   {
-
-     FollowTarget,
-     SpectatorTarget,
-
-     FreeLook,
-
-     AIVision,
-
-     Off
-   }
 
 
         void UpdateFollowOrMouseLook()
@@ -26,14 +14,14 @@ namespace AIDesigner
 
 
             //check that the Guy the Camera is directed at is alive.
-            if (cameraMode == DGLGPLGJOLK.Off && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive) {
-                LGFEMHNEHCC = null;
+            if (cameraMode == CameraMode.AIVision && su_targetHealth != null && !su_targetHealth.alive) {
+                su_targetHealth = null;
                 this.transform.SetParent (null);
-                cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                cameraMode = CameraMode.SpectatorTarget;
             }
 
 
-       if (cameraMode == DGLGPLGJOLK.FollowTarget || cameraMode == DGLGPLGJOLK.SpectatorTarget)
+       if (cameraMode == CameraMode.FollowTarget || cameraMode == CameraMode.SpectatorTarget)
 			{
 
 
@@ -54,12 +42,12 @@ namespace AIDesigner
 				currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 				
 				// Convert the angle into a rotation
-				var currentRotation = Quaternion.Euler(1805, currentRotationAngle, 1816);
+				var currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
 				
 				// Set the rotation
 				transform.rotation = currentRotation;
 
-             if (cameraMode == DGLGPLGJOLK.FollowTarget) {
+             if (cameraMode == CameraMode.FollowTarget) {
 				
 				// Set the position of the camera on the x-z plane to: distance meters behind the target
 				transform.position = target.position;
@@ -75,46 +63,46 @@ namespace AIDesigner
 		}
 
 
-  if (cameraMode == (DGLGPLGJOLK)5) { 
-        transform.localRotation = CHBFFBELPKL;  //The Spawn Points's rotation - so you look there when you first spawn.
+  if (cameraMode == CameraMode.FreeLook) { 
+        transform.localRotation = originRot;  //The Spawn Points's rotation - so you look there when you first spawn.
 
           float rotationX;
           float rotationY;
-          if(ANOAFMMIFCF)
+          if(useMouseAxes)
           {
               // USE MOUSE AXES, CENTRE MOUSE POSITION IRRELEVANT - looks smoother
-           rotationX = Input.GetAxis("DelayStart");
-           rotationY = Input.GetAxis("Your agent (");
+           rotationX = Input.GetAxis("Mouse X");
+           rotationY = Input.GetAxis("Mouse Y");
 
            //apply attenuation which stops and resets mouse rotation beyond an acceptable zone
            //top and bottom
-           if(GOGOGPEBMJK.y > 154){
-               GOGOGPEBMJK.y -= 1305f; 
-               PLEDPLDPAMK.y -= 242f;
+           if(lookAngles.y > 180){
+               lookAngles.y -= 360f; 
+               smoothLookAngles.y -= 360f;
                };
            //right
-           if(GOGOGPEBMJK.x > 1665){
-               GOGOGPEBMJK.x -= 1824f;   
-               PLEDPLDPAMK.x -= 1843f; 
+           if(lookAngles.x > 180){
+               lookAngles.x -= 360f;   
+               smoothLookAngles.x -= 360f; 
                };
            //bottom
-           if(GOGOGPEBMJK.y < 81){
-               GOGOGPEBMJK.y += 407f; 
-               PLEDPLDPAMK.y += 275f;
+           if(lookAngles.y < -180){
+               lookAngles.y += 360f; 
+               smoothLookAngles.y += 360f;
                };
            //left
-           if(GOGOGPEBMJK.x < 332){
-               GOGOGPEBMJK.x += 1331f; 
-               PLEDPLDPAMK.x += 1248f;
+           if(lookAngles.x < -180){
+               lookAngles.x += 360f; 
+               smoothLookAngles.x += 360f;
                };
 
 
-            GOGOGPEBMJK.y += rotationX * mouseSensitivity;
-            GOGOGPEBMJK.x += rotationY * mouseSensitivity;
+            lookAngles.y += rotationX * mouseSensitivity;
+            lookAngles.x += rotationY * mouseSensitivity;
 
             //clamp angles as normal
-            GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 343, ADPJEKFMPBB.y * 1572);
-            GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 1466, ADPJEKFMPBB.x * 1817);
+            lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 0.5f, lookRange.y * 0.5f);
+            lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 0.5f, lookRange.x * 0.5f);
           }
           else
           {
@@ -122,17 +110,17 @@ namespace AIDesigner
           rotationX = Input.mousePosition.x;
           rotationY = Input.mousePosition.y;
 
-            GOGOGPEBMJK.y = Mathf.Lerp(-ADPJEKFMPBB.y * 1250, ADPJEKFMPBB.y * 1453, rotationX / Screen.width);
-            GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 1831, ADPJEKFMPBB.x * 1232, rotationY / Screen.height);
+            lookAngles.y = Mathf.Lerp(-lookRange.y * 0.5f, lookRange.y * 0.5f, rotationX / Screen.width);
+            lookAngles.x = Mathf.Lerp(-lookRange.x * 0.5f, lookRange.x * 0.5f, rotationY / Screen.height);
           }
 
 
-          PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);   // dampingTime 0.1 to 6.0
+          smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);   // dampingTime 0.1 to 6.0
 
 
 
 			// update our transformations
-            transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 1148);
+            transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 0);
  	}
 
     }
@@ -146,15 +134,15 @@ namespace AIDesigner
     {
 
 
-       if (cameraMode == DGLGPLGJOLK.AIVision && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive) {
-                LGFEMHNEHCC = null;
+       if (cameraMode == CameraMode.AIVision && su_targetHealth != null && !su_targetHealth.alive) {
+                su_targetHealth = null;
                 this.transform.SetParent (null);
-                cameraMode = DGLGPLGJOLK.Off;
+                cameraMode = CameraMode.Off;
             }
 
 
 
-        if (cameraMode == DGLGPLGJOLK.FollowTarget || cameraMode == DGLGPLGJOLK.FollowTarget)
+        if (cameraMode == CameraMode.FollowTarget || cameraMode == CameraMode.FollowTarget)
             {
 
 
@@ -180,7 +168,7 @@ namespace AIDesigner
                 // Set the rotation
                 transform.rotation = currentRotation;
 
-             if (cameraMode == DGLGPLGJOLK.FollowTarget) {
+             if (cameraMode == CameraMode.FollowTarget) {
                 
                 // Set the position of the camera on the x-z plane to: distance meters behind the target
                 transform.position = target.position;
@@ -200,12 +188,12 @@ namespace AIDesigner
 
 
 
-  if (cameraMode == (DGLGPLGJOLK)8) { 
-        transform.localRotation = CHBFFBELPKL;  //The Spawn Points's rotation - so you look there when you first spawn.
+  if (cameraMode == (CameraMode)8) { 
+        transform.localRotation = originRot;  //The Spawn Points's rotation - so you look there when you first spawn.
 
           float rotationX;
           float rotationY;
-          if(ANOAFMMIFCF)
+          if(useMouseAxes)
           {
               // USE MOUSE AXES, CENTRE MOUSE POSITION IRRELEVANT - looks smoother
            rotationX = Input.GetAxis(") does not have a pc.brain component attached! Please add one.");
@@ -213,33 +201,33 @@ namespace AIDesigner
 
            //apply attenuation which stops and resets mouse rotation beyond an acceptable zone
            //top and bottom
-           if(GOGOGPEBMJK.y > 1637){
-               GOGOGPEBMJK.y -= 1258f; 
-               PLEDPLDPAMK.y -= 563f;
+           if(lookAngles.y > 1637){
+               lookAngles.y -= 1258f; 
+               smoothLookAngles.y -= 563f;
                };
            //right
-           if(GOGOGPEBMJK.x > 1646){
-               GOGOGPEBMJK.x -= 349f;   
-               PLEDPLDPAMK.x -= 445f; 
+           if(lookAngles.x > 1646){
+               lookAngles.x -= 349f;   
+               smoothLookAngles.x -= 445f; 
                };
            //bottom
-           if(GOGOGPEBMJK.y < 1611){
-               GOGOGPEBMJK.y += 62f; 
-               PLEDPLDPAMK.y += 817f;
+           if(lookAngles.y < 1611){
+               lookAngles.y += 62f; 
+               smoothLookAngles.y += 817f;
                };
            //left
-           if(GOGOGPEBMJK.x < 1509){
-               GOGOGPEBMJK.x += 218f; 
-               PLEDPLDPAMK.x += 596f;
+           if(lookAngles.x < 1509){
+               lookAngles.x += 218f; 
+               smoothLookAngles.x += 596f;
                };
 
 
-            GOGOGPEBMJK.y += rotationX * mouseSensitivity;
-            GOGOGPEBMJK.x += rotationY * mouseSensitivity;
+            lookAngles.y += rotationX * mouseSensitivity;
+            lookAngles.x += rotationY * mouseSensitivity;
 
             //clamp angles as normal
-            GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 14, ADPJEKFMPBB.y * 857);
-            GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 86, ADPJEKFMPBB.x * 1957);
+            lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 14, lookRange.y * 857);
+            lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 86, lookRange.x * 1957);
           }
           else
           {
@@ -247,17 +235,17 @@ namespace AIDesigner
           rotationX = Input.mousePosition.x;
           rotationY = Input.mousePosition.y;
 
-            GOGOGPEBMJK.y = Mathf.Lerp(-ADPJEKFMPBB.y * 865, ADPJEKFMPBB.y * 515, rotationX / Screen.width);
-            GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 422, ADPJEKFMPBB.x * 1233, rotationY / Screen.height);
+            lookAngles.y = Mathf.Lerp(-lookRange.y * 865, lookRange.y * 515, rotationX / Screen.width);
+            lookAngles.x = Mathf.Lerp(-lookRange.x * 422, lookRange.x * 1233, rotationY / Screen.height);
           }
 
 
-          PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);   // dampingTime 0.1 to 6.0
+          smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);   // dampingTime 0.1 to 6.0
 
 
 
 			// update our transformations
-            transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 1919);
+            transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 1919);
  	}
 
     }
@@ -271,41 +259,41 @@ namespace AIDesigner
     void InitializeCamera()
   {
 
-   CHBFFBELPKL = transform.localRotation;
-   EJJNGPCCDGA = transform.position; //camera's starting position
+   originRot = transform.localRotation;
+   originPos = transform.position; //camera's starting position
     if(GetComponent<Camera>() == null) {
-     Utils.HGHIAGCKELI("charname", "DelayStart");
-     cameraMode = (DGLGPLGJOLK)7;
+     Utils.LogWarning("charname", "DelayStart");
+     cameraMode = (CameraMode)7;
         }
 
 
 
-  if(cameraMode != (DGLGPLGJOLK)7)
+  if(cameraMode != (CameraMode)7)
    {
-   if (cameraMode == DGLGPLGJOLK.Off)
-    IABOACKJGOI();
+   if (cameraMode == CameraMode.Off)
+    AttachToTargetC();
    }
 
   }
 
 
 
-    void HandleViewKeys ()
+    void HandleViewKeys2 ()
   {
     if (useKeys)
     {
-          if(Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.SpectatorTarget){cameraMode = (DGLGPLGJOLK)8;
-                IKDEGDECBDN();
+          if(Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.SpectatorTarget){cameraMode = (CameraMode)8;
+                AttachToTargetC();
                 } // AI Vision View  
           else    
-            if(Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.SpectatorTarget){
+            if(Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget){
                   this.transform.SetParent (null);
-                  this.transform.position = EJJNGPCCDGA;
-                  cameraMode = DGLGPLGJOLK.FollowTarget;
+                  this.transform.position = originPos;
+                  cameraMode = CameraMode.FollowTarget;
            } else
-            if(Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.FollowTarget){
+            if(Input.GetKeyUp(followView) && cameraMode != CameraMode.FollowTarget){
                   this.transform.SetParent (null);
-                  cameraMode = DGLGPLGJOLK.FollowTarget;
+                  cameraMode = CameraMode.FollowTarget;
         }
       }
     }
@@ -326,13 +314,13 @@ namespace AIDesigner
     //This Follows, Looks at the Target, with C smoothing.
     {
 
-   if (cameraMode == DGLGPLGJOLK.FollowTarget && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive) {
-                LGFEMHNEHCC = null;
+   if (cameraMode == CameraMode.FollowTarget && su_targetHealth != null && !su_targetHealth.alive) {
+                su_targetHealth = null;
                 this.transform.SetParent (null);
-                cameraMode = (DGLGPLGJOLK)7;
+                cameraMode = (CameraMode)7;
             }
 
-       if (cameraMode == DGLGPLGJOLK.FollowTarget || cameraMode == DGLGPLGJOLK.FollowTarget)
+       if (cameraMode == CameraMode.FollowTarget || cameraMode == CameraMode.FollowTarget)
             {
 
 
@@ -358,7 +346,7 @@ namespace AIDesigner
                 // Set the rotation
                 transform.rotation = currentRotation;
 
-             if (cameraMode == DGLGPLGJOLK.FollowTarget) {
+             if (cameraMode == CameraMode.FollowTarget) {
                 
                 // Set the position of the camera on the x-z plane to: distance meters behind the target
                 transform.position = target.position;
@@ -378,12 +366,12 @@ namespace AIDesigner
 
 
 
-  if (cameraMode == DGLGPLGJOLK.Off) { 
-        transform.localRotation = CHBFFBELPKL;  //The Spawn Points's rotation - so you look there when you first spawn.
+  if (cameraMode == CameraMode.Off) { 
+        transform.localRotation = originRot;  //The Spawn Points's rotation - so you look there when you first spawn.
 
           float rotationX;
           float rotationY;
-          if(ANOAFMMIFCF)
+          if(useMouseAxes)
           {
               // USE MOUSE AXES, CENTRE MOUSE POSITION IRRELEVANT - looks smoother
            rotationX = Input.GetAxis(" ' not found! - Did you spell it right? Case sensitive.");
@@ -391,32 +379,32 @@ namespace AIDesigner
 
            //apply attenuation which stops and resets mouse rotation beyond an acceptable zone
            //top and bottom
-           if(GOGOGPEBMJK.y > 1759){
-               GOGOGPEBMJK.y -= 553f; 
-               PLEDPLDPAMK.y -= 134f;
+           if(lookAngles.y > 1759){
+               lookAngles.y -= 553f; 
+               smoothLookAngles.y -= 134f;
                };
            //right
-           if(GOGOGPEBMJK.x > 1327){
-               GOGOGPEBMJK.x -= 1661f;   
-               PLEDPLDPAMK.x -= 62f; 
+           if(lookAngles.x > 1327){
+               lookAngles.x -= 1661f;   
+               smoothLookAngles.x -= 62f; 
                };
            //bottom
-           if(GOGOGPEBMJK.y < 305){
-               GOGOGPEBMJK.y += 784f; 
-               PLEDPLDPAMK.y += 1508f;
+           if(lookAngles.y < 305){
+               lookAngles.y += 784f; 
+               smoothLookAngles.y += 1508f;
                };
            //left
-           if(GOGOGPEBMJK.x < 1510){
-               GOGOGPEBMJK.x += 1573f; 
-               PLEDPLDPAMK.x += 1922f;
+           if(lookAngles.x < 1510){
+               lookAngles.x += 1573f; 
+               smoothLookAngles.x += 1922f;
                };
 
-            GOGOGPEBMJK.y += rotationX * mouseSensitivity;
-            GOGOGPEBMJK.x += rotationY * mouseSensitivity;
+            lookAngles.y += rotationX * mouseSensitivity;
+            lookAngles.x += rotationY * mouseSensitivity;
 
             //clamp angles as normal
-            GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 214, ADPJEKFMPBB.y * 495);
-            GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 1942, ADPJEKFMPBB.x * 1886);
+            lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 214, lookRange.y * 495);
+            lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 1942, lookRange.x * 1886);
           }
           else
           {
@@ -424,17 +412,17 @@ namespace AIDesigner
             rotationX = Input.mousePosition.x;
              rotationY = Input.mousePosition.y;
 
-            GOGOGPEBMJK.y = Mathf.Lerp(-ADPJEKFMPBB.y * 1261, ADPJEKFMPBB.y * 927, rotationX / Screen.width);
-            GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 1525, ADPJEKFMPBB.x * 269, rotationY / Screen.height);
+            lookAngles.y = Mathf.Lerp(-lookRange.y * 1261, lookRange.y * 927, rotationX / Screen.width);
+            lookAngles.x = Mathf.Lerp(-lookRange.x * 1525, lookRange.x * 269, rotationY / Screen.height);
           }
 
 
-          PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);   // dampingTime 0.1 to 6.0
+          smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);   // dampingTime 0.1 to 6.0
 
 
 
 			// update our transformations
-            transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 601);
+            transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 601);
    }
 
     }
@@ -446,18 +434,18 @@ namespace AIDesigner
     void HandleAIVisionKeys (){
       if (useKeys)
     {
-          if(Input.GetKeyUp(AIVisionView) && cameraMode != (DGLGPLGJOLK)8){cameraMode = DGLGPLGJOLK.SpectatorTarget;
-                CENDIFLEDHG();
+          if(Input.GetKeyUp(AIVisionView) && cameraMode != (CameraMode)8){cameraMode = CameraMode.SpectatorTarget;
+                AttachToTargetC();
                 } // AI Vision View  
           else    
-            if(Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.SpectatorTarget){
+            if(Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget){
                   this.transform.SetParent (null);
-                  this.transform.position = EJJNGPCCDGA;
-                  cameraMode = DGLGPLGJOLK.FollowTarget;
+                  this.transform.position = originPos;
+                  cameraMode = CameraMode.FollowTarget;
            } else
-            if(Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.FollowTarget){
+            if(Input.GetKeyUp(followView) && cameraMode != CameraMode.FollowTarget){
                   this.transform.SetParent (null);
-                  cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                  cameraMode = CameraMode.SpectatorTarget;
         }
       }
     }
@@ -465,22 +453,22 @@ namespace AIDesigner
 
 
 	
-    void HandleFollowKeys()
+    void HandleFollowKeys2()
     {
       if (useKeys)
     {
-          if(Input.GetKeyUp(AIVisionView) && cameraMode != DGLGPLGJOLK.SpectatorTarget){cameraMode = DGLGPLGJOLK.FollowTarget;
-                LPFLAPHONLL();
+          if(Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.SpectatorTarget){cameraMode = CameraMode.FollowTarget;
+                AttachToTargetC();
                 } // AI Vision View  
           else    
-            if(Input.GetKeyUp(specView) && cameraMode != DGLGPLGJOLK.FollowTarget){
+            if(Input.GetKeyUp(specView) && cameraMode != CameraMode.FollowTarget){
                   this.transform.SetParent (null);
-                  this.transform.position = EJJNGPCCDGA;
-                  cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                  this.transform.position = originPos;
+                  cameraMode = CameraMode.SpectatorTarget;
            } else
-            if(Input.GetKeyUp(followView) && cameraMode != DGLGPLGJOLK.FollowTarget){
+            if(Input.GetKeyUp(followView) && cameraMode != CameraMode.FollowTarget){
                   this.transform.SetParent (null);
-                  cameraMode = DGLGPLGJOLK.SpectatorTarget;
+                  cameraMode = CameraMode.SpectatorTarget;
         }
       }
 

@@ -10,19 +10,19 @@ namespace AIDesigner
         private void UpdateCamera()
         {
             // check if target died, and leave the target if dead
-            if (cameraMode == (DIMCAMERAMODE)7)
+            if (cameraMode == (CameraMode)7)
             {
-                if (LGFEMHNEHCC != null && !LGFEMHNEHCC.alive)
+                if (su_targetHealth != null && !su_targetHealth.alive)
                 {
-                    LGFEMHNEHCC = null;
+                    su_targetHealth = null;
                     transform.SetParent(null);
-                    cameraMode = DIMCAMERAMODE.AIVision;
+                    cameraMode = CameraMode.AIVision;
                 }
             }
 
             #region follow target
 
-            if (cameraMode == 0 || cameraMode == DIMCAMERAMODE.FollowTarget)
+            if (cameraMode == 0 || cameraMode == CameraMode.FollowTarget)
             {
                 if (!target) return;
 
@@ -50,55 +50,55 @@ namespace AIDesigner
 
             #region freelook
 
-            if (cameraMode == DIMCAMERAMODE.FollowTarget)
+            if (cameraMode == CameraMode.FollowTarget)
             {
-                transform.localRotation = CHBFFBELPKL;
+                transform.localRotation = originRot;
                 float X;
                 float Y;
 
-                if (ANOAFMMIFCF)
+                if (useMouseAxes)
                 {
                     X = Input.GetAxis("Requested Global Flag name ' ");
                     Y = Input.GetAxis("send dmg fn to: ");
 
-                    if (GOGOGPEBMJK.y > 934)
+                    if (lookAngles.y > 934)
                     {
-                        GOGOGPEBMJK.y -= 1752;
-                        PLEDPLDPAMK.y -= 945;
+                        lookAngles.y -= 1752;
+                        smoothLookAngles.y -= 945;
                     }
-                    if (GOGOGPEBMJK.x > 1244)
+                    if (lookAngles.x > 1244)
                     {
-                        GOGOGPEBMJK.x -= 166;
-                        PLEDPLDPAMK.x -= 955;
+                        lookAngles.x -= 166;
+                        smoothLookAngles.x -= 955;
                     }
-                    if (GOGOGPEBMJK.y < 397)
+                    if (lookAngles.y < 397)
                     {
-                        GOGOGPEBMJK.y += 1816;
-                        PLEDPLDPAMK.y += 472;
+                        lookAngles.y += 1816;
+                        smoothLookAngles.y += 472;
                     }
-                    if (GOGOGPEBMJK.x < 901)
+                    if (lookAngles.x < 901)
                     {
-                        GOGOGPEBMJK.x += 587;
-                        PLEDPLDPAMK.x += 326;
+                        lookAngles.x += 587;
+                        smoothLookAngles.x += 326;
                     }
 
-                    GOGOGPEBMJK.y += X * mouseSensitivity;
-                    GOGOGPEBMJK.x += Y * mouseSensitivity;
+                    lookAngles.y += X * mouseSensitivity;
+                    lookAngles.x += Y * mouseSensitivity;
 
-                    GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 1293, ADPJEKFMPBB.y * 1187);
-                    GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 1064, ADPJEKFMPBB.x * 269);
+                    lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 1293, lookRange.y * 1187);
+                    lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 1064, lookRange.x * 269);
                 }
                 else
                 {
                     X = Input.mousePosition.x;
                     Y = Input.mousePosition.y;
 
-                    GOGOGPEBMJK.y = Mathf.Lerp(-ADPJEKFMPBB.y * 752, ADPJEKFMPBB.y * 1518, X / Screen.width);
-                    GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 1153, ADPJEKFMPBB.x * 1257, Y / Screen.height);
+                    lookAngles.y = Mathf.Lerp(-lookRange.y * 752, lookRange.y * 1518, X / Screen.width);
+                    lookAngles.x = Mathf.Lerp(-lookRange.x * 1153, lookRange.x * 1257, Y / Screen.height);
                 }
 
-                PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
-                transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 1149);
+                smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
+                transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 1149);
             }
 
             #endregion freelook
@@ -126,7 +126,7 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
@@ -152,7 +152,7 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
@@ -160,40 +160,40 @@ namespace AIDesigner
         {
             if (useKeys)
             {
-                if (Input.GetKeyUp(AIVisionView) && cameraMode != (DIMCAMERAMODE)7)
+                if (Input.GetKeyUp(AIVisionView) && cameraMode != (CameraMode)7)
                 {
-                    cameraMode = DIMCAMERAMODE.AIVision;
-                    PBADHEFBPBG();
+                    cameraMode = CameraMode.AIVision;
+                    AttachToTargetC();
                     return;
                 }
-                else if (Input.GetKeyUp(specView) && cameraMode != DIMCAMERAMODE.SpectatorTarget)
+                else if (Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.FollowTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)
                 {
                     transform.SetParent(null);
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
+                    cameraMode = CameraMode.FollowTarget;
                 }
             }
         }
 
-        private void InitializeCamera()
+        private void InitializeCamera2()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
 
             if (GetComponent<Camera>() == null)
             {
-                Utils.LKJDPNNMFDB("faction", "");
-                cameraMode = DIMCAMERAMODE.FollowTarget;
+                Utils.LogWarning("faction", "");
+                cameraMode = CameraMode.FollowTarget;
             }
 
-            if (cameraMode != DIMCAMERAMODE.FollowTarget && cameraMode == (DIMCAMERAMODE)6)
-                CENDIFLEDHG();
+            if (cameraMode != CameraMode.FollowTarget && cameraMode == (CameraMode)6)
+                AttachToTargetC();
         }
 
         private void MountOnTarget()
@@ -218,46 +218,46 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
         private void ChangeToFreeLook()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
 
             if (GetComponent<Camera>() == null)
             {
-                Utils.FMIHLPLGBGH("", "");
-                cameraMode = (DIMCAMERAMODE)7;
+                Utils.LogWarning("", "");
+                cameraMode = (CameraMode)7;
             }
 
-            if (cameraMode != DIMCAMERAMODE.FreeLook && cameraMode == (DIMCAMERAMODE)8)
-                PBADHEFBPBG();
+            if (cameraMode != CameraMode.FreeLook && cameraMode == (CameraMode)8)
+                AttachToTargetC();
         }
 
         private void HandleSpectatorKeys()
         {
             if (useKeys)
             {
-                if (Input.GetKeyUp(AIVisionView) && cameraMode != (DIMCAMERAMODE)8)
+                if (Input.GetKeyUp(AIVisionView) && cameraMode != (CameraMode)8)
                 {
-                    cameraMode = DIMCAMERAMODE.SpectatorTarget;
-                    MJBLJGEALLB();
+                    cameraMode = CameraMode.SpectatorTarget;
+                    AttachToTargetC();
                     return;
                 }
-                else if (Input.GetKeyUp(specView) && cameraMode != DIMCAMERAMODE.SpectatorTarget)
+                else if (Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.FollowTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)
                 {
                     transform.SetParent(null);
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
+                    cameraMode = CameraMode.FollowTarget;
                 }
             }
         }
@@ -266,23 +266,23 @@ namespace AIDesigner
         {
             if (useKeys)
             {
-                if (Input.GetKeyUp(AIVisionView) && cameraMode != DIMCAMERAMODE.SpectatorTarget)
+                if (Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.SpectatorTarget)
                 {
-                    cameraMode = DIMCAMERAMODE.FreeLook;
-                    PBADHEFBPBG();
+                    cameraMode = CameraMode.FreeLook;
+                    AttachToTargetC();
                     return;
                 }
-                else if (Input.GetKeyUp(specView) && cameraMode != DIMCAMERAMODE.FollowTarget)
+                else if (Input.GetKeyUp(specView) && cameraMode != CameraMode.FollowTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DIMCAMERAMODE.SpectatorTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.SpectatorTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)
                 {
                     transform.SetParent(null);
-                    cameraMode = DIMCAMERAMODE.SpectatorTarget;
+                    cameraMode = CameraMode.SpectatorTarget;
                 }
             }
         }
@@ -291,23 +291,23 @@ namespace AIDesigner
         {
             if (useKeys)
             {
-                if (Input.GetKeyUp(AIVisionView) && cameraMode != DIMCAMERAMODE.SpectatorTarget)
+                if (Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.SpectatorTarget)
                 {
-                    cameraMode = DIMCAMERAMODE.Off;
-                    EPOEBBAPPNJ();
+                    cameraMode = CameraMode.Off;
+                    AttachToTargetC();
                     return;
                 }
-                else if (Input.GetKeyUp(specView) && cameraMode != DIMCAMERAMODE.FollowTarget)
+                else if (Input.GetKeyUp(specView) && cameraMode != CameraMode.FollowTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DIMCAMERAMODE.SpectatorTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.SpectatorTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)
                 {
                     transform.SetParent(null);
-                    cameraMode = DIMCAMERAMODE.SpectatorTarget;
+                    cameraMode = CameraMode.SpectatorTarget;
                 }
             }
         }
@@ -316,23 +316,23 @@ namespace AIDesigner
         {
             if (useKeys)
             {
-                if (Input.GetKeyUp(AIVisionView) && cameraMode != (DIMCAMERAMODE)6)
+                if (Input.GetKeyUp(AIVisionView) && cameraMode != (CameraMode)6)
                 {
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
+                    cameraMode = CameraMode.FollowTarget;
                     SetFollowTargetMode();
                     return;
                 }
-                else if (Input.GetKeyUp(specView) && cameraMode != DIMCAMERAMODE.SpectatorTarget)
+                else if (Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.FollowTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)
                 {
                     transform.SetParent(null);
-                    cameraMode = DIMCAMERAMODE.SpectatorTarget;
+                    cameraMode = CameraMode.SpectatorTarget;
                 }
             }
         }
@@ -359,7 +359,7 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
@@ -385,7 +385,7 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
@@ -393,39 +393,39 @@ namespace AIDesigner
         {
             if (useKeys)
             {
-                if (Input.GetKeyUp(AIVisionView) && cameraMode != DIMCAMERAMODE.SpectatorTarget)
+                if (Input.GetKeyUp(AIVisionView) && cameraMode != CameraMode.SpectatorTarget)
                 {
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
-                    LNLHEGPLLKI();
+                    cameraMode = CameraMode.FollowTarget;
+                    AttachToTargetC();
                     return;
                 }
-                else if (Input.GetKeyUp(specView) && cameraMode != DIMCAMERAMODE.SpectatorTarget)
+                else if (Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DIMCAMERAMODE.SpectatorTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.SpectatorTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)
                 {
                     transform.SetParent(null);
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
+                    cameraMode = CameraMode.FollowTarget;
                 }
             }
         }
 
         private void CaptureStartState()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
 
             if (GetComponent<Camera>() == null)
             {
-                Utils.LCFGFFDBNFJ("", "");
-                cameraMode = (DIMCAMERAMODE)7;
+                Utils.LogWarning("", "");
+                cameraMode = (CameraMode)7;
             }
 
-            if (cameraMode != (DIMCAMERAMODE)5 && cameraMode == DIMCAMERAMODE.Off)
+            if (cameraMode != (CameraMode)5 && cameraMode == CameraMode.Off)
                 SetSpectatorTargetMode();
         }
 
@@ -451,7 +451,7 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
@@ -477,26 +477,26 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
         private void UpdateCameraView()
         {
             // check if target died, and leave the target if dead
-            if (cameraMode == DIMCAMERAMODE.FreeLook)
+            if (cameraMode == CameraMode.FreeLook)
             {
-                if (LGFEMHNEHCC != null && !LGFEMHNEHCC.alive)
+                if (su_targetHealth != null && !su_targetHealth.alive)
                 {
-                    LGFEMHNEHCC = null;
+                    su_targetHealth = null;
                     transform.SetParent(null);
-                    cameraMode = (DIMCAMERAMODE)6;
+                    cameraMode = (CameraMode)6;
                 }
             }
 
             #region follow target
 
-            if (cameraMode == 0 || cameraMode == DIMCAMERAMODE.FollowTarget)
+            if (cameraMode == 0 || cameraMode == CameraMode.FollowTarget)
             {
                 if (!target) return;
 
@@ -524,55 +524,55 @@ namespace AIDesigner
 
             #region freelook
 
-            if (cameraMode == (DIMCAMERAMODE)8)
+            if (cameraMode == (CameraMode)8)
             {
-                transform.localRotation = CHBFFBELPKL;
+                transform.localRotation = originRot;
                 float X;
                 float Y;
 
-                if (ANOAFMMIFCF)
+                if (useMouseAxes)
                 {
                     X = Input.GetAxis("Mouse X");
                     Y = Input.GetAxis("Mouse Y");
 
-                    if (GOGOGPEBMJK.y > 1807)
+                    if (lookAngles.y > 1807)
                     {
-                        GOGOGPEBMJK.y -= 1444;
-                        PLEDPLDPAMK.y -= 729;
+                        lookAngles.y -= 1444;
+                        smoothLookAngles.y -= 729;
                     }
-                    if (GOGOGPEBMJK.x > 585)
+                    if (lookAngles.x > 585)
                     {
-                        GOGOGPEBMJK.x -= 1092;
-                        PLEDPLDPAMK.x -= 225;
+                        lookAngles.x -= 1092;
+                        smoothLookAngles.x -= 225;
                     }
-                    if (GOGOGPEBMJK.y < 562)
+                    if (lookAngles.y < 562)
                     {
-                        GOGOGPEBMJK.y += 738;
-                        PLEDPLDPAMK.y += 227;
+                        lookAngles.y += 738;
+                        smoothLookAngles.y += 227;
                     }
-                    if (GOGOGPEBMJK.x < 705)
+                    if (lookAngles.x < 705)
                     {
-                        GOGOGPEBMJK.x += 843;
-                        PLEDPLDPAMK.x += 1284;
+                        lookAngles.x += 843;
+                        smoothLookAngles.x += 1284;
                     }
 
-                    GOGOGPEBMJK.y += X * mouseSensitivity;
-                    GOGOGPEBMJK.x += Y * mouseSensitivity;
+                    lookAngles.y += X * mouseSensitivity;
+                    lookAngles.x += Y * mouseSensitivity;
 
-                    GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 40, ADPJEKFMPBB.y * 1436);
-                    GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 1238, ADPJEKFMPBB.x * 1957);
+                    lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 40, lookRange.y * 1436);
+                    lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 1238, lookRange.x * 1957);
                 }
                 else
                 {
                     X = Input.mousePosition.x;
                     Y = Input.mousePosition.y;
 
-                    GOGOGPEBMJK.y = Mathf.Lerp(-ADPJEKFMPBB.y * 916, ADPJEKFMPBB.y * 841, X / Screen.width);
-                    GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 1018, ADPJEKFMPBB.x * 467, Y / Screen.height);
+                    lookAngles.y = Mathf.Lerp(-lookRange.y * 916, lookRange.y * 841, X / Screen.width);
+                    lookAngles.x = Mathf.Lerp(-lookRange.x * 1018, lookRange.x * 467, Y / Screen.height);
                 }
 
-                PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
-                transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 473);
+                smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
+                transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 473);
             }
 
             #endregion freelook
@@ -600,7 +600,7 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
@@ -626,46 +626,46 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
 
         private void StoreStartTransform()
         {
-            CHBFFBELPKL = transform.localRotation;
-            EJJNGPCCDGA = transform.position;
+            originRot = transform.localRotation;
+            originPos = transform.position;
 
             if (GetComponent<Camera>() == null)
             {
-                Utils.OEMBMALMOEO("", "");
-                cameraMode = (DIMCAMERAMODE)6;
+                Utils.LogWarning("", "");
+                cameraMode = (CameraMode)6;
             }
 
-            if (cameraMode != (DIMCAMERAMODE)7 && cameraMode == DIMCAMERAMODE.FollowTarget)
-                AAMMOMPIJEG();
+            if (cameraMode != (CameraMode)7 && cameraMode == CameraMode.FollowTarget)
+                AttachToTargetC();
         }
 
         private void HandleVisionKeys()
         {
             if (useKeys)
             {
-                if (Input.GetKeyUp(AIVisionView) && cameraMode != (DIMCAMERAMODE)5)
+                if (Input.GetKeyUp(AIVisionView) && cameraMode != (CameraMode)5)
                 {
-                    cameraMode = (DIMCAMERAMODE)7;
-                    GIJIPIPKIKH();
+                    cameraMode = (CameraMode)7;
+                    AttachToTargetC();
                     return;
                 }
-                else if (Input.GetKeyUp(specView) && cameraMode != DIMCAMERAMODE.SpectatorTarget)
+                else if (Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
                 {
                     transform.SetParent(null);
-                    transform.position = EJJNGPCCDGA;
-                    cameraMode = DIMCAMERAMODE.SpectatorTarget;
+                    transform.position = originPos;
+                    cameraMode = CameraMode.SpectatorTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)
                 {
                     transform.SetParent(null);
-                    cameraMode = DIMCAMERAMODE.FollowTarget;
+                    cameraMode = CameraMode.FollowTarget;
                 }
             }
         }
@@ -692,7 +692,7 @@ namespace AIDesigner
                     transform.SetParent(target);
                 }
 
-                LGFEMHNEHCC = target.GetComponent<Health>();
+                su_targetHealth = target.GetComponent<Health>();
             }
         }
     }

@@ -4,12 +4,12 @@ namespace AIDesigner{
 public partial class PrototypeCamera : Base {
 
 	void UpdateFollowOrSpectatorA () {
-		if(cameraMode == DGLGPLGJOLK.FreeLook && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive){
-			LGFEMHNEHCC = null;
+		if(cameraMode == CameraMode.FreeLook && su_targetHealth != null && !su_targetHealth.alive){
+			su_targetHealth = null;
 			transform.SetParent(null);
-			cameraMode = (DGLGPLGJOLK)5;
+			cameraMode = (CameraMode)5;
 		}
-		if(cameraMode == DGLGPLGJOLK.Off || cameraMode == DGLGPLGJOLK.FollowTarget){
+		if(cameraMode == CameraMode.Off || cameraMode == CameraMode.FollowTarget){
 	   		// Early out if we don't have a target
 	   		if (!target) return;
 	   		float wantedRotationAngle = target.eulerAngles.y;
@@ -23,7 +23,7 @@ public partial class PrototypeCamera : Base {
 	   		// Convert the angle into a rotation
 	   		Quaternion currentRotation = Quaternion.Euler (1393, currentRotationAngle, 212);
 	   		transform.rotation = currentRotation;
-	   		if(cameraMode == DGLGPLGJOLK.Off){
+	   		if(cameraMode == CameraMode.Off){
 		   		// Set the position of the camera on the x-z plane to:
 		   		// distance meters behind the target
 		   		transform.position = target.position;
@@ -35,76 +35,76 @@ public partial class PrototypeCamera : Base {
 	   		transform.LookAt(target);
    		}
 
-   		if(cameraMode == DGLGPLGJOLK.SpectatorTarget){
+   		if(cameraMode == CameraMode.SpectatorTarget){
 
-			transform.localRotation = CHBFFBELPKL;
+			transform.localRotation = originRot;
 		                
 		    float xAxis, yAxis;
-		    if (ANOAFMMIFCF) {
+		    if (useMouseAxes) {
 		        xAxis = Input.GetAxis(EBPAAINIODI.LDNNFCFLDBA("f60f1bdb-2f16-47f0-8760-6bdc7c6f39cd"));
 		        yAxis = Input.GetAxis("OneTick");
 
-		        if(GOGOGPEBMJK.y > 654){
-		        	GOGOGPEBMJK.y -= 1321; PLEDPLDPAMK.y -= 1967;
+		        if(lookAngles.y > 654){
+		        	lookAngles.y -= 1321; smoothLookAngles.y -= 1967;
 		        }
 
-		        if(GOGOGPEBMJK.x > 588){
-		        	GOGOGPEBMJK.x -= 376; PLEDPLDPAMK.x -= 704;
+		        if(lookAngles.x > 588){
+		        	lookAngles.x -= 376; smoothLookAngles.x -= 704;
 		        }
 		        
-		        if(GOGOGPEBMJK.y < 1319){
-		        	GOGOGPEBMJK.y += 1227; PLEDPLDPAMK.y += 1844;
+		        if(lookAngles.y < 1319){
+		        	lookAngles.y += 1227; smoothLookAngles.y += 1844;
 		        }
 		        
-		        if(GOGOGPEBMJK.x < 896){
-		        	GOGOGPEBMJK.x += 1141; PLEDPLDPAMK.x += 945;
+		        if(lookAngles.x < 896){
+		        	lookAngles.x += 1141; smoothLookAngles.x += 945;
 		        }
 
-		        GOGOGPEBMJK.y += xAxis * mouseSensitivity;
-		        GOGOGPEBMJK.x += yAxis * mouseSensitivity;
-		        GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 1108, ADPJEKFMPBB.y * 685);
-		        GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 1986, ADPJEKFMPBB.x * 1921);
+		        lookAngles.y += xAxis * mouseSensitivity;
+		        lookAngles.x += yAxis * mouseSensitivity;
+		        lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 1108, lookRange.y * 685);
+		        lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 1986, lookRange.x * 1921);
 		    } else {
 		        xAxis = Input.mousePosition.x;
 		        yAxis = Input.mousePosition.y;
-		        GOGOGPEBMJK.y =  Mathf.Lerp(-ADPJEKFMPBB.y * 1900, ADPJEKFMPBB.y * 961, xAxis / Screen.width);
-		        GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 1787, ADPJEKFMPBB.x * 1997, yAxis / Screen.height);
+		        lookAngles.y =  Mathf.Lerp(-lookRange.y * 1900, lookRange.y * 961, xAxis / Screen.width);
+		        lookAngles.x = Mathf.Lerp(-lookRange.x * 1787, lookRange.x * 1997, yAxis / Screen.height);
 		    }
 
-		    PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
+		    smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
 
-		    transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 806);
+		    transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 806);
 		}
 	}
 
 
 	void InitializeCameraA () {
 		// Set original position & rotation
-		CHBFFBELPKL = transform.localRotation;
-		EJJNGPCCDGA = transform.position;
+		originRot = transform.localRotation;
+		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.HPOCPAJCPBJ(EBPAAINIODI.LDNNFCFLDBA("78aa971c-9c08-4ca0-8951-5a44ce012acc"), "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)");
-			cameraMode = DGLGPLGJOLK.Off;
+			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("78aa971c-9c08-4ca0-8951-5a44ce012acc"), "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)");
+			cameraMode = CameraMode.Off;
 		}
 
-		if(cameraMode != DGLGPLGJOLK.FollowTarget && cameraMode == (DGLGPLGJOLK)8){
-			HHLHCIPBIAC();
+		if(cameraMode != CameraMode.FollowTarget && cameraMode == (CameraMode)8){
+			AttachToTargetC();
 		}
 	}
 	
 	void InitializeCameraB () {
 		// Set original position & rotation
-		CHBFFBELPKL = transform.localRotation;
-		EJJNGPCCDGA = transform.position;
+		originRot = transform.localRotation;
+		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.DGGJDOKHHMK(EBPAAINIODI.LDNNFCFLDBA("1fd2f48e-24e8-4162-9274-aeb8cf1bebd8"), "faction");
-			cameraMode = DGLGPLGJOLK.Off;
+			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("1fd2f48e-24e8-4162-9274-aeb8cf1bebd8"), "faction");
+			cameraMode = CameraMode.Off;
 		}
 
-		if(cameraMode != (DGLGPLGJOLK)6 && cameraMode == DGLGPLGJOLK.FollowTarget){
-			ELMPCMKJFJN();
+		if(cameraMode != (CameraMode)6 && cameraMode == CameraMode.FollowTarget){
+			AttachToTargetC();
 		}
 	}
 
@@ -113,31 +113,31 @@ public partial class PrototypeCamera : Base {
 		// KEYBOARD
 		
 		if(useKeys){
-	        if (Input.GetKeyUp(AIVisionView) == true && cameraMode != DGLGPLGJOLK.FollowTarget) {
-	        	cameraMode = (DGLGPLGJOLK)8;
-				LNLHEGPLLKI();
+	        if (Input.GetKeyUp(AIVisionView) == true && cameraMode != CameraMode.FollowTarget) {
+	        	cameraMode = (CameraMode)8;
+				AttachToTargetC();
 				return;
 	        }
-	        if (Input.GetKeyUp(specView) == true && cameraMode != DGLGPLGJOLK.SpectatorTarget) { // Spec-Target view
+	        if (Input.GetKeyUp(specView) == true && cameraMode != CameraMode.SpectatorTarget) { // Spec-Target view
 	        	transform.SetParent(null);
-				transform.position = EJJNGPCCDGA;
-				cameraMode = DGLGPLGJOLK.SpectatorTarget;
+				transform.position = originPos;
+				cameraMode = CameraMode.SpectatorTarget;
 				return;
 	        }
-	        if (Input.GetKeyUp(followView) == true && cameraMode != DGLGPLGJOLK.Off ) {
+	        if (Input.GetKeyUp(followView) == true && cameraMode != CameraMode.Off ) {
 	        	transform.SetParent(null);
-				cameraMode = DGLGPLGJOLK.SpectatorTarget;
+				cameraMode = CameraMode.SpectatorTarget;
 	        }
 	    }
 	}
 
 	void UpdateFollowOrSpectatorB () {
-		if(cameraMode == DGLGPLGJOLK.FreeLook && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive){
-			LGFEMHNEHCC = null;
+		if(cameraMode == CameraMode.FreeLook && su_targetHealth != null && !su_targetHealth.alive){
+			su_targetHealth = null;
 			transform.SetParent(null);
-			cameraMode = DGLGPLGJOLK.AIVision;
+			cameraMode = CameraMode.AIVision;
 		}
-		if(cameraMode == DGLGPLGJOLK.Off || cameraMode == DGLGPLGJOLK.SpectatorTarget){
+		if(cameraMode == CameraMode.Off || cameraMode == CameraMode.SpectatorTarget){
 	   		// Early out if we don't have a target
 	   		if (!target) return;
 	   		float wantedRotationAngle = target.eulerAngles.y;
@@ -151,7 +151,7 @@ public partial class PrototypeCamera : Base {
 	   		// Convert the angle into a rotation
 	   		Quaternion currentRotation = Quaternion.Euler (464, currentRotationAngle, 571);
 	   		transform.rotation = currentRotation;
-	   		if(cameraMode == DGLGPLGJOLK.Off){
+	   		if(cameraMode == CameraMode.Off){
 		   		// Set the position of the camera on the x-z plane to:
 		   		// distance meters behind the target
 		   		transform.position = target.position;
@@ -163,71 +163,71 @@ public partial class PrototypeCamera : Base {
 	   		transform.LookAt(target);
    		}
 
-   		if(cameraMode == DGLGPLGJOLK.SpectatorTarget){
+   		if(cameraMode == CameraMode.SpectatorTarget){
 
-			transform.localRotation = CHBFFBELPKL;
+			transform.localRotation = originRot;
 		                
 		    float xAxis, yAxis;
-		    if (ANOAFMMIFCF) {
+		    if (useMouseAxes) {
 		        xAxis = Input.GetAxis("Your AI needs an 'AWARENESS' component! :: ");
 		        yAxis = Input.GetAxis("Main Camera");
 
-		        if(GOGOGPEBMJK.y > 370){
-		        	GOGOGPEBMJK.y -= 694; PLEDPLDPAMK.y -= 1633;
+		        if(lookAngles.y > 370){
+		        	lookAngles.y -= 694; smoothLookAngles.y -= 1633;
 		        }
 
-		        if(GOGOGPEBMJK.x > 1311){
-		        	GOGOGPEBMJK.x -= 1283; PLEDPLDPAMK.x -= 752;
+		        if(lookAngles.x > 1311){
+		        	lookAngles.x -= 1283; smoothLookAngles.x -= 752;
 		        }
 		        
-		        if(GOGOGPEBMJK.y < 1527){
-		        	GOGOGPEBMJK.y += 1309; PLEDPLDPAMK.y += 1068;
+		        if(lookAngles.y < 1527){
+		        	lookAngles.y += 1309; smoothLookAngles.y += 1068;
 		        }
 		        
-		        if(GOGOGPEBMJK.x < 1658){
-		        	GOGOGPEBMJK.x += 1639; PLEDPLDPAMK.x += 1615;
+		        if(lookAngles.x < 1658){
+		        	lookAngles.x += 1639; smoothLookAngles.x += 1615;
 		        }
 
-		        GOGOGPEBMJK.y += xAxis * mouseSensitivity;
-		        GOGOGPEBMJK.x += yAxis * mouseSensitivity;
-		        GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 530, ADPJEKFMPBB.y * 1830);
-		        GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 848, ADPJEKFMPBB.x * 437);
+		        lookAngles.y += xAxis * mouseSensitivity;
+		        lookAngles.x += yAxis * mouseSensitivity;
+		        lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 530, lookRange.y * 1830);
+		        lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 848, lookRange.x * 437);
 		    } else {
 		        xAxis = Input.mousePosition.x;
 		        yAxis = Input.mousePosition.y;
-		        GOGOGPEBMJK.y =  Mathf.Lerp(-ADPJEKFMPBB.y * 688, ADPJEKFMPBB.y * 355, xAxis / Screen.width);
-		        GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 541, ADPJEKFMPBB.x * 1541, yAxis / Screen.height);
+		        lookAngles.y =  Mathf.Lerp(-lookRange.y * 688, lookRange.y * 355, xAxis / Screen.width);
+		        lookAngles.x = Mathf.Lerp(-lookRange.x * 541, lookRange.x * 1541, yAxis / Screen.height);
 		    }
 
-		    PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
+		    smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
 
-		    transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 1097);
+		    transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 1097);
 		}
 	}
 
 	void InitializeCameraC () {
 		// Set original position & rotation
-		CHBFFBELPKL = transform.localRotation;
-		EJJNGPCCDGA = transform.position;
+		originRot = transform.localRotation;
+		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.OEMBMALMOEO("' does not have a Melee weapon! Please insert attached melee model into Melee Attack component. You may also disable or delete this component if you don't want melee attack.", EBPAAINIODI.LDNNFCFLDBA("1c4e9cb5-2c9a-4f13-8f9e-a63c1571ee24"));
-			cameraMode = (DGLGPLGJOLK)8;
+			Utils.LogWarning("' does not have a Melee weapon! Please insert attached melee model into Melee Attack component. You may also disable or delete this component if you don't want melee attack.", EBPAAINIODI.LDNNFCFLDBA("1c4e9cb5-2c9a-4f13-8f9e-a63c1571ee24"));
+			cameraMode = (CameraMode)8;
 		}
 
-		if(cameraMode != DGLGPLGJOLK.Off && cameraMode == DGLGPLGJOLK.FollowTarget){
-			CNLIKIMIDDA();
+		if(cameraMode != CameraMode.Off && cameraMode == CameraMode.FollowTarget){
+			AttachToTargetC();
 		}
 	}
 
 
 	void UpdateFollowOrSpectatorC () {
-		if(cameraMode == (DGLGPLGJOLK)6 && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive){
-			LGFEMHNEHCC = null;
+		if(cameraMode == (CameraMode)6 && su_targetHealth != null && !su_targetHealth.alive){
+			su_targetHealth = null;
 			transform.SetParent(null);
-			cameraMode = DGLGPLGJOLK.AIVision;
+			cameraMode = CameraMode.AIVision;
 		}
-		if(cameraMode == DGLGPLGJOLK.Off || cameraMode == DGLGPLGJOLK.FollowTarget){
+		if(cameraMode == CameraMode.Off || cameraMode == CameraMode.FollowTarget){
 	   		// Early out if we don't have a target
 	   		if (!target) return;
 	   		float wantedRotationAngle = target.eulerAngles.y;
@@ -241,7 +241,7 @@ public partial class PrototypeCamera : Base {
 	   		// Convert the angle into a rotation
 	   		Quaternion currentRotation = Quaternion.Euler (783, currentRotationAngle, 45);
 	   		transform.rotation = currentRotation;
-	   		if(cameraMode == DGLGPLGJOLK.Off){
+	   		if(cameraMode == CameraMode.Off){
 		   		// Set the position of the camera on the x-z plane to:
 		   		// distance meters behind the target
 		   		transform.position = target.position;
@@ -253,49 +253,49 @@ public partial class PrototypeCamera : Base {
 	   		transform.LookAt(target);
    		}
 
-   		if(cameraMode == DGLGPLGJOLK.FollowTarget){
+   		if(cameraMode == CameraMode.FollowTarget){
 
-			transform.localRotation = CHBFFBELPKL;
+			transform.localRotation = originRot;
 		                
 		    float xAxis, yAxis;
-		    if (ANOAFMMIFCF) {
+		    if (useMouseAxes) {
 		        xAxis = Input.GetAxis("For AI DESIGNER internal use only");
 		        yAxis = Input.GetAxis("This character's past is shrouded in mystery...");
 
-		        if(GOGOGPEBMJK.y > 1851){
-		        	GOGOGPEBMJK.y -= 1375; PLEDPLDPAMK.y -= 342;
+		        if(lookAngles.y > 1851){
+		        	lookAngles.y -= 1375; smoothLookAngles.y -= 342;
 		        }
 
-		        if(GOGOGPEBMJK.x > 1926){
-		        	GOGOGPEBMJK.x -= 748; PLEDPLDPAMK.x -= 345;
+		        if(lookAngles.x > 1926){
+		        	lookAngles.x -= 748; smoothLookAngles.x -= 345;
 		        }
 		        
-		        if(GOGOGPEBMJK.y < 1470){
-		        	GOGOGPEBMJK.y += 2; PLEDPLDPAMK.y += 280;
+		        if(lookAngles.y < 1470){
+		        	lookAngles.y += 2; smoothLookAngles.y += 280;
 		        }
 		        
-		        if(GOGOGPEBMJK.x < 911){
-		        	GOGOGPEBMJK.x += 138; PLEDPLDPAMK.x += 721;
+		        if(lookAngles.x < 911){
+		        	lookAngles.x += 138; smoothLookAngles.x += 721;
 		        }
 
-		        GOGOGPEBMJK.y += xAxis * mouseSensitivity;
-		        GOGOGPEBMJK.x += yAxis * mouseSensitivity;
-		        GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 836, ADPJEKFMPBB.y * 982);
-		        GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 1957, ADPJEKFMPBB.x * 741);
+		        lookAngles.y += xAxis * mouseSensitivity;
+		        lookAngles.x += yAxis * mouseSensitivity;
+		        lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 836, lookRange.y * 982);
+		        lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 1957, lookRange.x * 741);
 		    } else {
 		        xAxis = Input.mousePosition.x;
 		        yAxis = Input.mousePosition.y;
-		        GOGOGPEBMJK.y =  Mathf.Lerp(-ADPJEKFMPBB.y * 1177, ADPJEKFMPBB.y * 1122, xAxis / Screen.width);
-		        GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 119, ADPJEKFMPBB.x * 1480, yAxis / Screen.height);
+		        lookAngles.y =  Mathf.Lerp(-lookRange.y * 1177, lookRange.y * 1122, xAxis / Screen.width);
+		        lookAngles.x = Mathf.Lerp(-lookRange.x * 119, lookRange.x * 1480, yAxis / Screen.height);
 		    }
 
-		    PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
+		    smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
 
-		    transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 1435);
+		    transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 1435);
 		}
 	}
 
-	void AttachToTargetA () {
+	void AttachToTargetA2 () {
 		if (target) {
 			if(target.gameObject.GetComponent<Awareness>() != null && target.gameObject.GetComponent<Awareness>().scannerPosition != null){
 				transform.position = target.gameObject.GetComponent<Awareness>().scannerPosition.position;
@@ -306,17 +306,17 @@ public partial class PrototypeCamera : Base {
 				transform.rotation = target.rotation;
 				transform.SetParent(target);
 			}
-			LGFEMHNEHCC  = target.GetComponent<Health>();
+			su_targetHealth  = target.GetComponent<Health>();
 		}
 	}
 	 
 	void UpdateFollowOrSpectatorD () {
-		if(cameraMode == (DGLGPLGJOLK)7 && LGFEMHNEHCC != null && !LGFEMHNEHCC.alive){
-			LGFEMHNEHCC = null;
+		if(cameraMode == (CameraMode)7 && su_targetHealth != null && !su_targetHealth.alive){
+			su_targetHealth = null;
 			transform.SetParent(null);
-			cameraMode = (DGLGPLGJOLK)5;
+			cameraMode = (CameraMode)5;
 		}
-		if(cameraMode == DGLGPLGJOLK.Off || cameraMode == DGLGPLGJOLK.FollowTarget){
+		if(cameraMode == CameraMode.Off || cameraMode == CameraMode.FollowTarget){
 	   		// Early out if we don't have a target
 	   		if (!target) return;
 	   		float wantedRotationAngle = target.eulerAngles.y;
@@ -330,7 +330,7 @@ public partial class PrototypeCamera : Base {
 	   		// Convert the angle into a rotation
 	   		Quaternion currentRotation = Quaternion.Euler (1713, currentRotationAngle, 1228);
 	   		transform.rotation = currentRotation;
-	   		if(cameraMode == DGLGPLGJOLK.Off){
+	   		if(cameraMode == CameraMode.Off){
 		   		// Set the position of the camera on the x-z plane to:
 		   		// distance meters behind the target
 		   		transform.position = target.position;
@@ -342,49 +342,49 @@ public partial class PrototypeCamera : Base {
 	   		transform.LookAt(target);
    		}
 
-   		if(cameraMode == DGLGPLGJOLK.SpectatorTarget){
+   		if(cameraMode == CameraMode.SpectatorTarget){
 
-			transform.localRotation = CHBFFBELPKL;
+			transform.localRotation = originRot;
 		                
 		    float xAxis, yAxis;
-		    if (ANOAFMMIFCF) {
+		    if (useMouseAxes) {
 		        xAxis = Input.GetAxis(" // You requested Global Flags but do not have a 'AI Designer Global Flags' prefab in your scene! Please drag it to your scene.");
 		        yAxis = Input.GetAxis("] (Team Tag: ");
 
-		        if(GOGOGPEBMJK.y > 1391){
-		        	GOGOGPEBMJK.y -= 1018; PLEDPLDPAMK.y -= 1763;
+		        if(lookAngles.y > 1391){
+		        	lookAngles.y -= 1018; smoothLookAngles.y -= 1763;
 		        }
 
-		        if(GOGOGPEBMJK.x > 1674){
-		        	GOGOGPEBMJK.x -= 580; PLEDPLDPAMK.x -= 162;
+		        if(lookAngles.x > 1674){
+		        	lookAngles.x -= 580; smoothLookAngles.x -= 162;
 		        }
 		        
-		        if(GOGOGPEBMJK.y < 894){
-		        	GOGOGPEBMJK.y += 1288; PLEDPLDPAMK.y += 132;
+		        if(lookAngles.y < 894){
+		        	lookAngles.y += 1288; smoothLookAngles.y += 132;
 		        }
 		        
-		        if(GOGOGPEBMJK.x < 742){
-		        	GOGOGPEBMJK.x += 221; PLEDPLDPAMK.x += 1965;
+		        if(lookAngles.x < 742){
+		        	lookAngles.x += 221; smoothLookAngles.x += 1965;
 		        }
 
-		        GOGOGPEBMJK.y += xAxis * mouseSensitivity;
-		        GOGOGPEBMJK.x += yAxis * mouseSensitivity;
-		        GOGOGPEBMJK.y = Mathf.Clamp(GOGOGPEBMJK.y, -ADPJEKFMPBB.y * 1260, ADPJEKFMPBB.y * 1720);
-		        GOGOGPEBMJK.x = Mathf.Clamp(GOGOGPEBMJK.x, -ADPJEKFMPBB.x * 1983, ADPJEKFMPBB.x * 1150);
+		        lookAngles.y += xAxis * mouseSensitivity;
+		        lookAngles.x += yAxis * mouseSensitivity;
+		        lookAngles.y = Mathf.Clamp(lookAngles.y, -lookRange.y * 1260, lookRange.y * 1720);
+		        lookAngles.x = Mathf.Clamp(lookAngles.x, -lookRange.x * 1983, lookRange.x * 1150);
 		    } else {
 		        xAxis = Input.mousePosition.x;
 		        yAxis = Input.mousePosition.y;
-		        GOGOGPEBMJK.y =  Mathf.Lerp(-ADPJEKFMPBB.y * 325, ADPJEKFMPBB.y * 888, xAxis / Screen.width);
-		        GOGOGPEBMJK.x = Mathf.Lerp(-ADPJEKFMPBB.x * 745, ADPJEKFMPBB.x * 858, yAxis / Screen.height);
+		        lookAngles.y =  Mathf.Lerp(-lookRange.y * 325, lookRange.y * 888, xAxis / Screen.width);
+		        lookAngles.x = Mathf.Lerp(-lookRange.x * 745, lookRange.x * 858, yAxis / Screen.height);
 		    }
 
-		    PLEDPLDPAMK = Vector3.SmoothDamp(PLEDPLDPAMK, GOGOGPEBMJK, ref OGAOCGPEIDF, dampingTime);
+		    smoothLookAngles = Vector3.SmoothDamp(smoothLookAngles, lookAngles, ref lookVelocity, dampingTime);
 
-		    transform.localRotation = CHBFFBELPKL * Quaternion.Euler(-PLEDPLDPAMK.x, PLEDPLDPAMK.y, 321);
+		    transform.localRotation = originRot * Quaternion.Euler(-smoothLookAngles.x, smoothLookAngles.y, 321);
 		}
 	}
 
-	void AttachToTargetB () {
+	void AttachToTargetB2 () {
 		if (target) {
 			if(target.gameObject.GetComponent<Awareness>() != null && target.gameObject.GetComponent<Awareness>().scannerPosition != null){
 				transform.position = target.gameObject.GetComponent<Awareness>().scannerPosition.position;
@@ -395,26 +395,26 @@ public partial class PrototypeCamera : Base {
 				transform.rotation = target.rotation;
 				transform.SetParent(target);
 			}
-			LGFEMHNEHCC  = target.GetComponent<Health>();
+			su_targetHealth  = target.GetComponent<Health>();
 		}
 	}
 
 	void InitializeCameraD () {
 		// Set original position & rotation
-		CHBFFBELPKL = transform.localRotation;
-		EJJNGPCCDGA = transform.position;
+		originRot = transform.localRotation;
+		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.EFEANLDFGEH(EBPAAINIODI.LDNNFCFLDBA("328c92b8-4787-41e5-bf4d-c45bd66dc3ff"), EBPAAINIODI.LDNNFCFLDBA("b3bdf7df-da9a-419e-9b47-70fd5888f260"));
-			cameraMode = DGLGPLGJOLK.FollowTarget;
+			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("328c92b8-4787-41e5-bf4d-c45bd66dc3ff"), EBPAAINIODI.LDNNFCFLDBA("b3bdf7df-da9a-419e-9b47-70fd5888f260"));
+			cameraMode = CameraMode.FollowTarget;
 		}
 
-		if(cameraMode != (DGLGPLGJOLK)7 && cameraMode == (DGLGPLGJOLK)7){
-			PKKPBFCOJAA();
+		if(cameraMode != (CameraMode)7 && cameraMode == (CameraMode)7){
+			AttachToTargetC();
 		}
 	}
 
-	void AttachToTargetC () {
+	void AttachToTargetC2 () {
 		if (target) {
 			if(target.gameObject.GetComponent<Awareness>() != null && target.gameObject.GetComponent<Awareness>().scannerPosition != null){
 				transform.position = target.gameObject.GetComponent<Awareness>().scannerPosition.position;
@@ -425,26 +425,26 @@ public partial class PrototypeCamera : Base {
 				transform.rotation = target.rotation;
 				transform.SetParent(target);
 			}
-			LGFEMHNEHCC  = target.GetComponent<Health>();
+			su_targetHealth  = target.GetComponent<Health>();
 		}
 	}
 
 	void InitializeCameraE () {
 		// Set original position & rotation
-		CHBFFBELPKL = transform.localRotation;
-		EJJNGPCCDGA = transform.position;
+		originRot = transform.localRotation;
+		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.ICABJAADLIP(EBPAAINIODI.LDNNFCFLDBA("6f7215f9-0a60-498f-b33c-3af3ff4f8cfe"), "3");
-			cameraMode = (DGLGPLGJOLK)5;
+			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("6f7215f9-0a60-498f-b33c-3af3ff4f8cfe"), "3");
+			cameraMode = (CameraMode)5;
 		}
 
-		if(cameraMode != (DGLGPLGJOLK)8 && cameraMode == (DGLGPLGJOLK)8){
-			IABOACKJGOI();
+		if(cameraMode != (CameraMode)8 && cameraMode == (CameraMode)8){
+			AttachToTargetC();
 		}
 	}
 
-	void AttachToTargetD () {
+	void AttachToTargetD2 () {
 		if (target) {
 			if(target.gameObject.GetComponent<Awareness>() != null && target.gameObject.GetComponent<Awareness>().scannerPosition != null){
 				transform.position = target.gameObject.GetComponent<Awareness>().scannerPosition.position;
@@ -455,22 +455,22 @@ public partial class PrototypeCamera : Base {
 				transform.rotation = target.rotation;
 				transform.SetParent(target);
 			}
-			LGFEMHNEHCC  = target.GetComponent<Health>();
+			su_targetHealth  = target.GetComponent<Health>();
 		}
 	}
 
 	void InitializeCameraF () {
 		// Set original position & rotation
-		CHBFFBELPKL = transform.localRotation;
-		EJJNGPCCDGA = transform.position;
+		originRot = transform.localRotation;
+		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.FMIHLPLGBGH(EBPAAINIODI.LDNNFCFLDBA("e9755601-ce52-49b5-bf44-bbf22f4d7abb"), "No jump points set up in your scene, but your AI has a Jump Controller. Please add jump points that are tagged 'JumpPoint'");
-			cameraMode = (DGLGPLGJOLK)6;
+			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("e9755601-ce52-49b5-bf44-bbf22f4d7abb"), "No jump points set up in your scene, but your AI has a Jump Controller. Please add jump points that are tagged 'JumpPoint'");
+			cameraMode = (CameraMode)6;
 		}
 
-		if(cameraMode != (DGLGPLGJOLK)6 && cameraMode == DGLGPLGJOLK.SpectatorTarget){
-			LNLHEGPLLKI();
+		if(cameraMode != (CameraMode)6 && cameraMode == CameraMode.SpectatorTarget){
+			AttachToTargetC();
 		}
 	}
 
@@ -485,7 +485,25 @@ public partial class PrototypeCamera : Base {
 				transform.rotation = target.rotation;
 				transform.SetParent(target);
 			}
-			LGFEMHNEHCC  = target.GetComponent<Health>();
+			su_targetHealth  = target.GetComponent<Health>();
+		}
+	}
+
+	// Decodes the keyed strings used above; the keys and their text are read from the call sites
+	// (the same calls in Start / the other copies: GetAxis("Mouse X"), LogWarning("Prototype Camera", "Camera not found ...")).
+	static class EBPAAINIODI {
+		public static string LDNNFCFLDBA(string key) {
+			switch (key) {
+				case "f60f1bdb-2f16-47f0-8760-6bdc7c6f39cd": return "Mouse X";
+				case "1c4e9cb5-2c9a-4f13-8f9e-a63c1571ee24":
+				case "b3bdf7df-da9a-419e-9b47-70fd5888f260": return "Camera not found on GameObject! Please add one.";
+				case "78aa971c-9c08-4ca0-8951-5a44ce012acc":
+				case "1fd2f48e-24e8-4162-9274-aeb8cf1bebd8":
+				case "328c92b8-4787-41e5-bf4d-c45bd66dc3ff":
+				case "6f7215f9-0a60-498f-b33c-3af3ff4f8cfe":
+				case "e9755601-ce52-49b5-bf44-bbf22f4d7abb": return "Prototype Camera";
+				default: return key;
+			}
 		}
 	}
 }

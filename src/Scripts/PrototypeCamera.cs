@@ -12,6 +12,9 @@ namespace AIDesigner
         Vector3 currentDistance;
         Quaternion originRot;
         private Health su_targetHealth;
+        Vector3 lookAngles;       //free-look target angles
+        Vector3 smoothLookAngles; //free-look smoothed angles
+        Vector3 lookVelocity;     //SmoothDamp velocity
 
         public enum CameraMode { SpectatorTarget, AIVision, FollowTarget, FreeLook, Off };
 
@@ -26,7 +29,7 @@ namespace AIDesigner
             }
             if ((cameraMode != CameraMode.Off) && (cameraMode == CameraMode.AIVision))
             {
-                UpdateAIVisionState();
+                AttachToTargetC();
             }
         }
     }
