@@ -134,4 +134,4 @@ namespace UnityEngine.Events
 }
 
 namespace UnityEngine.SceneManagement { }
-namespace UnityEngine.Profiling { }
+namespace UnityEngine.Profiling { public static class Profiler { public static void BeginSample(string name) { } public static void EndSample() { } } }
