@@ -133,5 +133,5 @@ namespace UnityEngine.Events
     }
 }
 
-namespace UnityEngine.SceneManagement { }
-namespace UnityEngine.Profiling { public static class Profiler { public static void BeginSample(string name) { } public static void EndSample() { } } }
+namespace UnityEngine.SceneManagement { public static class SceneManager { } }
+namespace UnityEngine.Profiling { public static class Profiler { } }
