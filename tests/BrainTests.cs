@@ -229,7 +229,10 @@ namespace AIDesigner.Tests
             var day = Group("Day", "day");
             day.flagConditions.checkGlobalFlagsInactive = true;
             day.flagConditions.checkTheseGlobalFlagsInactive = new[] { "night" };
-            var brain = Agent(day);
+            var night = Group("Night", "night");
+            night.flagConditions.checkGlobalFlags = true;
+            night.flagConditions.checkTheseGlobalFlags = new[] { "night" };
+            var brain = Agent(day, night);
 
             EngineLoop.Run(2.2f);
             Assert.False(brain.GetGlobalFlag("night"));
@@ -239,7 +242,7 @@ namespace AIDesigner.Tests
             EngineLoop.Run(0.5f);
             Assert.True(brain.GetGlobalFlag("night"));
             Assert.True(globals.GetFlag("night"));
-            Assert.Equal(new[] { "day" }, Heard(brain));
+            Assert.Equal(new[] { "day", "night" }, Heard(brain));
 
             Assert.False(globals.GetFlag("moon"));
             Assert.True(Logged("moon"));

@@ -190,6 +190,14 @@ namespace AIDesigner{
                     return false;
                 }
             }    
+            if(group.flagConditions.checkGlobalFlags && group.flagConditions.checkTheseGlobalFlags.Length > 0){
+                foreach(string flagName in group.flagConditions.checkTheseGlobalFlags){
+                    if(!GetGlobalFlag(flagName)){
+                        group.active = false;
+                        return false;
+                    }
+                }
+            }
             if(group.flagConditions.checkGlobalFlagsInactive && group.flagConditions.checkTheseGlobalFlagsInactive.Length > 0){
                 bool allGlobalInactive = true;
                 foreach(string flagName in group.flagConditions.checkTheseGlobalFlagsInactive){
