@@ -127,10 +127,10 @@ namespace AIDesigner.Tests
         {
             EngineLoop.Reset();
             var npc = new GameObject("Npc");
-            var brain = npc.AddComponent<Brain>();
-            brain.flags = new[] { new Flags("met") };
             var health = npc.AddComponent<Health>();
             var dc = npc.AddComponent<DialogueController>();
+            var brain = npc.AddComponent<Brain>();
+            brain.flags = new[] { new Flags("met") };
             var byFlag = Speech(4, DialogueController.speechTriggerTypes.FlagActive, "Again, {PLAYER_NAME}?");
             byFlag.flag = "met";
             var hello = Speech(7, DialogueController.speechTriggerTypes.InitialSpeech, "Hello {PLAYER_NAME}");

@@ -24,11 +24,22 @@ namespace AIDesigner.Tests
             var go = new GameObject("Agent");
             go.transform.position = position;
             go.AddComponent<Brain>().flags = new[] { new Flags("alert"), new Flags("calm") };
-            go.AddComponent<MovementController>();
+            var move = go.AddComponent<MovementController>();
+            move.motorType = MotorType.ForwardOnly;
+            var awareness = go.GetComponent<Awareness>();
+            awareness.enemyFactions = new string[0];
+            awareness.friendlyFactions = new string[0];
             go.AddComponent<TargetController>();
             var gc = go.AddComponent<GoalController>();
             gc.goals = goals;
             return gc;
+        }
+
+        static void Ground()
+        {
+            var g = new GameObject("Ground");
+            g.transform.position = new Vector3(0f, -0.5f, 0f);
+            g.AddComponent<BoxCollider>().size = new Vector3(500f, 1f, 500f);
         }
 
         static GameObject Place(string name, Vector3 position)
@@ -81,6 +92,7 @@ namespace AIDesigner.Tests
         public void MoveToGoal_WalksToTarget_ThenCompletes()
         {
             EngineLoop.Reset();
+            Ground();
             var post = Place("Post", new Vector3(6, 0, 0));
             var goal = NewGoal("GoToPost", GoalType.MoveTo);
             goal.goalTarget.target = post;
