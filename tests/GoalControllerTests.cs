@@ -175,15 +175,16 @@ namespace AIDesigner.Tests
             Assert.Null(gc.curTarget);
         }
 
-        // Destroy: the victim becomes the custom target while alive; its death completes the goal and restores targeting.
+        // Destroy (target by Identity name): the victim becomes the custom target while alive; its death completes the goal and restores targeting.
         [Fact]
         public void DestroyGoal_TargetsVictim_CompletesWhenDead()
         {
             EngineLoop.Reset();
             var victim = Place("Victim", new Vector3(30, 0, 0));
             var health = victim.AddComponent<Health>();
+            victim.AddComponent<Identity>().charName = "Boris";
             var goal = NewGoal("Kill", GoalType.Destroy);
-            goal.goalTarget.gameObjectName = "Victim";
+            goal.goalTarget.IDCharName = "Boris";
             var gc = NewAgent(Vector3.zero, goal);
             var targeting = gc.GetComponent<TargetController>();
             var original = targeting.targetStrategy;
