@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -168,6 +169,10 @@ namespace AIDesigner.Tests
         {
             EngineLoop.Reset();
             var tc = Shooter();
+            tc.activateStrategyOnFlag.flagTargetMostWeight = "heavy";
+            var brain = tc.gameObject.AddComponent<Brain>();
+            brain.aiActions = new List<AIActions>();
+            brain.flags = new[] { new Flags("heavy") };
             var near = Actor("Near", "Blue", new Vector3(0, 0, 5));
             near.GetComponent<Identity>().pieceValueWeight = 0.2f;
             var far = Actor("Far", "Blue", new Vector3(6, 0, 15));
@@ -186,8 +191,9 @@ namespace AIDesigner.Tests
             Assert.True(tc.canMeleeAttack);
             Assert.False(tc.canRangedAttack);
 
-            tc.targetStrategy = TargetStrategy.TargetMostWeight;
-            EngineLoop.Run(0.5f);
+            brain.SetFlag("heavy", true);                          // strategy from the Brain's flag
+            EngineLoop.Run(1f);
+            Assert.Equal(TargetStrategy.TargetMostWeight, tc.targetStrategy);
             Assert.Same(far, tc.currentTarget);
             Assert.False(tc.canMeleeAttack || tc.canRangedAttack);   // 16 m: out of both ranges
 
@@ -246,7 +252,7 @@ namespace AIDesigner.Tests
         public void CallBackupSignalsAlliesInRangeWhenOutnumbered()
         {
             EngineLoop.Reset();
-            var caller = Seer("Caller", "Red", Vector3.zero, new[] { "Blue" }, new[] { "Red" });
+            var caller = Seer("Caller", "Red", new Vector3(0, 0, 1), new[] { "Blue" }, new[] { "Red" });
             var backup = caller.gameObject.AddComponent<CallBackupController>();
             backup.testBelowHealth = false;
             backup.testFlagActive = false;
@@ -256,15 +262,28 @@ namespace AIDesigner.Tests
             backup.processInterval = 0.5f;
             Actor("E1", "Blue", new Vector3(0, 0, 5));
             Actor("E2", "Blue", new Vector3(1, 0, 6));
-            var friend = Actor("Friend", "Red", new Vector3(4, 0, 0)).AddComponent<AISignalReceiver>();
+            var friendGo = Actor("Friend", "Red", new Vector3(4, 0, 0));
+            var friend = friendGo.AddComponent<AISignalReceiver>();
+            var friendMove = friendGo.AddComponent<MovementController>();
+            friendGo.AddComponent<TargetController>().useCustomTargetCode = true;
+            var rescue = new AIActions { Name = "Rescue" };
+            rescue.signalConditions.checkSignalReceiver = true;
+            rescue.signalConditions.thisSignal = "HELP";
+            rescue.moveToActions.doMoveToSignal = true;
+            var friendBrain = friendGo.AddComponent<Brain>();
+            friendBrain.aiActions = new List<AIActions> { rescue };
+            friendBrain.flags = new Flags[0];
+            friendBrain.updateInterval = 0.5f;
             var distant = Actor("Distant", "Red", new Vector3(30, 0, 0)).AddComponent<AISignalReceiver>();
             caller.gameObject.SetActive(true);
 
             EngineLoop.Run(2f);
             Assert.True(friend.messageReceived);
             Assert.Equal("HELP", friend.ReadMessage());
-            Assert.Equal(Vector3.zero, friend.ReadDestination());
+            Assert.Equal(new Vector3(0, 0, 1), friend.ReadDestination());
             Assert.False(distant.messageReceived);
+            EngineLoop.Run(0.6f);                                  // the friend's Brain ticks: signal received, move there
+            Assert.Equal(new Vector3(0, 0, 1), friendMove.finalNavDest);
         }
 
         [Fact]
