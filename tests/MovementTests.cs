@@ -20,9 +20,6 @@ namespace AIDesigner.Tests
             go.transform.position = pos;
             go.transform.rotation = Quaternion.Euler(0f, yaw, 0f);
             var mc = go.AddComponent<MovementController>();
-            var aw = go.GetComponent<Awareness>();
-            aw.enemyFactions = new string[0];
-            aw.friendlyFactions = new string[0];
             mc.motorType = MotorType.ForwardOnly;
             mc.acceleration = 0.1f;
             return mc;
@@ -52,7 +49,9 @@ namespace AIDesigner.Tests
             var mc = Agent("Agent", Vector3.zero, 90f);
             var anim = mc.gameObject.AddComponent<Animator>();
             var log = mc.gameObject.AddComponent<EventLog>();
-            mc.customScriptEvents = new MovementController.CustomScriptEvents("") { functionOnMove = "OnMove", functionOnAccelerate = "OnAccel", functionOnDecelerate = "OnDecel" };
+            mc.customScriptEvents.functionOnMove = "OnMove";
+            mc.customScriptEvents.functionOnAccelerate = "OnAccel";
+            mc.customScriptEvents.functionOnDecelerate = "OnDecel";
             mc.topSpeed = 3f;
             mc.acceleration = 0.1f;
             mc.rotateSpeed = 5f;
@@ -204,8 +203,6 @@ namespace AIDesigner.Tests
             go.AddComponent<BoxCollider>();
             go.AddComponent<Identity>().faction = faction;
             var aw = go.AddComponent<Awareness>();
-            aw.enemyFactions = new string[0];
-            aw.friendlyFactions = new string[0];
             aw.noiseSensorResetTime = 0.5f;
             return aw;
         }
@@ -500,8 +497,6 @@ namespace AIDesigner.Tests
             var go = new GameObject("Agent");
             go.AddComponent<Rigidbody>();
             var jump = go.AddComponent<JumpController>();
-            go.GetComponent<Awareness>().enemyFactions = new string[0];
-            go.GetComponent<Awareness>().friendlyFactions = new string[0];
             jump.jumpDelayTime = 0f;
             EngineLoop.Run(1.5f);
 

@@ -45,7 +45,7 @@ namespace AIDesigner
         private bool isSendingNoise;
 
         [Header("Custom Script Events (Leave any blank = not using)")]
-        public CustomScriptEvents customScriptEvents = new CustomScriptEvents("");
+        public CustomScriptEvents customScriptEvents;
 
         [Header("CUSTOM PATHFINDING SCRIPTING")]
         public MovementEvents moveEvents;
