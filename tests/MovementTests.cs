@@ -25,6 +25,17 @@ namespace AIDesigner.Tests
             return mc;
         }
 
+        // The agent's Brain with one condition group (no conditions) that carries out the given action; ticks every 0.5 s from 2.1 s.
+        static Brain BrainWith(MovementController mc, AIActions group, params Flags[] flags)
+        {
+            mc.gameObject.AddComponent<TargetController>().useCustomTargetCode = true;
+            var brain = mc.gameObject.AddComponent<Brain>();
+            brain.aiActions = new List<AIActions> { group };
+            brain.flags = flags;
+            brain.updateInterval = 0.5f;
+            return brain;
+        }
+
         static float Flat(Vector3 a, Vector3 b) => Vector3.Distance(new Vector3(a.x, 0f, a.z), new Vector3(b.x, 0f, b.z));
 
         class EventLog : MonoBehaviour
@@ -33,6 +44,7 @@ namespace AIDesigner.Tests
             void OnMove() => calls.Add("OnMove");
             void OnAccel() => calls.Add("OnAccel");
             void OnDecel() => calls.Add("OnDecel");
+            void AtWaypoint() => calls.Add("AtWaypoint");
         }
 
         class NorthOnly : MovementEvents
@@ -291,15 +303,19 @@ namespace AIDesigner.Tests
 
         // ---- job 4: wander ----
         [Fact]
-        public void Wander_PicksRandomDestinationsAroundSelfOrCustomObject_PausesAndResumes()
+        public void Wander_BrainWalksToRandomDestinationsAroundSelfOrCustomObject_PausesAndResumes()
         {
             EngineLoop.Reset();
             Ground();
             var mc = Agent("Agent", new Vector3(20f, 0f, 0f));
             var w = mc.gameObject.AddComponent<WanderController>();
             w.maxRange = 5f;
-            w.minPathChangeTime = 1f;
-            w.maxPathChangeTime = 1.5f;
+            w.minPathChangeTime = 2f;
+            w.maxPathChangeTime = 2.5f;
+            w.idleStartTime = 0f;
+            var group = new AIActions { Name = "Wander" };
+            group.wanderAndPatrol.doWander = true;
+            BrainWith(mc, group);
             var post = new GameObject("Post");
             post.transform.position = new Vector3(-30f, 0f, 40f);
             EngineLoop.Run(1.1f);
@@ -307,10 +323,11 @@ namespace AIDesigner.Tests
             Vector3 first = w.GetWanderDestination();
             Assert.InRange(first.x - 20f, -5f, 5f);
             Assert.InRange(Mathf.Abs(first.z), mc.stopDistance * 2f, 5f);
-            mc.MoveTo(first);
-            EngineLoop.Run(1.6f);
+            EngineLoop.Run(1.5f);
+            Assert.Equal(first, mc.destination);
+            Assert.True(mc.isMoving);
+            EngineLoop.Run(1f);
             Assert.NotEqual(first, w.GetWanderDestination());
-            Assert.True(Flat(mc.transform.position, new Vector3(20f, 0f, 0f)) > 1f);
 
             w.Pause();
             Vector3 paused = w.GetWanderDestination();
@@ -337,33 +354,39 @@ namespace AIDesigner.Tests
         }
 
         [Fact]
-        public void Patrol_LoopRoute_WalkedWaypointByWaypoint_BackToTheFirst()
+        public void Patrol_BrainWalksTheRoute_IdlingAndSendingAtEachWaypoint_UntilItEnds()
         {
             EngineLoop.Reset();
             Ground();
-            var route = Route(new Vector3(0f, 0f, 8f), new Vector3(8f, 0f, 8f), new Vector3(8f, 0f, 0f));
+            var route = Route(new Vector3(0f, 0f, 8f), new Vector3(8f, 0f, 8f));
             var mc = Agent("Agent", Vector3.zero);
+            mc.rotateSpeed = 8f;
+            var log = mc.gameObject.AddComponent<EventLog>();
             var patrol = mc.gameObject.AddComponent<PatrolController>();
             patrol.waypointGroup = route;
-            patrol.waypointCommand = PatrolController.WaypointBehavior.GoThruRouteLoop;
-            mc.rotateSpeed = 8f;
-            EngineLoop.Run(0.2f);
+            patrol.waypointCommand = PatrolController.WaypointBehavior.GoThruRouteOnce;
+            patrol.idleTime = 2f;
+            patrol.sendMessageAtWaypoint = "AtWaypoint";
+            var group = new AIActions { Name = "Patrol" };
+            group.wanderAndPatrol.doPatrol = true;
+            BrainWith(mc, group);
 
-            var reached = new List<Vector3>();
-            for (int leg = 0; leg < 4; leg++)
-            {
-                patrol.LoadNextWaypoint();
-                mc.MoveTo(patrol.GetCurrentWaypointPosition());
-                for (int t = 0; t < 600 && !mc.ArrivedAtDestination(); t++) EngineLoop.Step(0.02f);
-                Assert.True(mc.ArrivedAtDestination());
-                reached.Add(patrol.GetCurrentWaypointPosition());
-                mc.Stop();
-            }
-            Assert.Equal(new[] { route.GetChild(0).position, route.GetChild(1).position, route.GetChild(2).position, route.GetChild(0).position }, reached);
+            for (int t = 0; t < 1000 && !patrol.pausedAtWaypoint; t++) EngineLoop.Step(0.02f);
+            Assert.InRange(Flat(mc.transform.position, route.GetChild(0).position), 0f, mc.stopDistance + 0.5f);
+            Assert.Single(log.calls, "AtWaypoint");
+            Vector3 idle = mc.transform.position;
+            EngineLoop.Run(1.5f);
+            Assert.Equal(idle, mc.transform.position);
+
+            EngineLoop.Run(8f);
+            Assert.InRange(Flat(mc.transform.position, route.GetChild(1).position), 0f, mc.stopDistance + 0.5f);
+            Assert.Equal(2, log.calls.FindAll(c => c == "AtWaypoint").Count);
+            EngineLoop.Run(3f);
+            Assert.True(patrol.DoesWaypointPathEnd());
         }
 
         [Fact]
-        public void Patrol_OrderModes_OncePingPongRandom()
+        public void Patrol_OrderModes_LoopOncePingPongRandom()
         {
             EngineLoop.Reset();
             var route = Route(new Vector3(1f, 0f, 0f), new Vector3(2f, 0f, 0f), new Vector3(3f, 0f, 0f));
@@ -377,7 +400,8 @@ namespace AIDesigner.Tests
                 return xs;
             }
 
-            Assert.Equal(new List<float> { 1f, 2f, 3f, 0f }, Walk(PatrolController.WaypointBehavior.GoThruRouteOnce, 4));
+            Assert.Equal(new List<float> { 1f, 2f, 3f, 1f, 2f }, Walk(PatrolController.WaypointBehavior.GoThruRouteLoop, 5));
+            Assert.Equal(new List<float> { 3f, 0f }, Walk(PatrolController.WaypointBehavior.GoThruRouteOnce, 2));
             Assert.True(patrol.DoesWaypointPathEnd());
             Assert.Equal(new List<float> { 1f, 2f, 3f, 2f, 1f, 2f }, Walk(PatrolController.WaypointBehavior.GoThruRoutePingPong, 6));
             Assert.All(Walk(PatrolController.WaypointBehavior.GoRandomWaypoint, 10), x => Assert.InRange(x, 1f, 3f));
@@ -405,7 +429,7 @@ namespace AIDesigner.Tests
 
         // ---- job 6: cover ----
         [Fact]
-        public void Cover_GivesNearestManualOrDynamicSpotByMode_AndTheAgentMovesThere()
+        public void Cover_GivesNearestManualOrDynamicSpotByMode_AndTheBrainMovesThere()
         {
             EngineLoop.Reset();
             Ground();
@@ -432,8 +456,10 @@ namespace AIDesigner.Tests
             Assert.Equal(new Vector3(0f, 0.6f, -2.5f), best);
 
             cover.coverLocation = CoverController.PreferManualElseDynamicCoverLocation.ManualOnly;
-            mc.MoveTo(cover.GetBestCoverSpot());
-            EngineLoop.Run(8f);
+            var group = new AIActions { Name = "Cover" };
+            group.engagementActions.doTakeCover = true;
+            BrainWith(mc, group);
+            EngineLoop.Run(10f);
             Assert.True(mc.ArrivedAtDestination());
             Assert.InRange(Flat(mc.transform.position, new Vector3(-3f, 0f, 4f)), 0f, mc.stopDistance + 0.5f);
         }
@@ -484,6 +510,30 @@ namespace AIDesigner.Tests
             Assert.Equal(0.1f, mc.acceleration);
             EngineLoop.Run(1f);
             Assert.Equal(8f, mc.topSpeed);
+        }
+
+        [Fact]
+        public void BurstMove_OnFlag_BurstsOnlyWhileTheBrainFlagIsActive()
+        {
+            EngineLoop.Reset();
+            var mc = Agent("Agent", Vector3.zero);
+            mc.topSpeed = 2f;
+            var brain = BrainWith(mc, new AIActions { Name = "Idle" }, new Flags("Rage"));
+            var burst = mc.gameObject.AddComponent<BurstMoveController>();
+            burst.burstActivation = BurstMoveController.BurstActivation.OnlyOnFlagActive;
+            burst.activeOnThisFlag = "Rage";
+            burst.burstSpeedMode = BurstMoveController.BurstSpeedMode.MultiplyOldSpeed;
+            burst.oldSpeedMultiplier = 3f;
+            burst.burstDuration = 1f;
+            EngineLoop.Run(2f);
+            Assert.Equal(2f, mc.topSpeed);
+
+            brain.SetFlag("Rage", true);
+            EngineLoop.Run(1f);
+            Assert.Equal(6f, mc.topSpeed);
+            brain.SetFlag("Rage", false);
+            EngineLoop.Run(2f);
+            Assert.Equal(2f, mc.topSpeed);
         }
 
         [Fact]
