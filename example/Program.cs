@@ -47,6 +47,10 @@ namespace AIDesigner.Example
             var aware = agent.AddComponent<Awareness>();
             aware.enemyFactions = new[] { "Blue" };
             aware.friendlyFactions = new[] { "Red" };
+            var eyes = new GameObject("Eyes");
+            eyes.transform.SetParent(agent.transform);
+            eyes.transform.localPosition = new Vector3(0f, 1.6f, 0f);
+            aware.scannerPosition = eyes.transform;
             var target = agent.AddComponent<TargetController>();
             target.enableRangedCombat = true;
             var move = agent.AddComponent<MovementController>();
