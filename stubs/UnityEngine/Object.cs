@@ -142,25 +142,6 @@ namespace UnityEngine
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
 
-        // As the editor's serializer leaves them: serialized strings "", arrays and lists empty, [Serializable] classes made.
-        static object SerializedDefaults(object o, int depth)
-        {
-            if (depth > 7) return o;
-            for (Type t = o.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly) continue;
-                    Type ft = f.FieldType; object v = f.GetValue(o);
-                    if (ft == typeof(string)) { if (v == null) f.SetValue(o, ""); }
-                    else if (ft.IsArray) { if (v == null) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0)); }
-                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (v == null) f.SetValue(o, Activator.CreateInstance(ft)); }
-                    else if (ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && !ft.IsEnum && !ft.IsPrimitive
-                        && (ft.IsValueType || ft.GetConstructor(Type.EmptyTypes) != null))
-                        f.SetValue(o, SerializedDefaults(v ?? Activator.CreateInstance(ft), depth + 1));
-                }
-            return o;
-        }
-
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
