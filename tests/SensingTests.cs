@@ -132,6 +132,11 @@ namespace AIDesigner.Tests
             farBlue.transform.position = new Vector3(0, 0, 4);
             noise.EmitNoise();
             Assert.True(farBlue.noiseDetected);
+
+            blue.hearingEnabled = false;
+            EngineLoop.Run(1.1f);
+            noise.EmitNoise();
+            Assert.False(blue.noiseDetected);
         }
 
         [Fact]

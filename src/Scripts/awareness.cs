@@ -172,6 +172,7 @@ namespace AIDesigner
 
         public void ReceiveNoiseAlert(Vector3 noiseLocation)
         {
+            if (!hearingEnabled) return;
             noiseDetected = true;
             lastNoiseLocation = noiseLocation;
             Invoke("ODLOICJOHMD", noiseSensorResetTime);
