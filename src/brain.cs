@@ -521,6 +521,7 @@ namespace AIDesigner
             {
               this.cacheMe.moveMod.MoveTo(bestCoverSpot);
               this.cacheMe.moveMod.SetMatchTransformRotation(this.cacheMe.coverMod.GetCurrentManualCoverTransform());
+              if (this.cacheMe.coverMod.matchCoverPointRotation && this.cacheMe.coverMod.GetCurrentManualCoverTransform() != null)
               this.cacheMe.moveMod.EnableMatchDestRotation();
               this.FaceTargetIfEngaged(bestCoverSpot);
               this.PlayEffect(this.cacheMe.coverMod.onMovingToCover);

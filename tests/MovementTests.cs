@@ -462,6 +462,16 @@ namespace AIDesigner.Tests
             EngineLoop.Run(10f);
             Assert.True(mc.ArrivedAtDestination());
             Assert.InRange(Flat(mc.transform.position, new Vector3(-3f, 0f, 4f)), 0f, mc.stopDistance + 0.5f);
+
+            var mc2 = Agent("Agent2", new Vector3(6f, 0f, -3f));      // a dynamic spot has no transform to match
+            var cover2 = mc2.gameObject.AddComponent<CoverController>();
+            cover2.coverLocation = CoverController.PreferManualElseDynamicCoverLocation.DynamicOnly;
+            EngineLoop.Run(0.2f);
+            Vector3 hide = cover2.GetBestCoverSpot();
+            Assert.True(Flat(mc2.transform.position, hide) > 4f);
+            BrainWith(mc2, group);
+            EngineLoop.Run(10f);
+            Assert.InRange(Flat(mc2.transform.position, hide), 0f, mc2.stopDistance + 0.5f);
         }
 
         // ---- job 7: movement points, burst, jump ----
