@@ -67,7 +67,6 @@ namespace AIDesigner.Example
             chase.engagementActions.doChaseTarget = true;
             var brain = agent.AddComponent<Brain>();
             brain.aiActions = new List<AIActions> { chase };
-            brain.flags = new Flags[0];
 
             bool sighted = false, targeted = false, moving = false, dead = false;
             int shots = 0;
