@@ -85,9 +85,13 @@ namespace AIDesigner.Tests
             wall.AddComponent<BoxCollider>().size = new Vector3(1, 4, 1);
             var ally = Actor("Ally", "Red", new Vector3(3, 0, 3));
             Actor("Stranger", "Green", new Vector3(-3, 0, 3));
+            near.AddComponent<CapsuleCollider>().isTrigger = true;   // a second collider, as Brain adds: listed once
+            ally.AddComponent<CapsuleCollider>().isTrigger = true;
             eye.gameObject.SetActive(true);
 
-            EngineLoop.Run(1.6f);
+            EngineLoop.Run(0.6f);                                  // first scan, no scanner set: from its own transform
+            Assert.Equal(new[] { near, side }, eye.enemyList.ToArray());
+            EngineLoop.Run(1f);
             Assert.Equal(new[] { near, side }, eye.enemyList.ToArray());
             Assert.Equal(new[] { near, side }, eye.lastSightedEnemyList.ToArray());
             Assert.Equal(new[] { ally }, eye.allyList.ToArray());
@@ -262,11 +266,12 @@ namespace AIDesigner.Tests
             backup.testBelowHealth = false;
             backup.testFlagActive = false;
             backup.testFlagNotActive = false;
-            backup.ratio = 1f;
+            backup.ratio = 2f;                                     // 3 enemies / (self + Friend, listed once with its Brain's collider)
             backup.distanceToTest = 10f;
             backup.processInterval = 0.5f;
             Actor("E1", "Blue", new Vector3(0, 0, 5));
             Actor("E2", "Blue", new Vector3(1, 0, 6));
+            Actor("E3", "Blue", new Vector3(-1, 0, 6));
             var friendGo = Actor("Friend", "Red", new Vector3(4, 0, 0));
             var friend = friendGo.AddComponent<AISignalReceiver>();
             var friendMove = friendGo.AddComponent<MovementController>();

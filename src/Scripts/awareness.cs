@@ -166,6 +166,7 @@ namespace AIDesigner
         void Start()
         {
             cachedStartCode = GetComponent<PerformanceCache>();
+            if (scannerPosition == null) scannerPosition = transform;
             Invoke("DelayStart", 1f);
         }
 
@@ -287,6 +288,7 @@ namespace AIDesigner
 
                 Identity identity = foundObject.GetComponent<Identity>();
                 if (identity == null) continue;
+                if (enemyList.Contains(foundObject) || allyList.Contains(foundObject)) continue;
 
                 if (foundObject != gameObject && identity != null)
                 {
