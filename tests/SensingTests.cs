@@ -186,6 +186,8 @@ namespace AIDesigner.Tests
             near.GetComponent<Identity>().pieceValueWeight = 0.2f;
             var far = Actor("Far", "Blue", new Vector3(6, 0, 15));
             far.GetComponent<Identity>().pieceValueWeight = 0.9f;
+            var nearHealth = near.AddComponent<Health>();
+            var farHealth = far.AddComponent<Health>();
             tc.gameObject.SetActive(true);
 
             EngineLoop.Run(2.6f);
@@ -212,6 +214,17 @@ namespace AIDesigner.Tests
             Assert.Same(crate, tc.currentTarget);
             tc.ResetTargetStrategyToOriginal();
             Assert.Equal(TargetStrategy.TargetMostWeight, tc.targetStrategy);
+
+            brain.SetFlag("heavy", false);
+            near.transform.position = new Vector3(-3, 0, 5);       // out of far's line of sight again
+            nearHealth.health = 75f;
+            farHealth.health = 80f;
+            tc.targetStrategy = TargetStrategy.TargetMostInjured;
+            EngineLoop.Run(1f);
+            Assert.Same(near, tc.currentTarget);
+            tc.targetStrategy = TargetStrategy.TargetLeastInjured;
+            EngineLoop.Run(0.5f);
+            Assert.Same(far, tc.currentTarget);
         }
 
         [Fact]
@@ -224,6 +237,12 @@ namespace AIDesigner.Tests
             tc.gameObject.SetActive(true);
             EngineLoop.Run(2.6f);
             Assert.Same(enemy, tc.currentTarget);
+
+            enemy.transform.position = new Vector3(0, 0, 1.5f);  // the held target's point and distance follow it
+            EngineLoop.Run(0.5f);
+            Assert.Equal(new Vector3(0, 0, 1.5f), tc.currentTargetPoint);
+            Assert.Equal(1.5f, tc.distanceToTarget, 3);
+            Assert.True(tc.canMeleeAttack);
 
             enemy.transform.position = new Vector3(0, 0, 200);
             EngineLoop.Run(4.5f);                                  // out of sight and forgotten

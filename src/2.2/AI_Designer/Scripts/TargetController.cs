@@ -566,11 +566,11 @@ namespace AIDesigner
                         this.UpdateTargetPoint();
                         break;
                     case TargetStrategy.TargetMostInjured:
-                        this.currentTarget = this.FindTargetByHealthPercentage(1);
+                        this.currentTarget = this.FindTargetByHealthPercentage(-1);
                         this.UpdateTargetPoint();
                         break;
                     case TargetStrategy.TargetLeastInjured:
-                        this.currentTarget = this.FindTargetByHealthPercentage(-1);
+                        this.currentTarget = this.FindTargetByHealthPercentage(1);
                         this.UpdateTargetPoint();
                         break;
                     case TargetStrategy.TargetCustomObject:
@@ -595,6 +595,7 @@ namespace AIDesigner
                 {
                     this.currentTarget = null;
                 }
+                this.UpdateTargetPoint();
             }
             bool flag5 = !(this.currentTarget != null);
             if (flag5)
