@@ -70,6 +70,8 @@ namespace AIDesigner.Tests
             bandit.tag = "Monster";
             bandit.AddComponent<Identity>().faction = "Bandits";
             bandit.AddComponent<SphereCollider>();
+            bandit.AddComponent<SphereCollider>().isTrigger = true;  // counted once
+            em.gameObject.AddComponent<Identity>().faction = "Bandits"; // itself (with Brain's collider): not counted
 
             EngineLoop.Run(4f);
 

@@ -149,7 +149,9 @@ public void GatherLiveSightScores () {
 		float totalFear = 0f;
 		float totalHappy = 0f;
 		float totalFriend = 0f;
+		System.Collections.Generic.HashSet<GameObject> counted=new System.Collections.Generic.HashSet<GameObject>{gameObject};
 		for(int i = 0; i < performanceCache.awareMod.objectsWithinSight.Length; i++){
+		if(!counted.Add(performanceCache.awareMod.objectsWithinSight[i].transform.gameObject))continue;
 		Identity identityHit=performanceCache.awareMod.objectsWithinSight[i].transform.gameObject.GetComponent<Identity>();
 		if(identityHit!=null){
 		string tagHit=performanceCache.awareMod.objectsWithinSight[i].transform.gameObject.tag;
