@@ -92,7 +92,7 @@ namespace AIDesigner
       {
         this.activateMovementStyle = true;
         if (!this.combatMovementSetYN)
-          this.ContinueMovementStyle();
+          this.MoveAroundInCombat();
       }
       else if (!actions.engagementActions.doMoveAroundInCombat && this.activateMovementStyle)
       {
@@ -245,7 +245,7 @@ namespace AIDesigner
       }
       if (!flag)
         return;
-      Utils.Log2("", "" + groupName + "");
+      Utils.Log2("Brain", "Your requested Condition Group Name [" + groupName + "] was not found. Case sensitive. No actions taken.");
     }
 
     public void SetLabel(string label) => this.onGuiText = label;

@@ -217,6 +217,8 @@ namespace AIDesigner.Tests
             Assert.False(brain.GetFlag("alarm"));
             Assert.False(brain.GetFlag("nosuchflag"));
             Assert.True(Logged("nosuchflag"));
+            brain.SetFlag("ghost", true);
+            Assert.True(Logged("Requested Flag name ' ghost ' not found"));
         }
 
         // Job 3: global flags live on the 'AIDesigner Global Flags' object; Brain reads them and groups check them.
@@ -285,6 +287,8 @@ namespace AIDesigner.Tests
 
             brain.EnableConditionGroup("Nowhere");
             Assert.True(Logged("[Nowhere] was not found"));
+            brain.ReenableConditionGroup("Nope");
+            Assert.True(Logged("[Nope] was not found"));
         }
 
         // Job 5: Pause / Resume stop and restart the brain with a movement lock; Freeze / Unpause switch the agent off and on.
@@ -347,6 +351,34 @@ namespace AIDesigner.Tests
             target.currentTargetPoint = enemy.transform.position; // the custom target code keeps the point
             EngineLoop.Run(3f);
             Assert.Equal(new Vector3(-4f, 0f, 9f), move.finalNavDest);
+        }
+
+        // Move around in combat: the agent keeps the combat spot it picked around its target until it gets there.
+        [Fact]
+        public void MoveAroundInCombatKeepsItsSpotUntilReached()
+        {
+            EngineLoop.Reset();
+            var ground = Thing("Ground", new Vector3(0f, -0.5f, 0f));
+            ground.AddComponent<BoxCollider>().size = new Vector3(500f, 1f, 500f);
+            var fight = Group("Fight");
+            fight.targetingConditions.TargetInSight = true;
+            fight.engagementActions.doMoveAroundInCombat = true;
+            var brain = Agent(fight);
+            var move = Move(brain);
+            move.motorType = MotorType.ForwardOnly;
+            Target(brain).currentTarget = Thing("Enemy", new Vector3(8f, 0f, 0f));
+            Target(brain).currentTargetPoint = new Vector3(8f, 0f, 0f);
+
+            EngineLoop.Run(2.2f);
+            Vector3 spot = move.finalNavDest;
+            Assert.InRange(Vector3.Distance(spot, new Vector3(8f, 0f, 0f)), 0.01f, 3.5f); // a spot around the target
+            float Away() => Vector3.Distance(new Vector3(spot.x, 0f, spot.z), new Vector3(brain.transform.position.x, 0f, brain.transform.position.z));
+            for (int k = 0; k < 150 && Away() > move.stopDistance + 0.5f; k++)
+            {
+                Assert.Equal(spot, move.finalNavDest); // kept on the way, tick after tick
+                EngineLoop.Run(0.1f);
+            }
+            Assert.True(Away() <= move.stopDistance + 0.5f);
         }
 
         // Job 7: a wandering agent idles for idleTime after idleStartTime, then goes on.
@@ -421,6 +453,10 @@ namespace AIDesigner.Tests
             brain.SetLabel("Resting");
             Assert.Equal(new[] { "Resting" }, LabelsDrawn(brain));
             brain.HideLabel();
+            Assert.Empty(LabelsDrawn(brain));
+            brain.showActiveLabels = true;
+            EngineLoop.Run(0.5f);
+            brain.HideLabel("Guard");
             Assert.Empty(LabelsDrawn(brain));
         }
     }

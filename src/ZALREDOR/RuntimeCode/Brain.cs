@@ -404,7 +404,7 @@ namespace AIDesigner
         public void HideLabel(string labelName)
         {
             onGuiText = "";
-            showList = true;
+            showList = false;
         }
         private void ExecuteActions(AIActions aiGroup)
         {

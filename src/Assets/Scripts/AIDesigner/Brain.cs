@@ -324,7 +324,7 @@ namespace AIDesigner
 			
 			if (found == false)
 			{
-				Utils.Log2("", "ResetWanderIdle"+flagName+"charname");
+				Utils.Log2("Brain", "Requested Flag name ' " + flagName + " ' not found! - Did you spell it right? Case sensitive.");
 			}
 		}
 		
