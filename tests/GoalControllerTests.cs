@@ -56,7 +56,8 @@ namespace AIDesigner.Tests
             void OnGoalDone() { calls++; }
         }
 
-        // Job 1: triggers decide the active goals each tick, the highest priority one becomes current, a stop trigger drops it.
+        // Job 1: triggers decide the active goals each tick, the highest priority one becomes current, a stop trigger drops it
+        // (and only it: each goal is judged on its own triggers).
         [Fact]
         public void Tick_SelectsHighestPriorityTriggeredGoal_AndStopTriggerDropsIt()
         {
@@ -69,34 +70,40 @@ namespace AIDesigner.Tests
             alarm.goalTriggers.autoTrigger = false;
             alarm.goalTriggers.thisFlagActive = "alert";
             alarm.goalStopTriggers.thisFlagInActive = "calm";
-            var gc = NewAgent(Vector3.zero, wander, alarm);
+            var gc = NewAgent(Vector3.zero, alarm, wander);
             var brain = gc.GetComponent<Brain>();
 
             EngineLoop.Run(1.1f);
             Assert.Equal("Wander", gc.currentGoalName);
-            Assert.False(gc.goals[1].isActive);
+            Assert.False(gc.goals[0].isActive);
 
             brain.SetFlag("alert", true);
             EngineLoop.Run(1f);
             Assert.Equal("Alarm", gc.currentGoalName);
-            Assert.Equal(1, gc.currentGoalIndex);
+            Assert.Equal(0, gc.currentGoalIndex);
 
             brain.SetFlag("calm", true);
             EngineLoop.Run(2f);
-            Assert.False(gc.goals[1].isActive);
+            Assert.False(gc.goals[0].isActive);
             Assert.Equal("Wander", gc.currentGoalName);
         }
 
-        // Job 2: a MoveTo goal with a direct target walks there and completes once within distToTarget.
+        // Job 2: a MoveTo goal with a direct target walks there and completes once within distToTarget, playing its reached effects.
         [Fact]
         public void MoveToGoal_WalksToTarget_ThenCompletes()
         {
             EngineLoop.Reset();
             Ground();
             var post = Place("Post", new Vector3(6, 0, 0));
+            var postId = post.AddComponent<Identity>();
+            post.AddComponent<EffectsBuilder>().effects = new[] { new Effects { name = "Taken", factions = new Factions { changeFaction = true, newFaction = "Taken" } } };
             var goal = NewGoal("GoToPost", GoalType.MoveTo);
             goal.goalTarget.target = post;
+            goal.onTargetReached.triggerEffectsBuilderTarget = true; goal.onTargetReached.effectNameTarget = "Taken";
+            goal.onTargetReached.triggerEffectsBuilderSelf = true; goal.onTargetReached.effectNameSelf = "Salute";
             var gc = NewAgent(Vector3.zero, goal);
+            var selfId = gc.gameObject.AddComponent<Identity>();
+            gc.gameObject.AddComponent<EffectsBuilder>().effects = new[] { new Effects { name = "Salute", factions = new Factions { changeFaction = true, newFaction = "Guard" } } };
 
             EngineLoop.Run(1.1f);
             Assert.Equal("GoToPost", gc.currentGoalName);
@@ -105,6 +112,8 @@ namespace AIDesigner.Tests
             EngineLoop.Run(20f);
             Assert.True(gc.goals[0].goalComplete);
             Assert.True(Vector3.Distance(gc.transform.position, post.transform.position) <= goal.distToTarget + 0.5f);
+            Assert.Equal("Taken", postId.faction);
+            Assert.Equal("Guard", selfId.faction);
         }
 
         // Job 3: on reaching the target: effects on target and self, custom functions, needs, then the target is destroyed.
@@ -146,7 +155,7 @@ namespace AIDesigner.Tests
             Assert.True(chest == null);
         }
 
-        // Job 4: goals are switched and the current goal cleared by name from scripts.
+        // Job 4: goals are switched and the current goal cleared by name from scripts; a custom-code goal only so.
         [Fact]
         public void GoalsSwitchByName_AndCurrentGoalClears()
         {
@@ -155,8 +164,17 @@ namespace AIDesigner.Tests
             var patrol = NewGoal("Patrol", GoalType.MoveTo);
             patrol.goalTarget.gameObjectName = "Far";
             var rest = NewGoal("Rest", GoalType.MoveTo);
-            var gc = NewAgent(Vector3.zero, patrol, rest);
+            var errand = NewGoal("Errand", GoalType.MoveTo, 0.9f);
+            errand.goalTarget.gameObjectName = "Far";
+            errand.goalTriggers.useCustomCode = true;
+            var gc = NewAgent(Vector3.zero, patrol, rest, errand);
             EngineLoop.Run(1.1f);
+            Assert.Equal("Patrol", gc.currentGoalName);
+            gc.ActivateGoal("Errand");
+            EngineLoop.Run(1f);
+            Assert.Equal("Errand", gc.currentGoalName);
+            gc.DeactivateGoal("Errand");
+            EngineLoop.Run(2f);
             Assert.Equal("Patrol", gc.currentGoalName);
 
             gc.DeactivateGoal("Patrol");
@@ -176,8 +194,9 @@ namespace AIDesigner.Tests
         }
 
         // Destroy (target by Identity name): the victim becomes the custom target while alive; its death completes the goal and restores targeting.
+        // A target the game destroys (by reference or by name) is gone: its goal completes, and the fallback goal listed first is taken up.
         [Fact]
-        public void DestroyGoal_TargetsVictim_CompletesWhenDead()
+        public void DestroyGoal_TargetsVictim_CompletesWhenDeadOrGone()
         {
             EngineLoop.Reset();
             var victim = Place("Victim", new Vector3(30, 0, 0));
@@ -188,16 +207,33 @@ namespace AIDesigner.Tests
             var gc = NewAgent(Vector3.zero, goal);
             var targeting = gc.GetComponent<TargetController>();
             var original = targeting.targetStrategy;
+            var crate = Place("Crate", new Vector3(0, 0, 30));
+            var barrel = Place("Barrel", new Vector3(0, 0, -30));
+            Place("Far", new Vector3(-500, 0, 0));
+            var idle = NewGoal("Idle", GoalType.MoveTo, 0.1f);
+            idle.goalTarget.gameObjectName = "Far";
+            var smash = NewGoal("Smash", GoalType.Destroy, 0.8f);
+            smash.goalTarget.target = crate;
+            var burn = NewGoal("Burn", GoalType.Destroy, 0.9f);
+            burn.goalTarget.gameObjectName = "Barrel";
+            var other = NewAgent(new Vector3(0, 0, 10), idle, smash, burn);
 
             EngineLoop.Run(1.1f);
             Assert.Equal(TargetStrategy.TargetCustomObject, targeting.targetStrategy);
             Assert.Same(victim, targeting.targetThisObject);
             Assert.False(gc.goals[0].goalComplete);
+            Assert.Equal("Burn", other.currentGoalName);
 
             health.alive = false;
             EngineLoop.Run(1f);
             Assert.True(gc.goals[0].goalComplete);
             Assert.Equal(original, targeting.targetStrategy);
+
+            Object.Destroy(crate); // by a game script
+            Object.Destroy(barrel);
+            EngineLoop.Run(4f);
+            Assert.True(other.goals[1].goalComplete && other.goals[2].goalComplete);
+            Assert.Equal("Idle", other.currentGoalName);
         }
 
         // Find goes to the nearest object with the tag; a goal whose named target is missing, or is only global-flag

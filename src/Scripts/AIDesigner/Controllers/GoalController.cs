@@ -403,11 +403,11 @@ namespace AIDesigner {
             {
                 if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true))
                 {
-                    bool checkActive = false;
-                    bool checkStopped = false;
-
                     for (int i = 0; i < this.goals.Length; i++)
                     {
+                        bool checkActive = false;
+                        bool checkStopped = false;
+
                         if (goals[i].goalTriggers.useCustomCode == false)
                         {
                             if (goals[i].goalTriggers.autoTrigger == true)
@@ -455,6 +455,11 @@ namespace AIDesigner {
                                     }
                                 }
                             }
+                        }
+                        else
+                        {
+                            // custom code goals are switched by ActivateGoal / DeactivateGoal
+                            checkActive = goals[i].isActive;
                         }
 
                         // Check if goal is stopped...

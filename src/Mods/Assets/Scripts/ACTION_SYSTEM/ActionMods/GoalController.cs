@@ -57,6 +57,7 @@ namespace AIDesigner
                                     if (goal.repeatingGoal == false)
                                     {
                                         goal.goalComplete = true;
+                                        TriggerReachedEffects(curTarget, i);
                                         OnTargetReached(curTarget, i);
                                     }
 
@@ -107,6 +108,8 @@ namespace AIDesigner
                                 currentTargetPos = target.transform.position;
                                 targetsAvailable = true;
                             }
+                            // a target that is gone is done with, as a dead one
+                            targetsAvailable = true;
                             if (targetsAvailable == true)
                             {
                                 if (target == null || (target.GetComponent<Health>() != null && target.GetComponent<Health>().alive == false))
