@@ -99,6 +99,10 @@ namespace AIDesigner {
 		public void ReleaseTarget() {
 			isTracking = false;
 			target = null;
+			if (autoPlayRandom) {
+				base.CancelInvoke("GetRandomLook");
+				StartGetRandomLook();
+			}
 		}
 
 		public void SetNewTarget(Transform newTarget) {

@@ -111,6 +111,7 @@ namespace AIDesigner.Tests
         }
 
         // Job 2: Activate / Deactivate switch bodies, colliders and Animator; autoDeactivate restores after restoreTime.
+        // At start a body with onDeactivateRestorePosition stays where it was placed.
         [Fact]
         public void RagdollAnimator_ActivateThenRestoreAfterTime()
         {
@@ -127,10 +128,16 @@ namespace AIDesigner.Tests
             rag.autoDeactivate = true;
             rag.restoreTime = 1f;
             rag.onDeactivateRestorePosition = true;
+            var placed = new GameObject("Placed");
+            placed.transform.position = new Vector3(-2f, 0f, 8f);
+            placed.AddComponent<Animator>();
+            placed.AddComponent<CapsuleCollider>();
+            placed.AddComponent<RagdollAnimator>().onDeactivateRestorePosition = true;
             EngineLoop.Step(0.02f);
             Assert.True(boneBody.isKinematic);
             Assert.False(boneCollider.enabled);
             Assert.True(anim.enabled && mainCollider.enabled);
+            Assert.Equal(new Vector3(-2f, 0f, 8f), placed.transform.position);
 
             rag.Activate();
             Assert.False(boneBody.isKinematic);
@@ -245,7 +252,7 @@ namespace AIDesigner.Tests
             Assert.Equal(10f, pa.curY, 3);
         }
 
-        // Job 4: with no target, random idle looks bend within the limits.
+        // Job 4: with no target, random idle looks bend within the limits; they resume once a target is released.
         [Fact]
         public void ProceduralAnimator_RandomIdleLooks()
         {
@@ -260,6 +267,15 @@ namespace AIDesigner.Tests
             Assert.True(pa.diffY != 0f || pa.diffX != 0f);
             Assert.InRange(pa.diffY, -pa.yLim, pa.yLim);
             Assert.InRange(pa.diffX, -pa.xLim, pa.xLim);
+
+            var enemy = new GameObject("Enemy");
+            enemy.transform.position = new Vector3(2f, 5f, 10f);
+            pa.SetNewTarget(enemy.transform);
+            EngineLoop.Run(1.3f); // aims: diffY 10, diffX 4; the idle looks stop
+            pa.ReleaseTarget();
+            EngineLoop.Run(1.3f);
+            Assert.True(pa.diffY != 10f && pa.diffX != 4f);
+            Assert.InRange(pa.diffY, -pa.yLim, pa.yLim);
         }
 
         // Job 5: the initial stance at start and ActivateStance set the Animator bool, the capsule and the move speed.

@@ -31,6 +31,10 @@ namespace AIDesigner
             mainCollider = GetComponent<Collider>();
             mainRigidbody = GetComponent<Rigidbody>();
 
+            // at start the body stays where it was placed
+            shouldBePosition = transform.position;
+            shouldBeRotation = transform.rotation;
+
             if (startMode == RagdollStartMode.RagdollOff)
             {
                 Deactivate();
