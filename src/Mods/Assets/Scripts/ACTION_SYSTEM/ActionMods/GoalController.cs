@@ -75,7 +75,7 @@ namespace AIDesigner
                     case GoalType.Destroy:
                         {
                             GameObject target = null;
-                            bool targetsAvailable = false;
+                            bool targetsAvailable = true; // a target that is gone is done with, as a dead one
                             if (goal.goalTarget.gameObjectName != "")
                             {
                                 GameObject thisTarget = GameObject.Find(goal.goalTarget.gameObjectName);
@@ -108,8 +108,6 @@ namespace AIDesigner
                                 currentTargetPos = target.transform.position;
                                 targetsAvailable = true;
                             }
-                            // a target that is gone is done with, as a dead one
-                            targetsAvailable = true;
                             if (targetsAvailable == true)
                             {
                                 if (target == null || (target.GetComponent<Health>() != null && target.GetComponent<Health>().alive == false))
