@@ -10,8 +10,10 @@ namespace AIDesigner.Tests
     {
         public readonly List<string> calls = new List<string>();
         public float lastValue;
+        public float taken;
         void OnHit(float v) { calls.Add("OnHit"); lastValue = v; }
         void OnShield(float v) { calls.Add("OnShield"); lastValue = v; }
+        void OnTaken(float v) { taken += v; }
         void OnDeath() { calls.Add("OnDeath"); }
         void OnRevive() { calls.Add("OnRevive"); }
         void OnAttack() { calls.Add("OnAttack"); }
@@ -59,6 +61,7 @@ namespace AIDesigner.Tests
             h.armor = 5f;
             h.customScriptEvents = new Health.CustomScriptEvents("");
             h.customScriptEvents.functionOnHit = "OnHit";
+            h.customScriptEvents.functionOnDamageTaken = "OnTaken";
             EngineLoop.Step(0.02f);
 
             h.TakeDamage(30f);          // 10 to shields, 20 left, 5 stopped by armour
@@ -71,10 +74,12 @@ namespace AIDesigner.Tests
             Assert.Equal(80f, h.health);
             Assert.Same(attacker, h.GetLastAttacker());
             Assert.Equal(2, rec.calls.Count);
+            Assert.Equal(20f, rec.taken);          // the damage taken: what health lost
 
             h.godMode = true;
             h.TakeDamage(50f);
             Assert.Equal(80f, h.health);
+            Assert.Equal(20f, rec.taken);
         }
 
         [Fact]
@@ -104,6 +109,7 @@ namespace AIDesigner.Tests
             var go = Actor("Soldier", Vector3.zero, 40f);
             var h = go.GetComponent<Health>();
             var rec = go.AddComponent<DamageRecorder>();
+            h.healthRegenRate = 5f;
             h.customScriptEvents = new Health.CustomScriptEvents("");
             h.customScriptEvents.functionOnDeath = "OnDeath";
             h.customScriptEvents.functionOnRevive = "OnRevive";
@@ -118,6 +124,12 @@ namespace AIDesigner.Tests
             Assert.True(h.alive);
             Assert.Equal(40f, h.health);
             Assert.Equal("OnRevive", rec.calls[1]);
+            h.TakeDamage(20f);
+            EngineLoop.Run(2.5f);       // regens run again after the revival
+            Assert.Equal(30f, h.health);
+            h.Kill();
+            EngineLoop.Run(0.5f);       // one Kill, one death message
+            Assert.Equal(new[] { "OnDeath", "OnRevive", "OnDeath" }, rec.calls);
 
             h.SetNewHealth(200f);
             h.TakeDamage(100f);

@@ -184,6 +184,8 @@ namespace AIDesigner
 			health = maxHealth;
 			shields = maxShields;
 			alive = true;
+			CancelInvoke("CheckHealth"); CancelInvoke("RegenHealth"); CancelInvoke("RegenShield");
+			DelayStart();
 			PlayParticleEffect(effectOnRevive);
 			SendMessageToAll(customScriptEvents.functionOnRevive);
 		}
@@ -201,7 +203,6 @@ namespace AIDesigner
 			SetNewHealthRegen(0);
 			alive = false;
 			health = 0;
-			SendMessageToAll(customScriptEvents.functionOnDeath);
 		}
 
 		public void RegenHealth()
@@ -250,6 +251,7 @@ namespace AIDesigner
 
 				// USE CACHE
 				lastDamage = ak;
+				if(ak > 0) { CallCustomFunction(customScriptEvents.functionOnDamageTaken, ak); }
 				isTakingDamage = true;
 				CancelInvoke("ResetIsTakingDamage");
 				Invoke("ResetIsTakingDamage", 2);
