@@ -234,6 +234,7 @@ namespace AIDesigner.Tests
             Assert.Equal(80f, ally.GetComponent<Health>().health);
             Assert.Equal(100f, far.GetComponent<Health>().health);
             Assert.Contains("OnHit", crateRec.calls);                    // each nearby non-actor is told
+            Assert.Equal(20f, crateRec.lastValue);                       // ... the damage
             Assert.True(rb.velocity.magnitude > 0f);
             Assert.False(rocket == null);                                // back in the pool, not destroyed
             Assert.False(rocket.activeSelf);

@@ -109,7 +109,7 @@ namespace AIDesigner
                         }
                         else if (onHitFunctionName != "")
                         {
-                            nearbyCollider.gameObject.SendMessage(onHitFunctionName, 9999f, SendMessageOptions.DontRequireReceiver);
+                            nearbyCollider.gameObject.SendMessage(onHitFunctionName, damage, SendMessageOptions.DontRequireReceiver);
                         }
                     }
                 }
