@@ -71,6 +71,7 @@ namespace AIDesigner.Tests
             Assert.Same(shooter, fired[0].GetComponent<AttackerInfo>().attacker);
             Assert.Equal("Red", fired[0].GetComponent<AttackerInfo>().attackerFaction);
             Assert.True(fired[0].transform.forward.z > 0.8f);
+            Assert.True(fired[0].transform.forward.x > 0.4f);   // aimed at the target's x
             Assert.Contains("OnAttack", rec.calls);
 
             tc.currentTarget = null;
@@ -91,21 +92,31 @@ namespace AIDesigner.Tests
             gun.shootPositions = new[] { Muzzle(shooter, new Vector3(-0.25f, 1f, 0.5f)), Muzzle(shooter, new Vector3(0.25f, 1f, 0.5f)) };
             gun.bulletToFire = prefab;
             gun.shotsPerBurst = 2;
+            gun.aimCheat = true;
+            gun.enableProceduralAnimations = true;
+            var anim = shooter.AddComponent<ProceduralAnimator>();
+            anim.autoPlayRandom = false;
+            anim.bones.spine = Muzzle(shooter, Vector3.up);
             var tc = shooter.GetComponent<TargetController>();
             tc.useCustomTargetCode = true;
-            var enemy = Enemy(new Vector3(0f, 1f, 10f));
+            var enemy = Enemy(new Vector3(8f, 1f, 8f));
             tc.currentTarget = enemy;
             tc.canRangedAttack = true;
 
             EngineLoop.Run(2.65f);                        // first burst: 2 shots x 2 shoot points
             Assert.Equal(4, Fired(pool).Length);
+            Assert.True(Fired(pool)[0].transform.forward.x > 0.6f);   // aimed at the target's x
 
             gun.SwitchWeaponToHitscan();
             EngineLoop.Run(0.5f);
             Assert.Equal(4, Fired(pool).Length);
             Assert.True(enemy.GetComponent<Health>().health <= 70f);
-            gun.StopRangedAttack();
+            tc.canRangedAttack = false;                   // out of range: stop and let the spine go
+            EngineLoop.Run(0.2f);
             Assert.False(gun.isFiring);
+            enemy.transform.position = new Vector3(-8f, 1f, 8f);
+            EngineLoop.Step(0.02f);
+            Assert.Equal(15f, anim.diffX);
         }
 
         [Fact]

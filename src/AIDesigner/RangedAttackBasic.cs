@@ -303,7 +303,7 @@ namespace AIDesigner
                 Vector3 targetPosition;
                 if (c != null)
                 {
-                    targetPosition = new Vector3(shootPosition.position.x, c.bounds.center.y, c.bounds.center.z);
+                    targetPosition = new Vector3(c.bounds.center.x, c.bounds.center.y, c.bounds.center.z);
                 }
                 else
                 {

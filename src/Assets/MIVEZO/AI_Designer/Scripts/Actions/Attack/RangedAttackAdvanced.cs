@@ -165,7 +165,7 @@ namespace AIDesigner
 					Vector3 position;
 					if (component != null)
 					{
-						position = new Vector3(transform.position.x, component.bounds.center.y, component.bounds.center.z);
+						position = new Vector3(component.bounds.center.x, component.bounds.center.y, component.bounds.center.z);
 					}
 					else
 					{
@@ -280,8 +280,8 @@ namespace AIDesigner
 				if (this.cache.targetMod.canRangedAttack)
 				{
 					this.ExecuteRangedAttack();
+					return;
 				}
-				return;
 			}
 			if (this.isFiring)
 			{
