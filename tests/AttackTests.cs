@@ -182,6 +182,7 @@ namespace AIDesigner.Tests
             var grenade = new GameObject("Grenade");
             grenade.transform.position = new Vector3(0f, 0f, 100f);
             var thrower = new GameObject("Thrower");
+            thrower.transform.position = new Vector3(20f, 0f, 0f);
             var brain = thrower.AddComponent<Brain>();
             brain.enabled = false;                        // only its throw permission is used here
             brain.canThrow = true;
@@ -197,9 +198,14 @@ namespace AIDesigner.Tests
             Assert.Equal(1, tc.objectsLeft);
             var thrown = GameObject.Find("Grenade(Clone)");
             Assert.True(thrown.GetComponent<Rigidbody>().velocity.y > 0f);
+            Assert.Equal(0f, thrown.GetComponent<Rigidbody>().velocity.x, 3);   // 5 m ahead of the thrower
 
+            EngineLoop.Run(5.5f);                         // both thrown, then a throw with none left
+            Assert.Equal(0, tc.objectsLeft);
             tc.Reload();
             Assert.Equal(2, tc.objectsLeft);
+            EngineLoop.Run(4f);                           // throwing resumes
+            Assert.True(tc.objectsLeft < 2);
         }
     }
 }

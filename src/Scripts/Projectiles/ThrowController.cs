@@ -71,6 +71,10 @@ namespace AIDesigner
                     Invoke("FinishThrow", waitBeforeThrow);
                 }
             }
+            else
+            {
+                isThrowActive = false;
+            }
         }
         public void FinishThrow()
         {
@@ -83,7 +87,7 @@ namespace AIDesigner
 
             objRB = objectToThrowNow.GetComponent<Rigidbody>();
 
-            objectToThrowNow.transform.LookAt(transform.forward * 5);
+            objectToThrowNow.transform.LookAt(transform.position + transform.forward * 5);
 
             // PHYSICS FORCE?
             if (forwardForce > 0)
