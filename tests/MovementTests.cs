@@ -169,19 +169,24 @@ namespace AIDesigner.Tests
         }
 
         [Fact]
-        public void RotateTo_WithCustomRotation_FacesThePointWhileMovingToTheDestination()
+        public void RotateTo_WithCustomRotation_FacesThePointWhileMovingToTheDestination_OrOnItsOwnWhenIdle()
         {
             EngineLoop.Reset();
             Ground();
             var mc = Agent("Agent", Vector3.zero);
             mc.rotateSpeed = 10f;
+            var idle = Agent("Idle", new Vector3(-10f, 0f, 0f));      // as Health and GoalController call it
+            idle.rotateSpeed = 10f;
             EngineLoop.Run(0.2f);
             mc.customRotation = true;
             mc.RotateTo(new Vector3(100f, 0f, 0f));
             mc.MoveTo(new Vector3(0f, 0f, 10f));
+            idle.RotateTo(new Vector3(100f, 0f, 0f));
             EngineLoop.Run(6f);
 
             Assert.True(mc.transform.forward.x > 0.95f);
+            Assert.True(idle.transform.forward.x > 0.95f);
+            Assert.Equal(new Vector3(-10f, 0f, 0f), idle.transform.position);
             Assert.True(mc.ArrivedAtDestination());
             Assert.InRange(Flat(mc.transform.position, new Vector3(0f, 0f, 10f)), 0f, mc.stopDistance + 0.5f);
         }

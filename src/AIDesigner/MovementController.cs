@@ -145,6 +145,8 @@ namespace AIDesigner
             }
             this.rotDestination = rotDest;
             this.canRot = true;
+            this.customRotation = true;
+            this.rotateToDestination = true;
         }
         public void StopSendingNoise()
         {
