@@ -322,12 +322,13 @@ namespace AIDesigner.Tests
             group.wanderAndPatrol.doWander = true;
             BrainWith(mc, group);
             var post = new GameObject("Post");
-            post.transform.position = new Vector3(-30f, 0f, 40f);
+            post.transform.position = new Vector3(-30f, 1f, 40f);
             EngineLoop.Run(1.1f);
 
             Vector3 first = w.GetWanderDestination();
             Assert.InRange(first.x - 20f, -5f, 5f);
             Assert.InRange(Mathf.Abs(first.z), mc.stopDistance * 2f, 5f);
+            Assert.Equal(0f, first.y);                                  // at the agent's height
             EngineLoop.Run(1.5f);
             Assert.Equal(first, mc.destination);
             Assert.True(mc.isMoving);
@@ -343,6 +344,7 @@ namespace AIDesigner.Tests
             w.customObject = post;
             w.Resume();
             Assert.InRange(Flat(w.GetWanderDestination(), post.transform.position), 4f, 7.1f);
+            Assert.Equal(1f, w.GetWanderDestination().y);
         }
 
         // ---- job 5: patrol ----

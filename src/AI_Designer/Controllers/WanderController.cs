@@ -54,6 +54,7 @@ namespace AIDesigner
 		Vector3 UpdateTargetPosition()
 		{
 			Vector3 newPosition = new Vector3(UpdateAxis(Random.Range(-maxRange, maxRange)), UpdateAxis(Random.Range (-maxRange, maxRange)), UpdateAxis(Random.Range (-maxRange, maxRange)));
+			newPosition.y = 0;
 
 			if (wanderType == WanderType.WanderFromCustomObject)
 			{
