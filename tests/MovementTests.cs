@@ -445,6 +445,7 @@ namespace AIDesigner.Tests
                 var spot = new GameObject("Cover");
                 spot.tag = "CoverSpot";
                 spot.transform.position = p;
+                spot.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
             }
             var wall = new GameObject("Wall");
             wall.transform.position = new Vector3(0f, 0.5f, -3f);
@@ -469,6 +470,7 @@ namespace AIDesigner.Tests
             EngineLoop.Run(10f);
             Assert.True(mc.ArrivedAtDestination());
             Assert.InRange(Flat(mc.transform.position, new Vector3(-3f, 0f, 4f)), 0f, mc.stopDistance + 0.5f);
+            Assert.True(mc.transform.forward.x > 0.9f);               // the spot's rotation, matched once arrived
 
             var mc2 = Agent("Agent2", new Vector3(6f, 0f, -3f));      // a dynamic spot has no transform to match
             var cover2 = mc2.gameObject.AddComponent<CoverController>();

@@ -690,6 +690,7 @@ namespace AIDesigner
                 if (flag12)
                 {
                     bool flag13 = this.matchDestRotation;
+                    flag13 = flag13 && this.hasArrived && this.speed == 0f;
                     if (flag13)
                     {
                         this.PerfCache.transform_cache.LookAt(this.match_trans.position + this.match_trans.forward * 5f);
