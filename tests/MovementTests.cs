@@ -484,8 +484,10 @@ namespace AIDesigner.Tests
         }
 
         // ---- job 7: movement points, burst, jump ----
-        [Fact]
-        public void MovementPoints_SpendWhileMoving_LockAtZero_RecoverAndMoveOn()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void MovementPoints_SpendWhileMoving_LockAtZero_RecoverAndMoveOn(bool recoverOnlyWhenStopped)
         {
             EngineLoop.Reset();
             Ground();
@@ -494,6 +496,7 @@ namespace AIDesigner.Tests
             pts.remainingMovePoints = pts.maxMovePoints = 10f;
             pts.spendInterval = 0.1f;
             pts.recoverInterval = 3f;
+            pts.recoverOnlyWhenStopped = recoverOnlyWhenStopped;     // locked at 0 points counts as stopped
             EngineLoop.Run(1.6f);
             mc.MoveTo(new Vector3(0f, 0f, 100f));
 

@@ -250,6 +250,7 @@ namespace AIDesigner
         {
             this.setMoveLock = true;
             this.speed = 0f;
+            this.isMoving = false;
             this.AnimateMovement();
         }
         public void RotateTo0(Vector3 rotDest)
