@@ -268,21 +268,25 @@ namespace AIDesigner.Tests
         {
             EngineLoop.Reset();
             var agent = new GameObject("Agent");
+            agent.SetActive(false);                         // set up as in the editor, then switched on
             var anim = agent.AddComponent<Animator>();
             var capsule = agent.AddComponent<CapsuleCollider>();
             var move = agent.AddComponent<MovementController>();
+            move.topSpeed = 4f;
             var stances = agent.AddComponent<StanceManager>();
             stances.stances = new[]
             {
-                new Stance(0) { name = "Stand", animBoolName = "Standing", changeColliderSettings = true, colliderHeight = 1.8f, colliderRadius = 0.5f, colliderCenter = new Vector3(0f, 0.9f, 0f) },
+                new Stance(0) { name = "Stand", animBoolName = "Standing", changeColliderSettings = true, colliderHeight = 1.8f, colliderRadius = 0.5f, colliderCenter = new Vector3(0f, 0.9f, 0f), revertMoveSpeed = true },
                 new Stance(0) { name = "Crouch", animBoolName = "Crouching", changeColliderSettings = true, colliderHeight = 1f, colliderRadius = 0.4f, colliderCenter = new Vector3(0f, 0.5f, 0f), changeSpeed = true, newMaxSpeed = 1.5f },
                 new Stance(0) { name = "Walk", animBoolName = "Standing", revertMoveSpeed = true },
             };
             stances.setInitial = true;
             stances.initialStanceName = "Stand";
+            agent.SetActive(true);
             EngineLoop.Run(0.2f);
             Assert.True(anim.GetBool("Standing"));
             Assert.Equal(1.8f, capsule.height);
+            Assert.Equal(4f, move.topSpeed);                // the inspector speed, kept by the initial stance's revert
             float walk = move.topSpeed;
 
             stances.ActivateStance("Crouch");

@@ -1011,6 +1011,7 @@ namespace AIDesigner
         private void Awake()
         {
             this.PerfCache = base.GetComponent<PerformanceCache>();
+            this.originalTopSpeed = this.topSpeed;
         }
         public void Stop()
         {
