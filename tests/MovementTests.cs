@@ -169,19 +169,24 @@ namespace AIDesigner.Tests
         }
 
         [Fact]
-        public void RotateTo_WithCustomRotation_FacesThePointWhileMovingToTheDestination()
+        public void RotateTo_WithCustomRotation_FacesThePointWhileMovingToTheDestination_OrOnItsOwnWhenIdle()
         {
             EngineLoop.Reset();
             Ground();
             var mc = Agent("Agent", Vector3.zero);
             mc.rotateSpeed = 10f;
+            var idle = Agent("Idle", new Vector3(-10f, 0f, 0f));      // as Health and GoalController call it
+            idle.rotateSpeed = 10f;
             EngineLoop.Run(0.2f);
             mc.customRotation = true;
             mc.RotateTo(new Vector3(100f, 0f, 0f));
             mc.MoveTo(new Vector3(0f, 0f, 10f));
+            idle.RotateTo(new Vector3(100f, 0f, 0f));
             EngineLoop.Run(6f);
 
             Assert.True(mc.transform.forward.x > 0.95f);
+            Assert.True(idle.transform.forward.x > 0.95f);
+            Assert.Equal(new Vector3(-10f, 0f, 0f), idle.transform.position);
             Assert.True(mc.ArrivedAtDestination());
             Assert.InRange(Flat(mc.transform.position, new Vector3(0f, 0f, 10f)), 0f, mc.stopDistance + 0.5f);
         }
@@ -317,12 +322,13 @@ namespace AIDesigner.Tests
             group.wanderAndPatrol.doWander = true;
             BrainWith(mc, group);
             var post = new GameObject("Post");
-            post.transform.position = new Vector3(-30f, 0f, 40f);
+            post.transform.position = new Vector3(-30f, 1f, 40f);
             EngineLoop.Run(1.1f);
 
             Vector3 first = w.GetWanderDestination();
             Assert.InRange(first.x - 20f, -5f, 5f);
             Assert.InRange(Mathf.Abs(first.z), mc.stopDistance * 2f, 5f);
+            Assert.Equal(0f, first.y);                                  // at the agent's height
             EngineLoop.Run(1.5f);
             Assert.Equal(first, mc.destination);
             Assert.True(mc.isMoving);
@@ -338,6 +344,7 @@ namespace AIDesigner.Tests
             w.customObject = post;
             w.Resume();
             Assert.InRange(Flat(w.GetWanderDestination(), post.transform.position), 4f, 7.1f);
+            Assert.Equal(1f, w.GetWanderDestination().y);
         }
 
         // ---- job 5: patrol ----
@@ -438,6 +445,7 @@ namespace AIDesigner.Tests
                 var spot = new GameObject("Cover");
                 spot.tag = "CoverSpot";
                 spot.transform.position = p;
+                spot.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
             }
             var wall = new GameObject("Wall");
             wall.transform.position = new Vector3(0f, 0.5f, -3f);
@@ -462,6 +470,7 @@ namespace AIDesigner.Tests
             EngineLoop.Run(10f);
             Assert.True(mc.ArrivedAtDestination());
             Assert.InRange(Flat(mc.transform.position, new Vector3(-3f, 0f, 4f)), 0f, mc.stopDistance + 0.5f);
+            Assert.True(mc.transform.forward.x > 0.9f);               // the spot's rotation, matched once arrived
 
             var mc2 = Agent("Agent2", new Vector3(6f, 0f, -3f));      // a dynamic spot has no transform to match
             var cover2 = mc2.gameObject.AddComponent<CoverController>();
@@ -475,8 +484,10 @@ namespace AIDesigner.Tests
         }
 
         // ---- job 7: movement points, burst, jump ----
-        [Fact]
-        public void MovementPoints_SpendWhileMoving_LockAtZero_RecoverAndMoveOn()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void MovementPoints_SpendWhileMoving_LockAtZero_RecoverAndMoveOn(bool recoverOnlyWhenStopped)
         {
             EngineLoop.Reset();
             Ground();
@@ -485,6 +496,7 @@ namespace AIDesigner.Tests
             pts.remainingMovePoints = pts.maxMovePoints = 10f;
             pts.spendInterval = 0.1f;
             pts.recoverInterval = 3f;
+            pts.recoverOnlyWhenStopped = recoverOnlyWhenStopped;     // locked at 0 points counts as stopped
             EngineLoop.Run(1.6f);
             mc.MoveTo(new Vector3(0f, 0f, 100f));
 

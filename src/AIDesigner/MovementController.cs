@@ -145,6 +145,8 @@ namespace AIDesigner
             }
             this.rotDestination = rotDest;
             this.canRot = true;
+            this.customRotation = true;
+            this.rotateToDestination = true;
         }
         public void StopSendingNoise()
         {
@@ -248,6 +250,7 @@ namespace AIDesigner
         {
             this.setMoveLock = true;
             this.speed = 0f;
+            this.isMoving = false;
             this.AnimateMovement();
         }
         public void RotateTo0(Vector3 rotDest)
@@ -688,6 +691,7 @@ namespace AIDesigner
                 if (flag12)
                 {
                     bool flag13 = this.matchDestRotation;
+                    flag13 = flag13 && this.hasArrived && this.speed == 0f;
                     if (flag13)
                     {
                         this.PerfCache.transform_cache.LookAt(this.match_trans.position + this.match_trans.forward * 5f);
@@ -1007,6 +1011,7 @@ namespace AIDesigner
         private void Awake()
         {
             this.PerfCache = base.GetComponent<PerformanceCache>();
+            this.originalTopSpeed = this.topSpeed;
         }
         public void Stop()
         {
