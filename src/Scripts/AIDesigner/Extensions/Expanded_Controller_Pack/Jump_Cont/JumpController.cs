@@ -29,6 +29,7 @@ namespace AIDesigner {
         private GameObject[] _JumpPoints;
 
         private float _DistanceSquared;
+        private bool _LeftGround;
 
         [Header("RUNTIME DEBUG USE")]
         public bool isJumping = false;
@@ -58,6 +59,9 @@ namespace AIDesigner {
 
 
         public void TestForJump() {
+            if (isJumping && _CachePerformance.awareMod.isInAir) {
+                _LeftGround = true;
+            }
             if (!isJumping && !_CachePerformance.awareMod.isInAir) {
                 currentJumpPoint = GetNearestJumpPoint(_JumpPoints);  //find nearest point
                 if (currentJumpPoint != null) {
@@ -65,6 +69,10 @@ namespace AIDesigner {
                     isJumping = true;
                 }
             } else if (isJumping && !_CachePerformance.awareMod.isInAir) {
+                if (!_LeftGround) {
+                    return;
+                }
+                _LeftGround = false;
                 isJumping = false;
                 PlayEffect(onJumpLand);
                 if (_CachePerformance.moveMod.IsUsingNavMesh()) {
@@ -89,6 +97,7 @@ namespace AIDesigner {
 
 
         public void DoJump() {
+            _LeftGround = false;
             PlayEffect(onJump);
 
             if (_CachePerformance.moveMod.IsUsingNavMesh()) {
