@@ -8,6 +8,9 @@
 //   EngineLoop.Step(0.02f);                              // one frame: Start, FixedUpdate (0.02 s steps) + physics and
 //                                                        // triggers, due Invokes, Update, LateUpdate, pending Destroys
 //   EngineLoop.Run(2f);                                  // frames of 0.02 s until 2 s of simulated time passed
+//   var bullet = EngineLoop.Prefab("Bullet");            // a prefab asset: set up like a GameObject, but kept out of the
+//                                                        // scene (no messages, not found by Find, physics or
+//                                                        // FindObjectsOfType); Instantiate makes active scene copies
 // Input.SetKeyDown/SetKeyUp/SetKey/SetAxis/mousePosition set input (down/up last for the next Step only);
 // Debug.logLines keeps the last console lines (exceptions thrown inside messages are logged there, as in Unity).
 // Destroy takes effect at the end of the current (or next) Step.
@@ -30,6 +33,8 @@ namespace UnityEngine
             Debug.logLines.Clear();
             Random.InitState(0);
         }
+
+        public static GameObject Prefab(string name) => new GameObject(name) { asset = true };
 
         public static void Step(float dt)
         {

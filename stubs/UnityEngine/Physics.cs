@@ -49,6 +49,7 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public bool isKinematic { get; set; }
+        public bool useGravity { get; set; } = true;
         public bool detectCollisions { get; set; } = true;
         internal float mass = 1f;
 
@@ -56,11 +57,13 @@ namespace UnityEngine
         public void AddRelativeForce(Vector3 force) => AddForce(transform.rotation * force);
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
-            Vector3 d = transform.position - (explosionPosition - new Vector3(0f, upwardsModifier, 0f));
-            float dist = d.magnitude;
+            // As in Unity: the distance is measured from the explosion point; upwardsModifier only tilts the push upwards,
+            // as if the explosion were that far below its point.
+            float dist = Vector3.Distance(transform.position, explosionPosition);
             if (explosionRadius > 0f && dist > explosionRadius) return;
             float falloff = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
-            AddForce((dist > 0f ? d.normalized : Vector3.up) * (explosionForce * falloff));
+            Vector3 d = transform.position - (explosionPosition - new Vector3(0f, upwardsModifier, 0f));
+            AddForce((d.sqrMagnitude > 0f ? d.normalized : Vector3.up) * (explosionForce * falloff));
         }
     }
 
@@ -74,6 +77,7 @@ namespace UnityEngine
 
     public static class Physics
     {
+        internal static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         // A collider's world shape at the time of the query: a sphere (radius >= 0) or an axis-aligned box.
@@ -96,6 +100,16 @@ namespace UnityEngine
                     return d.sqrMagnitude <= radius * radius ? p : center + d.normalized * radius;
                 }
                 return new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
+            }
+            // The height of the shape's top straight above or below p, or -infinity where p is not over the shape.
+            internal float Top(Vector3 p)
+            {
+                if (radius >= 0f)
+                {
+                    float h = radius * radius - (p.x - center.x) * (p.x - center.x) - (p.z - center.z) * (p.z - center.z);
+                    return h >= 0f ? center.y + (float)Math.Sqrt(h) : float.NegativeInfinity;
+                }
+                return p.x >= min.x && p.x <= max.x && p.z >= min.z && p.z <= max.z ? max.y : float.NegativeInfinity;
             }
         }
 
@@ -174,11 +188,28 @@ namespace UnityEngine
             All().Where(s => (s.Closest(origin) - origin).sqrMagnitude <= radius * radius).Select(s => new RaycastHit { collider = s.c })
                 .Concat(Hits(origin, direction, radius, Mathf.Infinity)).ToArray();
 
+        // Moves each non-kinematic body by its velocity, after gravity if it uses it. A body (its position, the feet, as
+        // Awareness' ground check takes it) that goes down through the top of a non-trigger collider stops on that top.
         internal static void Simulate(float dt)
         {
+            var ground = All().Where(s => !s.c.isTrigger && (s.c.GetComponent<Rigidbody>() is not Rigidbody r || r.detectCollisions)).ToArray();
             foreach (var g in Scene.objects.ToArray())
                 if (g.activeInHierarchy && g.GetComponent<Rigidbody>() is Rigidbody rb && !rb.isKinematic)
-                    rb.transform.position = rb.transform.position + rb.velocity * dt;
+                {
+                    if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
+                    Vector3 from = rb.transform.position, to = from + rb.velocity * dt;
+                    if (rb.velocity.y < 0f && rb.detectCollisions)
+                        foreach (var s in ground)
+                        {
+                            float top = s.Top(to);
+                            if (top <= from.y + 1e-4f && top > to.y && !Related(s.c.gameObject, g))
+                            {
+                                to = new Vector3(to.x, top, to.z);
+                                rb.velocity = new Vector3(rb.velocity.x, 0f, rb.velocity.z);
+                            }
+                        }
+                    rb.transform.position = to;
+                }
             var cols = All().Where(s => s.c.GetComponent<Rigidbody>() is not Rigidbody r || r.detectCollisions).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cols.Length; i++)
