@@ -20,11 +20,10 @@ namespace AIDesigner.Example
             EngineLoop.Reset();
 
             // the bullet prefab and the pool that hands it out
-            var bullet = new GameObject("Bullet");
+            var bullet = EngineLoop.Prefab("Bullet");
             bullet.AddComponent<SphereCollider>().isTrigger = true;
             bullet.AddComponent<DamageOnImpact>().damage = 25f;
             bullet.AddComponent<BulletMover>();
-            bullet.SetActive(false);
             var pool = new GameObject("Object Pool").AddComponent<ObjectPool>();
             var bullets = new ObjectPool.ObjectsToPool("bullets");
             bullets.PoolObject = bullet;

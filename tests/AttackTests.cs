@@ -9,9 +9,8 @@ namespace AIDesigner.Tests
     {
         static ObjectPool BulletPool(out GameObject prefab)
         {
-            prefab = new GameObject("Bullet");
+            prefab = EngineLoop.Prefab("Bullet");
             prefab.AddComponent<AttackerInfo>();
-            prefab.SetActive(false);
             var pool = new GameObject("Object Pool").AddComponent<ObjectPool>();
             var entry = new ObjectPool.ObjectsToPool("bullets");
             entry.PoolObject = prefab;
@@ -168,8 +167,7 @@ namespace AIDesigner.Tests
         public void ThrowController_ThrowsWhenBrainAllows_CountsDown_ReloadRefills()
         {
             EngineLoop.Reset();
-            var grenade = new GameObject("Grenade");
-            grenade.transform.position = new Vector3(0f, 0f, 100f);
+            var grenade = EngineLoop.Prefab("Grenade");
             var thrower = new GameObject("Thrower");
             var brain = thrower.AddComponent<Brain>();
             brain.enabled = false;                        // only its throw permission is used here

@@ -28,9 +28,9 @@ namespace AIDesigner.Tests
             return go;
         }
 
-        static T Projectile<T>(string name, Vector3 at) where T : Component
+        static T Projectile<T>(string name, Vector3 at, bool prefab = false) where T : Component
         {
-            var go = new GameObject(name);
+            var go = prefab ? EngineLoop.Prefab(name) : new GameObject(name);
             go.transform.position = at;
             var col = go.AddComponent<SphereCollider>();
             col.isTrigger = true;
@@ -200,10 +200,10 @@ namespace AIDesigner.Tests
             crate.transform.position = new Vector3(2f, 0f, 2f);
             crate.AddComponent<BoxCollider>();
             var rb = crate.AddComponent<Rigidbody>();
+            rb.useGravity = false;
             var crateRec = crate.AddComponent<DamageRecorder>();
 
-            var prefab = Projectile<DamageOnImpactAdvanced>("Rocket", Vector3.zero).gameObject;
-            prefab.SetActive(false);
+            var prefab = Projectile<DamageOnImpactAdvanced>("Rocket", Vector3.zero, true).gameObject;
             var rocketPrefab = prefab.GetComponent<DamageOnImpactAdvanced>();
             rocketPrefab.damage = 20f;
             rocketPrefab.destroyOnImpact = true;
@@ -234,8 +234,7 @@ namespace AIDesigner.Tests
             var wall = new GameObject("Wall");
             wall.AddComponent<BoxCollider>();
             var rec = wall.AddComponent<DamageRecorder>();
-            var spark = new GameObject("Spark");
-            spark.transform.position = new Vector3(100f, 0f, 0f);
+            var spark = EngineLoop.Prefab("Spark");
             var clip = new AudioClip();
 
             var b1 = Projectile<DamageOnImpactAdvanced>("Bullet", Vector3.zero);
@@ -259,9 +258,15 @@ namespace AIDesigner.Tests
             EngineLoop.Reset();
             var near = Actor("Near", Vector3.zero);
             var far = Actor("Far", new Vector3(20f, 0f, 0f));
+            var crate = new GameObject("Crate");
+            crate.transform.position = new Vector3(1.5f, 0f, 0f);
+            crate.AddComponent<BoxCollider>();
+            var rb = crate.AddComponent<Rigidbody>();
+            rb.useGravity = false;
             EngineLoop.Step(0.02f);
             var g = Projectile<DamageOnImpactAdvanced>("Grenade", Vector3.zero);
             g.isGrenade = true;
+            g.radius = 3f;
             g.damageTimer = 1f;
             g.damage = 50f;
             g.enableSplashDamage = true;
@@ -273,6 +278,7 @@ namespace AIDesigner.Tests
             EngineLoop.Run(0.6f);
             Assert.Equal(50f, near.GetComponent<Health>().health);
             Assert.Equal(100f, far.GetComponent<Health>().health);
+            Assert.True(rb.velocity.x > 0f && rb.velocity.y > 0f);   // pushed away and up, 1.5 m inside the radius of 3
             Assert.True(g == null);
         }
 
@@ -280,8 +286,7 @@ namespace AIDesigner.Tests
         public void ObjectPool_HandsOutGrowsAndTakesBack_TimedAutoDestroyRemoves()
         {
             EngineLoop.Reset();
-            var prefab = new GameObject("Coin");
-            prefab.SetActive(false);
+            var prefab = EngineLoop.Prefab("Coin");
             var pool = Pool(prefab, 1);
             var smoke = new GameObject("Smoke").AddComponent<TimedAutoDestroy>();
             smoke.destroyTime = 0.5f;
@@ -291,7 +296,7 @@ namespace AIDesigner.Tests
             Assert.True(a.activeSelf);
             Assert.Equal(new Vector3(1f, 0f, 0f), a.transform.position);
             var b = pool.GetObject(prefab);                // pool empty: a new one
-            Assert.NotNull(b);
+            Assert.True(b.activeSelf);
             Assert.NotSame(a, b);
             pool.ReturnObject(a);
             Assert.False(a.activeSelf);

@@ -26,6 +26,7 @@ namespace AIDesigner.Tests
         public void EffectsBuilder_Play_RunsTheNamedGroup()
         {
             EngineLoop.Reset();
+            NewGround();
             var agent = new GameObject("Agent");
             var anim = agent.AddComponent<Animator>();
             var rb = agent.AddComponent<Rigidbody>();
@@ -40,7 +41,7 @@ namespace AIDesigner.Tests
                 {
                     name = "Hit",
                     playSound = new PlaySound(0) { Enable = true, SoundClips = new[] { clip } },
-                    spawnObjects = new SpawnObjects(0) { Enable = true, SpawnTheseObjects = new[] { new GameObject("Spark") } },
+                    spawnObjects = new SpawnObjects(0) { Enable = true, SpawnTheseObjects = new[] { EngineLoop.Prefab("Spark") } },
                     mechanimAnimator = new MechanimAnimator(0) { Enable = true, PlayAnimationState = true, AnimStateNames = new[] { "Hurt" },
                         SetAnimationBool = true, AnimBoolName = "Stunned", SetAnimationInt = true, AnimIntName = "Hits", AnimIntValue = 2 },
                     dropAttachedObjectsEbx = new DropAttachedObjectsEBX(0) { enable = true, dropTheseObjects = new[] { hat }, autoAddRigidbody = true },
@@ -76,7 +77,7 @@ namespace AIDesigner.Tests
         public void EffectsBuilder_Play_PoolRagdollDisableDestroy()
         {
             EngineLoop.Reset();
-            var prefab = new GameObject("Shell");
+            var prefab = EngineLoop.Prefab("Shell");
             var pool = new GameObject("Pool").AddComponent<ObjectPool>();
             pool.objectsToPool = new[] { new ObjectPool.ObjectsToPool("shells") { PoolObject = prefab, AmountToPool = 3 } };
             var agent = new GameObject("Agent");
@@ -115,6 +116,7 @@ namespace AIDesigner.Tests
         public void RagdollAnimator_ActivateThenRestoreAfterTime()
         {
             EngineLoop.Reset();
+            NewGround();
             var body = new GameObject("Body");
             var anim = body.AddComponent<Animator>();
             var mainCollider = body.AddComponent<CapsuleCollider>();

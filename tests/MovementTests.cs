@@ -557,21 +557,25 @@ namespace AIDesigner.Tests
             var go = new GameObject("Agent");
             go.AddComponent<Rigidbody>();
             var jump = go.AddComponent<JumpController>();
-            jump.jumpDelayTime = 0f;
-            EngineLoop.Run(1.5f);
+            jump.onJumpLand = "Land";
+            go.AddComponent<EffectsBuilder>().effects = new[] { new Effects { name = "Land", playSound = new PlaySound(0) { Enable = true, SoundClips = new[] { new AudioClip() } } } };
+            EngineLoop.Run(1.7f);                         // checks from 1.3 s, takes off after jumpDelayTime (0.3 s)
 
             var rb = go.GetComponent<Rigidbody>();
             Assert.True(jump.isJumping);
-            Assert.Equal(10f, rb.velocity.y, 3);
+            Assert.True(rb.velocity.y > 0f);
             Assert.Equal(6f, rb.velocity.z, 3);
             Assert.False(go.GetComponent<MovementController>().canRot);
             Assert.True(go.GetComponent<Awareness>().isInAir);
+            Assert.Equal(0, go.GetComponent<AudioSource>().playCount);  // no landing counted at take-off
 
-            rb.velocity = Vector3.zero;
-            go.transform.position = new Vector3(0f, 0f, 10f);
-            EngineLoop.Run(0.5f);
+            EngineLoop.Run(1.7f);                         // up at 10 m/s: still in the air
+            Assert.True(jump.isJumping);
+            EngineLoop.Run(0.8f);
             Assert.False(jump.isJumping);
+            Assert.Equal(0f, go.transform.position.y);
             Assert.True(go.GetComponent<MovementController>().canRot);
+            Assert.Equal(1, go.GetComponent<AudioSource>().playCount);
         }
 
         // ---- job 8: culling ----
