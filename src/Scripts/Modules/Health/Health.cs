@@ -184,7 +184,9 @@ namespace AIDesigner
 			health = maxHealth;
 			shields = maxShields;
 			alive = true;
-			CancelInvoke("CheckHealth"); CancelInvoke("RegenHealth"); CancelInvoke("RegenShield");
+			CancelInvoke("CheckHealth");
+			CancelInvoke("RegenHealth");
+			CancelInvoke("RegenShield");
 			DelayStart();
 			PlayParticleEffect(effectOnRevive);
 			SendMessageToAll(customScriptEvents.functionOnRevive);
