@@ -319,6 +319,22 @@ namespace AIDesigner.Tests
             Assert.False(anim.GetBool("Crouching"));
             Assert.True(anim.GetBool("Standing"));
             Assert.Equal(walk, move.topSpeed);
+
+            // An initial stance that changes the speed: the inspector speed stays the one to revert to.
+            var crouched = new GameObject("Crouched");
+            crouched.SetActive(false);
+            crouched.AddComponent<Animator>();
+            var crouchedMove = crouched.AddComponent<MovementController>();
+            crouchedMove.topSpeed = 4f;
+            var crouchedStances = crouched.AddComponent<StanceManager>();
+            crouchedStances.stances = stances.stances;
+            crouchedStances.setInitial = true;
+            crouchedStances.initialStanceName = "Crouch";
+            crouched.SetActive(true);
+            EngineLoop.Run(0.2f);
+            Assert.Equal(1.5f, crouchedMove.topSpeed);
+            crouchedStances.ActivateStance("Walk");
+            Assert.Equal(4f, crouchedMove.topSpeed);
         }
 
         // Job 7: ExecuteEvents / ExecuteEventsOnObject send functionName and invoke the UnityEvent.

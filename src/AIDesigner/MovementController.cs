@@ -1303,7 +1303,6 @@ namespace AIDesigner
             {
                 this.updateAnimator = false;
             }
-            this.originalTopSpeed = this.topSpeed;
             this.speed = 0f;
             this.originalAcceleration = this.acceleration;
             this.originalRotateSpeed = this.rotateSpeed;
