@@ -116,6 +116,24 @@ namespace AIDesigner.Tests
             Assert.Equal("Guard", selfId.faction);
         }
 
+        // A repeating MoveTo goal stays open and plays its reached actions each time it is at the target, as Find and Destroy do.
+        [Fact]
+        public void RepeatingMoveToGoal_AtTarget_RunsReachedActionsEachTick()
+        {
+            EngineLoop.Reset();
+            Place("Well", new Vector3(1, 0, 0));
+            var goal = NewGoal("Drink", GoalType.MoveTo);
+            goal.repeatingGoal = true;
+            goal.goalTarget.gameObjectName = "Well";
+            goal.onTargetReached.triggerCustomFunctionSelf = true; goal.onTargetReached.customFunctionOnSelf = "OnGoalDone";
+            var gc = NewAgent(Vector3.zero, goal);
+            var receiver = gc.gameObject.AddComponent<Receiver>();
+
+            EngineLoop.Run(2.1f);
+            Assert.False(gc.goals[0].goalComplete);
+            Assert.Equal(2, receiver.calls);
+        }
+
         // Job 3: on reaching the target: effects on target and self, custom functions, needs, then the target is destroyed.
         [Fact]
         public void ReachedTarget_PlaysEffects_SendsFunctions_AddsNeeds_DestroysTarget()

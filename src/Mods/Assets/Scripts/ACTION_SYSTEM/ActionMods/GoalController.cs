@@ -57,9 +57,9 @@ namespace AIDesigner
                                     if (goal.repeatingGoal == false)
                                     {
                                         goal.goalComplete = true;
-                                        TriggerReachedEffects(curTarget, i);
-                                        OnTargetReached(curTarget, i);
                                     }
+                                    TriggerReachedEffects(curTarget, i);
+                                    OnTargetReached(curTarget, i);
 
                                 }
                                 else
