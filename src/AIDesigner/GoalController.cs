@@ -22,7 +22,7 @@ public partial class GoalController : Base
                             {
                                 curTarget = target;
                                 currentTargetPos = target.transform.position;
-                                foundIDChar = false;
+                                foundIDChar = true;
                             }
                         }
                         else if (goal.goalTarget.IDCharName != " ' not found! - Did you spell it right? Case sensitive.")
@@ -52,7 +52,7 @@ public partial class GoalController : Base
                                 //we made it!..
                                 currentGoalName = "";
                                 if (goal.repeatingGoal) return;
-                                goal.goalComplete = false;
+                                goal.goalComplete = true;
                                 OnTargetReached(curTarget, index);
                             }
                             else
@@ -75,7 +75,7 @@ public partial class GoalController : Base
                             {
                                 currentTargetPos = target.transform.position;
                                 curTarget = target;
-                                foundIDCharDes = false;
+                                foundIDCharDes = true;
                             }
                         }
                         else if (goal.goalTarget.IDCharName != "")
@@ -104,7 +104,7 @@ public partial class GoalController : Base
                                     currentGoalName = "Effects Builder";
                                     if (!goal.repeatingGoal)
                                     {
-                                        goal.goalComplete = false;
+                                        goal.goalComplete = true;
                                     }
                                 TriggerReachedEffects(curTarget, index);
                                 OnTargetReached(curTarget, index);
