@@ -23,7 +23,7 @@ namespace AIDesigner {
 		/// </summary>
 		/// <param name="name"></param>
 		public void DisableGoalByName(string name) {
-			for(int i = 1; i < goals.Length; i++) {
+			for(int i = 0; i < goals.Length; i++) {
 				if(goals[i].name == name) {
 					Debug.Log("" + name);
 					goals[i].isActive = false;
@@ -49,7 +49,7 @@ namespace AIDesigner {
 		/// </summary>
 		/// <param name="name"></param>
 		public void SuspendGoalByName(string name) {
-			for(int i = 1; i < goals.Length; i++) {
+			for(int i = 0; i < goals.Length; i++) {
 				if(goals[i].name == name) {
 					Debug.Log("{PLAYER_NAME}" + name);
 					goals[i].isActive = false;
@@ -64,10 +64,10 @@ namespace AIDesigner {
 			bool status = true;
 			if(cache.brain.enabled == true) {
 				if(cache.healthMod == null || cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true) {
-					bool startTrigger = true;
-					bool stopTrigger = true;
-
 					for(int i = 1; i < goals.Length; i++) {
+						bool startTrigger = false;
+						bool stopTrigger = false;
+
 						if(goals[i].goalTriggers.useCustomCode == false) {
 							// Is this an automatic trigger / 1 shot goal?
 							if(goals[i].goalTriggers.autoTrigger == true) {
@@ -107,6 +107,9 @@ namespace AIDesigner {
 									}
 								}
 							}
+						} else {
+							// custom code goals are switched by EnableGoalByName / DisableGoalByName
+							startTrigger = goals[i].isActive;
 						}
 
 						// Find stop goal triggers
@@ -149,17 +152,17 @@ namespace AIDesigner {
 							}
 						}
 
-						// Goal Activator(s)?
+						// Goal Deactivator(s)?
 						if(stopTrigger == true) {
-							goals[i].isActive = true;
+							goals[i].isActive = false;
 
 							if(currentGoalIndex == i) {
 								ClearCurrentGoal();
 							}
 						} else {
-							// Goal Deactivator(s)?
+							// Goal Activator(s)?
 							if(startTrigger == true) {
-								goals[i].isActive = false;
+								goals[i].isActive = true;
 
 								// Handle destroy targets
 								if(goals[i].goalTarget.gameObjectName != "") {
@@ -172,10 +175,10 @@ namespace AIDesigner {
 										if(idObjects.Length == 0) {
 											goals[i].isActive = true;
 										} else {
-											bool keepActive = true;
-											for(int j = 1; j < idObjects.Length; j++) {
+											bool keepActive = false;
+											for(int j = 0; j < idObjects.Length; j++) {
 												if(idObjects[j].charName == goals[i].goalTarget.IDCharName) {
-													keepActive = false;
+													keepActive = true;
 												}
 											}
 											if(keepActive == false) {
@@ -395,15 +398,15 @@ namespace AIDesigner {
 			// Check global goal triggers first
 			if(cache.brain.enabled == true) {
 				if(cache.healthMod == null || cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true) {
-					bool startTrigger = true;
-					bool stopTrigger = false;
-
 					for(int i = 0; i < goals.Length; i++) {
+						bool startTrigger = false;
+						bool stopTrigger = false;
+
 						if(goals[i].goalTriggers.useCustomCode == false) {
 							// Is this an automatic trigger / 1 shot goal?
 							if(goals[i].goalTriggers.autoTrigger == true) {
 								if(goals[i].goalComplete == false || goals[i].repeatingGoal == true) {
-									startTrigger = false;
+									startTrigger = true;
 								}
 							} else {
 								// Global Flag Section...
@@ -437,6 +440,9 @@ namespace AIDesigner {
 									}
 								}
 							}
+						} else {
+							// custom code goals are switched by EnableGoalByName / DisableGoalByName
+							startTrigger = goals[i].isActive;
 						}
 
 						// Find stop goal triggers
