@@ -31,11 +31,11 @@ namespace AIDesigner
             {
                 if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled && cache.healthMod.alive == true))
                 {
-                    bool setActive = false;
-                    bool setInActive = true;
-
                     for (int i = 1; i < goals.Length; i++) // Start at 1 because Default Goals should be index 0 and ignored here
                     {
+                        bool setActive = false;
+                        bool setInActive = false;
+
                         if (goals[i].goalTriggers.useCustomCode == false) // if the user does not want to override the trigger bool code
                         {
                             if (goals[i].goalTriggers.autoTrigger == true)
@@ -79,6 +79,11 @@ namespace AIDesigner
                                 //AI DESIGNER DECISION TREE CHECK
                                 setActive = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false);
                             }
+                        }
+                        else
+                        {
+                            // custom code goals are switched by ActivateGoal / DeactivateGoal
+                            setActive = goals[i].isActive;
                         }
 
                         if (goals[i].goalStopTriggers.useCustomCode == false) // if the user does not want to override the stop bool code
@@ -149,13 +154,13 @@ namespace AIDesigner
                                     goals[i].isActive = true;
                                 }
                                 else{
-                                    bool isFound = true;
-                                    for (int j = 1; j < objsWithName.Length; j++) {
+                                    bool isFound = false;
+                                    for (int j = 0; j < objsWithName.Length; j++) {
                                         if (objsWithName[j].charName == goals[i].goalTarget.IDCharName){
                                             isFound = true;
                                         }                 
                                     }
-                                    if(!isFound){goals[i].isActive = true;}
+                                    if(isFound){goals[i].isActive = true;}
                                 }
                             }
                             else if (goals[i].goalTarget.tag != " // Identity Module // SetCharInfo() // Requested Field name not found! REQ: ( ")
@@ -192,7 +197,7 @@ namespace AIDesigner
                         }
                         else
                         {
-                            goals[i].isActive = true;
+                            goals[i].isActive = false;
 
                             if (currentGoalIndex == i) //if the goal is active but no longer should be, stop it.
                             {
