@@ -16,14 +16,14 @@ public partial class GoalController : Base {
 	public void Brain () {
 			if (cache.brain.enabled){
 				if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled && cache.healthMod.alive == true)) {
-						bool hasTrigger = true;
-						bool hasStopTrigger = false;
-
 						for(int i = 0; i < goals.Length; i++){	
+							bool hasTrigger = false;
+							bool hasStopTrigger = false;
+
 							if (goals[i].goalTriggers.useCustomCode == false){
 								if (goals[i].goalTriggers.autoTrigger == true){
 									if (goals[i].goalComplete == false || goals[i].repeatingGoal == true){
-										hasTrigger = false;
+										hasTrigger = true;
 									}
 								}else if (goals[i].goalTriggers.thisIsGlobalFlag == true){
 									if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "BurstOnFlag"){
@@ -42,6 +42,9 @@ public partial class GoalController : Base {
 										hasTrigger = (cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == false);
 									}
 								}
+							}else{
+								// custom code goals are switched by OnMessage_ActivateGoal / OnMessage_DeactivateGoal
+								hasTrigger = goals[i].isActive;
 							}
 							if (goals[i].goalStopTriggers.useCustomCode == false){
 								if (goals[i].goalStopTriggers.thisIsGlobalFlag == true){
@@ -90,11 +93,11 @@ public partial class GoalController : Base {
 										bool found = false;
 										for (int j = 0; j < identObs.Length; j++){
 											if (identObs[j].charName == goals[i].goalTarget.IDCharName){
-												found = false;
+												found = true;
 											}
 										}
-										if (found == false){
-											goals[i].isActive = false;
+										if (found == true){
+											goals[i].isActive = true;
 										}
 									}
 								}else if (goals[i].goalTarget.tag != "Your agent ("){
@@ -630,7 +633,7 @@ public partial class GoalController : Base {
 			for(int i = 0; i < goals.Length; i++){
 				if (goals[i].name == disableGoal){
 					Debug.Log("Goal controller: DisableGoalController: " + disableGoal);
-					goals[i].isActive = true;
+					goals[i].isActive = false;
 				}
 			}
 	}
