@@ -106,12 +106,12 @@ namespace AIDesigner{
 			if (cache.brain.enabled){
 				//if we don't have a health mod, or if we have one and its turned on and we're alive
 				if(cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled && cache.healthMod.alive)){
-					//can we activate the current goal in the data structure?
-					bool can_activate = true;
-					//Have we accomplished thus far?
-					bool has_accomplished = false;
 					//iterate through each goal in the data structure
 					for(int i = 0; i < goals.Length; i++){
+						//can we activate the current goal in the data structure?
+						bool can_activate = false;
+						//Have we accomplished thus far?
+						bool has_accomplished = false;
 						//if the goal doesn't use custom code is flagged
 						if(!goals[i].goalTriggers.useCustomCode){
 							//if auto trigger goals is on
@@ -167,6 +167,10 @@ namespace AIDesigner{
 								}
 							}
 						}
+						else{
+							//custom code goals are switched by ActivateGoal / DeactivateGoal
+							can_activate = goals[i].isActive;
+						}
 						//if our goal stop triggers is not using custom code
 						if(!goals[i].goalStopTriggers.useCustomCode){
 							//if our goal stop trigger is global flag controlled..
@@ -207,8 +211,8 @@ namespace AIDesigner{
 						}
 						//if we have accomplished all that is required
 						if(has_accomplished){
-							//The goal is active
-							goals[i].isActive = true;
+							//The goal is inactive
+							goals[i].isActive = false;
 							//if the current goal index is the current iteration
 							if(currentGoalIndex == i){
 								//release the current goal
@@ -243,7 +247,7 @@ namespace AIDesigner{
 									for(int j = 0; j < all_targets.Length; j++){
 										//if the chracter name matches the current chracter
 										if(all_targets[j].charName == goals[i].goalTarget.IDCharName){
-											to_fail = false;
+											to_fail = true;
 										}
 									}
 									//otherwise, if we couldn't find it
@@ -303,8 +307,8 @@ namespace AIDesigner{
 						}
 						// otherwise it cannot activate, or has not accomplished anything
 						else {
-							//mark the goal active
-							goals[i].isActive = true;
+							//mark the goal inactive
+							goals[i].isActive = false;
 							//if the current goal index is this iteration
 							if(currentGoalIndex == i){
 								//Try to change the path we're on..
