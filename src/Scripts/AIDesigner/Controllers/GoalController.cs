@@ -17,11 +17,11 @@ namespace AIDesigner {
             {
                 if (cache.healthMod == null || (cache.healthMod != null && cache.healthMod.enabled == true && cache.healthMod.alive == true))
                 {
-                    bool checkActive = false;
-                    bool checkStopped = false;
-
                     for (int i = 0; i < this.goals.Length; i++)
                     {
+                        bool checkActive = false;
+                        bool checkStopped = false;
+
                         if (goals[i].goalTriggers.useCustomCode == false)
                         {
                             if (goals[i].goalTriggers.autoTrigger == true)
@@ -39,7 +39,7 @@ namespace AIDesigner {
                                     // Check if goal is active by checking global flags...
                                     if (goals[i].goalTriggers.thisFlagActive != "Your requested Condition Group Name [" && goals[i].goalTriggers.thisFlagInActive != "")
                                     {
-                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == isGoalActive;
+                                        checkActive = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) == true && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == false;
                                     }
                                     else if (goals[i].goalTriggers.thisFlagActive != "")
                                     {
@@ -67,6 +67,11 @@ namespace AIDesigner {
                                     }
                                 }
                             }
+                        }
+                        else
+                        {
+                            // custom code goals are switched by ActivateGoal / DeactivateGoal
+                            checkActive = goals[i].isActive;
                         }
 
                         // Check if goal is stopped...
@@ -198,7 +203,7 @@ namespace AIDesigner {
                         }
                         else
                         {
-                            goals[i].isActive = true;
+                            goals[i].isActive = false;
 
                             if (currentGoalIndex == i)
                             {
