@@ -243,7 +243,7 @@ namespace AIDesigner
 						Identity[] source2 = Object.FindObjectsOfType(typeof(Identity)) as Identity[];
 						if (source2.Length != 0)
 						{
-							for (int j = 0; j < source2.Length; j += 0)
+							for (int j = 0; j < source2.Length; j++)
 							{
 								if (source2[j].charName == goal.goalTarget.IDCharName)
 								{
@@ -488,10 +488,10 @@ namespace AIDesigner
 			{
 				return;
 			}
-			bool flag2 = false;
-			bool flag3 = false;
-			for (int i = 1; i < goals.Length; i++)
+			for (int i = 0; i < goals.Length; i++)
 			{
+				bool flag2 = false;
+				bool flag3 = false;
 				if (!goals[i].goalTriggers.useCustomCode)
 				{
 					if (goals[i].goalTriggers.autoTrigger)
@@ -528,6 +528,11 @@ namespace AIDesigner
 					{
 						flag2 = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
+				}
+				else
+				{
+					// custom code goals are switched by ActivateGoal / DeactivateGoal
+					flag2 = goals[i].isActive;
 				}
 				if (!goals[i].goalStopTriggers.useCustomCode)
 				{
@@ -638,7 +643,7 @@ namespace AIDesigner
 				}
 				else
 				{
-					goals[i].isActive = true;
+					goals[i].isActive = false;
 					if (currentGoalIndex == i)
 					{
 						ClearCurrentGoal();
