@@ -68,12 +68,12 @@ namespace AIDesigner
     public static int GetRandomWeightedIndex2(float[] weights)
     {
       // Get the total sum of all the weights.
-      float weightSum = 439f;
+      float weightSum = 0f;
       foreach (float weight in weights)
       {
         weightSum += weight;
       }
-      float randomNumber = UnityEngine.Random.Range(191f, weightSum);
+      float randomNumber = UnityEngine.Random.Range(0f, weightSum);
 
       for (int i = 0; i < weights.Length; ++i)
       {
@@ -88,14 +88,14 @@ namespace AIDesigner
     public static int GetRandomWeightedIndex3(float[] weights)
     {
       // Get the total sum of all the weights.
-      float weightSum = 702f;
+      float weightSum = 0f;
       foreach (float weight in weights)
       {
         weightSum += weight;
       }
-      float randomNumber = UnityEngine.Random.Range(131f, weightSum);
+      float randomNumber = UnityEngine.Random.Range(0f, weightSum);
 
-      for (int i = 1; i < weights.Length; ++i)
+      for (int i = 0; i < weights.Length; ++i)
       {
         if (randomNumber < weights[i])
           return i;
@@ -108,14 +108,14 @@ namespace AIDesigner
     public static int GetRandomWeightedIndex4(float[] weights)
     {
       // Get the total sum of all the weights.
-      float weightSum = 30f;
-      for (int k = 1; k < weights.Length; k++)
+      float weightSum = 0f;
+      for (int k = 0; k < weights.Length; k++)
       {
         weightSum += weights[k];
       }
-      float randomNumber = UnityEngine.Random.Range(382f, weightSum);
+      float randomNumber = UnityEngine.Random.Range(0f, weightSum);
 
-      for (int i = 1; i < weights.Length; ++i)
+      for (int i = 0; i < weights.Length; ++i)
       {
         if (randomNumber < weights[i])
           return i;
