@@ -332,6 +332,33 @@ namespace AIDesigner.Tests
             Assert.False(friend.messageReceived);
         }
 
+        // A caller without a module it needs (Health for the health test; Awareness, whose allies it signals) switches off
+        // with a warning, and nothing runs later.
+        [Fact]
+        public void CallBackupWithoutANeededModuleSwitchesOffQuietly()
+        {
+            EngineLoop.Reset();
+            var noHealth = Seer("NoHealth", "Red", Vector3.zero, new[] { "Blue" }, new[] { "Red" }).gameObject;
+            var noEyes = Actor("NoEyes", "Red", new Vector3(5, 0, 0));
+            noEyes.SetActive(false);
+            noEyes.AddComponent<Health>();
+            var callers = new List<CallBackupController>();
+            foreach (var go in new[] { noHealth, noEyes })
+            {
+                var backup = go.AddComponent<CallBackupController>();
+                backup.testOutnumbered = go == noHealth;
+                backup.healthPercentage = 100f;                    // full health calls too
+                backup.testFlagActive = false;
+                backup.testFlagNotActive = false;
+                backup.processInterval = 0.5f;
+                callers.Add(backup);
+                go.SetActive(true);
+            }
+            EngineLoop.Run(1.2f);
+            Assert.All(callers, c => Assert.False(c.enabled));
+            Assert.DoesNotContain(Debug.logLines, l => l.Contains("Exception"));
+        }
+
         [Fact]
         public void AgentInteractDetectsAheadAndAroundBySettingLastHitObject()
         {

@@ -42,7 +42,7 @@ namespace AIDesigner
                 Utils.LogWarning("Call Backup Controller", "Your agent (" + gameObject.name + ") does not have a pc.brain component attached! Please add one.");
                 enabled = false;
             }
-            if (testOutnumbered && pc.awareMod == null)
+            if (pc.awareMod == null)
             {
                 Utils.LogWarning("Call Backup Controller", "Your agent (" + gameObject.name + ") does not have a Awareness component attached! Please add one.");
                 enabled = false;
@@ -51,6 +51,10 @@ namespace AIDesigner
             {
                 Utils.LogWarning("Call Backup Controller", "Your agent (" + gameObject.name + ") does not have a Health component attached! Please add one.");
                 enabled = false;
+            }
+            if (!enabled)
+            {
+                return;
             }
             InvokeRepeating("CheckBackup", processInterval, processInterval);
         }
