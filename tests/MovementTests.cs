@@ -231,6 +231,7 @@ namespace AIDesigner.Tests
             Ground();
             var enemy = Listener("Enemy", new Vector3(3f, 0f, 0f), "Red");
             var ally = Listener("Ally", new Vector3(-3f, 0f, 0f), "Blue");
+            var high = Listener("High", new Vector3(0f, 20f, 0f), "Red");   // far above, out of earshot
             var mc = Agent("Agent", Vector3.zero);
             mc.GetComponent<Awareness>().friendlyFactions = new[] { "Blue" };
             mc.sendNoise = true;
@@ -242,6 +243,7 @@ namespace AIDesigner.Tests
             Assert.True(enemy.noiseDetected);
             Assert.InRange(enemy.lastNoiseLocation.z, 0.01f, mc.transform.position.z);
             Assert.False(ally.noiseDetected);
+            Assert.False(high.noiseDetected);
 
             EngineLoop.Run(4f);
             Assert.True(mc.ArrivedAtDestination());

@@ -115,19 +115,21 @@ namespace AIDesigner.Tests
             blue.noiseSensorResetTime = 1f;
             var green = Seer("Green", "Green", new Vector3(-3, 0, 0), new string[0], new string[0]);
             var farBlue = Seer("FarBlue", "Blue", new Vector3(20, 0, 0), new string[0], new string[0]);
+            var highBlue = Seer("HighBlue", "Blue", new Vector3(0, 20, 1), new string[0], new string[0]);   // far above
             var radio = new GameObject("Radio");
             radio.transform.position = new Vector3(0, 0, 1);
             var noise = radio.AddComponent<NoiseEmitter>();
             noise.alertFactions = new[] { "Blue" };
             noise.noiseDistance = 5f;
             noise.sendNoiseInterval = 0.5f;
-            foreach (var ear in new[] { blue, green, farBlue }) ear.gameObject.SetActive(true);
+            foreach (var ear in new[] { blue, green, farBlue, highBlue }) ear.gameObject.SetActive(true);
 
             EngineLoop.Run(0.6f);
             Assert.True(blue.noiseDetected);
             Assert.Equal(new Vector3(0, 0, 1), blue.lastNoiseLocation);
             Assert.False(green.noiseDetected);
             Assert.False(farBlue.noiseDetected);
+            Assert.False(highBlue.noiseDetected);
 
             noise.StopSendingNoise();
             EngineLoop.Run(1.1f);

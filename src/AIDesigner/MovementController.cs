@@ -509,7 +509,7 @@ namespace AIDesigner
         {
             if (this.sendNoise)
             {
-                RaycastHit[] array = Physics.SphereCastAll(this.PerfCache.transform_cache.position, this.baseNoiseDistance + this.noiseSpeedMultiplier * this.speed, this.PerfCache.transform_cache.up);
+                RaycastHit[] array = Physics.SphereCastAll(this.PerfCache.transform_cache.position, this.baseNoiseDistance + this.noiseSpeedMultiplier * this.speed, this.PerfCache.transform_cache.up, 0f);
                 foreach (var raycastHit in array)
                 {
                     if (!(raycastHit.collider == null) && !(raycastHit.collider.GetComponent<Identity>() == null) && !(raycastHit.collider.GetComponent<Awareness>() == null) && !this.PerfCache.awareMod.IsObjectAlly(raycastHit.collider.GetComponent<Identity>().faction))

@@ -184,9 +184,10 @@ namespace UnityEngine
         }
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) => Raycast(start, end - start, out hitInfo, (end - start).magnitude);
         // As in Unity, colliders the sphere overlaps at the start are returned too (distance 0, point zero).
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) =>
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) => SphereCastAll(origin, radius, direction, Mathf.Infinity);
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance) =>
             All().Where(s => (s.Closest(origin) - origin).sqrMagnitude <= radius * radius).Select(s => new RaycastHit { collider = s.c })
-                .Concat(Hits(origin, direction, radius, Mathf.Infinity)).ToArray();
+                .Concat(Hits(origin, direction, radius, maxDistance)).ToArray();
 
         // Moves each non-kinematic body by its velocity, after gravity if it uses it. A body (its position, the feet, as
         // Awareness' ground check takes it) that goes down through the top of a non-trigger collider stops on that top.

@@ -40,7 +40,7 @@ namespace AIDesigner {
 
         public void EmitNoise() {
             if (sendNoise && thisTransform != null) {
-                RaycastHit[] colliders = Physics.SphereCastAll(thisTransform.position, noiseDistance, thisTransform.up);
+                RaycastHit[] colliders = Physics.SphereCastAll(thisTransform.position, noiseDistance, thisTransform.up, 0f);
                 foreach (RaycastHit hit in colliders) {
                     if (hit.collider != null && hit.collider.GetComponent<Identity>() != null && hit.collider.GetComponent<Awareness>() != null && alertFactions.Length != 0) {
                         foreach (string faction in alertFactions) {
