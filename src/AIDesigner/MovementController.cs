@@ -294,7 +294,7 @@ namespace AIDesigner
                     bool flag3 = !this.avoidingObstacle;
                     if (flag3)
                     {
-                        base.Invoke("", this.avoidResetDelay);
+                        base.Invoke("ResetCollision", this.avoidResetDelay);
                     }
                     this.avoidDirection = (this.destination - this.collisionSensorPosition.position).normalized;
                     this.avoidingObstacle = true;
@@ -1175,7 +1175,7 @@ namespace AIDesigner
                 }
                 else
                 {
-                    this.canMove = true;
+                    this.canMove = false;
                 }
             }
         }
@@ -1210,7 +1210,7 @@ namespace AIDesigner
                 }
                 else
                 {
-                    this.canMove = true;
+                    this.canMove = false;
                 }
             }
         }
@@ -1243,7 +1243,7 @@ namespace AIDesigner
             bool result;
             if (flag)
             {
-                result = false;
+                result = true;
             }
             else
             {
