@@ -347,6 +347,11 @@ namespace AIDesigner.Tests
             w.Resume();
             Assert.InRange(Flat(w.GetWanderDestination(), post.transform.position), 4f, 7.1f);
             Assert.Equal(1f, w.GetWanderDestination().y);
+
+            mc.pathfindingMethod = MovementController.eMethod.Standard;           // on the NavMesh, which ends at z = 20: the post is off it
+            UnityEngine.AI.NavMesh.area = new Rect(-100f, -100f, 200f, 120f);
+            w.Resume();
+            Assert.Equal(mc.transform.position, w.GetWanderDestination());    // no mesh point near it: the agent stays
         }
 
         // ---- job 5: patrol ----

@@ -28,6 +28,7 @@ namespace UnityEngine
         {
             Scene.Clear();
             Physics.Reset();
+            AI.NavMesh.area = null;
             Time.now = 0; Time.deltaTime = 0f; fixedClock = 0;
             Input.Reset();
             Debug.logLines.Clear();

@@ -250,10 +250,15 @@ namespace UnityEngine.AI
             path.corners = new[] { sourcePosition, targetPosition };
             return true;
         }
+        // A test may bound the baked mesh that SamplePosition finds to a rectangle (x, z) of the ground; by default it is everywhere.
+        public static Rect? area;
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition };
-            return true;
+            Vector3 p = sourcePosition;
+            if (area is Rect r) p = new Vector3(Mathf.Clamp(p.x, r.x, r.x + r.width), p.y, Mathf.Clamp(p.z, r.y, r.y + r.height));
+            bool found = Vector3.Distance(p, sourcePosition) <= maxDistance;
+            hit = new NavMeshHit { position = found ? p : new Vector3(Mathf.Infinity, Mathf.Infinity, Mathf.Infinity) };
+            return found;
         }
     }
 }

@@ -129,7 +129,10 @@ namespace AIDesigner
 		Vector3 GetPathableNode(Vector3 target)
 		{
 			NavMeshHit closestHit;
-			NavMesh.SamplePosition(target, out closestHit, maxRange, 1);
+			if (!NavMesh.SamplePosition(target, out closestHit, maxRange, 1))
+			{
+				return cachedComponent.transform_cache.position;
+			}
 			return closestHit.position;
 		}
 
