@@ -133,6 +133,27 @@ namespace AIDesigner.Tests
             Assert.Equal(new[] { "melee", "near", "hurt", "signal", "noise" }, Heard(brain));
         }
 
+        // A brain without Awareness (no movement or targeting on it) hears no noise: a noise group fails and the next one
+        // acts; with no target module it keeps no chase point.
+        [Fact]
+        public void NoiseConditionWithoutAwarenessFailsAndTheTickGoesOn()
+        {
+            EngineLoop.Reset();
+            var noise = Group("Noise", "noise");
+            noise.targetingConditions.NoiseDetected = true;
+            var go = new GameObject("Gate");
+            go.AddComponent<PerformanceCache>();
+            go.AddComponent<Listener>();
+            var brain = go.AddComponent<Brain>();
+            brain.aiActions = new List<AIActions> { noise, Group("Calm", "calm") };
+            brain.flags = new Flags[0];
+            brain.updateInterval = 0.5f;
+
+            EngineLoop.Run(3.2f);
+            Assert.Equal(new[] { "calm", "calm", "calm" }, Heard(brain));
+            Assert.DoesNotContain(Debug.logLines, l => l.Contains("UpdateTargetPosition"));   // no target module: no chase point
+        }
+
         // Vehicle mode: the brain ticks from FixedUpdate (each 0.02 s step) once InitCheckConditions has opened the gate.
         [Fact]
         public void VehicleModeTicksEachFixedStep()

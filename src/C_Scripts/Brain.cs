@@ -35,9 +35,9 @@ public void Unfreeze()
    	{
    	if (cacheMe != null) 
    		{
-   		cacheMe.DisableAgent();
+   		cacheMe.EnableAgent();
    		pause = false;
-   		if (cacheMe.avatar != null) {cacheMe.avatar.enabled = false;}
+   		if (cacheMe.avatar != null) {cacheMe.avatar.enabled = true;}
    		}
    		
    	}
@@ -47,7 +47,7 @@ public void UpdateTargetPosition ()
 
 {
 
-if (cacheMe.targetMod.currentTarget != null) {nextTargetDestination = cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTargetPoint;}
+if (cacheMe.targetMod != null && cacheMe.targetMod.currentTarget != null) {nextTargetDestination = cacheMe.moveMod.rotDestination = cacheMe.targetMod.currentTargetPoint;}
 
 }
 

@@ -57,7 +57,7 @@ namespace AIDesigner
             if (thisGroup.targetingConditions.NoiseDetected)
             {
                 //if there's no noise, then don't do this action
-                if (!cacheMe.awareMod.noiseDetected)
+                if (cacheMe.awareMod == null || !cacheMe.awareMod.noiseDetected)
                 {
                     thisGroup.active = true;
                     return false;

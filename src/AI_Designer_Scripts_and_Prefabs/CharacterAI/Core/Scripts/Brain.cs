@@ -29,7 +29,7 @@ namespace AIDesigner{
                 group.active = false;
                 return false;
             }
-            if(group.targetingConditions.NoiseDetected && !cacheMe.awareMod.noiseDetected){
+            if(group.targetingConditions.NoiseDetected && (cacheMe.awareMod == null || !cacheMe.awareMod.noiseDetected)){
                 group.active = false;
                 return false;
             }
@@ -340,7 +340,7 @@ namespace AIDesigner{
                     cacheMe.stance.ActivateStance(group.stance.stanceName);
                 }
                 if(group.engagementActions.doHoldPosition){
-                    doHoldPosition = false;
+                    doHoldPosition = true;
                 }
                 if(group.engagementActions.doFlee){
                     doFlee = true; 
@@ -352,7 +352,7 @@ namespace AIDesigner{
                     doTakeCover = true;
                 }
                 if(group.engagementActions.doTurnTowardsEnemy){
-                    doTurnTowardsEnemy = false;
+                    doTurnTowardsEnemy = true;
                 }
                 if(group.engagementActions.doMoveAroundInCombat){
                     doMoveAroundInCombat = false;
@@ -366,7 +366,7 @@ namespace AIDesigner{
                 if(group.rotationActions.doStopAutoRotate){
                     cacheMe.moveMod.canRot = false;
                 }else if(group.rotationActions.doCanAutoRotate){
-                    cacheMe.moveMod.canRot = false;
+                    cacheMe.moveMod.canRot = true;
                 }
                 if(group.rotationActions.doRotateTowardsVector){
                     cacheMe.moveMod.customRotation = true;
