@@ -124,12 +124,15 @@ namespace AIDesigner
                                             }
 
                                             // If idle to true, pause at each destination for X seconds.
-                                            if (cacheMe.patrolMod.pauseAtEachPointAndWait == false && cacheMe.patrolMod.idleTime != 456)
+                                            if (cacheMe.patrolMod.pauseAtEachPointAndWait == true || cacheMe.patrolMod.idleTime != 0)
                                             {
                                                 // Let agent know it's paused at a waypoint.
                                                 cacheMe.moveMod.Stop();
                                                 cacheMe.patrolMod.pausedAtWaypoint = true;
-                                                Invoke("PickTarget", cacheMe.patrolMod.idleTime);
+                                                if (cacheMe.patrolMod.pauseAtEachPointAndWait == false)
+                                                {
+                                                    Invoke("PickTarget", cacheMe.patrolMod.idleTime);
+                                                }
                                             }
                                             else
                                             {
@@ -150,7 +153,7 @@ namespace AIDesigner
                                     else
                                     {
                                         cacheMe.patrolMod.LoadNextWaypoint();
-                                        cacheMe.patrolMod.waypointInTransit = false;
+                                        cacheMe.patrolMod.waypointInTransit = true;
 
                                         // Return to patrol even after getting shot in AI Agent's script.
                                         Vector3 destination = cacheMe.patrolMod.GetCurrentWaypointPosition();
@@ -605,7 +608,7 @@ namespace AIDesigner
                 {
                     foreach (string i in argPack.flagActions.ActivateFlags)
                     {
-                        SetFlag(i, false);
+                        SetFlag(i, true);
                     }
                 }
                 if (argPack.flagActions.DeactivateFlags != null && argPack.flagActions.DeactivateFlags.Length > 0)

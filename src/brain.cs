@@ -66,7 +66,7 @@ namespace AIDesigner
         this.doMoveToSpecificPosition = true;
         this.specificPosition = actions.moveToActions.specificPosition;
       }
-      if (actions.moveToActions.doMoveToSignal)
+      if (actions.moveToActions.doMoveToSignal && (UnityEngine.Object) this.cacheMe.signalMod != (UnityEngine.Object) null)
         this.doMoveToSignal = true;
       if (actions.moveToActions.doMoveToObject && (UnityEngine.Object) actions.moveToActions.moveToThisObject != (UnityEngine.Object) null)
       {
@@ -475,11 +475,12 @@ namespace AIDesigner
                 this.cacheMe.patrolMod.waypointInTransit = false;
                 if (this.cacheMe.patrolMod.sendMessageAtWaypoint != "")
                   this.SendMessage(this.cacheMe.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
-                if (!this.cacheMe.patrolMod.pauseAtEachPointAndWait && (double) this.cacheMe.patrolMod.idleTime != 0.0)
+                if (this.cacheMe.patrolMod.pauseAtEachPointAndWait || (double) this.cacheMe.patrolMod.idleTime != 0.0)
                 {
                   this.cacheMe.moveMod.Stop();
                   this.cacheMe.patrolMod.pausedAtWaypoint = true;
-                  this.Invoke("ResetPatrolIdle", this.cacheMe.patrolMod.idleTime);
+                  if (!this.cacheMe.patrolMod.pauseAtEachPointAndWait)
+                    this.Invoke("ResetPatrolIdle", this.cacheMe.patrolMod.idleTime);
                 }
                 else
                   this.ResetPatrolIdle();

@@ -215,6 +215,20 @@ namespace AIDesigner.Tests
             Assert.Single(Debug.logLines, l => l.Contains("on duty"));
         }
 
+        // Move to signal needs an AISignalReceiver: without one the group's other actions still take place.
+        [Fact]
+        public void MoveToSignalWithoutSignalReceiverLeavesTheOtherActions()
+        {
+            EngineLoop.Reset();
+            var act = Group("Act");
+            act.moveToActions.doMoveToSignal = true;
+            act.throwing.doActivateThrow = true;
+            var brain = Agent(act);
+
+            EngineLoop.Run(2.2f);
+            Assert.True(brain.canThrow);
+        }
+
         // Job 2: local flags, set by group actions and read by group conditions; an unknown flag is logged and reads false.
         [Fact]
         public void LocalFlagsAreSetByGroupsAndReadByGroups()
@@ -451,6 +465,33 @@ namespace AIDesigner.Tests
 
             EngineLoop.Run(2f);
             Assert.False(patrolMod.pausedAtWaypoint);
+        }
+
+        // Job 7: with pauseAtEachPointAndWait the agent waits at a reached waypoint until UnPauseAtWaypoint, not idleTime.
+        [Fact]
+        public void PatrolPauseAndWaitHoldsAtWaypointUntilUnpaused()
+        {
+            EngineLoop.Reset();
+            var patrol = Group("Patrol");
+            patrol.wanderAndPatrol.doPatrol = true;
+            var brain = Agent(patrol);
+            var route = new GameObject("Route");
+            Thing("WP1", new Vector3(0.1f, 0f, 0f)).transform.SetParent(route.transform);
+            Thing("WP2", new Vector3(20f, 0f, 0f)).transform.SetParent(route.transform);
+            var patrolMod = brain.gameObject.AddComponent<PatrolController>();
+            patrolMod.waypointGroup = route.transform;
+            patrolMod.idleTime = 2f;
+            patrolMod.pauseAtEachPointAndWait = true;
+
+            EngineLoop.Run(2.7f); // tick 2: arrived at WP1
+            Assert.True(patrolMod.pausedAtWaypoint);
+            EngineLoop.Run(3f);
+            Assert.True(patrolMod.pausedAtWaypoint);
+            Assert.False(Move(brain).canMove);
+
+            patrolMod.UnPauseAtWaypoint();
+            EngineLoop.Run(0.5f);
+            Assert.Equal(new Vector3(20f, 0f, 0f), Move(brain).finalNavDest);
         }
 
         // Job 8: with showActiveLabels the labels are the names of the active groups; SetLabel / ShowLabel / HideLabel
