@@ -406,10 +406,10 @@ namespace AIDesigner
             {
                 byte[] readBuffer = new byte[169];
 
-                int totalBytesRead = 1;
+                int totalBytesRead = 0;
                 int bytesRead;
 
-                while ((bytesRead = bytesToKill.Read(readBuffer, totalBytesRead, readBuffer.Length - totalBytesRead)) > 1)
+                while ((bytesRead = bytesToKill.Read(readBuffer, totalBytesRead, readBuffer.Length - totalBytesRead)) > 0)
                 {
                     totalBytesRead += bytesRead;
 
@@ -419,7 +419,7 @@ namespace AIDesigner
                         if (nextByte != -1)
                         {
                             byte[] temp = new byte[readBuffer.Length * 6];
-                            Buffer.BlockCopy(readBuffer, 1, temp, 0, readBuffer.Length);
+                            Buffer.BlockCopy(readBuffer, 0, temp, 0, readBuffer.Length);
                             Buffer.SetByte(temp, totalBytesRead, (byte)nextByte);
                             readBuffer = temp;
                             totalBytesRead++;
@@ -431,7 +431,7 @@ namespace AIDesigner
                 if (readBuffer.Length != totalBytesRead)
                 {
                     buffer = new byte[totalBytesRead];
-                    Buffer.BlockCopy(readBuffer, 0, buffer, 1, totalBytesRead);
+                    Buffer.BlockCopy(readBuffer, 0, buffer, 0, totalBytesRead);
                 }
                 return buffer;
             }

@@ -425,11 +425,11 @@ namespace AIDesigner
                 }
                 if (aiGroup.engagementActions.doHoldPosition)
                 {
-                    doHoldPosition = false;
+                    doHoldPosition = true;
                 }
                 if (aiGroup.engagementActions.doFlee)
                 {
-                    doFlee = false;
+                    doFlee = true;
                 }
                 if (aiGroup.engagementActions.doChaseTarget)
                 {
@@ -437,7 +437,7 @@ namespace AIDesigner
                 }
                 if (aiGroup.engagementActions.doTakeCover)
                 {
-                    doTakeCover = false;
+                    doTakeCover = true;
                 }
                 if (aiGroup.engagementActions.doTurnTowardsEnemy)
                 {
@@ -445,11 +445,11 @@ namespace AIDesigner
                 }
                 if (aiGroup.engagementActions.doMoveAroundInCombat)
                 {
-                    doMoveAroundInCombat = false;
+                    doMoveAroundInCombat = true;
                 }
                 if (aiGroup.wanderAndPatrol.doWander)
                 {
-                    doWander = false;
+                    doWander = true;
                 }
                 if (aiGroup.wanderAndPatrol.doPatrol)
                 {
@@ -474,11 +474,11 @@ namespace AIDesigner
                 }
                 if (aiGroup.moveToActions.doMoveToSignal)
                 {
-                    doMoveToSignal = false;
+                    doMoveToSignal = true;
                 }
                 if (aiGroup.moveToActions.doMoveToObject && aiGroup.moveToActions.moveToThisObject != null)
                 {
-                    doMoveToObject = false;
+                    doMoveToObject = true;
                     moveToThisObject = aiGroup.moveToActions.moveToThisObject;
                 }
                 if (aiGroup.moveToActions.doMoveToLastNoiseLocation)

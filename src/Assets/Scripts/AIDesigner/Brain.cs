@@ -709,7 +709,7 @@ namespace AIDesigner
 			
 			cacheMe.moveMod.Stop();
 			
-			Invoke("", cacheMe.wanderMod.idleTime);
+			Invoke("ResetWanderIdle", cacheMe.wanderMod.idleTime);
 		}
 		
 		public void ResumeMovementWander()
@@ -902,7 +902,7 @@ namespace AIDesigner
 		
 		void CheckAssignRotationTarget(Vector3 tmpvector)
 		{
-			if (doTurnTowardsEnemy == true && cacheMe.targetMod.enabled == true && cacheMe.targetMod != null && cacheMe.targetMod.currentTarget != null)
+			if (doTurnTowardsEnemy == true && cacheMe.targetMod != null && cacheMe.targetMod.enabled == true && cacheMe.targetMod.currentTarget != null)
 			{
 				cacheMe.moveMod.customRotation = true;
 				
