@@ -79,6 +79,7 @@ namespace AIDesigner.Tests
             var side = Actor("Side", "Blue", new Vector3(3, 0, 8));
             Actor("Far", "Blue", new Vector3(0, 0, 30));
             Actor("Behind", "Blue", new Vector3(0, 0, -10));
+            Actor("Wide", "Blue", new Vector3(10, 0, 6));          // 59 degrees off forward: outside a 90 degree view
             Actor("Hidden", "Blue", new Vector3(-5, 0, 10));
             var wall = new GameObject("Wall");
             wall.transform.position = new Vector3(-2.5f, 0, 5);

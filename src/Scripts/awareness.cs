@@ -123,7 +123,7 @@ namespace AIDesigner
         {
             Vector3 enemyDirection = enemyFound.transform.position - scannerPosition.position;
             float angleToEnemy = Vector3.Angle(enemyDirection, scannerPosition.forward);
-            return angleToEnemy <= angleOfSight;
+            return angleToEnemy <= angleOfSight / 2f;
         }
 
 
