@@ -133,6 +133,27 @@ namespace AIDesigner.Tests
             Assert.Equal(new[] { "melee", "near", "hurt", "signal", "noise" }, Heard(brain));
         }
 
+        // A brain without Awareness (no movement or targeting on it) hears no noise: a noise group fails and the next one
+        // acts; with no target module it keeps no chase point.
+        [Fact]
+        public void NoiseConditionWithoutAwarenessFailsAndTheTickGoesOn()
+        {
+            EngineLoop.Reset();
+            var noise = Group("Noise", "noise");
+            noise.targetingConditions.NoiseDetected = true;
+            var go = new GameObject("Gate");
+            go.AddComponent<PerformanceCache>();
+            go.AddComponent<Listener>();
+            var brain = go.AddComponent<Brain>();
+            brain.aiActions = new List<AIActions> { noise, Group("Calm", "calm") };
+            brain.flags = new Flags[0];
+            brain.updateInterval = 0.5f;
+
+            EngineLoop.Run(3.2f);
+            Assert.Equal(new[] { "calm", "calm", "calm" }, Heard(brain));
+            Assert.DoesNotContain(Debug.logLines, l => l.Contains("UpdateTargetPosition"));   // no target module: no chase point
+        }
+
         // Vehicle mode: the brain ticks from FixedUpdate (each 0.02 s step) once InitCheckConditions has opened the gate.
         [Fact]
         public void VehicleModeTicksEachFixedStep()
@@ -192,6 +213,20 @@ namespace AIDesigner.Tests
             Assert.True(brain.canThrow);
             Assert.Equal(new[] { "OnAlert", "OnAlert" }, Heard(brain));
             Assert.Single(Debug.logLines, l => l.Contains("on duty"));
+        }
+
+        // Move to signal needs an AISignalReceiver: without one the group's other actions still take place.
+        [Fact]
+        public void MoveToSignalWithoutSignalReceiverLeavesTheOtherActions()
+        {
+            EngineLoop.Reset();
+            var act = Group("Act");
+            act.moveToActions.doMoveToSignal = true;
+            act.throwing.doActivateThrow = true;
+            var brain = Agent(act);
+
+            EngineLoop.Run(2.2f);
+            Assert.True(brain.canThrow);
         }
 
         // Job 2: local flags, set by group actions and read by group conditions; an unknown flag is logged and reads false.
@@ -430,6 +465,33 @@ namespace AIDesigner.Tests
 
             EngineLoop.Run(2f);
             Assert.False(patrolMod.pausedAtWaypoint);
+        }
+
+        // Job 7: with pauseAtEachPointAndWait the agent waits at a reached waypoint until UnPauseAtWaypoint, not idleTime.
+        [Fact]
+        public void PatrolPauseAndWaitHoldsAtWaypointUntilUnpaused()
+        {
+            EngineLoop.Reset();
+            var patrol = Group("Patrol");
+            patrol.wanderAndPatrol.doPatrol = true;
+            var brain = Agent(patrol);
+            var route = new GameObject("Route");
+            Thing("WP1", new Vector3(0.1f, 0f, 0f)).transform.SetParent(route.transform);
+            Thing("WP2", new Vector3(20f, 0f, 0f)).transform.SetParent(route.transform);
+            var patrolMod = brain.gameObject.AddComponent<PatrolController>();
+            patrolMod.waypointGroup = route.transform;
+            patrolMod.idleTime = 2f;
+            patrolMod.pauseAtEachPointAndWait = true;
+
+            EngineLoop.Run(2.7f); // tick 2: arrived at WP1
+            Assert.True(patrolMod.pausedAtWaypoint);
+            EngineLoop.Run(3f);
+            Assert.True(patrolMod.pausedAtWaypoint);
+            Assert.False(Move(brain).canMove);
+
+            patrolMod.UnPauseAtWaypoint();
+            EngineLoop.Run(0.5f);
+            Assert.Equal(new Vector3(20f, 0f, 0f), Move(brain).finalNavDest);
         }
 
         // Job 8: with showActiveLabels the labels are the names of the active groups; SetLabel / ShowLabel / HideLabel

@@ -231,6 +231,7 @@ namespace AIDesigner.Tests
             Ground();
             var enemy = Listener("Enemy", new Vector3(3f, 0f, 0f), "Red");
             var ally = Listener("Ally", new Vector3(-3f, 0f, 0f), "Blue");
+            var high = Listener("High", new Vector3(0f, 20f, 0f), "Red");   // far above, out of earshot
             var mc = Agent("Agent", Vector3.zero);
             mc.GetComponent<Awareness>().friendlyFactions = new[] { "Blue" };
             mc.sendNoise = true;
@@ -242,6 +243,7 @@ namespace AIDesigner.Tests
             Assert.True(enemy.noiseDetected);
             Assert.InRange(enemy.lastNoiseLocation.z, 0.01f, mc.transform.position.z);
             Assert.False(ally.noiseDetected);
+            Assert.False(high.noiseDetected);
 
             EngineLoop.Run(4f);
             Assert.True(mc.ArrivedAtDestination());
@@ -345,6 +347,11 @@ namespace AIDesigner.Tests
             w.Resume();
             Assert.InRange(Flat(w.GetWanderDestination(), post.transform.position), 4f, 7.1f);
             Assert.Equal(1f, w.GetWanderDestination().y);
+
+            mc.pathfindingMethod = MovementController.eMethod.Standard;           // on the NavMesh, which ends at z = 20: the post is off it
+            UnityEngine.AI.NavMesh.area = new Rect(-100f, -100f, 200f, 120f);
+            w.Resume();
+            Assert.Equal(mc.transform.position, w.GetWanderDestination());    // no mesh point near it: the agent stays
         }
 
         // ---- job 5: patrol ----

@@ -79,6 +79,7 @@ namespace AIDesigner.Tests
             var side = Actor("Side", "Blue", new Vector3(3, 0, 8));
             Actor("Far", "Blue", new Vector3(0, 0, 30));
             Actor("Behind", "Blue", new Vector3(0, 0, -10));
+            Actor("Wide", "Blue", new Vector3(10, 0, 6));          // 59 degrees off forward: outside a 90 degree view
             Actor("Hidden", "Blue", new Vector3(-5, 0, 10));
             var wall = new GameObject("Wall");
             wall.transform.position = new Vector3(-2.5f, 0, 5);
@@ -115,19 +116,21 @@ namespace AIDesigner.Tests
             blue.noiseSensorResetTime = 1f;
             var green = Seer("Green", "Green", new Vector3(-3, 0, 0), new string[0], new string[0]);
             var farBlue = Seer("FarBlue", "Blue", new Vector3(20, 0, 0), new string[0], new string[0]);
+            var highBlue = Seer("HighBlue", "Blue", new Vector3(0, 20, 1), new string[0], new string[0]);   // far above
             var radio = new GameObject("Radio");
             radio.transform.position = new Vector3(0, 0, 1);
             var noise = radio.AddComponent<NoiseEmitter>();
             noise.alertFactions = new[] { "Blue" };
             noise.noiseDistance = 5f;
             noise.sendNoiseInterval = 0.5f;
-            foreach (var ear in new[] { blue, green, farBlue }) ear.gameObject.SetActive(true);
+            foreach (var ear in new[] { blue, green, farBlue, highBlue }) ear.gameObject.SetActive(true);
 
             EngineLoop.Run(0.6f);
             Assert.True(blue.noiseDetected);
             Assert.Equal(new Vector3(0, 0, 1), blue.lastNoiseLocation);
             Assert.False(green.noiseDetected);
             Assert.False(farBlue.noiseDetected);
+            Assert.False(highBlue.noiseDetected);
 
             noise.StopSendingNoise();
             EngineLoop.Run(1.1f);
@@ -330,6 +333,33 @@ namespace AIDesigner.Tests
             caller.gameObject.SetActive(true);
             EngineLoop.Run(3.2f);
             Assert.False(friend.messageReceived);
+        }
+
+        // A caller without a module it needs (Health for the health test; Awareness, whose allies it signals) switches off
+        // with a warning, and nothing runs later.
+        [Fact]
+        public void CallBackupWithoutANeededModuleSwitchesOffQuietly()
+        {
+            EngineLoop.Reset();
+            var noHealth = Seer("NoHealth", "Red", Vector3.zero, new[] { "Blue" }, new[] { "Red" }).gameObject;
+            var noEyes = Actor("NoEyes", "Red", new Vector3(5, 0, 0));
+            noEyes.SetActive(false);
+            noEyes.AddComponent<Health>();
+            var callers = new List<CallBackupController>();
+            foreach (var go in new[] { noHealth, noEyes })
+            {
+                var backup = go.AddComponent<CallBackupController>();
+                backup.testOutnumbered = go == noHealth;
+                backup.healthPercentage = 100f;                    // full health calls too
+                backup.testFlagActive = false;
+                backup.testFlagNotActive = false;
+                backup.processInterval = 0.5f;
+                callers.Add(backup);
+                go.SetActive(true);
+            }
+            EngineLoop.Run(1.2f);
+            Assert.All(callers, c => Assert.False(c.enabled));
+            Assert.DoesNotContain(Debug.logLines, l => l.Contains("Exception"));
         }
 
         [Fact]

@@ -294,7 +294,7 @@ namespace AIDesigner
                     bool flag3 = !this.avoidingObstacle;
                     if (flag3)
                     {
-                        base.Invoke("", this.avoidResetDelay);
+                        base.Invoke("ResetCollision", this.avoidResetDelay);
                     }
                     this.avoidDirection = (this.destination - this.collisionSensorPosition.position).normalized;
                     this.avoidingObstacle = true;
@@ -509,7 +509,7 @@ namespace AIDesigner
         {
             if (this.sendNoise)
             {
-                RaycastHit[] array = Physics.SphereCastAll(this.PerfCache.transform_cache.position, this.baseNoiseDistance + this.noiseSpeedMultiplier * this.speed, this.PerfCache.transform_cache.up);
+                RaycastHit[] array = Physics.SphereCastAll(this.PerfCache.transform_cache.position, this.baseNoiseDistance + this.noiseSpeedMultiplier * this.speed, this.PerfCache.transform_cache.up, 0f);
                 foreach (var raycastHit in array)
                 {
                     if (!(raycastHit.collider == null) && !(raycastHit.collider.GetComponent<Identity>() == null) && !(raycastHit.collider.GetComponent<Awareness>() == null) && !this.PerfCache.awareMod.IsObjectAlly(raycastHit.collider.GetComponent<Identity>().faction))
@@ -1175,7 +1175,7 @@ namespace AIDesigner
                 }
                 else
                 {
-                    this.canMove = true;
+                    this.canMove = false;
                 }
             }
         }
@@ -1210,7 +1210,7 @@ namespace AIDesigner
                 }
                 else
                 {
-                    this.canMove = true;
+                    this.canMove = false;
                 }
             }
         }
@@ -1243,7 +1243,7 @@ namespace AIDesigner
             bool result;
             if (flag)
             {
-                result = false;
+                result = true;
             }
             else
             {

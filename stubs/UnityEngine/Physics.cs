@@ -184,9 +184,10 @@ namespace UnityEngine
         }
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) => Raycast(start, end - start, out hitInfo, (end - start).magnitude);
         // As in Unity, colliders the sphere overlaps at the start are returned too (distance 0, point zero).
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) =>
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) => SphereCastAll(origin, radius, direction, Mathf.Infinity);
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance) =>
             All().Where(s => (s.Closest(origin) - origin).sqrMagnitude <= radius * radius).Select(s => new RaycastHit { collider = s.c })
-                .Concat(Hits(origin, direction, radius, Mathf.Infinity)).ToArray();
+                .Concat(Hits(origin, direction, radius, maxDistance)).ToArray();
 
         // Moves each non-kinematic body by its velocity, after gravity if it uses it. A body (its position, the feet, as
         // Awareness' ground check takes it) that goes down through the top of a non-trigger collider stops on that top.
@@ -249,10 +250,15 @@ namespace UnityEngine.AI
             path.corners = new[] { sourcePosition, targetPosition };
             return true;
         }
+        // A test may bound the baked mesh that SamplePosition finds to a rectangle (x, z) of the ground; by default it is everywhere.
+        public static Rect? area;
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition };
-            return true;
+            Vector3 p = sourcePosition;
+            if (area is Rect r) p = new Vector3(Mathf.Clamp(p.x, r.x, r.x + r.width), p.y, Mathf.Clamp(p.z, r.y, r.y + r.height));
+            bool found = Vector3.Distance(p, sourcePosition) <= maxDistance;
+            hit = new NavMeshHit { position = found ? p : new Vector3(Mathf.Infinity, Mathf.Infinity, Mathf.Infinity) };
+            return found;
         }
     }
 }
