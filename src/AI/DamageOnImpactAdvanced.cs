@@ -93,9 +93,9 @@ namespace AIDesigner
                     // Victim has Health script and it is enabled
                     if (health != null && health.enabled) {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
                         // Spawn on-hit effects
                         HandleImpactEffects();
@@ -212,9 +212,9 @@ namespace AIDesigner
                     // Victim has Health script and it is enabled
                     if (health != null && health.enabled) {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
                         // Spawn on-hit effects
                         HandleImpactEffects();
@@ -453,9 +453,9 @@ namespace AIDesigner
                     // Victim has Health script and it is enabled
                     if (health != null && health.enabled) {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
                         // Spawn on-hit effects
                         HandleImpactEffects();

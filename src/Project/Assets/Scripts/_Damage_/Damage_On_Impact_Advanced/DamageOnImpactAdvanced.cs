@@ -56,11 +56,11 @@ namespace AIDesigner
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 //has attacker info. Can be used for combo meters etc
-                                other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
+                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Health>().TakeDamage(damage); //take damage with no attacker information
+                                targetInformation.TakeDamage(damage); //take damage with no attacker information
                             }
                             GBONACKMNHL();
                         }
@@ -215,11 +215,11 @@ namespace AIDesigner
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 //has attacker info. Can be used for combo meters etc
-                                other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
+                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Health>().TakeDamage(damage); //take damage with no attacker information
+                                targetInformation.TakeDamage(damage); //take damage with no attacker information
                             }
                             ActorHitEffectLegacy();
                         }

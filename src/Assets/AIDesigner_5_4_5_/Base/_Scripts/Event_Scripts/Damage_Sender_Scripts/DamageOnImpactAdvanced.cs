@@ -50,11 +50,11 @@ namespace AIDesigner
                     {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
@@ -184,11 +184,11 @@ namespace AIDesigner
                     {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
 
                         KEIONFMNMHO();
@@ -357,11 +357,11 @@ namespace AIDesigner
                     {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
