@@ -654,11 +654,11 @@ namespace AIDesigner
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            h.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();

@@ -473,11 +473,11 @@ namespace AIDesigner
                     {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            hitArea.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            hitArea.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
                         JHDLAKFBAOG();
                     }

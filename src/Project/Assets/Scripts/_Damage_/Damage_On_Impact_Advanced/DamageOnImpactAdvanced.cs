@@ -633,11 +633,11 @@ namespace AIDesigner
                         {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                                targetInformation.TakeDamage(damage);
                             }
                             KEIONFMNMHO();
                         }

@@ -506,11 +506,11 @@ namespace AIDesigner
                     {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
@@ -640,11 +640,11 @@ namespace AIDesigner
                     {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
@@ -786,11 +786,11 @@ namespace AIDesigner
                     {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();

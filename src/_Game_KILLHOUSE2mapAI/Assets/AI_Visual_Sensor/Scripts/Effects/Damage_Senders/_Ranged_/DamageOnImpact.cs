@@ -445,21 +445,21 @@ namespace AIDesigner
                             {
                                 if(_attackerInfo.attacker != null)
                                 {
-                                    other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                                    hitHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                                    hitHealth.TakeDamage(damage);
                                 }
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                                hitHealth.TakeDamage(damage);
                             }
                         }
                         else
                         {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            hitHealth.TakeDamage(damage);
                         }
                         HandleImpactEffects();
                     }
