@@ -207,6 +207,9 @@ namespace AIDesigner.Tests
             body.transform.SetParent(soldier.transform);
             body.AddComponent<BoxCollider>();
             var ally = Actor("Ally", new Vector3(3f, 0f, 0f));
+            var arm = new GameObject("Arm");
+            arm.transform.SetParent(ally.transform);
+            arm.AddComponent<BoxCollider>();
             var far = Actor("Far", new Vector3(30f, 0f, 0f));
             var crate = new GameObject("Crate");
             crate.transform.position = new Vector3(2f, 0f, 2f);
@@ -230,8 +233,8 @@ namespace AIDesigner.Tests
             rocket.transform.position = Vector3.zero;
             EngineLoop.Step(0.02f);
 
-            Assert.Equal(60f, soldier.GetComponent<Health>().health);   // direct hit, then inside the splash
-            Assert.Equal(80f, ally.GetComponent<Health>().health);
+            Assert.Equal(80f, soldier.GetComponent<Health>().health);   // direct hit; the splash spares the struck actor
+            Assert.Equal(80f, ally.GetComponent<Health>().health);      // one splash for two colliders
             Assert.Equal(100f, far.GetComponent<Health>().health);
             Assert.Contains("OnHit", crateRec.calls);                    // each nearby non-actor is told
             Assert.Equal(20f, crateRec.lastValue);                       // ... the damage
@@ -270,6 +273,9 @@ namespace AIDesigner.Tests
         {
             EngineLoop.Reset();
             var near = Actor("Near", Vector3.zero);
+            var arm = new GameObject("Arm");
+            arm.transform.SetParent(near.transform);
+            arm.AddComponent<BoxCollider>();                // two colliders, one splash
             var far = Actor("Far", new Vector3(20f, 0f, 0f));
             var crate = new GameObject("Crate");
             crate.transform.position = new Vector3(1.5f, 0f, 0f);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
 using AIDesigner;
@@ -390,9 +391,10 @@ namespace AIDesigner
                 Vector3 _sphereCastOriginPosition = _myTransform.position;
                 Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
                 Collider[] array2 = array;
+                HashSet<Health> damaged = new HashSet<Health>();
 				foreach (Collider collider in array2) {
 					Health component = collider.gameObject.GetComponentInParent<Health>();
-					if (!collider.isTrigger && component != null && component.enabled) {
+					if (!collider.isTrigger && component != null && component.enabled && damaged.Add(component)) {
 						if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
 							component.TakeDamageWithData(damage, _attackerInfo.attacker);
 						} else {

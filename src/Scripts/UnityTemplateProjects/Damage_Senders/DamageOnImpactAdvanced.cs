@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 namespace AIDesigner
 {
@@ -93,11 +94,17 @@ namespace AIDesigner
                 {
                     Vector3 contactPoint = _myTransform.position;
                     Collider[] nearbyColliders = Physics.OverlapSphere(contactPoint, AOERadius);
+                    HashSet<Health> damaged = new HashSet<Health> { health };
                     foreach (Collider nearbyCollider in nearbyColliders)
                     {
                         Health nearbyHealth = nearbyCollider.gameObject.GetComponentInParent<Health>();
+                        if (nearbyHealth != null && damaged.Contains(nearbyHealth))
+                        {
+                            continue;
+                        }
                         if (!nearbyCollider.isTrigger && nearbyHealth != null && nearbyHealth.enabled)
                         {
+                            damaged.Add(nearbyHealth);
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 nearbyHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
