@@ -92,6 +92,7 @@ namespace AIDesigner.Tests
             gun.bulletToFire = prefab;
             gun.shotsPerBurst = 2;
             gun.aimCheat = true;
+            gun.inaccuracyMod = 0.5f;
             gun.enableProceduralAnimations = true;
             var anim = shooter.AddComponent<ProceduralAnimator>();
             anim.autoPlayRandom = false;
@@ -105,6 +106,7 @@ namespace AIDesigner.Tests
             EngineLoop.Run(2.65f);                        // first burst: 2 shots x 2 shoot points
             Assert.Equal(4, Fired(pool).Length);
             Assert.True(Fired(pool)[0].transform.forward.x > 0.6f);   // aimed at the target's x
+            Assert.True(Vector3.Angle(Fired(pool)[0].transform.forward, Fired(pool)[2].transform.forward) > 0.1f);   // spread
 
             gun.SwitchWeaponToHitscan();
             EngineLoop.Run(0.5f);

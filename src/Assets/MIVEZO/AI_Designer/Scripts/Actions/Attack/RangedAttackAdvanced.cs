@@ -171,13 +171,13 @@ namespace AIDesigner
 					{
 						position = this.currentTarget.transform.position;
 					}
-					if (this.aimCheat)
-					{
-						transform.LookAt(position);
-					}
 					if (this.inaccuracyMod > 0f)
 					{
 						position = new Vector3(position.x + UnityEngine.Random.Range(-this.inaccuracyMod, this.inaccuracyMod), position.y + UnityEngine.Random.Range(-this.inaccuracyMod, this.inaccuracyMod), position.z + UnityEngine.Random.Range(-this.inaccuracyMod, this.inaccuracyMod));
+					}
+					if (this.aimCheat)
+					{
+						transform.LookAt(position);
 					}
 					if (this.damageCollisionType == RangedAttackAdvanced.DamageCollisionType.Projectile)
 					{
