@@ -79,6 +79,15 @@ namespace AIDesigner.Tests
             Assert.False(gun.isFiring);
             EngineLoop.Run(3f);
             Assert.Equal(3, Fired(pool).Length);
+
+            tc.currentTarget = enemy;
+            tc.canRangedAttack = true;
+            EngineLoop.Run(1f);
+            gun.enabled = false;                          // disabled mid-burst, then enabled again
+            gun.enabled = true;
+            var shots = Fired(pool).Length;
+            EngineLoop.Run(3f);                           // the tick resumes 2 s later and fires again
+            Assert.True(Fired(pool).Length > shots);
         }
 
         [Fact]
@@ -118,6 +127,15 @@ namespace AIDesigner.Tests
             enemy.transform.position = new Vector3(-8f, 1f, 8f);
             EngineLoop.Step(0.02f);
             Assert.Equal(15f, anim.diffX);
+
+            gun.SwitchWeaponToProjectile();
+            tc.canRangedAttack = true;
+            EngineLoop.Run(2.5f);                         // the tick resumes 2 s after the stop
+            gun.enabled = false;                          // disabled mid-burst, then enabled again
+            gun.enabled = true;
+            var shots = Fired(pool).Length;
+            EngineLoop.Run(3f);
+            Assert.True(Fired(pool).Length > shots);
         }
 
         [Fact]

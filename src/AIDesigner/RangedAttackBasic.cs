@@ -232,6 +232,7 @@ namespace AIDesigner
         void OnDisable()
         {
             CancelInvoke();
+            isFiring = false;
             HideMuzzleFlash();
         }
 
@@ -311,7 +312,7 @@ namespace AIDesigner
                 }
                 if (aimCheat)
                 {
-                    Vector3 directionNeeded = targetPosition - performanceCache.transform_cache.position;
+                    Vector3 directionNeeded = targetPosition - shootPosition.position;
                     Quaternion lookRotation = Quaternion.LookRotation(directionNeeded);
                     shootPosition.rotation = lookRotation;
                 }

@@ -245,6 +245,7 @@ namespace AIDesigner
 		private void OnDisable()
 		{
 			base.CancelInvoke();
+			this.isFiring = false;
 			this.HideMuzzleFlash();
 		}
 		public void StartBurstFireSequence()
