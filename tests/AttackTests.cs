@@ -207,6 +207,7 @@ namespace AIDesigner.Tests
             var tc = thrower.AddComponent<ThrowController>();
             tc.objectToThrow = grenade;
             tc.throwPosition = Muzzle(thrower, new Vector3(0f, 1.5f, 0.5f));
+            tc.attachToObject = true;                     // held in the hand until the throw
             tc.objectsLeft = 2;
             tc.maxObjects = 2;
             tc.minTimeBetweenThrows = 1f;
@@ -217,6 +218,8 @@ namespace AIDesigner.Tests
             var thrown = GameObject.Find("Grenade(Clone)");
             Assert.True(thrown.GetComponent<Rigidbody>().velocity.y > 0f);
             Assert.Equal(0f, thrown.GetComponent<Rigidbody>().velocity.x, 3);   // 5 m ahead of the thrower
+            thrower.transform.position = new Vector3(30f, 0f, 0f);
+            Assert.Equal(20f, thrown.transform.position.x, 3);                  // flies free of the hand
 
             EngineLoop.Run(5.5f);                         // both thrown, then a throw with none left
             Assert.Equal(0, tc.objectsLeft);

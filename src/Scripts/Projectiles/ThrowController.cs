@@ -87,6 +87,7 @@ namespace AIDesigner
 
             objRB = objectToThrowNow.GetComponent<Rigidbody>();
 
+            objectToThrowNow.transform.SetParent(null);
             objectToThrowNow.transform.LookAt(transform.position + transform.forward * 5);
 
             // PHYSICS FORCE?
