@@ -320,6 +320,8 @@ namespace AIDesigner.Tests
             pool.ReturnObject(a);
             Assert.False(a.activeSelf);
             Assert.Same(a, pool.GetObject(prefab));
+            pool.ReturnObject(b);
+            Assert.Same(b, pool.GetObject(prefab));       // the grown one is pooled too
 
             Assert.False(smoke == null);
             EngineLoop.Run(0.6f);

@@ -132,6 +132,7 @@ namespace AIDesigner
         GameObject SpawnFromPool(GameObject input, Vector3 position, Quaternion rotation)
         {
             bool isInactive = false;
+            int poolIndex = 0;
             if (input == null) return null;
 
             for (int i = 0; i < spawnedObjectNames.Length; i++)
@@ -139,6 +140,7 @@ namespace AIDesigner
                 if (input.name == spawnedObjectNames[i] || input.name == spawnedObjectPrefabNames[i])
                 {
                     isInactive = true;
+                    poolIndex = i;
 
                     for (int n = 0; n < objectsToPool[i].SpawnedObjects.Count; n++)
                     {
@@ -155,7 +157,9 @@ namespace AIDesigner
             if (!isInactive) return null;
             if (autoInstantiateIfFull)
             {
-                return Instantiate(input, position, rotation);
+                GameObject instantiatedObject = Instantiate(input, position, rotation);
+                objectsToPool[poolIndex].SpawnedObjects.Add(instantiatedObject);
+                return instantiatedObject;
             }
             return null;
         }
