@@ -190,6 +190,7 @@ namespace AIDesigner
 				
 				DisableMeleeWeaponDamage ();
 				
+				CancelInvoke("EnableMeleeWeaponDamage");
 				CancelInvoke("DoMeleeAttack");
 			}
 			

@@ -192,6 +192,12 @@ namespace AIDesigner.Tests
             tc.canMeleeAttack = false;
             EngineLoop.Run(0.2f);
             Assert.False(weapon.damageEnabled);
+
+            tc.canMeleeAttack = true;                     // stopped again before the 0.5 s delay ends
+            EngineLoop.Run(0.2f);
+            tc.canMeleeAttack = false;
+            EngineLoop.Run(0.6f);
+            Assert.False(weapon.damageEnabled);
         }
 
         [Fact]
