@@ -50,6 +50,13 @@ namespace AIDesigner.Tests
             return pool;
         }
 
+        static bool Playing(AudioClip clip)
+        {
+            foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)))
+                if (a.isPlaying && a.clip == clip) return true;
+            return false;
+        }
+
         [Fact]
         public void Health_TakesShieldsThenArmour_FiresHitEvents_GodModeIgnoresDamage()
         {
@@ -164,11 +171,14 @@ namespace AIDesigner.Tests
             b1.damage = 25f;
             b1.destroyOnImpact = true;
             b1.gameObject.AddComponent<AttackerInfo>().attacker = shooter;
+            b1.gameObject.AddComponent<AudioSource>();
+            b1.soundEffect = new AudioClip();
             EngineLoop.Step(0.02f);
             var h = soldier.GetComponent<Health>();
             Assert.Equal(75f, h.health);
             Assert.Same(shooter, h.lastAttacker);
             Assert.True(b1 == null);
+            Assert.True(Playing(b1.soundEffect));             // the impact sound outlives the bullet
 
             Projectile<DamageOnImpact>("Bullet", new Vector3(0f, 2f, 0f));
             EngineLoop.Step(0.02f);
@@ -225,6 +235,8 @@ namespace AIDesigner.Tests
             rocketPrefab.enableSplashDamage = true;
             rocketPrefab.AOERadius = 5f;
             rocketPrefab.onHitFunctionName = "OnHit";
+            prefab.AddComponent<AudioSource>();
+            rocketPrefab.soundEffect = new AudioClip();
             var pool = Pool(prefab, 1);
             EngineLoop.Step(0.02f);
 
@@ -241,6 +253,7 @@ namespace AIDesigner.Tests
             Assert.True(rb.velocity.magnitude > 0f);
             Assert.False(rocket == null);                                // back in the pool, not destroyed
             Assert.False(rocket.activeSelf);
+            Assert.True(Playing(rocketPrefab.soundEffect));        // ... and its impact sound still plays
         }
 
         [Fact]
@@ -291,6 +304,8 @@ namespace AIDesigner.Tests
             g.enableSplashDamage = true;
             g.AOERadius = 5f;
             g.destroyOnImpact = true;
+            g.gameObject.AddComponent<AudioSource>();
+            g.soundEffect = new AudioClip();
 
             EngineLoop.Run(0.5f);                 // touching the actor does nothing in grenade mode
             Assert.Equal(100f, near.GetComponent<Health>().health);
@@ -299,6 +314,7 @@ namespace AIDesigner.Tests
             Assert.Equal(100f, far.GetComponent<Health>().health);
             Assert.True(rb.velocity.x > 0f && rb.velocity.y > 0f);   // pushed away and up, 1.5 m inside the radius of 3
             Assert.True(g == null);
+            Assert.True(Playing(g.soundEffect));
         }
 
         [Fact]

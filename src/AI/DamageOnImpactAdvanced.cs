@@ -379,7 +379,12 @@ namespace AIDesigner
 			if (soundEffect != null && _myTransform != null && _myAudioSource != null) {
 				if (soundEffect != null) {
 					_myAudioSource.clip = soundEffect;
-					_myAudioSource.Play();
+					if (destroyOnImpact) {
+						// The grenade is gone this frame: play the sound where it exploded, so it is not cut off.
+						AudioSource.PlayClipAtPoint(soundEffect, _myTransform.position, _myAudioSource.volume);
+					} else {
+						_myAudioSource.Play();
+					}
 				}
 			}
 			if (emitNoiseOnImpact) {

@@ -51,6 +51,17 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public int playCount { get; private set; }
         public void Play() { isPlaying = true; playCount++; }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => PlayClipAtPoint(clip, position, 1f);
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+        {
+            var go = new GameObject("One shot audio");   // Unity removes it when the clip ends; clips have no length here
+            go.transform.position = position;
+            var source = go.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.volume = volume;
+            source.spatialBlend = 1f;
+            source.Play();
+        }
     }
 
     public class Renderer : Component { public bool enabled { get; set; } = true; }

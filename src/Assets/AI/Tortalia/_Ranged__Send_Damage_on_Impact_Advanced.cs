@@ -288,7 +288,15 @@ namespace AIDesigner
             if (soundEffectNonActor != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
                 _myAudioSource.clip = soundEffectNonActor;
-                _myAudioSource.Play();
+                // This projectile is gone this frame: play the sound where it hit, so it is not cut off.
+                if (destroyOnImpact)
+                {
+                    AudioSource.PlayClipAtPoint(soundEffectNonActor, _myTransform.position, _myAudioSource.volume);
+                }
+                else
+                {
+                    _myAudioSource.Play();
+                }
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
@@ -455,7 +463,15 @@ namespace AIDesigner
             if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
                 _myAudioSource.clip = soundEffect;
-                _myAudioSource.Play();
+                // This projectile is gone this frame: play the sound where it hit, so it is not cut off.
+                if (destroyOnImpact)
+                {
+                    AudioSource.PlayClipAtPoint(soundEffect, _myTransform.position, _myAudioSource.volume);
+                }
+                else
+                {
+                    _myAudioSource.Play();
+                }
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)

@@ -127,7 +127,11 @@ public class DamageOnImpact : Base
 		
 		if(soundEffect!=null && myTransform!=null && audioSource!=null && soundEffect!=null){ // Null checks.
 			audioSource.clip = soundEffect;
-			audioSource.Play();
+			if(destroyOnImpact){ // This projectile is gone this frame: play the sound where it hit, so it is not cut off.
+				AudioSource.PlayClipAtPoint(soundEffect, myTransform.position, audioSource.volume);
+			} else {
+				audioSource.Play();
+			}
 		}
 		
 		if(emitNoiseOnImpact && GetComponent<NoiseEmitter>()!=null){ // If the option is checked & we have this component...
@@ -143,7 +147,11 @@ public class DamageOnImpact : Base
 		
 		if(soundEffectNonActor!=null && myTransform!=null && audioSource!=null && soundEffectNonActor!=null){ // Null checks.
 			audioSource.clip = soundEffectNonActor;
-			audioSource.Play();
+			if(destroyOnImpact){ // This projectile is gone this frame: play the sound where it hit, so it is not cut off.
+				AudioSource.PlayClipAtPoint(soundEffectNonActor, myTransform.position, audioSource.volume);
+			} else {
+				audioSource.Play();
+			}
 		}
 		
 		if(emitNoiseOnImpact && GetComponent<NoiseEmitter>()!=null){ // If the option is checked & we have this component...
