@@ -318,6 +318,39 @@ namespace AIDesigner.Tests
         }
 
         [Fact]
+        public void PooledProjectiles_SelfDestructAndExplodeAgainWhenReused()
+        {
+            EngineLoop.Reset();
+            var bullet = Projectile<DamageOnImpact>("Bullet", Vector3.zero, true);
+            bullet.autoDestroy = true;
+            bullet.secondsToSelfDestruct = 1f;
+            var grenade = Projectile<DamageOnImpactAdvanced>("Grenade", Vector3.zero, true);
+            grenade.isGrenade = true;
+            grenade.damageTimer = 1f;
+            grenade.damage = 10f;
+            grenade.enableSplashDamage = true;
+            grenade.AOERadius = 5f;
+            grenade.destroyOnImpact = true;
+            var pool = Pool(bullet.gameObject, 1);
+            var entry = new ObjectPool.ObjectsToPool("grenades");
+            entry.PoolObject = grenade.gameObject;
+            entry.AmountToPool = 1;
+            pool.objectsToPool = new[] { pool.objectsToPool[0], entry };
+            var target = Actor("Target", new Vector3(0f, 0f, 60f));
+            EngineLoop.Step(0.02f);
+
+            for (int use = 1; use <= 2; use++)
+            {
+                var b = pool.GetObject(bullet.gameObject, new Vector3(50f, 0f, 0f), Quaternion.identity);
+                var g = pool.GetObject(grenade.gameObject, new Vector3(0f, 0f, 58f), Quaternion.identity);
+                EngineLoop.Run(1.2f);
+                Assert.False(b.activeSelf);                               // back in the pool after its time
+                Assert.False(g.activeSelf);
+                Assert.Equal(100f - 10f * use, target.GetComponent<Health>().health);   // exploded each time
+            }
+        }
+
+        [Fact]
         public void ObjectPool_HandsOutGrowsAndTakesBack_TimedAutoDestroyRemoves()
         {
             EngineLoop.Reset();

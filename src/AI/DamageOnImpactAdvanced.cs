@@ -282,6 +282,18 @@ namespace AIDesigner
             }
         }
 
+        private void OnEnable()
+        {
+            // Taken from the pool again: Start ran on the first use only
+            if (_myTransform != null) {
+                if (autoDestroy)
+                    Invoke("ReturnToPool", secondsToSelfDestruct);
+                if (isGrenade) {
+                    Invoke("GrenadeStyle", damageTimer);
+                }
+            }
+        }
+
         private void InitializeA()
         {
             _myTransform = transform;

@@ -53,6 +53,13 @@ public class DamageOnImpact : Base
 		FindObjectPool();
 	}
 	
+	private void OnEnable()
+	{
+		if(autoDestroy && myTransform!=null){ // Taken from the pool again: Start ran on the first use only...
+			Invoke("ReturnToPool", secondsToSelfDestruct); // Self destruct after time...
+		}
+	}
+	
 	private void FindObjectPool()
 	{
 		GameObject poolObject = GameObject.Find("Object Pool");
