@@ -79,6 +79,15 @@ namespace AIDesigner.Tests
             Assert.False(gun.isFiring);
             EngineLoop.Run(3f);
             Assert.Equal(3, Fired(pool).Length);
+
+            tc.currentTarget = enemy;
+            tc.canRangedAttack = true;
+            EngineLoop.Run(1f);
+            gun.enabled = false;                          // disabled mid-burst, then enabled again
+            gun.enabled = true;
+            var shots = Fired(pool).Length;
+            EngineLoop.Run(3f);                           // the tick resumes 2 s later and fires again
+            Assert.True(Fired(pool).Length > shots);
         }
 
         [Fact]
@@ -92,6 +101,7 @@ namespace AIDesigner.Tests
             gun.bulletToFire = prefab;
             gun.shotsPerBurst = 2;
             gun.aimCheat = true;
+            gun.inaccuracyMod = 0.5f;
             gun.enableProceduralAnimations = true;
             var anim = shooter.AddComponent<ProceduralAnimator>();
             anim.autoPlayRandom = false;
@@ -105,6 +115,7 @@ namespace AIDesigner.Tests
             EngineLoop.Run(2.65f);                        // first burst: 2 shots x 2 shoot points
             Assert.Equal(4, Fired(pool).Length);
             Assert.True(Fired(pool)[0].transform.forward.x > 0.6f);   // aimed at the target's x
+            Assert.True(Vector3.Angle(Fired(pool)[0].transform.forward, Fired(pool)[2].transform.forward) > 0.1f);   // spread
 
             gun.SwitchWeaponToHitscan();
             EngineLoop.Run(0.5f);
@@ -116,6 +127,15 @@ namespace AIDesigner.Tests
             enemy.transform.position = new Vector3(-8f, 1f, 8f);
             EngineLoop.Step(0.02f);
             Assert.Equal(15f, anim.diffX);
+
+            gun.SwitchWeaponToProjectile();
+            tc.canRangedAttack = true;
+            EngineLoop.Run(2.5f);                         // the tick resumes 2 s after the stop
+            gun.enabled = false;                          // disabled mid-burst, then enabled again
+            gun.enabled = true;
+            var shots = Fired(pool).Length;
+            EngineLoop.Run(3f);
+            Assert.True(Fired(pool).Length > shots);
         }
 
         [Fact]
@@ -172,6 +192,12 @@ namespace AIDesigner.Tests
             tc.canMeleeAttack = false;
             EngineLoop.Run(0.2f);
             Assert.False(weapon.damageEnabled);
+
+            tc.canMeleeAttack = true;                     // stopped again before the 0.5 s delay ends
+            EngineLoop.Run(0.2f);
+            tc.canMeleeAttack = false;
+            EngineLoop.Run(0.6f);
+            Assert.False(weapon.damageEnabled);
         }
 
         [Fact]
@@ -187,6 +213,7 @@ namespace AIDesigner.Tests
             var tc = thrower.AddComponent<ThrowController>();
             tc.objectToThrow = grenade;
             tc.throwPosition = Muzzle(thrower, new Vector3(0f, 1.5f, 0.5f));
+            tc.attachToObject = true;                     // held in the hand until the throw
             tc.objectsLeft = 2;
             tc.maxObjects = 2;
             tc.minTimeBetweenThrows = 1f;
@@ -197,6 +224,8 @@ namespace AIDesigner.Tests
             var thrown = GameObject.Find("Grenade(Clone)");
             Assert.True(thrown.GetComponent<Rigidbody>().velocity.y > 0f);
             Assert.Equal(0f, thrown.GetComponent<Rigidbody>().velocity.x, 3);   // 5 m ahead of the thrower
+            thrower.transform.position = new Vector3(30f, 0f, 0f);
+            Assert.Equal(20f, thrown.transform.position.x, 3);                  // flies free of the hand
 
             EngineLoop.Run(5.5f);                         // both thrown, then a throw with none left
             Assert.Equal(0, tc.objectsLeft);

@@ -50,6 +50,13 @@ namespace AIDesigner.Tests
             return pool;
         }
 
+        static bool Playing(AudioClip clip)
+        {
+            foreach (AudioSource a in UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)))
+                if (a.isPlaying && a.clip == clip) return true;
+            return false;
+        }
+
         [Fact]
         public void Health_TakesShieldsThenArmour_FiresHitEvents_GodModeIgnoresDamage()
         {
@@ -164,11 +171,14 @@ namespace AIDesigner.Tests
             b1.damage = 25f;
             b1.destroyOnImpact = true;
             b1.gameObject.AddComponent<AttackerInfo>().attacker = shooter;
+            b1.gameObject.AddComponent<AudioSource>();
+            b1.soundEffect = new AudioClip();
             EngineLoop.Step(0.02f);
             var h = soldier.GetComponent<Health>();
             Assert.Equal(75f, h.health);
             Assert.Same(shooter, h.lastAttacker);
             Assert.True(b1 == null);
+            Assert.True(Playing(b1.soundEffect));             // the impact sound outlives the bullet
 
             Projectile<DamageOnImpact>("Bullet", new Vector3(0f, 2f, 0f));
             EngineLoop.Step(0.02f);
@@ -207,6 +217,9 @@ namespace AIDesigner.Tests
             body.transform.SetParent(soldier.transform);
             body.AddComponent<BoxCollider>();
             var ally = Actor("Ally", new Vector3(3f, 0f, 0f));
+            var arm = new GameObject("Arm");
+            arm.transform.SetParent(ally.transform);
+            arm.AddComponent<BoxCollider>();
             var far = Actor("Far", new Vector3(30f, 0f, 0f));
             var crate = new GameObject("Crate");
             crate.transform.position = new Vector3(2f, 0f, 2f);
@@ -222,6 +235,8 @@ namespace AIDesigner.Tests
             rocketPrefab.enableSplashDamage = true;
             rocketPrefab.AOERadius = 5f;
             rocketPrefab.onHitFunctionName = "OnHit";
+            prefab.AddComponent<AudioSource>();
+            rocketPrefab.soundEffect = new AudioClip();
             var pool = Pool(prefab, 1);
             EngineLoop.Step(0.02f);
 
@@ -230,14 +245,15 @@ namespace AIDesigner.Tests
             rocket.transform.position = Vector3.zero;
             EngineLoop.Step(0.02f);
 
-            Assert.Equal(60f, soldier.GetComponent<Health>().health);   // direct hit, then inside the splash
-            Assert.Equal(80f, ally.GetComponent<Health>().health);
+            Assert.Equal(80f, soldier.GetComponent<Health>().health);   // direct hit; the splash spares the struck actor
+            Assert.Equal(80f, ally.GetComponent<Health>().health);      // one splash for two colliders
             Assert.Equal(100f, far.GetComponent<Health>().health);
             Assert.Contains("OnHit", crateRec.calls);                    // each nearby non-actor is told
             Assert.Equal(20f, crateRec.lastValue);                       // ... the damage
             Assert.True(rb.velocity.magnitude > 0f);
             Assert.False(rocket == null);                                // back in the pool, not destroyed
             Assert.False(rocket.activeSelf);
+            Assert.True(Playing(rocketPrefab.soundEffect));        // ... and its impact sound still plays
         }
 
         [Fact]
@@ -270,6 +286,9 @@ namespace AIDesigner.Tests
         {
             EngineLoop.Reset();
             var near = Actor("Near", Vector3.zero);
+            var arm = new GameObject("Arm");
+            arm.transform.SetParent(near.transform);
+            arm.AddComponent<BoxCollider>();                // two colliders, one splash
             var far = Actor("Far", new Vector3(20f, 0f, 0f));
             var crate = new GameObject("Crate");
             crate.transform.position = new Vector3(1.5f, 0f, 0f);
@@ -285,6 +304,8 @@ namespace AIDesigner.Tests
             g.enableSplashDamage = true;
             g.AOERadius = 5f;
             g.destroyOnImpact = true;
+            g.gameObject.AddComponent<AudioSource>();
+            g.soundEffect = new AudioClip();
 
             EngineLoop.Run(0.5f);                 // touching the actor does nothing in grenade mode
             Assert.Equal(100f, near.GetComponent<Health>().health);
@@ -293,6 +314,40 @@ namespace AIDesigner.Tests
             Assert.Equal(100f, far.GetComponent<Health>().health);
             Assert.True(rb.velocity.x > 0f && rb.velocity.y > 0f);   // pushed away and up, 1.5 m inside the radius of 3
             Assert.True(g == null);
+            Assert.True(Playing(g.soundEffect));
+        }
+
+        [Fact]
+        public void PooledProjectiles_SelfDestructAndExplodeAgainWhenReused()
+        {
+            EngineLoop.Reset();
+            var bullet = Projectile<DamageOnImpact>("Bullet", Vector3.zero, true);
+            bullet.autoDestroy = true;
+            bullet.secondsToSelfDestruct = 1f;
+            var grenade = Projectile<DamageOnImpactAdvanced>("Grenade", Vector3.zero, true);
+            grenade.isGrenade = true;
+            grenade.damageTimer = 1f;
+            grenade.damage = 10f;
+            grenade.enableSplashDamage = true;
+            grenade.AOERadius = 5f;
+            grenade.destroyOnImpact = true;
+            var pool = Pool(bullet.gameObject, 1);
+            var entry = new ObjectPool.ObjectsToPool("grenades");
+            entry.PoolObject = grenade.gameObject;
+            entry.AmountToPool = 1;
+            pool.objectsToPool = new[] { pool.objectsToPool[0], entry };
+            var target = Actor("Target", new Vector3(0f, 0f, 60f));
+            EngineLoop.Step(0.02f);
+
+            for (int use = 1; use <= 2; use++)
+            {
+                var b = pool.GetObject(bullet.gameObject, new Vector3(50f, 0f, 0f), Quaternion.identity);
+                var g = pool.GetObject(grenade.gameObject, new Vector3(0f, 0f, 58f), Quaternion.identity);
+                EngineLoop.Run(1.2f);
+                Assert.False(b.activeSelf);                               // back in the pool after its time
+                Assert.False(g.activeSelf);
+                Assert.Equal(100f - 10f * use, target.GetComponent<Health>().health);   // exploded each time
+            }
         }
 
         [Fact]
@@ -314,6 +369,8 @@ namespace AIDesigner.Tests
             pool.ReturnObject(a);
             Assert.False(a.activeSelf);
             Assert.Same(a, pool.GetObject(prefab));
+            pool.ReturnObject(b);
+            Assert.Same(b, pool.GetObject(prefab));       // the grown one is pooled too
 
             Assert.False(smoke == null);
             EngineLoop.Run(0.6f);

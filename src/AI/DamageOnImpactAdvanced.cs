@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
 using AIDesigner;
@@ -93,9 +94,9 @@ namespace AIDesigner
                     // Victim has Health script and it is enabled
                     if (health != null && health.enabled) {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
                         // Spawn on-hit effects
                         HandleImpactEffects();
@@ -212,9 +213,9 @@ namespace AIDesigner
                     // Victim has Health script and it is enabled
                     if (health != null && health.enabled) {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
                         // Spawn on-hit effects
                         HandleImpactEffects();
@@ -278,6 +279,18 @@ namespace AIDesigner
             FindObjectPool();
             if (isGrenade) {
                 Invoke("GrenadeStyle", damageTimer);
+            }
+        }
+
+        private void OnEnable()
+        {
+            // Taken from the pool again: Start ran on the first use only
+            if (_myTransform != null) {
+                if (autoDestroy)
+                    Invoke("ReturnToPool", secondsToSelfDestruct);
+                if (isGrenade) {
+                    Invoke("GrenadeStyle", damageTimer);
+                }
             }
         }
 
@@ -378,7 +391,12 @@ namespace AIDesigner
 			if (soundEffect != null && _myTransform != null && _myAudioSource != null) {
 				if (soundEffect != null) {
 					_myAudioSource.clip = soundEffect;
-					_myAudioSource.Play();
+					if (destroyOnImpact) {
+						// The grenade is gone this frame: play the sound where it exploded, so it is not cut off.
+						AudioSource.PlayClipAtPoint(soundEffect, _myTransform.position, _myAudioSource.volume);
+					} else {
+						_myAudioSource.Play();
+					}
 				}
 			}
 			if (emitNoiseOnImpact) {
@@ -390,9 +408,10 @@ namespace AIDesigner
                 Vector3 _sphereCastOriginPosition = _myTransform.position;
                 Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
                 Collider[] array2 = array;
+                HashSet<Health> damaged = new HashSet<Health>();
 				foreach (Collider collider in array2) {
 					Health component = collider.gameObject.GetComponentInParent<Health>();
-					if (!collider.isTrigger && component != null && component.enabled) {
+					if (!collider.isTrigger && component != null && component.enabled && damaged.Add(component)) {
 						if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
 							component.TakeDamageWithData(damage, _attackerInfo.attacker);
 						} else {
@@ -453,9 +472,9 @@ namespace AIDesigner
                     // Victim has Health script and it is enabled
                     if (health != null && health.enabled) {
                         if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                            other.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            health.TakeDamageWithData(damage, _attackerInfo.attacker);
                         } else {
-                            other.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            health.TakeDamage(damage);
                         }
                         // Spawn on-hit effects
                         HandleImpactEffects();

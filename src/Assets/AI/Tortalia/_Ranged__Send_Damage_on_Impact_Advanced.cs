@@ -59,11 +59,11 @@ namespace AIDesigner
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            h.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
@@ -185,11 +185,11 @@ namespace AIDesigner
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            h.TakeDamage(damage);
                         }
 
                         PlayNonActorEffects();
@@ -288,7 +288,15 @@ namespace AIDesigner
             if (soundEffectNonActor != null && _myTransform != null && _myAudioSource != null && soundEffectNonActor != null)
             {
                 _myAudioSource.clip = soundEffectNonActor;
-                _myAudioSource.Play();
+                // This projectile is gone this frame: play the sound where it hit, so it is not cut off.
+                if (destroyOnImpact)
+                {
+                    AudioSource.PlayClipAtPoint(soundEffectNonActor, _myTransform.position, _myAudioSource.volume);
+                }
+                else
+                {
+                    _myAudioSource.Play();
+                }
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
@@ -455,7 +463,15 @@ namespace AIDesigner
             if (soundEffect != null && _myTransform != null && _myAudioSource != null && soundEffect != null)
             {
                 _myAudioSource.clip = soundEffect;
-                _myAudioSource.Play();
+                // This projectile is gone this frame: play the sound where it hit, so it is not cut off.
+                if (destroyOnImpact)
+                {
+                    AudioSource.PlayClipAtPoint(soundEffect, _myTransform.position, _myAudioSource.volume);
+                }
+                else
+                {
+                    _myAudioSource.Play();
+                }
             }
 
             if (emitNoiseOnImpact && GetComponent<NoiseEmitter>() != null)
@@ -510,11 +526,11 @@ namespace AIDesigner
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            h.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
@@ -654,11 +670,11 @@ namespace AIDesigner
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamageWithData(damage, _attackerInfo.attacker);
+                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            col.gameObject.GetComponent<Health>().TakeDamage(damage);
+                            h.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
