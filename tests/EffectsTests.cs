@@ -72,6 +72,30 @@ namespace AIDesigner.Tests
             Assert.Contains(Debug.logLines, l => l.Contains("Requested Effect 'Nope' does not exist"));
         }
 
+        // Job 1: a delayed dodge pushes with its own effect's forces, though a chained effect dodged in the meantime.
+        [Fact]
+        public void EffectsBuilder_DelayedDodge_KeepsItsOwnEffect()
+        {
+            EngineLoop.Reset();
+            var agent = new GameObject("Agent");
+            var rb = agent.AddComponent<Rigidbody>();
+            rb.useGravity = false;
+            var ebx = agent.AddComponent<EffectsBuilder>();
+            ebx.effects = new[]
+            {
+                new Effects { name = "Jump", dodgeEffect = new DodgeEffect(0) { enable = true, delayDodge = true, delayTime = 0.5f, upForce = 100f },
+                    effectChaining = new EffectChaining(0) { enable = true, effectNames = new[] { "Lunge" } } },
+                new Effects { name = "Lunge", dodgeEffect = new DodgeEffect(0) { enable = true, forwardForce = 100f } },
+            };
+            EngineLoop.Step(0.02f);
+
+            ebx.Play("Jump");
+            float lunge = rb.velocity.z;
+            EngineLoop.Run(0.6f);
+            Assert.True(rb.velocity.y > 0f, "the delayed dodge pushed up");
+            Assert.Equal(lunge, rb.velocity.z);
+        }
+
         // Job 1, other parts of a group: pooled spawn, ragdoll, disable the agent, destroy after the timer.
         [Fact]
         public void EffectsBuilder_Play_PoolRagdollDisableDestroy()

@@ -13,6 +13,7 @@ namespace AIDesigner
         PerformanceCache performanceCache;
         AudioSource audioSource;
         int curEffectGroup = 0;
+        int dodgeEffectGroup = 0; // the effect whose forces Dodge applies, kept for a delayed dodge
 
         // Call this from a Complex Action State Machine with...
         // Playmaker: Call Method [EffectsBuilder] Play() with effect name
@@ -111,11 +112,15 @@ namespace AIDesigner
                 if (effects[index].dodgeEffect.delayDodge && effects[index].dodgeEffect.delayTime > 0.0f)
                 {
                     CancelInvoke("Dodge");
+                    dodgeEffectGroup = index;
                     Invoke("Dodge", effects[index].dodgeEffect.delayTime);
                 }
                 else
                 {
+                    int pendingDodge = dodgeEffectGroup; // a delayed dodge still pending keeps its effect
+                    dodgeEffectGroup = index;
                     Dodge();
+                    dodgeEffectGroup = pendingDodge;
                 }
             }
 
@@ -341,7 +346,7 @@ namespace AIDesigner
         public void Dodge()
         {
             int rand = 0;
-            int index = curEffectGroup;
+            int index = dodgeEffectGroup;
 
             if (effects[index].dodgeEffect.randomPickUpDown)
             {
