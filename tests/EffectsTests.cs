@@ -246,6 +246,29 @@ namespace AIDesigner.Tests
             Assert.Equal(before, source.playCount);
         }
 
+        // Job 3: PlayFootstep from animation events, or StartCustomPlay, while walking keep one footstep chain.
+        [Fact]
+        public void FootstepManager_ExtraStartsWhileWalking_KeepOneChain()
+        {
+            EngineLoop.Reset();
+            var (move, steps, left, right) = NewWalker();
+            var source = steps.GetComponent<AudioSource>();
+            move.isMoving = true;
+            move.speed = 2f;
+            EngineLoop.Run(0.1f);
+            steps.PlayFootstep();
+            steps.PlayFootstep();
+            int before = source.playCount;
+            EngineLoop.Run(1f);
+            Assert.InRange(source.playCount - before, 3, 4);
+
+            steps.StartCustomPlay();
+            move.isMoving = false;
+            before = source.playCount;
+            EngineLoop.Run(1f);
+            Assert.Equal(before + 1, source.playCount);
+        }
+
         // Job 4: the spine bends toward the target set by SetNewTarget; after ReleaseTarget it no longer follows it.
         [Fact]
         public void ProceduralAnimator_BendsSpineTowardTarget()

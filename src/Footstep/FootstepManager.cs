@@ -113,6 +113,7 @@ namespace AIDesigner {
 			//try again
 			if (cache.moveMod.isMoving && !cache.awareMod.isInAir)
 			{
+				CancelInvoke("PlayFootstep"); //keep one chain, also when called from an animation event
 				if (!customPlayActive){Invoke("PlayFootstep", GetIntervall());} else {Invoke("PlayFootstep", customPlayIntervall);}
 			} else {
 				//if the character is idle or flying, stop trying to play footsteps
@@ -145,6 +146,7 @@ namespace AIDesigner {
 		public void StartCustomPlay()
 		{
 			customPlayActive = true;
+			CancelInvoke("PlayFootstep"); //the custom play replaces a running footstep chain
 			Invoke("PlayFootstep", customPlayIntervall);
 		}
 		
