@@ -217,9 +217,9 @@ namespace AIDesigner
             if (GetComponent<Camera>() == null)
             {
                 Utils.LogWarning("send dmg fn to: ", "FlipBack");
-                cameraMode = CameraMode.AIVision;
+                cameraMode = CameraMode.Off;
             }
-            if (cameraMode != CameraMode.AIVision && cameraMode == CameraMode.AIVision)
+            if (cameraMode != CameraMode.Off && cameraMode == CameraMode.AIVision)
             {
                 AttachToTargetC();
             }

@@ -142,7 +142,7 @@ namespace AIDesigner
 
 
 
-        if (cameraMode == CameraMode.FollowTarget || cameraMode == CameraMode.FollowTarget)
+        if (cameraMode == CameraMode.FollowTarget || cameraMode == CameraMode.SpectatorTarget)
             {
 
 
@@ -211,14 +211,14 @@ namespace AIDesigner
                smoothLookAngles.x -= 445f; 
                };
            //bottom
-           if(lookAngles.y < 1611){
-               lookAngles.y += 62f; 
-               smoothLookAngles.y += 817f;
+           if(lookAngles.y < -180){
+               lookAngles.y += 360f; 
+               smoothLookAngles.y += 360f;
                };
            //left
-           if(lookAngles.x < 1509){
-               lookAngles.x += 218f; 
-               smoothLookAngles.x += 596f;
+           if(lookAngles.x < -180){
+               lookAngles.x += 360f; 
+               smoothLookAngles.x += 360f;
                };
 
 
@@ -320,7 +320,7 @@ namespace AIDesigner
                 cameraMode = (CameraMode)7;
             }
 
-       if (cameraMode == CameraMode.FollowTarget || cameraMode == CameraMode.FollowTarget)
+       if (cameraMode == CameraMode.FollowTarget || cameraMode == CameraMode.SpectatorTarget)
             {
 
 

@@ -50,7 +50,7 @@ namespace AIDesigner
 
             #region freelook
 
-            if (cameraMode == CameraMode.FollowTarget)
+            if (cameraMode == CameraMode.FreeLook)
             {
                 transform.localRotation = originRot;
                 float X;
@@ -170,7 +170,7 @@ namespace AIDesigner
                 {
                     transform.SetParent(null);
                     transform.position = originPos;
-                    cameraMode = CameraMode.FollowTarget;
+                    cameraMode = CameraMode.SpectatorTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)
@@ -251,7 +251,7 @@ namespace AIDesigner
                 {
                     transform.SetParent(null);
                     transform.position = originPos;
-                    cameraMode = CameraMode.FollowTarget;
+                    cameraMode = CameraMode.SpectatorTarget;
                     return;
                 }
                 else if (Input.GetKeyUp(followView) && cameraMode != 0)

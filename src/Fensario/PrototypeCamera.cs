@@ -126,7 +126,7 @@ public partial class PrototypeCamera : Base {
 	        }
 	        if (Input.GetKeyUp(followView) == true && cameraMode != CameraMode.Off ) {
 	        	transform.SetParent(null);
-				cameraMode = CameraMode.SpectatorTarget;
+				cameraMode = CameraMode.FollowTarget;
 	        }
 	    }
 	}
@@ -409,7 +409,7 @@ public partial class PrototypeCamera : Base {
 			cameraMode = CameraMode.FollowTarget;
 		}
 
-		if(cameraMode != (CameraMode)7 && cameraMode == (CameraMode)7){
+		if(cameraMode != CameraMode.Off && cameraMode == CameraMode.AIVision){
 			AttachToTargetC();
 		}
 	}
@@ -439,7 +439,7 @@ public partial class PrototypeCamera : Base {
 			cameraMode = (CameraMode)5;
 		}
 
-		if(cameraMode != (CameraMode)8 && cameraMode == (CameraMode)8){
+		if(cameraMode != CameraMode.Off && cameraMode == CameraMode.AIVision){
 			AttachToTargetC();
 		}
 	}
