@@ -45,6 +45,15 @@ namespace AIDesigner.Tests
             return go;
         }
 
+        static Awareness Listener(Vector3 at)
+        {
+            var go = new GameObject("Listener");
+            go.transform.position = at;
+            go.AddComponent<BoxCollider>();
+            go.AddComponent<Identity>().faction = "Blue";
+            return go.AddComponent<Awareness>();
+        }
+
         [Fact]
         public void RangedAttackBasic_FiresPooledBulletsAtTarget_StopsWhenTargetLost()
         {
@@ -58,6 +67,10 @@ namespace AIDesigner.Tests
             gun.aimCheat = true;
             gun.sendFunction = true;
             gun.functionOnAttack = "OnAttack";
+            shooter.AddComponent<Awareness>();
+            gun.sendNoise = true;                          // heard within noiseDistance (30), not far above
+            var near = Listener(new Vector3(0f, 0f, 20f));
+            var high = Listener(new Vector3(0f, 60f, 0f));
             var tc = shooter.GetComponent<TargetController>();
             tc.useCustomTargetCode = true;
             var enemy = Enemy(new Vector3(5f, 1f, 10f));
@@ -72,6 +85,8 @@ namespace AIDesigner.Tests
             Assert.True(fired[0].transform.forward.z > 0.8f);
             Assert.True(fired[0].transform.forward.x > 0.4f);   // aimed at the target's x
             Assert.Contains("OnAttack", rec.calls);
+            Assert.True(near.noiseDetected);
+            Assert.False(high.noiseDetected);
 
             tc.currentTarget = null;
             tc.canRangedAttack = false;

@@ -181,7 +181,7 @@ namespace AIDesigner
             //if we need to alert other npcs by using 'awareness' then send out the noise - this allows NPcs or agents to come after this AI based on enemies attacking
             if (sendNoise)
             {
-                RaycastHit[] result = Physics.SphereCastAll(performanceCache.transform_cache.position, noiseDistance, performanceCache.transform_cache.up);
+                RaycastHit[] result = Physics.SphereCastAll(performanceCache.transform_cache.position, noiseDistance, performanceCache.transform_cache.up, 0f);
                 foreach (RaycastHit res in result)
                 {
                     if (res.collider != null)

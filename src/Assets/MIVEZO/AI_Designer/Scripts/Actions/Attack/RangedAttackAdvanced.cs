@@ -320,7 +320,7 @@ namespace AIDesigner
 		{
 			if (this.sendNoise)
 			{
-				RaycastHit[] array = Physics.SphereCastAll(this.cache.transform_cache.position, this.noiseDistance, this.cache.transform_cache.up);
+				RaycastHit[] array = Physics.SphereCastAll(this.cache.transform_cache.position, this.noiseDistance, this.cache.transform_cache.up, 0f);
 				RaycastHit[] array2 = array;
 				for (int i = 0; i < array2.Length; i++)
 				{
