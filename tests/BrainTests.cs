@@ -442,20 +442,27 @@ namespace AIDesigner.Tests
             Assert.True(move.canMove);
         }
 
-        // Job 7: a patrolling agent stops at a reached waypoint for idleTime, then goes on.
-        [Fact]
-        public void PatrolIdleStopsAtWaypointThenGoesOn()
+        // A patrolling agent on a route of two waypoints, WP1 next to it and WP2 20 m away, idling 2 s at each.
+        static PatrolController Patroller(out Brain brain)
         {
-            EngineLoop.Reset();
             var patrol = Group("Patrol");
             patrol.wanderAndPatrol.doPatrol = true;
-            var brain = Agent(patrol);
+            brain = Agent(patrol);
             var route = new GameObject("Route");
             Thing("WP1", new Vector3(0.1f, 0f, 0f)).transform.SetParent(route.transform);
             Thing("WP2", new Vector3(20f, 0f, 0f)).transform.SetParent(route.transform);
             var patrolMod = brain.gameObject.AddComponent<PatrolController>();
             patrolMod.waypointGroup = route.transform;
             patrolMod.idleTime = 2f;
+            return patrolMod;
+        }
+
+        // Job 7: a patrolling agent stops at a reached waypoint for idleTime, then goes on.
+        [Fact]
+        public void PatrolIdleStopsAtWaypointThenGoesOn()
+        {
+            EngineLoop.Reset();
+            var patrolMod = Patroller(out var brain);
 
             EngineLoop.Run(2.2f); // tick 1 heads for WP1 (reached at once)
             Assert.False(patrolMod.pausedAtWaypoint);
@@ -472,15 +479,7 @@ namespace AIDesigner.Tests
         public void PatrolPauseAndWaitHoldsAtWaypointUntilUnpaused()
         {
             EngineLoop.Reset();
-            var patrol = Group("Patrol");
-            patrol.wanderAndPatrol.doPatrol = true;
-            var brain = Agent(patrol);
-            var route = new GameObject("Route");
-            Thing("WP1", new Vector3(0.1f, 0f, 0f)).transform.SetParent(route.transform);
-            Thing("WP2", new Vector3(20f, 0f, 0f)).transform.SetParent(route.transform);
-            var patrolMod = brain.gameObject.AddComponent<PatrolController>();
-            patrolMod.waypointGroup = route.transform;
-            patrolMod.idleTime = 2f;
+            var patrolMod = Patroller(out var brain);
             patrolMod.pauseAtEachPointAndWait = true;
 
             EngineLoop.Run(2.7f); // tick 2: arrived at WP1
