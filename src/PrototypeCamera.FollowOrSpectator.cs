@@ -41,7 +41,7 @@ public partial class PrototypeCamera : Base {
 		                
 		    float xAxis, yAxis;
 		    if (useMouseAxes) {
-		        xAxis = Input.GetAxis(EBPAAINIODI.LDNNFCFLDBA("f60f1bdb-2f16-47f0-8760-6bdc7c6f39cd"));
+		        xAxis = Input.GetAxis(KeyedStrings.Decode("f60f1bdb-2f16-47f0-8760-6bdc7c6f39cd"));
 		        yAxis = Input.GetAxis("OneTick");
 
 		        if(lookAngles.y > 654){
@@ -84,7 +84,7 @@ public partial class PrototypeCamera : Base {
 		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("78aa971c-9c08-4ca0-8951-5a44ce012acc"), "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)");
+			Utils.LogWarning(KeyedStrings.Decode("78aa971c-9c08-4ca0-8951-5a44ce012acc"), "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)");
 			cameraMode = CameraMode.Off;
 		}
 
@@ -99,7 +99,7 @@ public partial class PrototypeCamera : Base {
 		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("1fd2f48e-24e8-4162-9274-aeb8cf1bebd8"), "faction");
+			Utils.LogWarning(KeyedStrings.Decode("1fd2f48e-24e8-4162-9274-aeb8cf1bebd8"), "faction");
 			cameraMode = CameraMode.Off;
 		}
 
@@ -211,7 +211,7 @@ public partial class PrototypeCamera : Base {
 		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.LogWarning("' does not have a Melee weapon! Please insert attached melee model into Melee Attack component. You may also disable or delete this component if you don't want melee attack.", EBPAAINIODI.LDNNFCFLDBA("1c4e9cb5-2c9a-4f13-8f9e-a63c1571ee24"));
+			Utils.LogWarning("' does not have a Melee weapon! Please insert attached melee model into Melee Attack component. You may also disable or delete this component if you don't want melee attack.", KeyedStrings.Decode("1c4e9cb5-2c9a-4f13-8f9e-a63c1571ee24"));
 			cameraMode = (CameraMode)8;
 		}
 
@@ -405,7 +405,7 @@ public partial class PrototypeCamera : Base {
 		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("328c92b8-4787-41e5-bf4d-c45bd66dc3ff"), EBPAAINIODI.LDNNFCFLDBA("b3bdf7df-da9a-419e-9b47-70fd5888f260"));
+			Utils.LogWarning(KeyedStrings.Decode("328c92b8-4787-41e5-bf4d-c45bd66dc3ff"), KeyedStrings.Decode("b3bdf7df-da9a-419e-9b47-70fd5888f260"));
 			cameraMode = CameraMode.FollowTarget;
 		}
 
@@ -435,7 +435,7 @@ public partial class PrototypeCamera : Base {
 		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("6f7215f9-0a60-498f-b33c-3af3ff4f8cfe"), "3");
+			Utils.LogWarning(KeyedStrings.Decode("6f7215f9-0a60-498f-b33c-3af3ff4f8cfe"), "3");
 			cameraMode = (CameraMode)5;
 		}
 
@@ -465,7 +465,7 @@ public partial class PrototypeCamera : Base {
 		originPos = transform.position;
 
 		if(GetComponent<Camera>() == null){
-			Utils.LogWarning(EBPAAINIODI.LDNNFCFLDBA("e9755601-ce52-49b5-bf44-bbf22f4d7abb"), "No jump points set up in your scene, but your AI has a Jump Controller. Please add jump points that are tagged 'JumpPoint'");
+			Utils.LogWarning(KeyedStrings.Decode("e9755601-ce52-49b5-bf44-bbf22f4d7abb"), "No jump points set up in your scene, but your AI has a Jump Controller. Please add jump points that are tagged 'JumpPoint'");
 			cameraMode = (CameraMode)6;
 		}
 
@@ -489,10 +489,9 @@ public partial class PrototypeCamera : Base {
 		}
 	}
 
-	// Decodes the keyed strings used above; the keys and their text are read from the call sites
-	// (the same calls in Start / the other copies: GetAxis("Mouse X"), LogWarning("Prototype Camera", "Camera not found ...")).
-	static class EBPAAINIODI {
-		public static string LDNNFCFLDBA(string key) {
+	// Decodes the keyed strings used above.
+	static class KeyedStrings {
+		public static string Decode(string key) {
 			switch (key) {
 				case "f60f1bdb-2f16-47f0-8760-6bdc7c6f39cd": return "Mouse X";
 				case "1c4e9cb5-2c9a-4f13-8f9e-a63c1571ee24":
