@@ -104,7 +104,7 @@ namespace AIDesigner
             #endregion freelook
         }
 
-        private void SetSpectatorTargetMode()
+        private void AttachToTargetF()
         {
             if (target)
             {
@@ -222,7 +222,7 @@ namespace AIDesigner
             }
         }
 
-        private void ChangeToFreeLook()
+        private void InitializeCamera3()
         {
             originRot = transform.localRotation;
             originPos = transform.position;
@@ -262,7 +262,7 @@ namespace AIDesigner
             }
         }
 
-        private void ChangeToSpectator()
+        private void HandleKeyInput2()
         {
             if (useKeys)
             {
@@ -287,7 +287,7 @@ namespace AIDesigner
             }
         }
 
-        private void ChangeToOff()
+        private void HandleKeyInput3()
         {
             if (useKeys)
             {
@@ -312,14 +312,14 @@ namespace AIDesigner
             }
         }
 
-        private void ChangeToAIView()
+        private void HandleKeyInput4()
         {
             if (useKeys)
             {
                 if (Input.GetKeyUp(AIVisionView) && cameraMode != (CameraMode)6)
                 {
                     cameraMode = CameraMode.FollowTarget;
-                    SetFollowTargetMode();
+                    AttachToTargetG();
                     return;
                 }
                 else if (Input.GetKeyUp(specView) && cameraMode != CameraMode.SpectatorTarget)
@@ -426,7 +426,7 @@ namespace AIDesigner
             }
 
             if (cameraMode != (CameraMode)5 && cameraMode == CameraMode.Off)
-                SetSpectatorTargetMode();
+                AttachToTargetF();
         }
 
         private void AnchorToTarget()
@@ -578,7 +578,7 @@ namespace AIDesigner
             #endregion freelook
         }
 
-        private void SetFollowTargetMode()
+        private void AttachToTargetG()
         {
             if (target)
             {
