@@ -62,17 +62,17 @@ namespace AIDesigner {
 		}
 
 		private void LateUpdate() {
-			Collider f;
-			Vector3 g;
+			Collider targetCollider;
+			Vector3 targetCenter;
 			if (target != null) {
-				f = target.gameObject.GetComponent<Collider>();
-				if (f == null) {
+				targetCollider = target.gameObject.GetComponent<Collider>();
+				if (targetCollider == null) {
 					diffY = UnityEngine.Mathf.Clamp((target.position.y - performanceCache.transform_cache.position.y) * 2f, -yLim, yLim);
 					diffX = UnityEngine.Mathf.Clamp((target.position.x - performanceCache.transform_cache.position.x) * 2f, -xLim, xLim);
 				} else {
-					g = f.bounds.center;
-					diffY = UnityEngine.Mathf.Clamp((g.y - performanceCache.transform_cache.position.y) * 2f, -yLim, yLim);
-					diffX = UnityEngine.Mathf.Clamp((g.x - performanceCache.transform_cache.position.x) * 2f, -xLim, xLim);
+					targetCenter = targetCollider.bounds.center;
+					diffY = UnityEngine.Mathf.Clamp((targetCenter.y - performanceCache.transform_cache.position.y) * 2f, -yLim, yLim);
+					diffX = UnityEngine.Mathf.Clamp((targetCenter.x - performanceCache.transform_cache.position.x) * 2f, -xLim, xLim);
 				}
 			}
 			if (allowBendUpDown) {
@@ -81,8 +81,7 @@ namespace AIDesigner {
 			if (allowBendLeftRight) {
 				AccelerateX(diffX);
 			}
-			Vector3 h = new Vector3(bones.spine.localEulerAngles.x, bones.spine.localEulerAngles.y + curX, bones.spine.localEulerAngles.z + curY);
-			bones.spine.localEulerAngles = h;
+			bones.spine.localEulerAngles = new Vector3(bones.spine.localEulerAngles.x, bones.spine.localEulerAngles.y + curX, bones.spine.localEulerAngles.z + curY);
 		}
 
 		public void GetRandomLook() {
