@@ -53,76 +53,76 @@ namespace AIDesigner
 
         private GameObject FindTargetByWeight(int direction)
         {
-            GameObject result = null;
+            GameObject bestTarget = null;
             bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
+            GameObject result;
             if (flag)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = 0f;
+                float bestWeight = 0f;
                 bool flag2 = direction == 1;
                 if (flag2)
                 {
-                    num = -5f;
+                    bestWeight = -5f;
                 }
                 else
                 {
                     bool flag3 = direction == -1;
                     if (flag3)
                     {
-                        num = 5f;
+                        bestWeight = 5f;
                     }
                 }
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag4 = gameObject != null;
+                        GameObject enemy = enumerator.Current;
+                        bool flag4 = enemy != null;
                         if (flag4)
                         {
-                            bool flag5 = gameObject.GetComponent<Health>() != null;
+                            bool flag5 = enemy.GetComponent<Health>() != null;
                             if (flag5)
                             {
-                                bool flag6 = !gameObject.GetComponent<Health>().alive;
+                                bool flag6 = !enemy.GetComponent<Health>().alive;
                                 if (flag6)
                                 {
                                     continue;
                                 }
                             }
-                            Identity component = gameObject.GetComponent<Identity>();
-                            bool flag7 = component != null;
+                            Identity identity = enemy.GetComponent<Identity>();
+                            bool flag7 = identity != null;
                             if (flag7)
                             {
                                 bool flag8 = direction == 1;
                                 if (flag8)
                                 {
-                                    bool flag9 = component.pieceValueWeight > num;
+                                    bool flag9 = identity.pieceValueWeight > bestWeight;
                                     if (flag9)
                                     {
-                                        result = gameObject;
-                                        num = component.pieceValueWeight;
+                                        bestTarget = enemy;
+                                        bestWeight = identity.pieceValueWeight;
                                     }
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && component.pieceValueWeight < num;
+                                    bool flag10 = direction == -1 && identity.pieceValueWeight < bestWeight;
                                     if (flag10)
                                     {
-                                        result = gameObject;
-                                        num = component.pieceValueWeight;
+                                        bestTarget = enemy;
+                                        bestWeight = identity.pieceValueWeight;
                                     }
                                 }
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = bestTarget;
             }
-            return result2;
+            return result;
         }
 
         private void OnDrawGizmosSelected()
@@ -174,121 +174,121 @@ namespace AIDesigner
 
         private GameObject FindTargetByHealth(int direction)
         {
-            GameObject result = null;
+            GameObject bestTarget = null;
             bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
+            GameObject result;
             if (flag)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = 0f;
+                float bestHealth = 0f;
                 bool flag2 = direction == 1;
                 if (flag2)
                 {
-                    num = float.NegativeInfinity;
+                    bestHealth = float.NegativeInfinity;
                 }
                 else
                 {
                     bool flag3 = direction == -1;
                     if (flag3)
                     {
-                        num = float.PositiveInfinity;
+                        bestHealth = float.PositiveInfinity;
                     }
                 }
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag4 = gameObject != null;
+                        GameObject enemy = enumerator.Current;
+                        bool flag4 = enemy != null;
                         if (flag4)
                         {
-                            bool flag5 = gameObject.GetComponent<Health>() != null;
+                            bool flag5 = enemy.GetComponent<Health>() != null;
                             if (flag5)
                             {
-                                bool flag6 = !gameObject.GetComponent<Health>().alive;
+                                bool flag6 = !enemy.GetComponent<Health>().alive;
                                 if (flag6)
                                 {
                                     continue;
                                 }
                             }
-                            Health component = gameObject.GetComponent<Health>();
-                            bool flag7 = component != null;
+                            Health enemyHealth = enemy.GetComponent<Health>();
+                            bool flag7 = enemyHealth != null;
                             if (flag7)
                             {
                                 bool flag8 = direction == 1;
                                 if (flag8)
                                 {
-                                    bool flag9 = component.health > num;
+                                    bool flag9 = enemyHealth.health > bestHealth;
                                     if (flag9)
                                     {
-                                        result = gameObject;
-                                        num = component.health;
+                                        bestTarget = enemy;
+                                        bestHealth = enemyHealth.health;
                                     }
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && component.health > 0f && component.health < num;
+                                    bool flag10 = direction == -1 && enemyHealth.health > 0f && enemyHealth.health < bestHealth;
                                     if (flag10)
                                     {
-                                        result = gameObject;
-                                        num = component.health;
+                                        bestTarget = enemy;
+                                        bestHealth = enemyHealth.health;
                                     }
                                 }
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = bestTarget;
             }
-            return result2;
+            return result;
         }
 
         private GameObject FindNearestTarget()
         {
-            GameObject result = null;
+            GameObject nearestTarget = null;
             bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
+            GameObject result;
             if (flag)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = float.PositiveInfinity;
-                float num2 = 0f;
+                float nearestDistance = float.PositiveInfinity;
+                float distance = 0f;
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag2 = gameObject != null;
+                        GameObject enemy = enumerator.Current;
+                        bool flag2 = enemy != null;
                         if (flag2)
                         {
-                            bool flag3 = gameObject.GetComponent<Health>() != null;
+                            bool flag3 = enemy.GetComponent<Health>() != null;
                             if (flag3)
                             {
-                                bool flag4 = !gameObject.GetComponent<Health>().alive;
+                                bool flag4 = !enemy.GetComponent<Health>().alive;
                                 if (flag4)
                                 {
                                     continue;
                                 }
                             }
-                            num2 = Vector3.Distance(this.performanceCache.transform_cache.position, gameObject.transform.position);
-                            bool flag5 = num2 < num;
+                            distance = Vector3.Distance(this.performanceCache.transform_cache.position, enemy.transform.position);
+                            bool flag5 = distance < nearestDistance;
                             if (flag5)
                             {
-                                result = gameObject;
-                                num = num2;
+                                nearestTarget = enemy;
+                                nearestDistance = distance;
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = nearestTarget;
             }
-            return result2;
+            return result;
         }
 
         private void CIMHCEJDAFE()
@@ -366,83 +366,83 @@ namespace AIDesigner
 
         private GameObject FindTargetByHealthPercentage(int direction)
         {
-            GameObject result = null;
+            GameObject bestTarget = null;
             bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
+            GameObject result;
             if (flag)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = 0f;
+                float bestPercentage = 0f;
                 bool flag2 = direction == 1;
                 if (flag2)
                 {
-                    num = float.NegativeInfinity;
+                    bestPercentage = float.NegativeInfinity;
                 }
                 else
                 {
                     bool flag3 = direction == -1;
                     if (flag3)
                     {
-                        num = float.PositiveInfinity;
+                        bestPercentage = float.PositiveInfinity;
                     }
                 }
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag4 = gameObject != null;
+                        GameObject enemy = enumerator.Current;
+                        bool flag4 = enemy != null;
                         if (flag4)
                         {
-                            bool flag5 = gameObject.GetComponent<Health>() != null;
+                            bool flag5 = enemy.GetComponent<Health>() != null;
                             if (flag5)
                             {
-                                bool flag6 = !gameObject.GetComponent<Health>().alive;
+                                bool flag6 = !enemy.GetComponent<Health>().alive;
                                 if (flag6)
                                 {
                                     continue;
                                 }
                             }
-                            Health component = gameObject.GetComponent<Health>();
-                            bool flag7 = component != null;
+                            Health enemyHealth = enemy.GetComponent<Health>();
+                            bool flag7 = enemyHealth != null;
                             if (flag7)
                             {
                                 bool flag8 = direction == 1;
                                 if (flag8)
                                 {
-                                    bool flag9 = component.GetHealthPercentage() > num;
+                                    bool flag9 = enemyHealth.GetHealthPercentage() > bestPercentage;
                                     if (flag9)
                                     {
-                                        result = gameObject;
-                                        num = component.GetHealthPercentage();
+                                        bestTarget = enemy;
+                                        bestPercentage = enemyHealth.GetHealthPercentage();
                                     }
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && component.GetHealthPercentage() > 0f && component.GetHealthPercentage() < num;
+                                    bool flag10 = direction == -1 && enemyHealth.GetHealthPercentage() > 0f && enemyHealth.GetHealthPercentage() < bestPercentage;
                                     if (flag10)
                                     {
-                                        result = gameObject;
-                                        num = component.GetHealthPercentage();
+                                        bestTarget = enemy;
+                                        bestPercentage = enemyHealth.GetHealthPercentage();
                                     }
                                 }
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = bestTarget;
             }
-            return result2;
+            return result;
         }
 
         private bool IsWithinFireAngle(Transform target)
         {
             Vector3 from = target.position - this.performanceCache.transform_cache.position;
-            float num = Vector3.Angle(from, this.performanceCache.transform_cache.forward);
-            return num <= this.fireAngle;
+            float angle = Vector3.Angle(from, this.performanceCache.transform_cache.forward);
+            return angle <= this.fireAngle;
         }
 
         private void OnDisable()
@@ -463,52 +463,52 @@ namespace AIDesigner
 
         private GameObject FindNearestTargetOfClass(string className)
         {
-            GameObject result = null;
+            GameObject nearestTarget = null;
             bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
+            GameObject result;
             if (flag)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = float.PositiveInfinity;
+                float nearestSqrDistance = float.PositiveInfinity;
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag4 = !(gameObject != null);
+                        GameObject enemy = enumerator.Current;
+                        bool flag4 = !(enemy != null);
                         if (flag4)
                         {
                             continue;
                         }
-                        bool flag2 = gameObject.GetComponent<Health>() != null;
+                        bool flag2 = enemy.GetComponent<Health>() != null;
                         if (flag2)
                         {
-                            bool flag3 = !gameObject.GetComponent<Health>().alive;
+                            bool flag3 = !enemy.GetComponent<Health>().alive;
                             if (flag3)
                             {
                                 continue;
                             }
                         }
-                        Identity component = gameObject.GetComponent<Identity>();
-                        bool flag5 = component != null && component.charClass == className;
+                        Identity identity = enemy.GetComponent<Identity>();
+                        bool flag5 = identity != null && identity.charClass == className;
                         if (flag5)
                         {
-                            float sqrMagnitude = (this.performanceCache.transform_cache.position - gameObject.transform.position).sqrMagnitude;
-                            bool flag6 = sqrMagnitude < num;
+                            float sqrMagnitude = (this.performanceCache.transform_cache.position - enemy.transform.position).sqrMagnitude;
+                            bool flag6 = sqrMagnitude < nearestSqrDistance;
                             if (flag6)
                             {
-                                result = gameObject;
-                                num = sqrMagnitude;
+                                nearestTarget = enemy;
+                                nearestSqrDistance = sqrMagnitude;
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = nearestTarget;
             }
-            return result2;
+            return result;
         }
 
         private GameObject ValidateCustomTarget(GameObject target)
@@ -661,28 +661,28 @@ namespace AIDesigner
                 bool flag2 = this.targetPositionMode == TargetController.TargetPositionMode.EdgePosition;
                 if (flag2)
                 {
-                    Vector3 position = this.performanceCache.awareMod.scannerPosition.position;
-                    Vector3 position2 = this.currentTarget.transform.position;
+                    Vector3 rayOrigin = this.performanceCache.awareMod.scannerPosition.position;
+                    Vector3 targetPosition = this.currentTarget.transform.position;
                     RaycastHit raycastHit;
-                    bool flag3 = false;
+                    bool targetHit = false;
                     for (int i = 0; i < 10; i++)
                     {
-                        Vector3 direction = position2 - position;
-                        Debug.DrawRay(position, direction, Color.green, 3f);
-                        bool flag4 = Physics.Raycast(position, direction, out raycastHit);
+                        Vector3 direction = targetPosition - rayOrigin;
+                        Debug.DrawRay(rayOrigin, direction, Color.green, 3f);
+                        bool flag4 = Physics.Raycast(rayOrigin, direction, out raycastHit);
                         if (flag4)
                         {
                             bool flag5 = raycastHit.transform == this.currentTarget.transform;
                             if (flag5)
                             {
                                 this.currentTargetPoint = raycastHit.point;
-                                flag3 = true;
+                                targetHit = true;
                                 break;
                             }
-                            position = raycastHit.transform.position;
+                            rayOrigin = raycastHit.transform.position;
                         }
                     }
-                    bool flag6 = !flag3;
+                    bool flag6 = !targetHit;
                     if (flag6)
                     {
                         this.currentTargetPoint = this.currentTarget.transform.position;
