@@ -54,24 +54,21 @@ namespace AIDesigner
         private GameObject FindTargetByWeight(int direction)
         {
             GameObject bestTarget = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
             GameObject result;
-            if (flag)
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
                 result = null;
             }
             else
             {
                 float bestWeight = 0f;
-                bool flag2 = direction == 1;
-                if (flag2)
+                if (direction == 1)
                 {
                     bestWeight = -5f;
                 }
                 else
                 {
-                    bool flag3 = direction == -1;
-                    if (flag3)
+                    if (direction == -1)
                     {
                         bestWeight = 5f;
                     }
@@ -81,27 +78,21 @@ namespace AIDesigner
                     while (enumerator.MoveNext())
                     {
                         GameObject enemy = enumerator.Current;
-                        bool flag4 = enemy != null;
-                        if (flag4)
+                        if (enemy != null)
                         {
-                            bool flag5 = enemy.GetComponent<Health>() != null;
-                            if (flag5)
+                            if (enemy.GetComponent<Health>() != null)
                             {
-                                bool flag6 = !enemy.GetComponent<Health>().alive;
-                                if (flag6)
+                                if (!enemy.GetComponent<Health>().alive)
                                 {
                                     continue;
                                 }
                             }
                             Identity identity = enemy.GetComponent<Identity>();
-                            bool flag7 = identity != null;
-                            if (flag7)
+                            if (identity != null)
                             {
-                                bool flag8 = direction == 1;
-                                if (flag8)
+                                if (direction == 1)
                                 {
-                                    bool flag9 = identity.pieceValueWeight > bestWeight;
-                                    if (flag9)
+                                    if (identity.pieceValueWeight > bestWeight)
                                     {
                                         bestTarget = enemy;
                                         bestWeight = identity.pieceValueWeight;
@@ -109,8 +100,7 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && identity.pieceValueWeight < bestWeight;
-                                    if (flag10)
+                                    if (direction == -1 && identity.pieceValueWeight < bestWeight)
                                     {
                                         bestTarget = enemy;
                                         bestWeight = identity.pieceValueWeight;
@@ -128,13 +118,11 @@ namespace AIDesigner
         private void OnDrawGizmosSelected()
         {
             Gizmos.color = this.editorColor;
-            bool flag = this.enableMeleeCombat && this.meleeRange != 0f;
-            if (flag)
+            if (this.enableMeleeCombat && this.meleeRange != 0f)
             {
                 Gizmos.DrawWireSphere(base.transform.position, this.meleeRange);
             }
-            bool flag2 = this.enableRangedCombat && this.shootRange != 0f;
-            if (flag2)
+            if (this.enableRangedCombat && this.shootRange != 0f)
             {
                 Gizmos.DrawWireSphere(base.transform.position, this.shootRange);
             }
@@ -175,24 +163,21 @@ namespace AIDesigner
         private GameObject FindTargetByHealth(int direction)
         {
             GameObject bestTarget = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
             GameObject result;
-            if (flag)
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
                 result = null;
             }
             else
             {
                 float bestHealth = 0f;
-                bool flag2 = direction == 1;
-                if (flag2)
+                if (direction == 1)
                 {
                     bestHealth = float.NegativeInfinity;
                 }
                 else
                 {
-                    bool flag3 = direction == -1;
-                    if (flag3)
+                    if (direction == -1)
                     {
                         bestHealth = float.PositiveInfinity;
                     }
@@ -202,27 +187,21 @@ namespace AIDesigner
                     while (enumerator.MoveNext())
                     {
                         GameObject enemy = enumerator.Current;
-                        bool flag4 = enemy != null;
-                        if (flag4)
+                        if (enemy != null)
                         {
-                            bool flag5 = enemy.GetComponent<Health>() != null;
-                            if (flag5)
+                            if (enemy.GetComponent<Health>() != null)
                             {
-                                bool flag6 = !enemy.GetComponent<Health>().alive;
-                                if (flag6)
+                                if (!enemy.GetComponent<Health>().alive)
                                 {
                                     continue;
                                 }
                             }
                             Health enemyHealth = enemy.GetComponent<Health>();
-                            bool flag7 = enemyHealth != null;
-                            if (flag7)
+                            if (enemyHealth != null)
                             {
-                                bool flag8 = direction == 1;
-                                if (flag8)
+                                if (direction == 1)
                                 {
-                                    bool flag9 = enemyHealth.health > bestHealth;
-                                    if (flag9)
+                                    if (enemyHealth.health > bestHealth)
                                     {
                                         bestTarget = enemy;
                                         bestHealth = enemyHealth.health;
@@ -230,8 +209,7 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && enemyHealth.health > 0f && enemyHealth.health < bestHealth;
-                                    if (flag10)
+                                    if (direction == -1 && enemyHealth.health > 0f && enemyHealth.health < bestHealth)
                                     {
                                         bestTarget = enemy;
                                         bestHealth = enemyHealth.health;
@@ -249,9 +227,8 @@ namespace AIDesigner
         private GameObject FindNearestTarget()
         {
             GameObject nearestTarget = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
             GameObject result;
-            if (flag)
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
                 result = null;
             }
@@ -264,21 +241,17 @@ namespace AIDesigner
                     while (enumerator.MoveNext())
                     {
                         GameObject enemy = enumerator.Current;
-                        bool flag2 = enemy != null;
-                        if (flag2)
+                        if (enemy != null)
                         {
-                            bool flag3 = enemy.GetComponent<Health>() != null;
-                            if (flag3)
+                            if (enemy.GetComponent<Health>() != null)
                             {
-                                bool flag4 = !enemy.GetComponent<Health>().alive;
-                                if (flag4)
+                                if (!enemy.GetComponent<Health>().alive)
                                 {
                                     continue;
                                 }
                             }
                             distance = Vector3.Distance(this.performanceCache.transform_cache.position, enemy.transform.position);
-                            bool flag5 = distance < nearestDistance;
-                            if (flag5)
+                            if (distance < nearestDistance)
                             {
                                 nearestTarget = enemy;
                                 nearestDistance = distance;
@@ -293,64 +266,55 @@ namespace AIDesigner
 
         private void CIMHCEJDAFE()
         {
-            bool flag = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetNearest);
-            if (flag)
+            if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetNearest))
             {
                 this.targetStrategy = TargetStrategy.TargetNearest;
             }
             else
             {
-                bool flag2 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetClass);
-                if (flag2)
+                if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetClass))
                 {
                     this.targetStrategy = TargetStrategy.TargetClass;
                 }
                 else
                 {
-                    bool flag3 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostWeight);
-                    if (flag3)
+                    if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostWeight))
                     {
                         this.targetStrategy = TargetStrategy.TargetMostWeight;
                     }
                     else
                     {
-                        bool flag4 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastWeight);
-                        if (flag4)
+                        if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastWeight))
                         {
                             this.targetStrategy = TargetStrategy.TargetLeastWeight;
                         }
                         else
                         {
-                            bool flag5 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostHealth);
-                            if (flag5)
+                            if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostHealth))
                             {
                                 this.targetStrategy = TargetStrategy.TargetMostHealth;
                             }
                             else
                             {
-                                bool flag6 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastHealth);
-                                if (flag6)
+                                if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastHealth))
                                 {
                                     this.targetStrategy = TargetStrategy.TargetLeastHealth;
                                 }
                                 else
                                 {
-                                    bool flag7 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostInjured);
-                                    if (flag7)
+                                    if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostInjured))
                                     {
                                         this.targetStrategy = TargetStrategy.TargetMostInjured;
                                     }
                                     else
                                     {
-                                        bool flag8 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastInjured);
-                                        if (flag8)
+                                        if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastInjured))
                                         {
                                             this.targetStrategy = TargetStrategy.TargetLeastInjured;
                                         }
                                         else
                                         {
-                                            bool flag9 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetCustomObject);
-                                            if (flag9)
+                                            if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetCustomObject))
                                             {
                                                 this.targetStrategy = TargetStrategy.TargetCustomObject;
                                             }
@@ -367,24 +331,21 @@ namespace AIDesigner
         private GameObject FindTargetByHealthPercentage(int direction)
         {
             GameObject bestTarget = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
             GameObject result;
-            if (flag)
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
                 result = null;
             }
             else
             {
                 float bestPercentage = 0f;
-                bool flag2 = direction == 1;
-                if (flag2)
+                if (direction == 1)
                 {
                     bestPercentage = float.NegativeInfinity;
                 }
                 else
                 {
-                    bool flag3 = direction == -1;
-                    if (flag3)
+                    if (direction == -1)
                     {
                         bestPercentage = float.PositiveInfinity;
                     }
@@ -394,27 +355,21 @@ namespace AIDesigner
                     while (enumerator.MoveNext())
                     {
                         GameObject enemy = enumerator.Current;
-                        bool flag4 = enemy != null;
-                        if (flag4)
+                        if (enemy != null)
                         {
-                            bool flag5 = enemy.GetComponent<Health>() != null;
-                            if (flag5)
+                            if (enemy.GetComponent<Health>() != null)
                             {
-                                bool flag6 = !enemy.GetComponent<Health>().alive;
-                                if (flag6)
+                                if (!enemy.GetComponent<Health>().alive)
                                 {
                                     continue;
                                 }
                             }
                             Health enemyHealth = enemy.GetComponent<Health>();
-                            bool flag7 = enemyHealth != null;
-                            if (flag7)
+                            if (enemyHealth != null)
                             {
-                                bool flag8 = direction == 1;
-                                if (flag8)
+                                if (direction == 1)
                                 {
-                                    bool flag9 = enemyHealth.GetHealthPercentage() > bestPercentage;
-                                    if (flag9)
+                                    if (enemyHealth.GetHealthPercentage() > bestPercentage)
                                     {
                                         bestTarget = enemy;
                                         bestPercentage = enemyHealth.GetHealthPercentage();
@@ -422,8 +377,7 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && enemyHealth.GetHealthPercentage() > 0f && enemyHealth.GetHealthPercentage() < bestPercentage;
-                                    if (flag10)
+                                    if (direction == -1 && enemyHealth.GetHealthPercentage() > 0f && enemyHealth.GetHealthPercentage() < bestPercentage)
                                     {
                                         bestTarget = enemy;
                                         bestPercentage = enemyHealth.GetHealthPercentage();
@@ -453,8 +407,7 @@ namespace AIDesigner
         public void SetCustomTarget(GameObject target)
         {
             this.targetThisObject = target;
-            bool flag = this.targetStrategy != TargetStrategy.TargetCustomObject;
-            if (flag)
+            if (this.targetStrategy != TargetStrategy.TargetCustomObject)
             {
                 this.originalTargetStrategy = this.targetStrategy;
             }
@@ -464,9 +417,8 @@ namespace AIDesigner
         private GameObject FindNearestTargetOfClass(string className)
         {
             GameObject nearestTarget = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
             GameObject result;
-            if (flag)
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
                 result = null;
             }
@@ -478,27 +430,22 @@ namespace AIDesigner
                     while (enumerator.MoveNext())
                     {
                         GameObject enemy = enumerator.Current;
-                        bool flag4 = !(enemy != null);
-                        if (flag4)
+                        if (!(enemy != null))
                         {
                             continue;
                         }
-                        bool flag2 = enemy.GetComponent<Health>() != null;
-                        if (flag2)
+                        if (enemy.GetComponent<Health>() != null)
                         {
-                            bool flag3 = !enemy.GetComponent<Health>().alive;
-                            if (flag3)
+                            if (!enemy.GetComponent<Health>().alive)
                             {
                                 continue;
                             }
                         }
                         Identity identity = enemy.GetComponent<Identity>();
-                        bool flag5 = identity != null && identity.charClass == className;
-                        if (flag5)
+                        if (identity != null && identity.charClass == className)
                         {
                             float sqrMagnitude = (this.performanceCache.transform_cache.position - enemy.transform.position).sqrMagnitude;
-                            bool flag6 = sqrMagnitude < nearestSqrDistance;
-                            if (flag6)
+                            if (sqrMagnitude < nearestSqrDistance)
                             {
                                 nearestTarget = enemy;
                                 nearestSqrDistance = sqrMagnitude;
@@ -513,16 +460,14 @@ namespace AIDesigner
 
         private GameObject ValidateCustomTarget(GameObject target)
         {
-            bool flag = target == null;
             GameObject result;
-            if (flag)
+            if (target == null)
             {
                 result = null;
             }
             else
             {
-                bool flag2 = target.GetComponent<Health>() != null && !target.GetComponent<Health>().alive;
-                if (flag2)
+                if (target.GetComponent<Health>() != null && !target.GetComponent<Health>().alive)
                 {
                     result = null;
                 }
@@ -536,8 +481,7 @@ namespace AIDesigner
 
         public void PickTarget()
         {
-            bool flag = this.releaseTargetWhenOutOfRange || (!this.releaseTargetWhenOutOfRange && this.currentTarget == null);
-            if (flag)
+            if (this.releaseTargetWhenOutOfRange || (!this.releaseTargetWhenOutOfRange && this.currentTarget == null))
             {
                 switch (this.targetStrategy)
                 {
@@ -575,8 +519,7 @@ namespace AIDesigner
                         break;
                     case TargetStrategy.TargetCustomObject:
                         this.currentTarget = this.ValidateCustomTarget(this.targetThisObject);
-                        bool flag2 = this.currentTarget == null;
-                        if (flag2)
+                        if (this.currentTarget == null)
                         {
                             this.targetStrategy = TargetStrategy.TargetNearest;
                         }
@@ -587,26 +530,22 @@ namespace AIDesigner
                         break;
                 }
             }
-            bool flag3 = !this.releaseTargetWhenOutOfRange && this.currentTarget != null;
-            if (flag3)
+            if (!this.releaseTargetWhenOutOfRange && this.currentTarget != null)
             {
-                bool flag4 = this.currentTarget.GetComponent<Health>() != null && !this.currentTarget.GetComponent<Health>().alive;
-                if (flag4)
+                if (this.currentTarget.GetComponent<Health>() != null && !this.currentTarget.GetComponent<Health>().alive)
                 {
                     this.currentTarget = null;
                 }
                 this.UpdateTargetPoint();
             }
-            bool flag5 = !(this.currentTarget != null);
-            if (flag5)
+            if (!(this.currentTarget != null))
             {
                 this.canRangedAttack = false;
                 this.canMeleeAttack = false;
             }
             else
             {
-                bool flag6 = this.currentTarget.GetComponent<Health>() != null && !this.currentTarget.GetComponent<Health>().alive;
-                if (flag6)
+                if (this.currentTarget.GetComponent<Health>() != null && !this.currentTarget.GetComponent<Health>().alive)
                 {
                     this.canRangedAttack = false;
                     this.canMeleeAttack = false;
@@ -614,16 +553,14 @@ namespace AIDesigner
                 else
                 {
                     this.distanceToTarget = Vector3.Distance(this.performanceCache.transform_cache.position, this.currentTargetPoint);
-                    bool flag8 = this.distanceToTarget <= this.meleeRange && this.enableMeleeCombat && this.IsWithinFireAngle(this.currentTarget.transform);
-                    if (flag8)
+                    if (this.distanceToTarget <= this.meleeRange && this.enableMeleeCombat && this.IsWithinFireAngle(this.currentTarget.transform))
                     {
                         this.canMeleeAttack = true;
                         this.canRangedAttack = false;
                     }
                     else
                     {
-                        bool flag9 = this.distanceToTarget <= this.shootRange && this.enableRangedCombat && this.IsWithinFireAngle(this.currentTarget.transform);
-                        if (flag9)
+                        if (this.distanceToTarget <= this.shootRange && this.enableRangedCombat && this.IsWithinFireAngle(this.currentTarget.transform))
                         {
                             this.canRangedAttack = true;
                             this.canMeleeAttack = false;
@@ -636,13 +573,11 @@ namespace AIDesigner
                     }
                 }
             }
-            bool flag10 = !this.enableRangedCombat;
-            if (flag10)
+            if (!this.enableRangedCombat)
             {
                 this.canRangedAttack = false;
             }
-            bool flag11 = !this.enableMeleeCombat;
-            if (flag11)
+            if (!this.enableMeleeCombat)
             {
                 this.canMeleeAttack = false;
             }
@@ -655,11 +590,9 @@ namespace AIDesigner
 
         private void UpdateTargetPoint()
         {
-            bool flag = this.currentTarget != null;
-            if (flag)
+            if (this.currentTarget != null)
             {
-                bool flag2 = this.targetPositionMode == TargetController.TargetPositionMode.EdgePosition;
-                if (flag2)
+                if (this.targetPositionMode == TargetController.TargetPositionMode.EdgePosition)
                 {
                     Vector3 rayOrigin = this.performanceCache.awareMod.scannerPosition.position;
                     Vector3 targetPosition = this.currentTarget.transform.position;
@@ -669,11 +602,9 @@ namespace AIDesigner
                     {
                         Vector3 direction = targetPosition - rayOrigin;
                         Debug.DrawRay(rayOrigin, direction, Color.green, 3f);
-                        bool flag4 = Physics.Raycast(rayOrigin, direction, out raycastHit);
-                        if (flag4)
+                        if (Physics.Raycast(rayOrigin, direction, out raycastHit))
                         {
-                            bool flag5 = raycastHit.transform == this.currentTarget.transform;
-                            if (flag5)
+                            if (raycastHit.transform == this.currentTarget.transform)
                             {
                                 this.currentTargetPoint = raycastHit.point;
                                 targetHit = true;
@@ -682,16 +613,14 @@ namespace AIDesigner
                             rayOrigin = raycastHit.transform.position;
                         }
                     }
-                    bool flag6 = !targetHit;
-                    if (flag6)
+                    if (!targetHit)
                     {
                         this.currentTargetPoint = this.currentTarget.transform.position;
                     }
                 }
                 else
                 {
-                    bool flag7 = this.targetPositionMode == TargetController.TargetPositionMode.CenterPosition;
-                    if (flag7)
+                    if (this.targetPositionMode == TargetController.TargetPositionMode.CenterPosition)
                     {
                         this.currentTargetPoint = this.currentTarget.transform.position;
                     }
@@ -701,11 +630,9 @@ namespace AIDesigner
 
         public void DelayStart()
         {
-            bool flag = !this.useCustomTargetCode;
-            if (flag)
+            if (!this.useCustomTargetCode)
             {
-                bool flag2 = this.performanceCache.awareMod != null;
-                if (flag2)
+                if (this.performanceCache.awareMod != null)
                 {
                     base.InvokeRepeating("PickTarget", this.performanceCache.awareMod.updateTime, this.performanceCache.awareMod.updateTime);
                 }
@@ -715,8 +642,7 @@ namespace AIDesigner
                 }
             }
             this.originalReleaseTargetWhenOutOfRange = this.releaseTargetWhenOutOfRange;
-            bool flag3 = !this.activateStrategyOnFlag.AllBlank();
-            if (flag3)
+            if (!this.activateStrategyOnFlag.AllBlank())
             {
                 base.InvokeRepeating("CIMHCEJDAFE", 0.5f, 0.5f);
             }
