@@ -62,7 +62,7 @@ namespace AIDesigner
         [HideInInspector]
         public Vector3 lastNoiseLocation;
 
-        private PerformanceCache cachedStartCode;
+        private PerformanceCache performanceCache;
         [HideInInspector]
         public Collider[] objectsWithinSight = new Collider[99];
 
@@ -71,13 +71,13 @@ namespace AIDesigner
 
 
 
-        bool WasRecentlySighted(GameObject l_g)
+        bool WasRecentlySighted(GameObject enemy)
         {
             if (lastSightedEnemyList == null || lastSightedEnemyList.Count == 0) return false;
 
             for (int i = 0; i < lastSightedEnemyList.Count; i++)
             {
-                if (l_g == lastSightedEnemyList[i]) return true;
+                if (enemy == lastSightedEnemyList[i]) return true;
             }
 
             return false;
@@ -132,10 +132,10 @@ namespace AIDesigner
             int enemies = 0;
             int allies = 1;
 
-            foreach (GameObject i in enemyList)
+            foreach (GameObject enemy in enemyList)
             {
 
-                Vector3 distV = i.transform.position - scannerPosition.position;
+                Vector3 distV = enemy.transform.position - scannerPosition.position;
                 float sqrLen = distV.sqrMagnitude;
                 if (sqrLen <= _range * _range)
                 {
@@ -143,10 +143,10 @@ namespace AIDesigner
                 }
             }
 
-            foreach (GameObject j in allyList)
+            foreach (GameObject ally in allyList)
             {
 
-                Vector3 distV = j.transform.position - scannerPosition.position;
+                Vector3 distV = ally.transform.position - scannerPosition.position;
                 float sqrLen = distV.sqrMagnitude;
                 if (sqrLen <= _range * _range)
                 {
@@ -165,7 +165,7 @@ namespace AIDesigner
 
         void Start()
         {
-            cachedStartCode = GetComponent<PerformanceCache>();
+            performanceCache = GetComponent<PerformanceCache>();
             if (scannerPosition == null) scannerPosition = transform;
             Invoke("DelayStart", 1f);
         }
@@ -202,7 +202,7 @@ namespace AIDesigner
             else
             {
 
-                myOrigin = cachedStartCode.transform_cache.position;
+                myOrigin = performanceCache.transform_cache.position;
             }
 
             if (Physics.Raycast(new Vector3(myOrigin.x, myOrigin.y + 0.1f, myOrigin.z), new Vector3(0, -1, 0), out groundHit, 0.5f))
@@ -257,7 +257,7 @@ namespace AIDesigner
         {
             if (scannerPosition == null)
             {
-                scannerPosition = cachedStartCode.transform_cache;
+                scannerPosition = performanceCache.transform_cache;
             }
         }
 

@@ -89,13 +89,13 @@ namespace AIDesigner
             {
                 foreach (GameObject ally in pc.awareMod.allyList)
                 {
-                    AISignalReceiver ar = ally.GetComponent<AISignalReceiver>();
-                    if (ar != null)
+                    AISignalReceiver receiver = ally.GetComponent<AISignalReceiver>();
+                    if (receiver != null)
                     {
                         if ((pc.transform_cache.position - ally.transform.position).sqrMagnitude <= sqrDistance)
                         {
-                            ar.SetDestination(pc.transform_cache.position);
-                            ar.Send(backupSignal);
+                            receiver.SetDestination(pc.transform_cache.position);
+                            receiver.Send(backupSignal);
                         }
                     }
                 }

@@ -40,8 +40,8 @@ namespace AIDesigner {
 
         public void EmitNoise() {
             if (sendNoise && thisTransform != null) {
-                RaycastHit[] colliders = Physics.SphereCastAll(thisTransform.position, noiseDistance, thisTransform.up, 0f);
-                foreach (RaycastHit hit in colliders) {
+                RaycastHit[] hits = Physics.SphereCastAll(thisTransform.position, noiseDistance, thisTransform.up, 0f);
+                foreach (RaycastHit hit in hits) {
                     if (hit.collider != null && hit.collider.GetComponent<Identity>() != null && hit.collider.GetComponent<Awareness>() != null && alertFactions.Length != 0) {
                         foreach (string faction in alertFactions) {
                             if (hit.collider.GetComponent<Identity>().faction == faction) {
