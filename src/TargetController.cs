@@ -53,88 +53,76 @@ namespace AIDesigner
 
         private GameObject FindTargetByWeight(int direction)
         {
-            GameObject result = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
-            if (flag)
+            GameObject bestTarget = null;
+            GameObject result;
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = 0f;
-                bool flag2 = direction == 1;
-                if (flag2)
+                float bestWeight = 0f;
+                if (direction == 1)
                 {
-                    num = -5f;
+                    bestWeight = -5f;
                 }
                 else
                 {
-                    bool flag3 = direction == -1;
-                    if (flag3)
+                    if (direction == -1)
                     {
-                        num = 5f;
+                        bestWeight = 5f;
                     }
                 }
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag4 = gameObject != null;
-                        if (flag4)
+                        GameObject enemy = enumerator.Current;
+                        if (enemy != null)
                         {
-                            bool flag5 = gameObject.GetComponent<Health>() != null;
-                            if (flag5)
+                            if (enemy.GetComponent<Health>() != null)
                             {
-                                bool flag6 = !gameObject.GetComponent<Health>().alive;
-                                if (flag6)
+                                if (!enemy.GetComponent<Health>().alive)
                                 {
                                     continue;
                                 }
                             }
-                            Identity component = gameObject.GetComponent<Identity>();
-                            bool flag7 = component != null;
-                            if (flag7)
+                            Identity identity = enemy.GetComponent<Identity>();
+                            if (identity != null)
                             {
-                                bool flag8 = direction == 1;
-                                if (flag8)
+                                if (direction == 1)
                                 {
-                                    bool flag9 = component.pieceValueWeight > num;
-                                    if (flag9)
+                                    if (identity.pieceValueWeight > bestWeight)
                                     {
-                                        result = gameObject;
-                                        num = component.pieceValueWeight;
+                                        bestTarget = enemy;
+                                        bestWeight = identity.pieceValueWeight;
                                     }
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && component.pieceValueWeight < num;
-                                    if (flag10)
+                                    if (direction == -1 && identity.pieceValueWeight < bestWeight)
                                     {
-                                        result = gameObject;
-                                        num = component.pieceValueWeight;
+                                        bestTarget = enemy;
+                                        bestWeight = identity.pieceValueWeight;
                                     }
                                 }
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = bestTarget;
             }
-            return result2;
+            return result;
         }
 
         private void OnDrawGizmosSelected()
         {
             Gizmos.color = this.editorColor;
-            bool flag = this.enableMeleeCombat && this.meleeRange != 0f;
-            if (flag)
+            if (this.enableMeleeCombat && this.meleeRange != 0f)
             {
                 Gizmos.DrawWireSphere(base.transform.position, this.meleeRange);
             }
-            bool flag2 = this.enableRangedCombat && this.shootRange != 0f;
-            if (flag2)
+            if (this.enableRangedCombat && this.shootRange != 0f)
             {
                 Gizmos.DrawWireSphere(base.transform.position, this.shootRange);
             }
@@ -174,183 +162,159 @@ namespace AIDesigner
 
         private GameObject FindTargetByHealth(int direction)
         {
-            GameObject result = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
-            if (flag)
+            GameObject bestTarget = null;
+            GameObject result;
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = 0f;
-                bool flag2 = direction == 1;
-                if (flag2)
+                float bestHealth = 0f;
+                if (direction == 1)
                 {
-                    num = float.NegativeInfinity;
+                    bestHealth = float.NegativeInfinity;
                 }
                 else
                 {
-                    bool flag3 = direction == -1;
-                    if (flag3)
+                    if (direction == -1)
                     {
-                        num = float.PositiveInfinity;
+                        bestHealth = float.PositiveInfinity;
                     }
                 }
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag4 = gameObject != null;
-                        if (flag4)
+                        GameObject enemy = enumerator.Current;
+                        if (enemy != null)
                         {
-                            bool flag5 = gameObject.GetComponent<Health>() != null;
-                            if (flag5)
+                            if (enemy.GetComponent<Health>() != null)
                             {
-                                bool flag6 = !gameObject.GetComponent<Health>().alive;
-                                if (flag6)
+                                if (!enemy.GetComponent<Health>().alive)
                                 {
                                     continue;
                                 }
                             }
-                            Health component = gameObject.GetComponent<Health>();
-                            bool flag7 = component != null;
-                            if (flag7)
+                            Health enemyHealth = enemy.GetComponent<Health>();
+                            if (enemyHealth != null)
                             {
-                                bool flag8 = direction == 1;
-                                if (flag8)
+                                if (direction == 1)
                                 {
-                                    bool flag9 = component.health > num;
-                                    if (flag9)
+                                    if (enemyHealth.health > bestHealth)
                                     {
-                                        result = gameObject;
-                                        num = component.health;
+                                        bestTarget = enemy;
+                                        bestHealth = enemyHealth.health;
                                     }
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && component.health > 0f && component.health < num;
-                                    if (flag10)
+                                    if (direction == -1 && enemyHealth.health > 0f && enemyHealth.health < bestHealth)
                                     {
-                                        result = gameObject;
-                                        num = component.health;
+                                        bestTarget = enemy;
+                                        bestHealth = enemyHealth.health;
                                     }
                                 }
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = bestTarget;
             }
-            return result2;
+            return result;
         }
 
         private GameObject FindNearestTarget()
         {
-            GameObject result = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
-            if (flag)
+            GameObject nearestTarget = null;
+            GameObject result;
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = float.PositiveInfinity;
-                float num2 = 0f;
+                float nearestDistance = float.PositiveInfinity;
+                float distance = 0f;
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag2 = gameObject != null;
-                        if (flag2)
+                        GameObject enemy = enumerator.Current;
+                        if (enemy != null)
                         {
-                            bool flag3 = gameObject.GetComponent<Health>() != null;
-                            if (flag3)
+                            if (enemy.GetComponent<Health>() != null)
                             {
-                                bool flag4 = !gameObject.GetComponent<Health>().alive;
-                                if (flag4)
+                                if (!enemy.GetComponent<Health>().alive)
                                 {
                                     continue;
                                 }
                             }
-                            num2 = Vector3.Distance(this.performanceCache.transform_cache.position, gameObject.transform.position);
-                            bool flag5 = num2 < num;
-                            if (flag5)
+                            distance = Vector3.Distance(this.performanceCache.transform_cache.position, enemy.transform.position);
+                            if (distance < nearestDistance)
                             {
-                                result = gameObject;
-                                num = num2;
+                                nearestTarget = enemy;
+                                nearestDistance = distance;
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = nearestTarget;
             }
-            return result2;
+            return result;
         }
 
         private void CIMHCEJDAFE()
         {
-            bool flag = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetNearest);
-            if (flag)
+            if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetNearest))
             {
                 this.targetStrategy = TargetStrategy.TargetNearest;
             }
             else
             {
-                bool flag2 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetClass);
-                if (flag2)
+                if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetClass))
                 {
                     this.targetStrategy = TargetStrategy.TargetClass;
                 }
                 else
                 {
-                    bool flag3 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostWeight);
-                    if (flag3)
+                    if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostWeight))
                     {
                         this.targetStrategy = TargetStrategy.TargetMostWeight;
                     }
                     else
                     {
-                        bool flag4 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastWeight);
-                        if (flag4)
+                        if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastWeight))
                         {
                             this.targetStrategy = TargetStrategy.TargetLeastWeight;
                         }
                         else
                         {
-                            bool flag5 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostHealth);
-                            if (flag5)
+                            if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostHealth))
                             {
                                 this.targetStrategy = TargetStrategy.TargetMostHealth;
                             }
                             else
                             {
-                                bool flag6 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastHealth);
-                                if (flag6)
+                                if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastHealth))
                                 {
                                     this.targetStrategy = TargetStrategy.TargetLeastHealth;
                                 }
                                 else
                                 {
-                                    bool flag7 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostInjured);
-                                    if (flag7)
+                                    if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetMostInjured))
                                     {
                                         this.targetStrategy = TargetStrategy.TargetMostInjured;
                                     }
                                     else
                                     {
-                                        bool flag8 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastInjured);
-                                        if (flag8)
+                                        if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetLeastInjured))
                                         {
                                             this.targetStrategy = TargetStrategy.TargetLeastInjured;
                                         }
                                         else
                                         {
-                                            bool flag9 = this.IsFlagActive(this.activateStrategyOnFlag.flagTargetCustomObject);
-                                            if (flag9)
+                                            if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetCustomObject))
                                             {
                                                 this.targetStrategy = TargetStrategy.TargetCustomObject;
                                             }
@@ -366,83 +330,73 @@ namespace AIDesigner
 
         private GameObject FindTargetByHealthPercentage(int direction)
         {
-            GameObject result = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
-            if (flag)
+            GameObject bestTarget = null;
+            GameObject result;
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
-                result2 = null;
+                result = null;
             }
             else
             {
-                float num = 0f;
-                bool flag2 = direction == 1;
-                if (flag2)
+                float bestPercentage = 0f;
+                if (direction == 1)
                 {
-                    num = float.NegativeInfinity;
+                    bestPercentage = float.NegativeInfinity;
                 }
                 else
                 {
-                    bool flag3 = direction == -1;
-                    if (flag3)
+                    if (direction == -1)
                     {
-                        num = float.PositiveInfinity;
+                        bestPercentage = float.PositiveInfinity;
                     }
                 }
                 using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag4 = gameObject != null;
-                        if (flag4)
+                        GameObject enemy = enumerator.Current;
+                        if (enemy != null)
                         {
-                            bool flag5 = gameObject.GetComponent<Health>() != null;
-                            if (flag5)
+                            if (enemy.GetComponent<Health>() != null)
                             {
-                                bool flag6 = !gameObject.GetComponent<Health>().alive;
-                                if (flag6)
+                                if (!enemy.GetComponent<Health>().alive)
                                 {
                                     continue;
                                 }
                             }
-                            Health component = gameObject.GetComponent<Health>();
-                            bool flag7 = component != null;
-                            if (flag7)
+                            Health enemyHealth = enemy.GetComponent<Health>();
+                            if (enemyHealth != null)
                             {
-                                bool flag8 = direction == 1;
-                                if (flag8)
+                                if (direction == 1)
                                 {
-                                    bool flag9 = component.GetHealthPercentage() > num;
-                                    if (flag9)
+                                    if (enemyHealth.GetHealthPercentage() > bestPercentage)
                                     {
-                                        result = gameObject;
-                                        num = component.GetHealthPercentage();
+                                        bestTarget = enemy;
+                                        bestPercentage = enemyHealth.GetHealthPercentage();
                                     }
                                 }
                                 else
                                 {
-                                    bool flag10 = direction == -1 && component.GetHealthPercentage() > 0f && component.GetHealthPercentage() < num;
-                                    if (flag10)
+                                    if (direction == -1 && enemyHealth.GetHealthPercentage() > 0f && enemyHealth.GetHealthPercentage() < bestPercentage)
                                     {
-                                        result = gameObject;
-                                        num = component.GetHealthPercentage();
+                                        bestTarget = enemy;
+                                        bestPercentage = enemyHealth.GetHealthPercentage();
                                     }
                                 }
                             }
                         }
                     }
                 }
-                result2 = result;
+                result = bestTarget;
             }
-            return result2;
+            return result;
         }
 
         private bool IsWithinFireAngle(Transform target)
         {
             Vector3 from = target.position - this.performanceCache.transform_cache.position;
-            float num = Vector3.Angle(from, this.performanceCache.transform_cache.forward);
-            return num <= this.fireAngle;
+            float angle = Vector3.Angle(from, this.performanceCache.transform_cache.forward);
+            return angle <= this.fireAngle;
         }
 
         private void OnDisable()
@@ -453,8 +407,7 @@ namespace AIDesigner
         public void SetCustomTarget(GameObject target)
         {
             this.targetThisObject = target;
-            bool flag = this.targetStrategy != TargetStrategy.TargetCustomObject;
-            if (flag)
+            if (this.targetStrategy != TargetStrategy.TargetCustomObject)
             {
                 this.originalTargetStrategy = this.targetStrategy;
             }
@@ -463,66 +416,58 @@ namespace AIDesigner
 
         private GameObject FindNearestTargetOfClass(string className)
         {
-            GameObject result = null;
-            bool flag = this.performanceCache.awareMod.lastSightedEnemyList.Count == 0;
-            GameObject result2;
-            if (flag)
-            {
-                result2 = null;
-            }
-            else
-            {
-                float num = float.PositiveInfinity;
-                using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
-                {
-                    while (enumerator.MoveNext())
-                    {
-                        GameObject gameObject = enumerator.Current;
-                        bool flag4 = !(gameObject != null);
-                        if (flag4)
-                        {
-                            continue;
-                        }
-                        bool flag2 = gameObject.GetComponent<Health>() != null;
-                        if (flag2)
-                        {
-                            bool flag3 = !gameObject.GetComponent<Health>().alive;
-                            if (flag3)
-                            {
-                                continue;
-                            }
-                        }
-                        Identity component = gameObject.GetComponent<Identity>();
-                        bool flag5 = component != null && component.charClass == className;
-                        if (flag5)
-                        {
-                            float sqrMagnitude = (this.performanceCache.transform_cache.position - gameObject.transform.position).sqrMagnitude;
-                            bool flag6 = sqrMagnitude < num;
-                            if (flag6)
-                            {
-                                result = gameObject;
-                                num = sqrMagnitude;
-                            }
-                        }
-                    }
-                }
-                result2 = result;
-            }
-            return result2;
-        }
-
-        private GameObject ValidateCustomTarget(GameObject target)
-        {
-            bool flag = target == null;
+            GameObject nearestTarget = null;
             GameObject result;
-            if (flag)
+            if (this.performanceCache.awareMod.lastSightedEnemyList.Count == 0)
             {
                 result = null;
             }
             else
             {
-                bool flag2 = target.GetComponent<Health>() != null && !target.GetComponent<Health>().alive;
-                if (flag2)
+                float nearestSqrDistance = float.PositiveInfinity;
+                using (List<GameObject>.Enumerator enumerator = this.performanceCache.awareMod.lastSightedEnemyList.GetEnumerator())
+                {
+                    while (enumerator.MoveNext())
+                    {
+                        GameObject enemy = enumerator.Current;
+                        if (!(enemy != null))
+                        {
+                            continue;
+                        }
+                        if (enemy.GetComponent<Health>() != null)
+                        {
+                            if (!enemy.GetComponent<Health>().alive)
+                            {
+                                continue;
+                            }
+                        }
+                        Identity identity = enemy.GetComponent<Identity>();
+                        if (identity != null && identity.charClass == className)
+                        {
+                            float sqrMagnitude = (this.performanceCache.transform_cache.position - enemy.transform.position).sqrMagnitude;
+                            if (sqrMagnitude < nearestSqrDistance)
+                            {
+                                nearestTarget = enemy;
+                                nearestSqrDistance = sqrMagnitude;
+                            }
+                        }
+                    }
+                }
+                result = nearestTarget;
+            }
+            return result;
+        }
+
+        private GameObject ValidateCustomTarget(GameObject target)
+        {
+            GameObject result;
+            if (target == null)
+            {
+                result = null;
+            }
+            else
+            {
+                if (target.GetComponent<Health>() != null && !target.GetComponent<Health>().alive)
                 {
                     result = null;
                 }
@@ -536,8 +481,7 @@ namespace AIDesigner
 
         public void PickTarget()
         {
-            bool flag = this.releaseTargetWhenOutOfRange || (!this.releaseTargetWhenOutOfRange && this.currentTarget == null);
-            if (flag)
+            if (this.releaseTargetWhenOutOfRange || (!this.releaseTargetWhenOutOfRange && this.currentTarget == null))
             {
                 switch (this.targetStrategy)
                 {
@@ -575,8 +519,7 @@ namespace AIDesigner
                         break;
                     case TargetStrategy.TargetCustomObject:
                         this.currentTarget = this.ValidateCustomTarget(this.targetThisObject);
-                        bool flag2 = this.currentTarget == null;
-                        if (flag2)
+                        if (this.currentTarget == null)
                         {
                             this.targetStrategy = TargetStrategy.TargetNearest;
                         }
@@ -587,26 +530,22 @@ namespace AIDesigner
                         break;
                 }
             }
-            bool flag3 = !this.releaseTargetWhenOutOfRange && this.currentTarget != null;
-            if (flag3)
+            if (!this.releaseTargetWhenOutOfRange && this.currentTarget != null)
             {
-                bool flag4 = this.currentTarget.GetComponent<Health>() != null && !this.currentTarget.GetComponent<Health>().alive;
-                if (flag4)
+                if (this.currentTarget.GetComponent<Health>() != null && !this.currentTarget.GetComponent<Health>().alive)
                 {
                     this.currentTarget = null;
                 }
                 this.UpdateTargetPoint();
             }
-            bool flag5 = !(this.currentTarget != null);
-            if (flag5)
+            if (!(this.currentTarget != null))
             {
                 this.canRangedAttack = false;
                 this.canMeleeAttack = false;
             }
             else
             {
-                bool flag6 = this.currentTarget.GetComponent<Health>() != null && !this.currentTarget.GetComponent<Health>().alive;
-                if (flag6)
+                if (this.currentTarget.GetComponent<Health>() != null && !this.currentTarget.GetComponent<Health>().alive)
                 {
                     this.canRangedAttack = false;
                     this.canMeleeAttack = false;
@@ -614,16 +553,14 @@ namespace AIDesigner
                 else
                 {
                     this.distanceToTarget = Vector3.Distance(this.performanceCache.transform_cache.position, this.currentTargetPoint);
-                    bool flag8 = this.distanceToTarget <= this.meleeRange && this.enableMeleeCombat && this.IsWithinFireAngle(this.currentTarget.transform);
-                    if (flag8)
+                    if (this.distanceToTarget <= this.meleeRange && this.enableMeleeCombat && this.IsWithinFireAngle(this.currentTarget.transform))
                     {
                         this.canMeleeAttack = true;
                         this.canRangedAttack = false;
                     }
                     else
                     {
-                        bool flag9 = this.distanceToTarget <= this.shootRange && this.enableRangedCombat && this.IsWithinFireAngle(this.currentTarget.transform);
-                        if (flag9)
+                        if (this.distanceToTarget <= this.shootRange && this.enableRangedCombat && this.IsWithinFireAngle(this.currentTarget.transform))
                         {
                             this.canRangedAttack = true;
                             this.canMeleeAttack = false;
@@ -636,13 +573,11 @@ namespace AIDesigner
                     }
                 }
             }
-            bool flag10 = !this.enableRangedCombat;
-            if (flag10)
+            if (!this.enableRangedCombat)
             {
                 this.canRangedAttack = false;
             }
-            bool flag11 = !this.enableMeleeCombat;
-            if (flag11)
+            if (!this.enableMeleeCombat)
             {
                 this.canMeleeAttack = false;
             }
@@ -655,43 +590,37 @@ namespace AIDesigner
 
         private void UpdateTargetPoint()
         {
-            bool flag = this.currentTarget != null;
-            if (flag)
+            if (this.currentTarget != null)
             {
-                bool flag2 = this.targetPositionMode == TargetController.TargetPositionMode.EdgePosition;
-                if (flag2)
+                if (this.targetPositionMode == TargetController.TargetPositionMode.EdgePosition)
                 {
-                    Vector3 position = this.performanceCache.awareMod.scannerPosition.position;
-                    Vector3 position2 = this.currentTarget.transform.position;
+                    Vector3 rayOrigin = this.performanceCache.awareMod.scannerPosition.position;
+                    Vector3 targetPosition = this.currentTarget.transform.position;
                     RaycastHit raycastHit;
-                    bool flag3 = false;
+                    bool targetHit = false;
                     for (int i = 0; i < 10; i++)
                     {
-                        Vector3 direction = position2 - position;
-                        Debug.DrawRay(position, direction, Color.green, 3f);
-                        bool flag4 = Physics.Raycast(position, direction, out raycastHit);
-                        if (flag4)
+                        Vector3 direction = targetPosition - rayOrigin;
+                        Debug.DrawRay(rayOrigin, direction, Color.green, 3f);
+                        if (Physics.Raycast(rayOrigin, direction, out raycastHit))
                         {
-                            bool flag5 = raycastHit.transform == this.currentTarget.transform;
-                            if (flag5)
+                            if (raycastHit.transform == this.currentTarget.transform)
                             {
                                 this.currentTargetPoint = raycastHit.point;
-                                flag3 = true;
+                                targetHit = true;
                                 break;
                             }
-                            position = raycastHit.transform.position;
+                            rayOrigin = raycastHit.transform.position;
                         }
                     }
-                    bool flag6 = !flag3;
-                    if (flag6)
+                    if (!targetHit)
                     {
                         this.currentTargetPoint = this.currentTarget.transform.position;
                     }
                 }
                 else
                 {
-                    bool flag7 = this.targetPositionMode == TargetController.TargetPositionMode.CenterPosition;
-                    if (flag7)
+                    if (this.targetPositionMode == TargetController.TargetPositionMode.CenterPosition)
                     {
                         this.currentTargetPoint = this.currentTarget.transform.position;
                     }
@@ -701,11 +630,9 @@ namespace AIDesigner
 
         public void DelayStart()
         {
-            bool flag = !this.useCustomTargetCode;
-            if (flag)
+            if (!this.useCustomTargetCode)
             {
-                bool flag2 = this.performanceCache.awareMod != null;
-                if (flag2)
+                if (this.performanceCache.awareMod != null)
                 {
                     base.InvokeRepeating("PickTarget", this.performanceCache.awareMod.updateTime, this.performanceCache.awareMod.updateTime);
                 }
@@ -715,8 +642,7 @@ namespace AIDesigner
                 }
             }
             this.originalReleaseTargetWhenOutOfRange = this.releaseTargetWhenOutOfRange;
-            bool flag3 = !this.activateStrategyOnFlag.AllBlank();
-            if (flag3)
+            if (!this.activateStrategyOnFlag.AllBlank())
             {
                 base.InvokeRepeating("CIMHCEJDAFE", 0.5f, 0.5f);
             }
