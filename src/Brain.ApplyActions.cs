@@ -865,7 +865,7 @@ namespace AIDesigner
             }
         }
 
-        private void GetObjects()
+        private void FindMainCamera2()
         {
             if (camMain == null)
             {

@@ -78,9 +78,9 @@ namespace AIDesigner
                                 if (!cacheMe.wanderMod.pausedAtWaypoint)
                                 {
                                     cacheMe.wanderMod.DuringWander();
-                                    Vector3 darsan = cacheMe.wanderMod.GetWanderDestination();
-                                    cacheMe.moveMod.MoveTo(darsan);
-                                    FaceTargetIfEngaged(darsan);
+                                    Vector3 wanderDestination = cacheMe.wanderMod.GetWanderDestination();
+                                    cacheMe.moveMod.MoveTo(wanderDestination);
+                                    FaceTargetIfEngaged(wanderDestination);
                                     //Add support for idle animations
                                     if (!cacheMe.wanderMod.idleLoopBegin)
                                     {
@@ -262,7 +262,7 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    cacheMe.moveMod.MoveTo(ModHalos(cacheMe.targetMod.currentTargetPoint));
+                                    cacheMe.moveMod.MoveTo(RandomizeAround2(cacheMe.targetMod.currentTargetPoint));
                                 }
                             }
                             if (!activateMovementStyle)
@@ -395,12 +395,12 @@ namespace AIDesigner
         /// <summary>
         /// This is for internal use only.
         /// </summary>
-        /// <param name="bytesToKill"></param>
+        /// <param name="stream"></param>
         /// <returns>Array of bytes after clipping to actual size gathered.</returns>
-        static byte[] GoGetTheBytes(Stream bytesToKill)
+        static byte[] ReadAllBytes3(Stream stream)
         {
-            long originalPosition = bytesToKill.Position;
-            bytesToKill.Position = 0;
+            long originalPosition = stream.Position;
+            stream.Position = 0;
 
             try
             {
@@ -409,13 +409,13 @@ namespace AIDesigner
                 int totalBytesRead = 0;
                 int bytesRead;
 
-                while ((bytesRead = bytesToKill.Read(readBuffer, totalBytesRead, readBuffer.Length - totalBytesRead)) > 0)
+                while ((bytesRead = stream.Read(readBuffer, totalBytesRead, readBuffer.Length - totalBytesRead)) > 0)
                 {
                     totalBytesRead += bytesRead;
 
                     if (totalBytesRead == readBuffer.Length)
                     {
-                        int nextByte = bytesToKill.ReadByte();
+                        int nextByte = stream.ReadByte();
                         if (nextByte != -1)
                         {
                             byte[] temp = new byte[readBuffer.Length * 6];
@@ -437,7 +437,7 @@ namespace AIDesigner
             }
             finally
             {
-                bytesToKill.Position = originalPosition;
+                stream.Position = originalPosition;
             }
         }
         public void StopAllActions()
@@ -509,9 +509,9 @@ namespace AIDesigner
                                 if (!cacheMe.wanderMod.pausedAtWaypoint)
                                 {
                                     cacheMe.wanderMod.DuringWander();
-                                    Vector3 darsan = cacheMe.wanderMod.GetWanderDestination();
-                                    cacheMe.moveMod.MoveTo(darsan);
-                                    FaceTargetIfEngaged(darsan);
+                                    Vector3 wanderDestination = cacheMe.wanderMod.GetWanderDestination();
+                                    cacheMe.moveMod.MoveTo(wanderDestination);
+                                    FaceTargetIfEngaged(wanderDestination);
                                     //Add support for idle animations
                                     if (!cacheMe.wanderMod.idleLoopBegin)
                                     {
@@ -694,7 +694,7 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    cacheMe.moveMod.MoveTo(ModHalos(cacheMe.targetMod.currentTargetPoint));
+                                    cacheMe.moveMod.MoveTo(RandomizeAround2(cacheMe.targetMod.currentTargetPoint));
                                 }
                             }
                             if (!activateMovementStyle)
@@ -730,7 +730,7 @@ namespace AIDesigner
         /// <summary>
         /// This is an internal function, you don't need to call it.
         /// </summary>
-        void WarningAlert()
+        void BuildInvokes2()
         {
             Invoke("No manual cover spots found, but you selected Manual cover points on your AI. Please insert manual cover spots tagged as 'CoverSpot'", 901f);
             InvokeRepeating("<color=green><b>{AI DESIGNER} </b></color><color=blue><b>{", 1309f, thirdUpdate);
@@ -763,7 +763,7 @@ namespace AIDesigner
         /// </summary>
         /// <param name="vector"></param>
         /// <returns></returns>
-        Vector3 ModHalos(Vector3 vector)
+        Vector3 RandomizeAround2(Vector3 vector)
         {
             Vector3 sizeVectors = new Vector3(vector.x + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius), vector.y + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius), vector.z + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius));
             return sizeVectors;

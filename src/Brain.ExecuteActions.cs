@@ -388,12 +388,12 @@ namespace AIDesigner
             showList = false;
         }
 
-        private Vector3 GenerateSmallRandomPosition(Vector3 smallCircle)
+        private Vector3 GenerateSmallRandomPosition(Vector3 position)
         {
             return new Vector3(
-                smallCircle.x + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius),
-                smallCircle.y + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius),
-                smallCircle.z + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius)
+                position.x + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius),
+                position.y + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius),
+                position.z + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius)
                 );
         }
         private void FetchCache()

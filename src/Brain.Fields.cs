@@ -731,7 +731,7 @@ namespace AIDesigner
 			cacheMe.patrolMod.UnPauseAtWaypoint();
 		}
 		
-		void EOChange()
+		void ProcessVehicle2()
 		{
 			if (processType == ProcessType.Vehicle)
 			{
@@ -846,7 +846,7 @@ namespace AIDesigner
 			}
 		}
 		
-		void DoFootstep(string flagName, bool activeYN)
+		void SetGlobalFlag2(string flagName, bool activeYN)
 		{
 			GameObject flagsObject = GameObject.Find("AIDesigner Global Flags");
 			

@@ -25,14 +25,14 @@ namespace AIDesigner
 
     private void TakeActions(AIActions actions)
     {
-      bool flag = false;
+      bool skipActions = false;
       if (actions.chanceOfAction.enableChance)
       {
-        int num = Random.Range(0, 100);
-        if (num > actions.chanceOfAction.chance)
-          flag = true;
+        int roll = Random.Range(0, 100);
+        if (roll > actions.chanceOfAction.chance)
+          skipActions = true;
       }
-      if (flag)
+      if (skipActions)
         return;
       if (actions.stance.doActivateStance && (UnityEngine.Object) this.cacheMe.stance != (UnityEngine.Object) null)
         this.cacheMe.stance.ActivateStance(actions.stance.stanceName);
@@ -147,33 +147,33 @@ namespace AIDesigner
 
     public void ChangeFlag(string flagName, bool active)
     {
-      bool flag = false;
+      bool found = false;
       for (int index = 0; index < this.flags.Length; ++index)
       {
         if (this.flags[index].FlagName == flagName)
         {
           this.flags[index].Active = active;
-          flag = true;
+          found = true;
           break;
         }
       }
-      if (flag)
+      if (found)
         return;
       Utils.Log2("DelayStart", "" + flagName + "StopGoal called on: ");
     }
 
     public void EnableConditionGroup(string groupName)
     {
-      bool flag = false;
+      bool found = false;
       for (int index = 0; index < this.aiActions.Count; ++index)
       {
         if (this.aiActions[index].Name == groupName)
         {
           this.aiActions[index].DisableThisGroup = false;
-          flag = true;
+          found = true;
         }
       }
-      if (flag)
+      if (found)
         return;
       Utils.Log2("Brain", "Your requested Condition Group Name [" + groupName + "] was not found. Case sensitive. No actions taken.");
     }
@@ -234,16 +234,16 @@ namespace AIDesigner
 
     public void ReenableConditionGroup(string groupName)
     {
-      bool flag = true;
+      bool notFound = true;
       for (int index = 0; index < this.aiActions.Count; ++index)
       {
         if (this.aiActions[index].Name == groupName)
         {
           this.aiActions[index].DisableThisGroup = false;
-          flag = false;
+          notFound = false;
         }
       }
-      if (!flag)
+      if (!notFound)
         return;
       Utils.Log2("Brain", "Your requested Condition Group Name [" + groupName + "] was not found. Case sensitive. No actions taken.");
     }
@@ -260,17 +260,17 @@ namespace AIDesigner
 
     public static Texture2D LoadDllResource(string resourceName, int width, int height)
     {
-      Texture2D from = (Texture2D) Resources.Load(resourceName);
-      if ((UnityEngine.Object) from != (UnityEngine.Object) null)
-        return from;
+      Texture2D texture = (Texture2D) Resources.Load(resourceName);
+      if ((UnityEngine.Object) texture != (UnityEngine.Object) null)
+        return texture;
       Assembly executingAssembly = Assembly.GetExecutingAssembly();
       Stream manifestResourceStream = executingAssembly.GetManifestResourceStream("AIDesigner.Resources." + resourceName);
       if (manifestResourceStream != null)
       {
-        from = new Texture2D(width, height, TextureFormat.ARGB32, false);
-        ImageConversion.LoadImage(from, Brain.ReadFully(manifestResourceStream));
+        texture = new Texture2D(width, height, TextureFormat.ARGB32, false);
+        ImageConversion.LoadImage(texture, Brain.ReadFully(manifestResourceStream));
       }
-      return from;
+      return texture;
     }
 
     public void Resume()
@@ -283,16 +283,16 @@ namespace AIDesigner
 
     public void SetConditionGroupPrintToConsole(string groupName, bool value)
     {
-      bool flag = false;
+      bool found = false;
       for (int index = 0; index < this.aiActions.Count; ++index)
       {
         if (this.aiActions[index].Name == groupName)
         {
-          flag = true;
+          found = true;
           this.aiActions[index].showConsoleMessage.doPrintToConsole = value;
         }
       }
-      if (flag)
+      if (found)
         return;
       Utils.Log2("Brain", "Your requested Condition Group Name [" + groupName + "] was not found. Case sensitive. No actions taken.");
     }
@@ -336,16 +336,16 @@ namespace AIDesigner
 
     public void SetConditionGroupRotateVector(string groupName, Vector3 value)
     {
-      bool flag = true;
+      bool notFound = true;
       for (int index = 0; index < this.aiActions.Count; ++index)
       {
         if (this.aiActions[index].Name == groupName)
         {
-          flag = false;
+          notFound = false;
           this.aiActions[index].rotationActions.rotateTowardsThisVector = value;
         }
       }
-      if (!flag)
+      if (!notFound)
         return;
       Utils.Log2(") - Did you spell it right? Case sensitive.", "TK" + groupName + "");
     }
@@ -358,30 +358,30 @@ namespace AIDesigner
       {
         byte[] buffer = new byte[4096];
         int totalRead = 0;
-        int length;
-        while ((length = stream.Read(buffer, totalRead, buffer.Length - totalRead)) > 0)
+        int bytesRead;
+        while ((bytesRead = stream.Read(buffer, totalRead, buffer.Length - totalRead)) > 0)
         {
-          totalRead += length;
+          totalRead += bytesRead;
           if (totalRead == buffer.Length)
           {
-            int num = stream.ReadByte();
-            if (num != -1)
+            int nextByte = stream.ReadByte();
+            if (nextByte != -1)
             {
-              byte[] destinationArray = new byte[buffer.Length * 2];
-              Buffer.BlockCopy((Array) buffer, 0, (Array) destinationArray, 0, buffer.Length);
-              Buffer.SetByte((Array) destinationArray, totalRead, (byte) num);
-              buffer = destinationArray;
+              byte[] larger = new byte[buffer.Length * 2];
+              Buffer.BlockCopy((Array) buffer, 0, (Array) larger, 0, buffer.Length);
+              Buffer.SetByte((Array) larger, totalRead, (byte) nextByte);
+              buffer = larger;
               ++totalRead;
             }
           }
         }
-        byte[] array = buffer;
+        byte[] result = buffer;
         if (buffer.Length != totalRead)
         {
-          array = new byte[totalRead];
-          Buffer.BlockCopy((Array) buffer, 0, (Array) array, 0, totalRead);
+          result = new byte[totalRead];
+          Buffer.BlockCopy((Array) buffer, 0, (Array) result, 0, totalRead);
         }
-        return array;
+        return result;
       }
       finally
       {
@@ -615,14 +615,14 @@ namespace AIDesigner
 
     public bool GetGlobalFlag2(string flagName)
     {
-      GlobalFlags objectOfType = (GlobalFlags) UnityEngine.Object.FindObjectOfType(typeof (GlobalFlags));
-      if ((UnityEngine.Object) objectOfType == (UnityEngine.Object) null)
+      GlobalFlags globalFlags = (GlobalFlags) UnityEngine.Object.FindObjectOfType(typeof (GlobalFlags));
+      if ((UnityEngine.Object) globalFlags == (UnityEngine.Object) null)
       {
         Utils.Log2("", "tag" + flagName + "Speed");
         return true;
       }
-      if ((UnityEngine.Object) objectOfType != (UnityEngine.Object) null)
-        return objectOfType.GetFlag(flagName);
+      if ((UnityEngine.Object) globalFlags != (UnityEngine.Object) null)
+        return globalFlags.GetFlag(flagName);
       Utils.LogWarning("", "EmitNoiseInterval" + flagName + "");
       return true;
     }
@@ -660,16 +660,16 @@ namespace AIDesigner
 
     public void SetConditionGroupMoveToObject2(string groupName, GameObject value)
     {
-      bool flag = true;
+      bool notFound = true;
       for (int index = 0; index < this.aiActions.Count; ++index)
       {
         if (this.aiActions[index].Name == groupName)
         {
-          flag = false;
+          notFound = false;
           this.aiActions[index].moveToActions.moveToThisObject = value;
         }
       }
-      if (!flag)
+      if (!notFound)
         return;
       Utils.LogWarning("", " ) " + groupName + "Brain");
     }
