@@ -14,7 +14,7 @@ namespace AIDesigner
   { // UnityEngine.MonoBehaviour
     private void FaceTargetIfEngaged(Vector3 position)
     {
-      if (this.doTurnTowardsEnemy && (UnityEngine.Object) this.cacheMe.targetMod != (UnityEngine.Object) null && this.cacheMe.targetMod.enabled && (UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
+      if (this.doTurnTowardsEnemy && this.cacheMe.targetMod != null && this.cacheMe.targetMod.enabled && this.cacheMe.targetMod.currentTarget != null)
       {
         this.cacheMe.moveMod.customRotation = true;
         this.cacheMe.moveMod.rotDestination = this.cacheMe.targetMod.currentTargetPoint;
@@ -34,7 +34,7 @@ namespace AIDesigner
       }
       if (skipActions)
         return;
-      if (actions.stance.doActivateStance && (UnityEngine.Object) this.cacheMe.stance != (UnityEngine.Object) null)
+      if (actions.stance.doActivateStance && this.cacheMe.stance != null)
         this.cacheMe.stance.ActivateStance(actions.stance.stanceName);
       if (actions.engagementActions.doHoldPosition)
         this.doHoldPosition = true;
@@ -61,14 +61,14 @@ namespace AIDesigner
         this.cacheMe.moveMod.customRotation = true;
         this.cacheMe.moveMod.rotDestination = actions.rotationActions.rotateTowardsThisVector;
       }
-      if (actions.moveToActions.doMoveToSpecificPosition && (UnityEngine.Object) this.cacheMe.signalMod != (UnityEngine.Object) null)
+      if (actions.moveToActions.doMoveToSpecificPosition && this.cacheMe.signalMod != null)
       {
         this.doMoveToSpecificPosition = true;
         this.specificPosition = actions.moveToActions.specificPosition;
       }
-      if (actions.moveToActions.doMoveToSignal && (UnityEngine.Object) this.cacheMe.signalMod != (UnityEngine.Object) null)
+      if (actions.moveToActions.doMoveToSignal && this.cacheMe.signalMod != null)
         this.doMoveToSignal = true;
-      if (actions.moveToActions.doMoveToObject && (UnityEngine.Object) actions.moveToActions.moveToThisObject != (UnityEngine.Object) null)
+      if (actions.moveToActions.doMoveToObject && actions.moveToActions.moveToThisObject != null)
       {
         this.doMoveToObject = true;
         this.moveToThisObject = actions.moveToActions.moveToThisObject;
@@ -82,13 +82,13 @@ namespace AIDesigner
         this.dropTheseObjects = actions.dropAttachedObjects.dropTheseObjects;
         actions.dropAttachedObjects.doDropAttachedObjects = false;
       }
-      if (actions.changeMovementSpeed.doMultiplyMoveSpeed && (UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null)
+      if (actions.changeMovementSpeed.doMultiplyMoveSpeed && this.cacheMe.moveMod != null)
         this.cacheMe.moveMod.SetTopSpeedMultiplier(actions.changeMovementSpeed.speedMultiplier);
-      if (actions.playEffectsBuilder.doPlayEffect && (UnityEngine.Object) this.cacheMe.ebx != (UnityEngine.Object) null)
+      if (actions.playEffectsBuilder.doPlayEffect && this.cacheMe.ebx != null)
         this.PlayEffect(actions.playEffectsBuilder.effectName);
-      if (actions.changeMovementSpeed.doSetNewMoveSpeed && (UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null)
+      if (actions.changeMovementSpeed.doSetNewMoveSpeed && this.cacheMe.moveMod != null)
         this.cacheMe.moveMod.SetNewTopSpeed(actions.changeMovementSpeed.newSpeed);
-      if (actions.engagementActions.doMoveAroundInCombat && (UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
+      if (actions.engagementActions.doMoveAroundInCombat && this.cacheMe.targetMod.currentTarget != null)
       {
         this.activateMovementStyle = true;
         if (!this.combatMovementSetYN)
@@ -115,14 +115,14 @@ namespace AIDesigner
       if (actions.customScriptActions.doSendMessage && actions.customScriptActions.functionName != "")
       {
         if (actions.customScriptActions.addStringParameter && actions.customScriptActions.functionParameter != "")
-          this.gameObject.SendMessage(actions.customScriptActions.functionName, (object) actions.customScriptActions.functionParameter, SendMessageOptions.RequireReceiver);
+          this.gameObject.SendMessage(actions.customScriptActions.functionName, actions.customScriptActions.functionParameter, SendMessageOptions.RequireReceiver);
         else
           this.gameObject.SendMessage(actions.customScriptActions.functionName, SendMessageOptions.RequireReceiver);
       }
       if (actions.customScriptActions.doSendBroadcast && actions.customScriptActions.functionToBroadcast != "")
       {
         if (actions.customScriptActions.addStringParameter2 && actions.customScriptActions.functionParameter2 != "")
-          this.gameObject.BroadcastMessage(actions.customScriptActions.functionToBroadcast, (object) actions.customScriptActions.functionParameter2, SendMessageOptions.RequireReceiver);
+          this.gameObject.BroadcastMessage(actions.customScriptActions.functionToBroadcast, actions.customScriptActions.functionParameter2, SendMessageOptions.RequireReceiver);
         else
           this.gameObject.BroadcastMessage(actions.customScriptActions.functionToBroadcast, SendMessageOptions.RequireReceiver);
       }
@@ -223,7 +223,7 @@ namespace AIDesigner
       this.doMoveToSpecificPosition = false;
       this.specificPosition = Vector3.zero;
       this.doMoveToObject = true;
-      this.moveToThisObject = (GameObject) null;
+      this.moveToThisObject = null;
       this.doTurnTowardsEnemy = false;
       this.takeNoAction = true;
       this.doMoveAroundInCombat = false;
@@ -261,7 +261,7 @@ namespace AIDesigner
     public static Texture2D LoadDllResource(string resourceName, int width, int height)
     {
       Texture2D texture = (Texture2D) Resources.Load(resourceName);
-      if ((UnityEngine.Object) texture != (UnityEngine.Object) null)
+      if (texture != null)
         return texture;
       Assembly executingAssembly = Assembly.GetExecutingAssembly();
       Stream manifestResourceStream = executingAssembly.GetManifestResourceStream("AIDesigner.Resources." + resourceName);
@@ -276,7 +276,7 @@ namespace AIDesigner
     public void Resume()
     {
       this.pause = false;
-      if (!((UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null))
+      if (this.cacheMe.moveMod == null)
         return;
       this.cacheMe.moveMod.ReleaseMoveLock();
     }
@@ -314,7 +314,7 @@ namespace AIDesigner
     public static Texture2D LoadDllTexture(string resourceName, int width, int height)
     {
       Texture2D resource = (Texture2D) Resources.Load(resourceName);
-      if ((UnityEngine.Object) resource != (UnityEngine.Object) null)
+      if (resource != null)
         return resource;
       Assembly executingAssembly = Assembly.GetExecutingAssembly();
       Stream manifestResourceStream = executingAssembly.GetManifestResourceStream("DoMeleeAttack" + resourceName);
@@ -328,7 +328,7 @@ namespace AIDesigner
 
     public void UnfreezeAIOnly()
     {
-      if (!((UnityEngine.Object) this.cacheMe != (UnityEngine.Object) null))
+      if (this.cacheMe == null)
         return;
       this.cacheMe.EnableAgent();
       this.pause = false;
@@ -368,8 +368,8 @@ namespace AIDesigner
             if (nextByte != -1)
             {
               byte[] larger = new byte[buffer.Length * 2];
-              Buffer.BlockCopy((Array) buffer, 0, (Array) larger, 0, buffer.Length);
-              Buffer.SetByte((Array) larger, totalRead, (byte) nextByte);
+              Buffer.BlockCopy(buffer, 0, larger, 0, buffer.Length);
+              Buffer.SetByte(larger, totalRead, (byte) nextByte);
               buffer = larger;
               ++totalRead;
             }
@@ -379,7 +379,7 @@ namespace AIDesigner
         if (buffer.Length != totalRead)
         {
           result = new byte[totalRead];
-          Buffer.BlockCopy((Array) buffer, 0, (Array) result, 0, totalRead);
+          Buffer.BlockCopy(buffer, 0, result, 0, totalRead);
         }
         return result;
       }
@@ -399,7 +399,7 @@ namespace AIDesigner
 
     public void ChaseTarget()
     {
-      if (this.doChaseTarget && (UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
+      if (this.doChaseTarget && this.cacheMe.targetMod.currentTarget != null)
       {
         this.cacheMe.moveMod.customRotation = false;
         this.cacheMe.moveMod.rotDestination = this.cacheMe.targetMod.currentTarget.transform.position;
@@ -418,7 +418,7 @@ namespace AIDesigner
 
     public void RunBrain()
     {
-      if ((UnityEngine.Object) this.cacheMe.healthMod != (UnityEngine.Object) null && !this.cacheMe.healthMod.alive)
+      if (this.cacheMe.healthMod != null && !this.cacheMe.healthMod.alive)
       {
         this.activeNames = new List<string>();
         this.showActiveLabels = false;
@@ -445,19 +445,19 @@ namespace AIDesigner
             this.ShowMultiLabels(this.activeNames);
         }
       }
-      if (this.doHoldPosition && (UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null)
+      if (this.doHoldPosition && this.cacheMe.moveMod != null)
         this.cacheMe.moveMod.Stop();
       if (!this.takeNoAction)
       {
         if (this.doWander)
         {
-          if ((UnityEngine.Object) this.cacheMe.wanderMod != (UnityEngine.Object) null && !this.cacheMe.wanderMod.pausedAtWaypoint)
+          if (this.cacheMe.wanderMod != null && !this.cacheMe.wanderMod.pausedAtWaypoint)
           {
             this.cacheMe.wanderMod.DuringWander();
             Vector3 wanderDestination = this.cacheMe.wanderMod.GetWanderDestination();
             this.cacheMe.moveMod.MoveTo(wanderDestination);
             this.FaceTargetIfEngaged(wanderDestination);
-            if (!this.cacheMe.wanderMod.idleLoopBegin && (double) this.cacheMe.wanderMod.idleStartTime != 0.0)
+            if (!this.cacheMe.wanderMod.idleLoopBegin && this.cacheMe.wanderMod.idleStartTime != 0.0)
             {
               this.Invoke("StartWanderIdle", this.cacheMe.wanderMod.idleStartTime);
               this.cacheMe.wanderMod.idleLoopBegin = true;
@@ -466,7 +466,7 @@ namespace AIDesigner
         }
         else if (this.doPatrol)
         {
-          if ((UnityEngine.Object) this.cacheMe.patrolMod != (UnityEngine.Object) null && !this.cacheMe.patrolMod.DoesWaypointPathEnd() && !this.cacheMe.patrolMod.pausedAtWaypoint)
+          if (this.cacheMe.patrolMod != null && !this.cacheMe.patrolMod.DoesWaypointPathEnd() && !this.cacheMe.patrolMod.pausedAtWaypoint)
           {
             if (this.cacheMe.patrolMod.waypointInTransit)
             {
@@ -475,7 +475,7 @@ namespace AIDesigner
                 this.cacheMe.patrolMod.waypointInTransit = false;
                 if (this.cacheMe.patrolMod.sendMessageAtWaypoint != "")
                   this.SendMessage(this.cacheMe.patrolMod.sendMessageAtWaypoint, SendMessageOptions.DontRequireReceiver);
-                if (this.cacheMe.patrolMod.pauseAtEachPointAndWait || (double) this.cacheMe.patrolMod.idleTime != 0.0)
+                if (this.cacheMe.patrolMod.pauseAtEachPointAndWait || this.cacheMe.patrolMod.idleTime != 0.0)
                 {
                   this.cacheMe.moveMod.Stop();
                   this.cacheMe.patrolMod.pausedAtWaypoint = true;
@@ -515,7 +515,7 @@ namespace AIDesigner
         }
         else if (this.doTakeCover)
         {
-          if ((UnityEngine.Object) this.cacheMe.coverMod != (UnityEngine.Object) null)
+          if (this.cacheMe.coverMod != null)
           {
             Vector3 bestCoverSpot = this.cacheMe.coverMod.GetBestCoverSpot();
             if (bestCoverSpot != Vector3.zero)
@@ -531,15 +531,15 @@ namespace AIDesigner
         }
         else if (this.doFlee)
         {
-          if ((UnityEngine.Object) this.GetComponent<FleeController>() != (UnityEngine.Object) null)
+          if (this.GetComponent<FleeController>() != null)
           {
             Vector3 fleePosition;
-            if ((UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
+            if (this.cacheMe.targetMod.currentTarget != null)
               fleePosition = this.GetComponent<FleeController>().GetFleePosition(this.cacheMe.targetMod.currentTargetPoint);
-            else if ((UnityEngine.Object) this.cacheMe.healthMod.lastAttacker != (UnityEngine.Object) null)
+            else if (this.cacheMe.healthMod.lastAttacker != null)
               fleePosition = this.GetComponent<FleeController>().GetFleePosition(this.cacheMe.healthMod.lastAttacker.transform.position);
             else
-              fleePosition = new Vector3((float) Random.Range(-5, 5), (float) Random.Range(-5, 5), (float) Random.Range(-5, 5));
+              fleePosition = new Vector3(Random.Range(-5, 5), Random.Range(-5, 5), Random.Range(-5, 5));
             this.cacheMe.moveMod.MoveTo(fleePosition);
             this.FaceTargetIfEngaged(fleePosition);
           }
@@ -559,30 +559,30 @@ namespace AIDesigner
           this.cacheMe.moveMod.MoveTo(this.specificPosition);
           this.FaceTargetIfEngaged(this.specificPosition);
         }
-        else if (this.doMoveToObject && (UnityEngine.Object) this.moveToThisObject != (UnityEngine.Object) null)
+        else if (this.doMoveToObject && this.moveToThisObject != null)
         {
           this.cacheMe.moveMod.MoveTo(this.moveToThisObject.transform.position);
           this.FaceTargetIfEngaged(this.moveToThisObject.transform.position);
         }
-        if (this.doTurnTowardsEnemy && (UnityEngine.Object) this.cacheMe.targetMod.currentTarget != (UnityEngine.Object) null)
+        if (this.doTurnTowardsEnemy && this.cacheMe.targetMod.currentTarget != null)
           this.FaceTargetIfEngaged(this.cacheMe.targetMod.currentTargetPoint);
         if (this.doDropAttachedObjects && this.dropTheseObjects.Length != 0)
         {
           foreach (GameObject gameObject in this.dropTheseObjects)
           {
-            if (this.autoAddRigidbody && (UnityEngine.Object) gameObject.GetComponent<Rigidbody>() == (UnityEngine.Object) null)
+            if (this.autoAddRigidbody && gameObject.GetComponent<Rigidbody>() == null)
               gameObject.AddComponent<Rigidbody>();
-            gameObject.transform.SetParent((Transform) null);
+            gameObject.transform.SetParent(null);
           }
         }
         if (this.doActivateThrow)
           this.canThrow = true;
       }
-      if ((UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null && this.cacheMe.moveMod.ArrivedAtDestination())
+      if (this.cacheMe.moveMod != null && this.cacheMe.moveMod.ArrivedAtDestination())
       {
         if (this.activateMovementStyle)
         {
-          if ((UnityEngine.Object) this.cacheMe.targetMod.currentTarget == (UnityEngine.Object) null)
+          if (this.cacheMe.targetMod.currentTarget == null)
             this.activateMovementStyle = false;
           else
             this.cacheMe.moveMod.MoveTo(this.RandomizeAround(this.cacheMe.targetMod.currentTargetPoint));
@@ -616,12 +616,12 @@ namespace AIDesigner
     public bool GetGlobalFlag2(string flagName)
     {
       GlobalFlags globalFlags = (GlobalFlags) UnityEngine.Object.FindObjectOfType(typeof (GlobalFlags));
-      if ((UnityEngine.Object) globalFlags == (UnityEngine.Object) null)
+      if (globalFlags == null)
       {
         Utils.Log2("", "tag" + flagName + "Speed");
         return true;
       }
-      if ((UnityEngine.Object) globalFlags != (UnityEngine.Object) null)
+      if (globalFlags != null)
         return globalFlags.GetFlag(flagName);
       Utils.LogWarning("", "EmitNoiseInterval" + flagName + "");
       return true;
@@ -639,7 +639,7 @@ namespace AIDesigner
     public void Unpause3()
     {
       this.pause = false;
-      if (!((UnityEngine.Object) this.cacheMe.moveMod != (UnityEngine.Object) null))
+      if (this.cacheMe.moveMod == null)
         return;
       this.cacheMe.moveMod.ReleaseMoveLock();
     }
@@ -652,7 +652,7 @@ namespace AIDesigner
 
     private void FindMainCamera()
     {
-      if (!((UnityEngine.Object) this.camMain == (UnityEngine.Object) null))
+      if (this.camMain != null)
         return;
       this.camMain = Camera.main;
       this.maxFieldOfView = this.camMain.fieldOfView;
