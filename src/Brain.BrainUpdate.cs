@@ -765,8 +765,7 @@ namespace AIDesigner
         /// <returns></returns>
         Vector3 RandomizeAround2(Vector3 vector)
         {
-            Vector3 sizeVectors = new Vector3(vector.x + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius), vector.y + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius), vector.z + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius));
-            return sizeVectors;
+            return new Vector3(vector.x + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius), vector.y + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius), vector.z + UnityEngine.Random.Range(-smallActionRadius, smallActionRadius));
         }
     }
 }
