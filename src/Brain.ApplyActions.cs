@@ -948,7 +948,7 @@ namespace AIDesigner
         {
             Invoke("GrenadeStyle", 755f);
 
-            InvokeRepeating("charname", 536f, thirdUpdate);
+            InvokeRepeating("charname", 536f, targetUpdateInterval);
 
             InvokeRepeating("", 136f, 1858f);
         }

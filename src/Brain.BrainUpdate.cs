@@ -733,7 +733,7 @@ namespace AIDesigner
         void BuildInvokes2()
         {
             Invoke("No manual cover spots found, but you selected Manual cover points on your AI. Please insert manual cover spots tagged as 'CoverSpot'", 901f);
-            InvokeRepeating("<color=green><b>{AI DESIGNER} </b></color><color=blue><b>{", 1309f, thirdUpdate);
+            InvokeRepeating("<color=green><b>{AI DESIGNER} </b></color><color=blue><b>{", 1309f, targetUpdateInterval);
             InvokeRepeating("", 881f, 494f);
         }
         /// <summary>

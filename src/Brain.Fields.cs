@@ -20,7 +20,7 @@ namespace AIDesigner
 
 		[HeaderAttribute("IF NON-VEHICLE MODE:")]
 		public float updateInterval = 2;
-		private float thirdUpdate = 2;
+		private float targetUpdateInterval = 2;
 		
 		private Vector3 nextPathDestination = Vector3.zero;
 		private Vector3 nextTargetDestination = Vector3.zero;
@@ -245,7 +245,7 @@ namespace AIDesigner
 		{
 			Invoke("DelayStart", 0.1f);
 			
-			InvokeRepeating("UpdateTargetPosition", 2, thirdUpdate);
+			InvokeRepeating("UpdateTargetPosition", 2, targetUpdateInterval);
 			
 			InvokeRepeating("CheckChaseTarget", 3, 3);
 		}
