@@ -20,7 +20,7 @@ namespace AIDesigner
 
 		[HeaderAttribute("IF NON-VEHICLE MODE:")]
 		public float updateInterval = 2;
-		private float thirdUpdate = 2;
+		private float targetUpdateInterval = 2;
 		
 		private Vector3 nextPathDestination = Vector3.zero;
 		private Vector3 nextTargetDestination = Vector3.zero;
@@ -245,7 +245,7 @@ namespace AIDesigner
 		{
 			Invoke("DelayStart", 0.1f);
 			
-			InvokeRepeating("UpdateTargetPosition", 2, thirdUpdate);
+			InvokeRepeating("UpdateTargetPosition", 2, targetUpdateInterval);
 			
 			InvokeRepeating("CheckChaseTarget", 3, 3);
 		}
@@ -731,7 +731,7 @@ namespace AIDesigner
 			cacheMe.patrolMod.UnPauseAtWaypoint();
 		}
 		
-		void EOChange()
+		void ProcessVehicle2()
 		{
 			if (processType == ProcessType.Vehicle)
 			{
@@ -846,7 +846,7 @@ namespace AIDesigner
 			}
 		}
 		
-		void DoFootstep(string flagName, bool activeYN)
+		void SetGlobalFlag2(string flagName, bool activeYN)
 		{
 			GameObject flagsObject = GameObject.Find("AIDesigner Global Flags");
 			
