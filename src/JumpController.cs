@@ -114,21 +114,21 @@ namespace AIDesigner {
         }
 
 
-        private void PlayEffect(string _audioClip) {
-            if (_CachePerformance.ebx != null && _audioClip != "") {
-                _CachePerformance.ebx.Play(_audioClip);
+        private void PlayEffect(string effectName) {
+            if (_CachePerformance.ebx != null && effectName != "") {
+                _CachePerformance.ebx.Play(effectName);
             }
         }
 
 
-        public Transform GetNearestJumpPoint(GameObject[] _joints) {
+        public Transform GetNearestJumpPoint(GameObject[] jumpPoints) {
             Transform tMin = null;
             float minDist = Mathf.Infinity;
-            for (int t = 0; t < _joints.Length;t++) {
-                float dist = (_CachePerformance.transform_cache.position - _joints[t].transform.position).sqrMagnitude;
+            for (int t = 0; t < jumpPoints.Length;t++) {
+                float dist = (_CachePerformance.transform_cache.position - jumpPoints[t].transform.position).sqrMagnitude;
                 if (dist <= _DistanceSquared && dist < minDist) {
                     minDist = dist;
-                    tMin = _joints[t].transform;
+                    tMin = jumpPoints[t].transform;
                 }
             }
 

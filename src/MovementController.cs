@@ -77,7 +77,7 @@ namespace AIDesigner
         [HideInInspector]
         public bool originalMatchDestRotation;
         private Transform match_trans;
-        private bool soldLocalRot;
+        private bool localRotOnArrive;
         private bool originalLocalRot;
         private Quaternion destLocalRot;
         private bool rotateToDestination;
@@ -92,7 +92,7 @@ namespace AIDesigner
         }
         public void ResetLocalRotOnArrive0()
         {
-            this.soldLocalRot = this.originalLocalRot;
+            this.localRotOnArrive = this.originalLocalRot;
         }
         public void SetOriginalDestination0(Vector3 go_dest)
         {
@@ -134,7 +134,7 @@ namespace AIDesigner
         }
         public void DisableLocalRotOnArrive()
         {
-            this.soldLocalRot = false;
+            this.localRotOnArrive = false;
         }
         public void RotateTo(Vector3 rotDest)
         {
@@ -234,11 +234,11 @@ namespace AIDesigner
                 this.isSendingNoise = false;
             }
         }
-        private void SendCustomEventMessage0(string EVENT)
+        private void SendCustomEventMessage0(string functionName)
         {
-            if (EVENT != "RegenHealth")
+            if (functionName != "RegenHealth")
             {
-                base.SendMessage(EVENT, SendMessageOptions.DontRequireReceiver);
+                base.SendMessage(functionName, SendMessageOptions.DontRequireReceiver);
             }
         }
         public void FlipBack()
@@ -509,8 +509,8 @@ namespace AIDesigner
         {
             if (this.sendNoise)
             {
-                RaycastHit[] array = Physics.SphereCastAll(this.PerfCache.transform_cache.position, this.baseNoiseDistance + this.noiseSpeedMultiplier * this.speed, this.PerfCache.transform_cache.up, 0f);
-                foreach (var raycastHit in array)
+                RaycastHit[] hits = Physics.SphereCastAll(this.PerfCache.transform_cache.position, this.baseNoiseDistance + this.noiseSpeedMultiplier * this.speed, this.PerfCache.transform_cache.up, 0f);
+                foreach (var raycastHit in hits)
                 {
                     if (!(raycastHit.collider == null) && !(raycastHit.collider.GetComponent<Identity>() == null) && !(raycastHit.collider.GetComponent<Awareness>() == null) && !this.PerfCache.awareMod.IsObjectAlly(raycastHit.collider.GetComponent<Identity>().faction))
                     {
@@ -592,20 +592,20 @@ namespace AIDesigner
         }
         public void Strafe()
         {
-            float num = (float)UnityEngine.Random.Range(-2, 2);
-            Vector3 go_dest = this.PerfCache.transform_cache.TransformPoint(this.PerfCache.transform_cache.right * num);
+            float sideOffset = (float)UnityEngine.Random.Range(-2, 2);
+            Vector3 go_dest = this.PerfCache.transform_cache.TransformPoint(this.PerfCache.transform_cache.right * sideOffset);
             this.MoveTo(go_dest);
             bool flag = this.updateAnimator;
             if (flag)
             {
-                bool flag2 = num < 0f;
+                bool flag2 = sideOffset < 0f;
                 if (flag2)
                 {
                     this.PerfCache.avatar.SetInteger(this.animatorStrafeName, -1);
                 }
                 else
                 {
-                    bool flag3 = num > 0f;
+                    bool flag3 = sideOffset > 0f;
                     if (flag3)
                     {
                         this.PerfCache.avatar.SetInteger(this.animatorStrafeName, 1);
@@ -615,7 +615,7 @@ namespace AIDesigner
         }
         public void EnableLocalRotOnArrive()
         {
-            this.soldLocalRot = true;
+            this.localRotOnArrive = true;
         }
         private void FixedUpdate()
         {
@@ -825,7 +825,7 @@ namespace AIDesigner
         }
         public void ResetLocalRotOnArrive1()
         {
-            this.soldLocalRot = this.originalLocalRot;
+            this.localRotOnArrive = this.originalLocalRot;
         }
         public void ResetMatchDestRotation()
         {
@@ -944,7 +944,7 @@ namespace AIDesigner
         }
         public void ResetLocalRotOnArrive()
         {
-            this.soldLocalRot = this.originalLocalRot;
+            this.localRotOnArrive = this.originalLocalRot;
         }
         public void RefreshPathToOriginalDest0()
         {
@@ -1264,7 +1264,7 @@ namespace AIDesigner
         }
         public void ResetLocalRotOnArrive2()
         {
-            this.soldLocalRot = this.originalLocalRot;
+            this.localRotOnArrive = this.originalLocalRot;
         }
         public bool IsUsingNavMesh()
         {
@@ -1307,7 +1307,7 @@ namespace AIDesigner
             this.originalAcceleration = this.acceleration;
             this.originalRotateSpeed = this.rotateSpeed;
             this.originalMatchDestRotation = this.matchDestRotation;
-            this.originalLocalRot = this.soldLocalRot;
+            this.originalLocalRot = this.localRotOnArrive;
             bool flag2 = this.pathfindingMethod != eMethod.Standard;
             if (flag2)
             {
@@ -1466,11 +1466,11 @@ namespace AIDesigner
                 this.MoveTo(this.originalDestination);
             }
         }
-        private void SendCustomEventMessage(string EVENT)
+        private void SendCustomEventMessage(string functionName)
         {
-            if (EVENT != "")
+            if (functionName != "")
             {
-                base.SendMessage(EVENT, SendMessageOptions.RequireReceiver);
+                base.SendMessage(functionName, SendMessageOptions.RequireReceiver);
             }
         }
         public void SetTopSpeedMultiplier1(float multi)
@@ -1507,8 +1507,8 @@ namespace AIDesigner
                 bool flag3 = forward != Vector3.zero;
                 if (flag3)
                 {
-                    Quaternion rhs = Quaternion.LookRotation(forward);
-                    this.PerfCache.transform_cache.rotation = Quaternion.Slerp(this.PerfCache.transform_cache.rotation, rhs, Time.deltaTime * this.rotateSpeed);
+                    Quaternion targetRotation = Quaternion.LookRotation(forward);
+                    this.PerfCache.transform_cache.rotation = Quaternion.Slerp(this.PerfCache.transform_cache.rotation, targetRotation, Time.deltaTime * this.rotateSpeed);
                 }
             }
         }

@@ -68,13 +68,13 @@ namespace AIDesigner
 
 		public void Recover()
 		{
-			bool flag = true;
+			bool mayRecover = true;
 			if (recoverOnlyWhenStopped && isSpending)
 			{
-				flag = false;
+				mayRecover = false;
 				isRecovering = false;
 			}
-			if (flag)
+			if (mayRecover)
 			{
 				remainingMovePoints += recoverAmount;
 				isRecovering = true;
@@ -109,12 +109,12 @@ namespace AIDesigner
 
 		public void RecoverPoints(float addThisMuch)
 		{
-			float num = remainingMovePoints + addThisMuch;
-			if (num > maxMovePoints)
+			float newPoints = remainingMovePoints + addThisMuch;
+			if (newPoints > maxMovePoints)
 			{
-				num = maxMovePoints;
+				newPoints = maxMovePoints;
 			}
-			remainingMovePoints = num;
+			remainingMovePoints = newPoints;
 		}
 
 		private void TK()

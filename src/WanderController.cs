@@ -51,7 +51,7 @@ namespace AIDesigner
 		}
 		
 		// Gets random destination
-		Vector3 UpdateTargetPosition()
+		Vector3 PickRandomDestination()
 		{
 			Vector3 newPosition = new Vector3(UpdateAxis(Random.Range(-maxRange, maxRange)), UpdateAxis(Random.Range (-maxRange, maxRange)), UpdateAxis(Random.Range (-maxRange, maxRange)));
 			newPosition.y = 0;
@@ -152,7 +152,7 @@ namespace AIDesigner
 
 		public void ChangePaths()
 		{
-			wanderDestination = UpdateTargetPosition();
+			wanderDestination = PickRandomDestination();
 			Invoke("ChangePaths", Random.Range(minPathChangeTime, maxPathChangeTime));
 		}
 
