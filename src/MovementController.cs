@@ -138,8 +138,7 @@ namespace AIDesigner
         }
         public void RotateTo(Vector3 rotDest)
         {
-            bool flag = this.constantYRotation;
-            if (flag)
+            if (this.constantYRotation)
             {
                 rotDest = new Vector3(rotDest.x, this.PerfCache.transform_cache.position.y, rotDest.z);
             }
@@ -150,8 +149,7 @@ namespace AIDesigner
         }
         public void StopSendingNoise()
         {
-            bool flag = this.isSendingNoise;
-            if (flag)
+            if (this.isSendingNoise)
             {
                 base.CancelInvoke("EmitNoiseInterval");
                 this.isSendingNoise = false;
@@ -325,8 +323,7 @@ namespace AIDesigner
         }
         public void StartSendingNoise()
         {
-            bool flag = this.sendNoise && !this.isSendingNoise;
-            if (flag)
+            if (this.sendNoise && !this.isSendingNoise)
             {
                 base.InvokeRepeating("EmitNoiseInterval", this.sendNoiseInterval, this.sendNoiseInterval);
                 this.isSendingNoise = true;
@@ -399,17 +396,13 @@ namespace AIDesigner
             this.sensorForward = this.collisionSensorPosition.position + this.collisionSensorPosition.forward * this.detectionDistance;
             this.sensorLeft = this.collisionSensorPosition.position + this.collisionSensorPosition.forward * this.detectionDistance - this.collisionSensorPosition.right;
             this.sensorRight = this.collisionSensorPosition.position + this.collisionSensorPosition.forward * this.detectionDistance + this.collisionSensorPosition.right;
-            bool flag = Physics.Linecast(this.collisionSensorPosition.position, this.sensorForward, out this.sensorHit);
-            if (flag)
+            if (Physics.Linecast(this.collisionSensorPosition.position, this.sensorForward, out this.sensorHit))
             {
-                bool flag2 = this.sensorHit.transform.gameObject.GetComponent<ExcludeFromObstacleAvoidance>() == null;
-                if (flag2)
+                if (this.sensorHit.transform.gameObject.GetComponent<ExcludeFromObstacleAvoidance>() == null)
                 {
-                    bool flag3 = base.GetComponent<TargetController>() != null;
-                    if (flag3)
+                    if (base.GetComponent<TargetController>() != null)
                     {
-                        bool flag4 = base.GetComponent<TargetController>().currentTarget != this.sensorHit.transform.gameObject;
-                        if (flag4)
+                        if (base.GetComponent<TargetController>().currentTarget != this.sensorHit.transform.gameObject)
                         {
                             return true;
                         }
@@ -422,25 +415,20 @@ namespace AIDesigner
             }
             else
             {
-                bool flag5 = this.obstacleAvoidance == ObstacleAvoidance.High;
-                if (flag5)
+                if (this.obstacleAvoidance == ObstacleAvoidance.High)
                 {
-                    bool flag6 = Physics.Linecast(this.collisionSensorPosition.position, this.sensorLeft, out this.sensorHit);
-                    if (flag6)
+                    if (Physics.Linecast(this.collisionSensorPosition.position, this.sensorLeft, out this.sensorHit))
                     {
-                        bool flag7 = this.sensorHit.transform.gameObject.GetComponent<ExcludeFromObstacleAvoidance>() == null;
-                        if (flag7)
+                        if (this.sensorHit.transform.gameObject.GetComponent<ExcludeFromObstacleAvoidance>() == null)
                         {
                             return true;
                         }
                     }
                     else
                     {
-                        bool flag8 = Physics.Linecast(this.collisionSensorPosition.position, this.sensorRight, out this.sensorHit);
-                        if (flag8)
+                        if (Physics.Linecast(this.collisionSensorPosition.position, this.sensorRight, out this.sensorHit))
                         {
-                            bool flag9 = this.sensorHit.transform.gameObject.GetComponent<ExcludeFromObstacleAvoidance>() == null;
-                            if (flag9)
+                            if (this.sensorHit.transform.gameObject.GetComponent<ExcludeFromObstacleAvoidance>() == null)
                             {
                                 return true;
                             }
@@ -592,21 +580,18 @@ namespace AIDesigner
         }
         public void Strafe()
         {
-            float sideOffset = (float)UnityEngine.Random.Range(-2, 2);
+            float sideOffset = UnityEngine.Random.Range(-2, 2);
             Vector3 go_dest = this.PerfCache.transform_cache.TransformPoint(this.PerfCache.transform_cache.right * sideOffset);
             this.MoveTo(go_dest);
-            bool flag = this.updateAnimator;
-            if (flag)
+            if (this.updateAnimator)
             {
-                bool flag2 = sideOffset < 0f;
-                if (flag2)
+                if (sideOffset < 0f)
                 {
                     this.PerfCache.avatar.SetInteger(this.animatorStrafeName, -1);
                 }
                 else
                 {
-                    bool flag3 = sideOffset > 0f;
-                    if (flag3)
+                    if (sideOffset > 0f)
                     {
                         this.PerfCache.avatar.SetInteger(this.animatorStrafeName, 1);
                     }
@@ -619,46 +604,36 @@ namespace AIDesigner
         }
         private void FixedUpdate()
         {
-            bool flag = this.cutSpeedInAir && this.PerfCache.awareMod != null && this.PerfCache.awareMod.isInAir;
-            if (flag)
+            if (this.cutSpeedInAir && this.PerfCache.awareMod != null && this.PerfCache.awareMod.isInAir)
             {
                 this.Brake();
             }
-            bool flag2 = (this.PerfCache.transform_cache != null && this.stopIfOverturned) || this.autoCorrectIfFlipped;
-            if (flag2)
+            if ((this.PerfCache.transform_cache != null && this.stopIfOverturned) || this.autoCorrectIfFlipped)
             {
-                bool flag3 = Vector3.Dot(this.PerfCache.transform_cache.up, Vector3.down) > 0f;
-                if (flag3)
+                if (Vector3.Dot(this.PerfCache.transform_cache.up, Vector3.down) > 0f)
                 {
-                    bool flag4 = this.autoCorrectIfFlipped;
-                    if (flag4)
+                    if (this.autoCorrectIfFlipped)
                     {
                         base.Invoke("FlipBack", 3f);
                     }
-                    bool flag5 = this.stopIfOverturned;
-                    if (flag5)
+                    if (this.stopIfOverturned)
                     {
                         this.setMoveLock = true;
                     }
                 }
             }
-            bool flag6 = !this.setMoveLock && this.PerfCache.isReady;
-            if (flag6)
+            if (!this.setMoveLock && this.PerfCache.isReady)
             {
                 this.distToDest = Vector3.Distance(this.PerfCache.transform.position, this.destination);
-                bool flag7 = this.canMove;
-                if (flag7)
+                if (this.canMove)
                 {
                     this.AccelOrBrake(this.targetSpeed);
                 }
-                bool flag8 = this.distToDest <= this.stopDistance;
-                if (flag8)
+                if (this.distToDest <= this.stopDistance)
                 {
-                    bool flag9 = this.pathfindingMethod == eMethod.Standard;
-                    if (flag9)
+                    if (this.pathfindingMethod == eMethod.Standard)
                     {
-                        bool flag10 = this.waypointIndex >= this.nPathWaypoints.Length - 1;
-                        if (flag10)
+                        if (this.waypointIndex >= this.nPathWaypoints.Length - 1)
                         {
                             this.Brake();
                             this.hasArrived = true;
@@ -673,8 +648,7 @@ namespace AIDesigner
                             this.hasArrived = false;
                         }
                     }
-                    bool flag11 = this.pathfindingMethod == eMethod.Simple;
-                    if (flag11)
+                    if (this.pathfindingMethod == eMethod.Simple)
                     {
                         this.Brake();
                         this.hasArrived = true;
@@ -687,36 +661,29 @@ namespace AIDesigner
                     this.hasArrived = false;
                     this.targetSpeed = this.topSpeed;
                 }
-                bool flag12 = this.PerfCache.transform_cache != null && this.canRot;
-                if (flag12)
+                if (this.PerfCache.transform_cache != null && this.canRot)
                 {
-                    bool flag13 = this.matchDestRotation;
-                    flag13 = flag13 && this.hasArrived && this.speed == 0f;
-                    if (flag13)
+                    if (this.matchDestRotation && this.hasArrived && this.speed == 0f)
                     {
                         this.PerfCache.transform_cache.LookAt(this.match_trans.position + this.match_trans.forward * 5f);
                     }
                     else
                     {
-                        bool flag14 = this.rotateToDestination;
-                        if (flag14)
+                        if (this.rotateToDestination)
                         {
-                            bool flag16 = this.avoidingObstacle;
-                            if (flag16)
+                            if (this.avoidingObstacle)
                             {
                                 this.RotateToMoveDest(this.avoidDirection);
                             }
                             else
                             {
-                                bool flag17 = !this.customRotation;
-                                if (flag17)
+                                if (!this.customRotation)
                                 {
                                     this.RotateToMoveDest(this.destination);
                                 }
                                 else
                                 {
-                                    bool flag18 = this.customRotation;
-                                    if (flag18)
+                                    if (this.customRotation)
                                     {
                                         this.RotateToMoveDest(this.rotDestination);
                                     }
@@ -725,15 +692,12 @@ namespace AIDesigner
                         }
                     }
                 }
-                bool flag19 = this.PerfCache.transform_cache != null && this.speed > 0f;
-                if (flag19)
+                if (this.PerfCache.transform_cache != null && this.speed > 0f)
                 {
                     this.SendCustomEventMessage(this.customScriptEvents.functionOnMove);
-                    bool flag20 = this.motorType == MotorType.ForwardOnly;
-                    if (flag20)
+                    if (this.motorType == MotorType.ForwardOnly)
                     {
-                        bool flag21 = !this.customRotation;
-                        if (flag21)
+                        if (!this.customRotation)
                         {
                             this.PerfCache.transform_cache.Translate(0f, 0f, Time.deltaTime * this.speed, Space.Self);
                         }
@@ -742,8 +706,7 @@ namespace AIDesigner
                             this.PerfCache.transform_cache.position = Vector3.MoveTowards(this.PerfCache.transform_cache.position, this.destination, this.speed * Time.deltaTime);
                         }
                     }
-                    bool flag22 = this.spinWheelsOnMove && this.wheels != null && this.wheels.Length != 0;
-                    if (flag22)
+                    if (this.spinWheelsOnMove && this.wheels != null && this.wheels.Length != 0)
                     {
                         for (int i = 0; i < this.wheels.Length; i++)
                         {
@@ -758,24 +721,20 @@ namespace AIDesigner
         }
         private void AccelOrBrake(float targetSpeed)
         {
-            bool flag = targetSpeed > this.topSpeed;
-            if (flag)
+            if (targetSpeed > this.topSpeed)
             {
                 this.targetSpeed = this.topSpeed;
             }
             else
             {
-                bool flag2 = this.targetSpeed != targetSpeed;
-                if (flag2)
+                if (this.targetSpeed != targetSpeed)
                 {
                     this.targetSpeed = targetSpeed;
                 }
             }
-            bool flag3 = this.speed < this.targetSpeed;
-            if (flag3)
+            if (this.speed < this.targetSpeed)
             {
-                bool flag4 = this.speed + this.acceleration > this.targetSpeed;
-                if (flag4)
+                if (this.speed + this.acceleration > this.targetSpeed)
                 {
                     this.speed = this.targetSpeed;
                 }
@@ -787,11 +746,9 @@ namespace AIDesigner
             }
             else
             {
-                bool flag5 = this.speed > this.targetSpeed;
-                if (flag5)
+                if (this.speed > this.targetSpeed)
                 {
-                    bool flag6 = this.speed - this.brakeDeceleration < this.targetSpeed;
-                    if (flag6)
+                    if (this.speed - this.brakeDeceleration < this.targetSpeed)
                     {
                         this.speed = this.targetSpeed;
                     }
@@ -849,8 +806,7 @@ namespace AIDesigner
         {
             this.canMove = true;
             this.targetSpeed = this.topSpeed;
-            bool flag = this.pathfindingMethod == eMethod.Standard;
-            if (flag)
+            if (this.pathfindingMethod == eMethod.Standard)
             {
                 this.MoveTo(this.destination);
             }
@@ -992,14 +948,11 @@ namespace AIDesigner
         }
         public void CollisionCheckTick()
         {
-            bool flag = this.pathfindingMethod == eMethod.Simple || this.pathfindingMethod == MovementController.eMethod.Standard;
-            if (flag)
+            if (this.pathfindingMethod == eMethod.Simple || this.pathfindingMethod == MovementController.eMethod.Standard)
             {
-                bool flag2 = this.obstacleAvoidance != ObstacleAvoidance.None && this.CheckForCollisions();
-                if (flag2)
+                if (this.obstacleAvoidance != ObstacleAvoidance.None && this.CheckForCollisions())
                 {
-                    bool flag3 = !this.avoidingObstacle;
-                    if (flag3)
+                    if (!this.avoidingObstacle)
                     {
                         base.Invoke("ResetCollision", this.avoidResetDelay);
                     }
@@ -1083,24 +1036,20 @@ namespace AIDesigner
         public bool PathToDestExists(Vector3 go_dest)
         {
             this.SendCustomEventMessage(this.customScriptEvents.functionOnCalculatePath);
-            bool flag = this.pathfindingMethod == eMethod.Simple;
             bool result;
-            if (flag)
+            if (this.pathfindingMethod == eMethod.Simple)
             {
                 result = true;
             }
             else
             {
-                bool flag2 = this.pathfindingMethod == eMethod.Standard;
-                if (flag2)
+                if (this.pathfindingMethod == eMethod.Standard)
                 {
                     UnityEngine.AI.NavMeshPath path = new UnityEngine.AI.NavMeshPath();
-                    bool flag3 = UnityEngine.AI.NavMesh.CalculatePath(this.PerfCache.transform_cache.position, go_dest, -1, path);
-                    if (flag3)
+                    if (UnityEngine.AI.NavMesh.CalculatePath(this.PerfCache.transform_cache.position, go_dest, -1, path))
                     {
                         this.nPathWaypoints = path.corners;
-                        bool flag4 = this.drawPathDebug;
-                        if (flag4)
+                        if (this.drawPathDebug)
                         {
                             this.ShowPathDebugInfo();
                         }
@@ -1253,8 +1202,7 @@ namespace AIDesigner
         }
         private void ShowPathDebugInfo()
         {
-            bool flag = this.nPathWaypoints != null && this.nPathWaypoints.Length != 0;
-            if (flag)
+            if (this.nPathWaypoints != null && this.nPathWaypoints.Length != 0)
             {
                 for (int i = 0; i < this.nPathWaypoints.Length - 1; i++)
                 {
@@ -1298,8 +1246,7 @@ namespace AIDesigner
         private void DelayStart()
         {
             this.almostArriveDistance = this.stopDistance + this.speed;
-            bool flag = this.PerfCache.avatar == null;
-            if (flag)
+            if (this.PerfCache.avatar == null)
             {
                 this.updateAnimator = false;
             }
@@ -1308,13 +1255,11 @@ namespace AIDesigner
             this.originalRotateSpeed = this.rotateSpeed;
             this.originalMatchDestRotation = this.matchDestRotation;
             this.originalLocalRot = this.localRotOnArrive;
-            bool flag2 = this.pathfindingMethod != eMethod.Standard;
-            if (flag2)
+            if (this.pathfindingMethod != eMethod.Standard)
             {
                 this.useNavMesh = false;
             }
-            bool flag3 = this.collisionSensorPosition == null;
-            if (flag3)
+            if (this.collisionSensorPosition == null)
             {
                 this.obstacleAvoidance = ObstacleAvoidance.None;
             }
@@ -1326,19 +1271,15 @@ namespace AIDesigner
         }
         public void MoveTo(Vector3 go_dest)
         {
-            bool flag = go_dest == Vector3.zero;
-            if (flag)
+            if (go_dest == Vector3.zero)
             {
                 go_dest = new Vector3(0.1f, 0f, 0.1f);
             }
-            bool flag2 = this.finalNavDest == Vector3.zero || this.finalNavDest != go_dest;
-            if (flag2)
+            if (this.finalNavDest == Vector3.zero || this.finalNavDest != go_dest)
             {
-                bool flag3 = this.PathToDestExists(go_dest);
-                if (flag3)
+                if (this.PathToDestExists(go_dest))
                 {
-                    bool flag4 = this.pathfindingMethod == eMethod.Standard;
-                    if (flag4)
+                    if (this.pathfindingMethod == eMethod.Standard)
                     {
                         this.finalNavDest = go_dest;
                         this.destination = this.nPathWaypoints[0];
@@ -1369,22 +1310,17 @@ namespace AIDesigner
         }
         private void AnimateMovement()
         {
-            bool flag = this.PerfCache.transform_cache != null && this.updateAnimator && this.PerfCache.avatar != null;
-            if (flag)
+            if (this.PerfCache.transform_cache != null && this.updateAnimator && this.PerfCache.avatar != null)
             {
-                bool flag2 = this.pathfindingMethod == eMethod.Simple || this.pathfindingMethod == MovementController.eMethod.Standard;
-                if (flag2)
+                if (this.pathfindingMethod == eMethod.Simple || this.pathfindingMethod == MovementController.eMethod.Standard)
                 {
-                    bool flag3 = this.animatorSpeedName != "";
-                    if (flag3)
+                    if (this.animatorSpeedName != "")
                     {
                         this.PerfCache.avatar.SetFloat(this.animatorSpeedName, this.speed);
                     }
-                    bool flag4 = this.animatorBackwardBool != "";
-                    if (flag4)
+                    if (this.animatorBackwardBool != "")
                     {
-                        bool flag5 = Utils.IsDestinationInFront(this.PerfCache.transform_cache, this.destination) == 1;
-                        if (flag5)
+                        if (Utils.IsDestinationInFront(this.PerfCache.transform_cache, this.destination) == 1)
                         {
                             this.PerfCache.avatar.SetBool(this.animatorBackwardBool, false);
                         }
@@ -1460,8 +1396,7 @@ namespace AIDesigner
         {
             this.canMove = true;
             this.targetSpeed = this.topSpeed;
-            bool flag = this.pathfindingMethod == eMethod.Standard;
-            if (flag)
+            if (this.pathfindingMethod == eMethod.Standard)
             {
                 this.MoveTo(this.originalDestination);
             }
@@ -1495,17 +1430,14 @@ namespace AIDesigner
         }
         private void RotateToMoveDest(Vector3 dest)
         {
-            bool flag = !this.doNotRotateInAir || (this.doNotRotateInAir && !this.PerfCache.awareMod.isInAir);
-            if (flag)
+            if (!this.doNotRotateInAir || (this.doNotRotateInAir && !this.PerfCache.awareMod.isInAir))
             {
-                bool flag2 = this.constantYRotation;
-                if (flag2)
+                if (this.constantYRotation)
                 {
                     dest = new Vector3(dest.x, this.PerfCache.transform_cache.position.y, dest.z);
                 }
                 Vector3 forward = dest - this.PerfCache.transform_cache.position;
-                bool flag3 = forward != Vector3.zero;
-                if (flag3)
+                if (forward != Vector3.zero)
                 {
                     Quaternion targetRotation = Quaternion.LookRotation(forward);
                     this.PerfCache.transform_cache.rotation = Quaternion.Slerp(this.PerfCache.transform_cache.rotation, targetRotation, Time.deltaTime * this.rotateSpeed);
