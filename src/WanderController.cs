@@ -67,8 +67,7 @@ namespace AIDesigner
 
 					else
 					{
-						Vector3 position = customObject.transform.position + newPosition;	
-						return position;
+						return customObject.transform.position + newPosition;
 					}
 				}
 			}
@@ -82,8 +81,7 @@ namespace AIDesigner
 
 				else
 				{
-					Vector3 position = cachedComponent.transform_cache.position + newPosition;	
-					return position;
+					return cachedComponent.transform_cache.position + newPosition;
 				}
 			}
 			
