@@ -51,7 +51,7 @@ namespace AIDesigner
 		}
 		
 		// Gets random destination
-		Vector3 UpdateTargetPosition()
+		Vector3 PickRandomDestination()
 		{
 			Vector3 newPosition = new Vector3(UpdateAxis(Random.Range(-maxRange, maxRange)), UpdateAxis(Random.Range (-maxRange, maxRange)), UpdateAxis(Random.Range (-maxRange, maxRange)));
 			newPosition.y = 0;
@@ -67,8 +67,7 @@ namespace AIDesigner
 
 					else
 					{
-						Vector3 position = customObject.transform.position + newPosition;	
-						return position;
+						return customObject.transform.position + newPosition;
 					}
 				}
 			}
@@ -82,8 +81,7 @@ namespace AIDesigner
 
 				else
 				{
-					Vector3 position = cachedComponent.transform_cache.position + newPosition;	
-					return position;
+					return cachedComponent.transform_cache.position + newPosition;
 				}
 			}
 			
@@ -152,7 +150,7 @@ namespace AIDesigner
 
 		public void ChangePaths()
 		{
-			wanderDestination = UpdateTargetPosition();
+			wanderDestination = PickRandomDestination();
 			Invoke("ChangePaths", Random.Range(minPathChangeTime, maxPathChangeTime));
 		}
 
