@@ -176,16 +176,16 @@ namespace AIDesigner
             if (!hearingEnabled) return;
             noiseDetected = true;
             lastNoiseLocation = noiseLocation;
-            Invoke("ODLOICJOHMD", noiseSensorResetTime);
+            Invoke("ResetNoiseSensor", noiseSensorResetTime);
         }
 
 
-        void KBHKJDMCCLO()
+        void ResetMemory()
         {
             lastSightedEnemyList.Clear();
         }
 
-        void ODLOICJOHMD()
+        void ResetNoiseSensor()
         {
             noiseDetected = false;
         }
@@ -265,7 +265,7 @@ namespace AIDesigner
         {
             InvokeRepeating("UpdatePlayerArrays", updateTime, updateTime);
             InvokeRepeating("UpdateGroundAwareness", 0.1f, 0.1f);
-            InvokeRepeating("KBHKJDMCCLO", memoryResetTime, memoryResetTime);
+            InvokeRepeating("ResetMemory", memoryResetTime, memoryResetTime);
         }
 
         void OnDisable()

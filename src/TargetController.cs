@@ -264,7 +264,7 @@ namespace AIDesigner
             return result;
         }
 
-        private void CIMHCEJDAFE()
+        private void CheckStrategyFlags()
         {
             if (this.IsFlagActive(this.activateStrategyOnFlag.flagTargetNearest))
             {
@@ -644,7 +644,7 @@ namespace AIDesigner
             this.originalReleaseTargetWhenOutOfRange = this.releaseTargetWhenOutOfRange;
             if (!this.activateStrategyOnFlag.AllBlank())
             {
-                base.InvokeRepeating("CIMHCEJDAFE", 0.5f, 0.5f);
+                base.InvokeRepeating("CheckStrategyFlags", 0.5f, 0.5f);
             }
         }
 
