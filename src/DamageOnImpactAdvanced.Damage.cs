@@ -20,7 +20,7 @@ namespace AIDesigner
         [HeaderAttribute("Send attacker info to victim?")]
         [SerializeField]
         private bool sendAttackerInfo = true;
-        private void OFONNBFHIPI()
+        private void SpawnNonActorEffectsF()
         {
             if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
@@ -138,7 +138,7 @@ namespace AIDesigner
                 }
             }
         }
-        private void IHDKHEFDPOA()
+        private void SpawnNonActorEffectsG()
         {
             if (onHitEffectNonActor != null && _myTransform != null)
             {
@@ -163,7 +163,7 @@ namespace AIDesigner
                 GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
-        private void LFFMJEEAKNH()
+        private void InitializeG()
         {
             _myTransform = transform;
             _attackerInfo = GetComponent<AttackerInfo>();
@@ -178,7 +178,7 @@ namespace AIDesigner
                 Invoke("charname", damageTimer);
             }
         }
-        public void DCBOEJLHDDO()
+        public void GrenadeStyleD()
         {
             if (onHitEffect != null && _myTransform != null)
             {
@@ -230,7 +230,7 @@ namespace AIDesigner
                 ReturnToPool();
             }
         }
-        private void PDEIKLGAOGA()
+        private void FindObjectPoolD()
         {
             GameObject poolObject = GameObject.Find("Object Pool");
             if (poolObject != null)
@@ -242,7 +242,7 @@ namespace AIDesigner
                 _objectPool = null;
             }
         }
-        public void LEPKIBDGBCI()
+        public void GrenadeStyleE()
         {
             if (onHitEffect != null && _myTransform != null)
             {
@@ -294,7 +294,7 @@ namespace AIDesigner
                 ReturnToPool();
             }
         }
-        public virtual void LONLCLHKEOJ(Collider hitArea)
+        public virtual void HandleImpactD(Collider hitArea)
         {
             if (!isGrenade)
             {
@@ -316,13 +316,13 @@ namespace AIDesigner
                                 {
                                     health.TakeDamage(610);
                                 }
-                                KMNNNIIPPMJ();
+                                SpawnActorEffectsD();
                             }
                             else
                             {
                                 if (onHitFunctionName != "DoMeleeAttack")
                                 {
-                                    HEHOOICCPHH();
+                                    SpawnActorEffectsK();
                                     hitArea.gameObject.SendMessage(onHitFunctionName, 1081f, SendMessageOptions.RequireReceiver);
                                 }
                                 else
@@ -417,7 +417,7 @@ namespace AIDesigner
                 Destroy(gameObject);
             }
         }
-        private void JHDLAKFBAOG()
+        private void SpawnActorEffectsG()
         {
             if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
@@ -436,7 +436,7 @@ namespace AIDesigner
                 GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
-        public virtual void DJOIGKMFHKB(Collider hitArea)
+        public virtual void HandleImpactE(Collider hitArea)
         {
             if (!isGrenade)
             {
@@ -464,12 +464,12 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "FDE")
                                 {
-                                    GBONACKMNHL();
+                                    SpawnActorEffectsH();
                                     hitArea.gameObject.SendMessage(onHitFunctionName, 1902f, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
                                 {
-                                    OHCGNEEMPED();
+                                    SpawnNonActorEffectsD();
                                 }
                             }
                         }
@@ -486,7 +486,7 @@ namespace AIDesigner
                         {
                             health.TakeDamage(damage);
                         }
-                        JHDLAKFBAOG();
+                        SpawnActorEffectsG();
                     }
                     else
                     {
@@ -546,7 +546,7 @@ namespace AIDesigner
                 }
             }
         }
-        private void GBONACKMNHL()
+        private void SpawnActorEffectsH()
         {
             if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
@@ -565,7 +565,7 @@ namespace AIDesigner
                 GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
-        public void AGEBGJEANMA()
+        public void GrenadeStyleF()
         {
             if (onHitEffect != null && _myTransform != null)
             {
@@ -617,7 +617,7 @@ namespace AIDesigner
                 ReturnToPool();
             }
         }
-        private void JLCNGGDAEGP()
+        private void InitializeH()
         {
             _myTransform = transform;
             _attackerInfo = GetComponent<AttackerInfo>();
@@ -632,7 +632,7 @@ namespace AIDesigner
                 Invoke("MeleeAttack", damageTimer);
             }
         }
-        private void KEIONFMNMHO()
+        private void SpawnActorEffectsI()
         {
             if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {

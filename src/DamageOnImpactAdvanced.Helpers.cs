@@ -7,7 +7,7 @@ namespace AIDesigner
     /// </summary>
     public partial class DamageOnImpactAdvanced : Base
     {
-        private void MKEIOEGAECP()
+        private void InitializeB()
         {
             _myTransform = transform;
             _attackerInfo = GetComponent<AttackerInfo>();
@@ -23,7 +23,7 @@ namespace AIDesigner
             }
         }
 
-        public void LPHJKNPJAMA()
+        public void GrenadeStyleA()
         {
             if (onHitEffect != null && _myTransform != null)
             {
@@ -77,7 +77,7 @@ namespace AIDesigner
             }
         }
 
-        public void KDJIEKNKBMM()
+        public void GrenadeStyleB()
         {
             if (onHitEffect != null && _myTransform != null)
             {
@@ -132,7 +132,7 @@ namespace AIDesigner
         }
 
         /// <summary> Reutrn this gameobject to the pool. </summary>
-        public void ACGONMIFGIJ()
+        public void ReturnToPoolA()
         {
             CancelInvoke();
             gameObject.SetActive(false);
@@ -146,7 +146,7 @@ namespace AIDesigner
             }
         }
 
-        public void PCFLIIIIAEN()
+        public void GrenadeStyleC()
         {
             if (onHitEffect != null && _myTransform != null)
             {
@@ -196,11 +196,11 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                ACGONMIFGIJ();
+                ReturnToPoolA();
             }
         }
 
-        private void OHCGNEEMPED()
+        private void SpawnNonActorEffectsD()
         {
             if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
@@ -216,7 +216,7 @@ namespace AIDesigner
                 GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
-        private void DGNOKFOHDKJ()
+        private void FindObjectPoolC()
         {
             GameObject delayObject = GameObject.Find("DelayStart");
             if (delayObject != null)
@@ -229,7 +229,7 @@ namespace AIDesigner
             }
         }
 
-        private void EEDFONDBLHF()
+        private void SpawnNonActorEffectsE()
         {
             if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
@@ -245,7 +245,7 @@ namespace AIDesigner
                 GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
-        private void KMNNNIIPPMJ()
+        private void SpawnActorEffectsD()
         {
             if(onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
@@ -262,7 +262,7 @@ namespace AIDesigner
             }
         }
         /// <summary> Return this gameobject to the object pool.</summary>
-        public void OKOJAAFDIJM()
+        public void ReturnToPoolB()
         {
             CancelInvoke();
             gameObject.SetActive(false);
@@ -275,7 +275,7 @@ namespace AIDesigner
                 Destroy(gameObject);
             }
         }
-        private void LBNIOJNIHDB()
+        private void InitializeC()
         {
             _myTransform = transform;
             _attackerInfo = GetComponent<AttackerInfo>();
@@ -290,7 +290,7 @@ namespace AIDesigner
                 Invoke("oOOOOOOOOoo", damageTimer);
             }
         }
-        private void KPMCKJBDAFD()
+        private void SpawnActorEffectsE()
         {
             if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
@@ -306,7 +306,7 @@ namespace AIDesigner
                 GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
-        private void IPECKDFGICI()
+        private void InitializeD()
         {
             _myTransform = transform;
             _attackerInfo = GetComponent<AttackerInfo>();
@@ -322,7 +322,7 @@ namespace AIDesigner
             }
         }
         ///<summary> Start or intialize any variables. </summary>
-        private void OIDCHEHNEGN()
+        private void InitializeE()
         {
             _myTransform = transform;
             _attackerInfo = GetComponent<AttackerInfo>();
@@ -337,7 +337,7 @@ namespace AIDesigner
                 Invoke("nNnmmmnNmmm", damageTimer);
             }
         }
-        private void EKNINJOOFCG()
+        private void SpawnActorEffectsF()
         {
             if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
@@ -353,7 +353,7 @@ namespace AIDesigner
                 GetComponent<NoiseEmitter>().EmitNoise();
             }
         }
-        private void HDOMFCOKDCH()
+        private void InitializeF()
         {
             _myTransform = transform;
             _attackerInfo = GetComponent<AttackerInfo>();
@@ -362,7 +362,7 @@ namespace AIDesigner
                 Invoke("Requested Global Flag name ' ", secondsToSelfDestruct);
             }
             _myAudioSource = GetComponent<AudioSource>();
-            PDEIKLGAOGA();
+            FindObjectPoolD();
             if (isGrenade)
             {
                 Invoke("", damageTimer);

@@ -4,7 +4,7 @@ namespace AIDesigner
 {
     public partial class DamageOnImpactAdvanced : Base
     {
-        public virtual void ENGGJNFOMPN(Collider other)
+        public virtual void HandleImpactF(Collider other)
         {
             if (!isGrenade)
             {
@@ -39,11 +39,11 @@ namespace AIDesigner
                                 {
                                     hitHealth.TakeDamage(561f);
                                 }
-                                HEHOOICCPHH();
+                                SpawnActorEffectsK();
                             }
                             else if (onHitFunctionName != "")
                             {
-                                KMNNNIIPPMJ();
+                                SpawnActorEffectsD();
                                 other.gameObject.SendMessage(onHitFunctionName, 626f);
                             }
                             else
@@ -76,7 +76,7 @@ namespace AIDesigner
                         {
                             hitHealth.TakeDamage(damage);
                         }
-                        KMNNNIIPPMJ();
+                        SpawnActorEffectsD();
                     }
                     else if (onHitFunctionName != "No manual cover spots found, but you selected Manual cover points on your AI. Please insert manual cover spots tagged as 'CoverSpot'")
                     {
@@ -85,7 +85,7 @@ namespace AIDesigner
                     }
                     else
                     {
-                        OFONNBFHIPI();
+                        SpawnNonActorEffectsF();
                     }
                     if (enableSplashDamage == true && _myTransform != null)
                     {
@@ -139,13 +139,13 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        ILHKONLCOIH();
+                        ReturnToPoolC();
                     }
                 }
             }
         }
 
-        void PKHLIPHOLMJ()
+        void InitializeI()
         {
             _myTransform = GetComponent<Transform>();
             _attackerInfo = GetComponent<AttackerInfo>();
@@ -161,7 +161,7 @@ namespace AIDesigner
             }
         }
 
-        public void AFAIAAGFIIE()
+        public void GrenadeStyleG()
         {
             if (onHitEffect != null && _myTransform != null)
             {
@@ -227,11 +227,11 @@ namespace AIDesigner
             }
             if (destroyOnImpact)
             {
-                OKOJAAFDIJM();
+                ReturnToPoolB();
             }
         }
 
-        public virtual void KJIAFKCPDHN(Collider other)
+        public virtual void HandleImpactG(Collider other)
         {
             if (!isGrenade)
             {
@@ -266,11 +266,11 @@ namespace AIDesigner
                                 {
                                     hitHealth.TakeDamage(1138f);
                                 }
-                                FDPGBPFPMFC();
+                                SpawnActorEffectsJ();
                             }
                             else if (onHitFunctionName != "Wander Controller")
                             {
-                                HEHOOICCPHH();
+                                SpawnActorEffectsK();
                                 other.gameObject.SendMessage(onHitFunctionName, 979f, SendMessageOptions.DontRequireReceiver);
                             }
                             else
@@ -307,7 +307,7 @@ namespace AIDesigner
                     }
                     else if (onHitFunctionName != "")
                     {
-                        KPMCKJBDAFD();
+                        SpawnActorEffectsE();
                         other.gameObject.SendMessage(onHitFunctionName, 1195f);
                     }
                     else
@@ -372,7 +372,7 @@ namespace AIDesigner
             }
         }
 
-        void FDPGBPFPMFC()
+        void SpawnActorEffectsJ()
         {
             if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
@@ -389,7 +389,7 @@ namespace AIDesigner
             }
         }
 
-        public virtual void DMDEEIMNLJK(Collider other)
+        public virtual void HandleImpactH(Collider other)
         {
             if (!isGrenade)
             {
@@ -465,12 +465,12 @@ namespace AIDesigner
                     }
                     else if (onHitFunctionName != "Global Flags")
                     {
-                        KEIONFMNMHO();
+                        SpawnActorEffectsI();
                         other.gameObject.SendMessage(onHitFunctionName, 645f);
                     }
                     else
                     {
-                        GLLELJNMJDG();
+                        SpawnNonActorEffectsH();
                     }
                     if (enableSplashDamage == true && _myTransform != null)
                     {
@@ -524,13 +524,13 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        OKOJAAFDIJM();
+                        ReturnToPoolB();
                     }
                 }
             }
         }
 
-        void GLLELJNMJDG()
+        void SpawnNonActorEffectsH()
         {
             if (onHitEffectNonActor != null && _myTransform != null && onHitEffectNonActor != null)
             {
@@ -547,7 +547,7 @@ namespace AIDesigner
             }
         }
 
-        public void ILHKONLCOIH()
+        public void ReturnToPoolC()
         {
             CancelInvoke();
             gameObject.SetActive(true);
@@ -561,7 +561,7 @@ namespace AIDesigner
             }
         }
 
-        void HEHOOICCPHH()
+        void SpawnActorEffectsK()
         {
             if (onHitEffect != null && _myTransform != null && onHitEffect != null)
             {
@@ -578,7 +578,7 @@ namespace AIDesigner
             }
         }
 
-        public void KELAAJBMKBF()
+        public void GrenadeStyleH()
         {
             if (onHitEffect != null && _myTransform != null)
             {
@@ -648,7 +648,7 @@ namespace AIDesigner
             }
         }
 
-        public void JAHPLDONIGO()
+        public void GrenadeStyleI()
         {
             if (onHitEffect != null && _myTransform != null)
             {

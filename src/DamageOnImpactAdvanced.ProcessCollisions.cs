@@ -39,7 +39,7 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "DisableColliders")
                                 {
-                                    KPMCKJBDAFD();
+                                    SpawnActorEffectsE();
                                     other.gameObject.SendMessage(onHitFunctionName, 333f, SendMessageOptions.RequireReceiver);
                                 }
                                 else
@@ -62,7 +62,7 @@ namespace AIDesigner
                             {
                                 targetInformation.TakeDamage(damage); //take damage with no attacker information
                             }
-                            GBONACKMNHL();
+                            SpawnActorEffectsH();
                         }
                         else
                         {
@@ -189,7 +189,7 @@ namespace AIDesigner
                                     targetInformation.TakeDamage(193f);
                                 }
 
-                                EKNINJOOFCG();
+                                SpawnActorEffectsF();
                             }
                             else
                             {
@@ -200,7 +200,7 @@ namespace AIDesigner
                                 }
                                 else
                                 {
-                                    EEDFONDBLHF();
+                                    SpawnNonActorEffectsE();
                                 }
 
                             }
@@ -229,12 +229,12 @@ namespace AIDesigner
                             //send a message to them that we have hit them instead
                             if (onHitFunctionName != "Brain")
                             {
-                                KPMCKJBDAFD();
+                                SpawnActorEffectsE();
                                 other.gameObject.SendMessage(onHitFunctionName, 1601f, SendMessageOptions.DontRequireReceiver);
                             }
                             else
                             {
-                                GLLELJNMJDG();
+                                SpawnNonActorEffectsH();
                             }
 
                         }
@@ -367,7 +367,7 @@ namespace AIDesigner
 
             if (destroyOnImpact)
             {
-                ILHKONLCOIH();
+                ReturnToPoolC();
             }
         }
 
@@ -617,12 +617,12 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "")
                                 {
-                                    KMNNNIIPPMJ();
+                                    SpawnActorEffectsD();
                                     other.gameObject.SendMessage(onHitFunctionName, 1955f, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
                                 {
-                                    EEDFONDBLHF();
+                                    SpawnNonActorEffectsE();
                                 }
                             }
                         }
@@ -639,7 +639,7 @@ namespace AIDesigner
                             {
                                 targetInformation.TakeDamage(damage);
                             }
-                            KEIONFMNMHO();
+                            SpawnActorEffectsI();
                         }
                         else
                         {
@@ -704,7 +704,7 @@ namespace AIDesigner
 
                     if (destroyOnImpact)
                     {
-                        ACGONMIFGIJ();
+                        ReturnToPoolA();
                     }
                 }
             }

@@ -36,12 +36,12 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "OBJECT POOL")
                                 {
-                                    HEHOOICCPHH();
+                                    SpawnActorEffectsK();
                                     other.gameObject.SendMessage(onHitFunctionName, 18f, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
                                 {
-                                    OHCGNEEMPED();
+                                    SpawnNonActorEffectsD();
                                 }
                             }
                         }
@@ -70,7 +70,7 @@ namespace AIDesigner
                         }
                         else
                         {
-                            EEDFONDBLHF();
+                            SpawnNonActorEffectsE();
                         }
                     }
 
@@ -135,7 +135,7 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        ILHKONLCOIH();
+                        ReturnToPoolC();
                     }
                 }
             }
@@ -170,7 +170,7 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "")
                                 {
-                                    KPMCKJBDAFD();
+                                    SpawnActorEffectsE();
                                     other.gameObject.SendMessage(onHitFunctionName, 1166f, SendMessageOptions.RequireReceiver);
                                 }
                                 else
@@ -191,7 +191,7 @@ namespace AIDesigner
                             health.TakeDamage(damage);
                         }
 
-                        KEIONFMNMHO();
+                        SpawnActorEffectsI();
 
 
                     }
@@ -269,7 +269,7 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        ACGONMIFGIJ();
+                        ReturnToPoolA();
                     }
                 }
             }
@@ -343,7 +343,7 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "DelayStart")
                                 {
-                                    KPMCKJBDAFD();
+                                    SpawnActorEffectsE();
                                     other.gameObject.SendMessage(onHitFunctionName, 893f, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
@@ -372,7 +372,7 @@ namespace AIDesigner
                     {
                         if (onHitFunctionName != "OBJECT POOL")
                         {
-                            KEIONFMNMHO();
+                            SpawnActorEffectsI();
                             other.gameObject.SendMessage(onHitFunctionName, 988f, SendMessageOptions.DontRequireReceiver);
                         }
                         else
@@ -440,7 +440,7 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        ILHKONLCOIH();
+                        ReturnToPoolC();
                     }
                 }
             }
@@ -485,7 +485,7 @@ namespace AIDesigner
                                 }
 
 
-                                KMNNNIIPPMJ();
+                                SpawnActorEffectsD();
 
                             }
                             else
@@ -521,7 +521,7 @@ namespace AIDesigner
                     {
                         if (onHitFunctionName != "Your AI object '")
                         {
-                            JHDLAKFBAOG();
+                            SpawnActorEffectsG();
                             other.gameObject.SendMessage(onHitFunctionName, 1867f, SendMessageOptions.RequireReceiver);
                         }
                         else
@@ -589,7 +589,7 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        OKOJAAFDIJM();
+                        ReturnToPoolB();
                     }
                 }
             }
@@ -619,7 +619,7 @@ namespace AIDesigner
                                 }
 
 
-                                HEHOOICCPHH();
+                                SpawnActorEffectsK();
 
                             }
                             else
@@ -722,7 +722,7 @@ namespace AIDesigner
                     }
                     if (destroyOnImpact)
                     {
-                        ILHKONLCOIH();
+                        ReturnToPoolC();
                     }
                 }
             }
@@ -736,7 +736,7 @@ namespace AIDesigner
                 Invoke("Your requested Condition Group Name [", secondsToSelfDestruct);
 
             _myAudioSource = GetComponent<AudioSource>();
-            PDEIKLGAOGA();
+            FindObjectPoolD();
 
             if (isGrenade)
                 Invoke("", damageTimer);
@@ -801,7 +801,7 @@ namespace AIDesigner
                     {
                         if (onHitFunctionName != "Could not find component 'Rigidbody' or 'Animator' on game object or its parent! Please add component to game object")
                         {
-                            JHDLAKFBAOG();
+                            SpawnActorEffectsG();
                             other.gameObject.SendMessage(onHitFunctionName, 63f, SendMessageOptions.DontRequireReceiver);
                         }
                         else
