@@ -225,7 +225,7 @@ namespace AIDesigner
 		{
 			if (alive && !godMode)
 			{
-				float ak = 0.0f;
+				float damageAfterArmor = 0.0f;
 				PlayParticleEffect(effectOnHit);
 				CallCustomFunction(customScriptEvents.functionOnHit, damage);
 				if(shields > 0)
@@ -234,17 +234,17 @@ namespace AIDesigner
 					if(shields <= 0)
 					{
 						damage = shields * -1;
-						ak = damage - armor;
-						if(ak > 0) { health -= ak; }
+						damageAfterArmor = damage - armor;
+						if(damageAfterArmor > 0) { health -= damageAfterArmor; }
 						else { CallCustomFunction(customScriptEvents.functionOnDamageShield, damage); }
 						shields = 0;
 					}
 				}
 				else
 				{
-					ak = damage - armor;
-					if(ak > 0) { health -= ak; }
-					else if (ak == 0) 
+					damageAfterArmor = damage - armor;
+					if(damageAfterArmor > 0) { health -= damageAfterArmor; }
+					else if (damageAfterArmor == 0) 
 					{
 						PlayParticleEffect(effectOnDamageAvoided);
 						CallCustomFunction(customScriptEvents.functionOnDamageAvoided, damage);
@@ -252,8 +252,8 @@ namespace AIDesigner
 				}
 
 				// USE CACHE
-				lastDamage = ak;
-				if(ak > 0) { CallCustomFunction(customScriptEvents.functionOnDamageTaken, ak); }
+				lastDamage = damageAfterArmor;
+				if(damageAfterArmor > 0) { CallCustomFunction(customScriptEvents.functionOnDamageTaken, damageAfterArmor); }
 				isTakingDamage = true;
 				CancelInvoke("ResetIsTakingDamage");
 				Invoke("ResetIsTakingDamage", 2);
