@@ -118,7 +118,7 @@ namespace AIDesigner
                 {
                     if (objectsToPool[iu].disable == false && objectsToPool[iu].PoolObject != null)
                     {
-                        GameObject instantiatedObject = (GameObject)Instantiate(objectsToPool[iu].PoolObject, Vector3.zero, Quaternion.identity);
+                        GameObject instantiatedObject = Instantiate(objectsToPool[iu].PoolObject, Vector3.zero, Quaternion.identity);
                         instantiatedObject.transform.SetParent(trans);
                         instantiatedObject.SetActive(false);
                         objectsToPool[iu].SpawnedObjects.Add(instantiatedObject);
@@ -131,7 +131,7 @@ namespace AIDesigner
 
         GameObject SpawnFromPool(GameObject input, Vector3 position, Quaternion rotation)
         {
-            bool isInactive = false;
+            bool isPooledObject = false;
             int poolIndex = 0;
             if (input == null) return null;
 
@@ -139,7 +139,7 @@ namespace AIDesigner
             {
                 if (input.name == spawnedObjectNames[i] || input.name == spawnedObjectPrefabNames[i])
                 {
-                    isInactive = true;
+                    isPooledObject = true;
                     poolIndex = i;
 
                     for (int n = 0; n < objectsToPool[i].SpawnedObjects.Count; n++)
@@ -154,7 +154,7 @@ namespace AIDesigner
                     }
                 }
             }
-            if (!isInactive) return null;
+            if (!isPooledObject) return null;
             if (autoInstantiateIfFull)
             {
                 GameObject instantiatedObject = Instantiate(input, position, rotation);
