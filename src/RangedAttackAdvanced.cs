@@ -154,18 +154,18 @@ namespace AIDesigner
 				Transform[] array = this.shootPositions;
 				for (int i = 0; i < array.Length; i++)
 				{
-					Transform transform = array[i];
+					Transform shootPosition = array[i];
 					base.CancelInvoke("HideMuzzleFlash");
 					if (this.attachedMuzzleFlash != null)
 					{
 						this.attachedMuzzleFlash.SetActive(true);
 						base.Invoke("HideMuzzleFlash", this.muzzleShowTime);
 					}
-					Collider component = this.currentTarget.GetComponent<Collider>();
+					Collider targetCollider = this.currentTarget.GetComponent<Collider>();
 					Vector3 position;
-					if (component != null)
+					if (targetCollider != null)
 					{
-						position = new Vector3(component.bounds.center.x, component.bounds.center.y, component.bounds.center.z);
+						position = new Vector3(targetCollider.bounds.center.x, targetCollider.bounds.center.y, targetCollider.bounds.center.z);
 					}
 					else
 					{
@@ -177,7 +177,7 @@ namespace AIDesigner
 					}
 					if (this.aimCheat)
 					{
-						transform.LookAt(position);
+						shootPosition.LookAt(position);
 					}
 					if (this.damageCollisionType == RangedAttackAdvanced.DamageCollisionType.Projectile)
 					{
@@ -187,7 +187,7 @@ namespace AIDesigner
 						}
 						if (this.bulletToFire != null)
 						{
-							this.spawnedBullet = this.cache.objectPool.GetObject(this.bulletToFire, transform.position, transform.rotation);
+							this.spawnedBullet = this.cache.objectPool.GetObject(this.bulletToFire, shootPosition.position, shootPosition.rotation);
 						}
 						else
 						{
@@ -206,7 +206,7 @@ namespace AIDesigner
 					else if (this.damageCollisionType == RangedAttackAdvanced.DamageCollisionType.InstantHit)
 					{
 						RaycastHit raycastHit;
-						if (Physics.Raycast(transform.position, transform.forward, out raycastHit, this.hitscanDistance))
+						if (Physics.Raycast(shootPosition.position, shootPosition.forward, out raycastHit, this.hitscanDistance))
 						{
 							if (this.hitscanSoundClip != null && this.audioSource != null)
 							{
@@ -217,23 +217,23 @@ namespace AIDesigner
 							{
 								UnityEngine.Object.Instantiate(this.hitscanOnHitEffect, raycastHit.point, Quaternion.identity);
 							}
-							float num = 0f;
+							float hitDamage = 0f;
 							if (this.hitscanMinDamage == this.hitscanMaxDamage)
 							{
-								num = this.hitscanMaxDamage;
+								hitDamage = this.hitscanMaxDamage;
 							}
 							else
 							{
-								num = UnityEngine.Random.Range(this.hitscanMinDamage, this.hitscanMaxDamage);
+								hitDamage = UnityEngine.Random.Range(this.hitscanMinDamage, this.hitscanMaxDamage);
 							}
 							if (raycastHit.transform.gameObject.GetComponent<Health>() != null)
 							{
-								raycastHit.transform.gameObject.GetComponent<Health>().TakeDamageWithData(num, base.gameObject);
+								raycastHit.transform.gameObject.GetComponent<Health>().TakeDamageWithData(hitDamage, base.gameObject);
 							}
 							else if (this.onHitFunctionName != "")
 							{
 								UnityEngine.Debug.Log("send dmg fn to: " + raycastHit.transform.gameObject.name);
-								raycastHit.transform.gameObject.SendMessage(this.onHitFunctionName, num, SendMessageOptions.RequireReceiver);
+								raycastHit.transform.gameObject.SendMessage(this.onHitFunctionName, hitDamage, SendMessageOptions.RequireReceiver);
 							}
 						}
 					}
@@ -320,11 +320,10 @@ namespace AIDesigner
 		{
 			if (this.sendNoise)
 			{
-				RaycastHit[] array = Physics.SphereCastAll(this.cache.transform_cache.position, this.noiseDistance, this.cache.transform_cache.up, 0f);
-				RaycastHit[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				RaycastHit[] hits = Physics.SphereCastAll(this.cache.transform_cache.position, this.noiseDistance, this.cache.transform_cache.up, 0f);
+				for (int i = 0; i < hits.Length; i++)
 				{
-					RaycastHit raycastHit = array2[i];
+					RaycastHit raycastHit = hits[i];
 					if (raycastHit.collider != null && raycastHit.collider.GetComponent<Identity>() != null && raycastHit.collider.GetComponent<Awareness>() != null && !this.cache.awareMod.IsObjectAlly(raycastHit.collider.GetComponent<Identity>().faction))
 					{
 						raycastHit.collider.GetComponent<Awareness>().ReceiveNoiseAlert(this.cache.transform_cache.position);
