@@ -115,10 +115,9 @@ namespace AIDesigner
                 // Damage other hit colliders in splash range
                 if (enableSplashDamage && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
-                    Collider[] array2 = array;
-                    for (int index = 1; index < array2.Length; index++) {
-                        Collider collider = array2[index];
+                    Collider[] splashColliders = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
+                    for (int index = 1; index < splashColliders.Length; index++) {
+                        Collider collider = splashColliders[index];
                         Health component = collider.gameObject.GetComponentInParent<Health>();
                         if (!collider.isTrigger && component != null && component.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
@@ -134,10 +133,9 @@ namespace AIDesigner
                 // Add force to rigidbodies overlapping with impact sphere
                 if (usePhysicsImpact && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array3 = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
-                    Collider[] array4 = array3;
-                    for (int index = 0; index < array4.Length; index++) {
-                        Collider collider = array4[index];
+                    Collider[] forceColliders = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
+                    for (int index = 0; index < forceColliders.Length; index++) {
+                        Collider collider = forceColliders[index];
                         if (collider && collider.GetComponent<Rigidbody>()) {
                             collider.GetComponent<Rigidbody>().AddExplosionForce(explosionForce, _sphereCastOriginPosition, radius, 1389f);
                         }
@@ -234,10 +232,9 @@ namespace AIDesigner
                 // Damage other hit colliders in splash range
                 if (enableSplashDamage && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
-                    Collider[] array2 = array;
-                    for (int index = 1; index < array2.Length; index++) {
-                        Collider collider = array2[index];
+                    Collider[] splashColliders = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
+                    for (int index = 1; index < splashColliders.Length; index++) {
+                        Collider collider = splashColliders[index];
                         Health component = collider.gameObject.GetComponentInParent<Health>();
                         if (!collider.isTrigger && component != null && component.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
@@ -253,10 +250,9 @@ namespace AIDesigner
                 // Add force to rigidbodies overlapping with impact sphere
                 if (usePhysicsImpact && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array3 = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
-                    Collider[] array4 = array3;
-                    for (int index = 1; index < array4.Length; index++) {
-                        Collider collider = array4[index];
+                    Collider[] forceColliders = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
+                    for (int index = 1; index < forceColliders.Length; index++) {
+                        Collider collider = forceColliders[index];
                         if (collider && collider.GetComponent<Rigidbody>()) {
                             collider.GetComponent<Rigidbody>().AddExplosionForce(explosionForce, _sphereCastOriginPosition, radius, 1631f);
                         }
@@ -406,10 +402,9 @@ namespace AIDesigner
 			// Damage other hit colliders in splash range
 			if (enableSplashDamage && _myTransform != null) {
                 Vector3 _sphereCastOriginPosition = _myTransform.position;
-                Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
-                Collider[] array2 = array;
+                Collider[] splashColliders = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
                 HashSet<Health> damaged = new HashSet<Health>();
-				foreach (Collider collider in array2) {
+				foreach (Collider collider in splashColliders) {
 					Health component = collider.gameObject.GetComponentInParent<Health>();
 					if (!collider.isTrigger && component != null && component.enabled && damaged.Add(component)) {
 						if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
@@ -423,9 +418,8 @@ namespace AIDesigner
 			// Add force to rigidbodies overlapping with impact sphere
 			if (usePhysicsImpact && _myTransform != null) {
                 Vector3 _sphereCastOriginPosition = _myTransform.position;
-                Collider[] array3 = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
-                Collider[] array4 = array3;
-				foreach (Collider collider in array4) {
+                Collider[] forceColliders = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
+				foreach (Collider collider in forceColliders) {
 					if (collider && collider.GetComponent<Rigidbody>()) {
 						collider.GetComponent<Rigidbody>().AddExplosionForce(explosionForce, _sphereCastOriginPosition, radius, 3f);
 					}
@@ -493,10 +487,9 @@ namespace AIDesigner
                 // Damage other hit colliders in splash range
                 if (enableSplashDamage && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
-                    Collider[] array2 = array;
-                    for (int index = 1; index < array2.Length; index++) {
-                        Collider collider = array2[index];
+                    Collider[] splashColliders = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
+                    for (int index = 1; index < splashColliders.Length; index++) {
+                        Collider collider = splashColliders[index];
                         Health component = collider.gameObject.GetComponentInParent<Health>();
                         if (!collider.isTrigger && component != null && component.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
@@ -512,10 +505,9 @@ namespace AIDesigner
                 // Add force to rigidbodies overlapping with impact sphere
                 if (usePhysicsImpact && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array3 = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
-                    Collider[] array4 = array3;
-                    for (int index = 1; index < array4.Length; index++) {
-                        Collider collider = array4[index];
+                    Collider[] forceColliders = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
+                    for (int index = 1; index < forceColliders.Length; index++) {
+                        Collider collider = forceColliders[index];
                         if (collider && collider.GetComponent<Rigidbody>()) {
                             collider.GetComponent<Rigidbody>().AddExplosionForce(explosionForce, _sphereCastOriginPosition, radius, 366f);
                         }
