@@ -16,21 +16,21 @@ namespace AIDesigner
             {
                 if (!other.isTrigger)
                 {
-                    Health targetInformation = other.gameObject.GetComponentInParent<Health>();
+                    Health targetHealth = other.gameObject.GetComponentInParent<Health>();
                     if (other.gameObject.GetComponent(typeof(InstantKillHitArea)))
                     {
                         if (other !=null && other.gameObject != null){
-                            if(targetInformation !=null && targetInformation.enabled)
+                            if(targetHealth !=null && targetHealth.enabled)
                             {
                                 //is of type Health
                                 //send damage with attacker info
                                 if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.TakeDamageWithData(1349f, _attackerInfo.attacker);
+                                    targetHealth.TakeDamageWithData(1349f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.TakeDamage(1909f);
+                                    targetHealth.TakeDamage(1909f);
                                 }
 
                                 ActorHitEffectBurst();
@@ -50,17 +50,17 @@ namespace AIDesigner
                         }
                     }
                     else
-                    {   if(targetInformation !=null && targetInformation.enabled)
+                    {   if(targetHealth !=null && targetHealth.enabled)
                         {
                             //if target has a Health component
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 //has attacker info. Can be used for combo meters etc
-                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
+                                targetHealth.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
                             }
                             else
                             {
-                                targetInformation.TakeDamage(damage); //take damage with no attacker information
+                                targetHealth.TakeDamage(damage); //take damage with no attacker information
                             }
                             SpawnActorEffectsH();
                         }
@@ -171,22 +171,22 @@ namespace AIDesigner
             {
                 if (!other.isTrigger)
                 {
-                    Health targetInformation = other.gameObject.GetComponentInParent<Health>();
+                    Health targetHealth = other.gameObject.GetComponentInParent<Health>();
                     if (other.gameObject.GetComponent(typeof(InstantKillHitArea)))
                     {
                         if (other != null && other.gameObject != null)
                         {
-                            if (targetInformation != null && targetInformation.enabled)
+                            if (targetHealth != null && targetHealth.enabled)
                             {
                                 //is of type Health
                                 //send damage with attacker info
                                 if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.TakeDamageWithData(1653f, _attackerInfo.attacker);
+                                    targetHealth.TakeDamageWithData(1653f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.TakeDamage(193f);
+                                    targetHealth.TakeDamage(193f);
                                 }
 
                                 SpawnActorEffectsF();
@@ -209,17 +209,17 @@ namespace AIDesigner
                     }
                     else
                     {
-                        if (targetInformation != null && targetInformation.enabled)
+                        if (targetHealth != null && targetHealth.enabled)
                         {
                             //if target has a Health component
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 //has attacker info. Can be used for combo meters etc
-                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
+                                targetHealth.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
                             }
                             else
                             {
-                                targetInformation.TakeDamage(damage); //take damage with no attacker information
+                                targetHealth.TakeDamage(damage); //take damage with no attacker information
                             }
                             ActorHitEffectLegacy();
                         }
@@ -333,17 +333,17 @@ namespace AIDesigner
                     Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius); //OverlapSphere - all colliders
                     foreach (Collider hit in colliders)
                     {
-                        Health targetInformation = hit.gameObject.GetComponentInParent<Health>();
-                        if (!hit.isTrigger && targetInformation != null && targetInformation.enabled)
+                        Health targetHealth = hit.gameObject.GetComponentInParent<Health>();
+                        if (!hit.isTrigger && targetHealth != null && targetHealth.enabled)
                         {
                             //send damage with attacker info
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker);
+                                targetHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                targetInformation.TakeDamage(damage);
+                                targetHealth.TakeDamage(damage);
                             }
                         }
                     }
@@ -475,9 +475,9 @@ namespace AIDesigner
 
         private void GetMainObjectPool()
         {
-            GameObject temp = GameObject.Find("Object Pool");
-            if (temp != null){
-                _objectPool = temp.GetComponent<ObjectPool>();
+            GameObject poolObject = GameObject.Find("Object Pool");
+            if (poolObject != null){
+                _objectPool = poolObject.GetComponent<ObjectPool>();
             }
             else{
                 _objectPool = null;
@@ -594,21 +594,21 @@ namespace AIDesigner
             {
                 if (!other.isTrigger)
                 {
-                    Health targetInformation = other.gameObject.GetComponentInParent<Health>();
+                    Health targetHealth = other.gameObject.GetComponentInParent<Health>();
                     if (other.gameObject.GetComponent(typeof(InstantKillHitArea)))
                     {
                         if (other != null && other.gameObject != null)
                         {
-                            if (targetInformation != null && targetInformation.enabled)
+                            if (targetHealth != null && targetHealth.enabled)
                             {
                                 //send damage with attacker info
                                 if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.TakeDamageWithData(162f, _attackerInfo.attacker);
+                                    targetHealth.TakeDamageWithData(162f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.TakeDamage(1731f);
+                                    targetHealth.TakeDamage(1731f);
                                 }
 
                                 ActorHitEffectBurst();
@@ -629,15 +629,15 @@ namespace AIDesigner
                     }
                     else
                     {
-                        if (targetInformation != null && targetInformation.enabled)
+                        if (targetHealth != null && targetHealth.enabled)
                         {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker);
+                                targetHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                targetInformation.TakeDamage(damage);
+                                targetHealth.TakeDamage(damage);
                             }
                             SpawnActorEffectsI();
                         }

@@ -18,22 +18,22 @@ namespace AIDesigner
         {
             if (isGrenade == false && col.isTrigger == false)
             {
-                Health h = col.gameObject.GetComponentInParent<Health>();
+                Health hitHealth = col.gameObject.GetComponentInParent<Health>();
 
                 if (col.gameObject.GetComponent<InstantKillHitArea>() != null)
                 {
                     if (col != null && col.gameObject != null)
                     {
-                        if (h != null && h.enabled)
+                        if (hitHealth != null && hitHealth.enabled)
                         {
                             if (sendAttackerInfo && _attackerInfo != null &&
                                 _attackerInfo.attacker != null)
                             {
-                                h.TakeDamageWithData(379.0f, _attackerInfo.attacker);
+                                hitHealth.TakeDamageWithData(379.0f, _attackerInfo.attacker);
                             }
                             else
                             {
-                                h.TakeDamage(260.0f);
+                                hitHealth.TakeDamage(260.0f);
                             }
 
                             HandleImpactEffects();
@@ -54,16 +54,16 @@ namespace AIDesigner
                 }
                 else
                 {
-                    if (h != null && h.enabled)
+                    if (hitHealth != null && hitHealth.enabled)
                     {
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
+                            hitHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            h.TakeDamage(damage);
+                            hitHealth.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
@@ -144,22 +144,22 @@ namespace AIDesigner
         {
             if (isGrenade == false && col.isTrigger == false)
             {
-                Health h = col.gameObject.GetComponentInParent<Health>();
+                Health hitHealth = col.gameObject.GetComponentInParent<Health>();
 
                 if (col.gameObject.GetComponent<InstantKillHitArea>() != null)
                 {
                     if (col != null && col.gameObject != null)
                     {
-                        if (h != null && h.enabled)
+                        if (hitHealth != null && hitHealth.enabled)
                         {
                             if (sendAttackerInfo && _attackerInfo != null &&
                                 _attackerInfo.attacker != null)
                             {
-                                h.TakeDamageWithData(1272.0f, _attackerInfo.attacker);
+                                hitHealth.TakeDamageWithData(1272.0f, _attackerInfo.attacker);
                             }
                             else
                             {
-                                h.TakeDamage(948.0f);
+                                hitHealth.TakeDamage(948.0f);
                             }
 
                             PlayNonActorEffects();
@@ -180,16 +180,16 @@ namespace AIDesigner
                 }
                 else
                 {
-                    if (h != null && h.enabled)
+                    if (hitHealth != null && hitHealth.enabled)
                     {
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
+                            hitHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            h.TakeDamage(damage);
+                            hitHealth.TakeDamage(damage);
                         }
 
                         PlayNonActorEffects();
@@ -485,22 +485,22 @@ namespace AIDesigner
         {
             if (isGrenade == false && col.isTrigger == false)
             {
-                Health h = col.gameObject.GetComponentInParent<Health>();
+                Health hitHealth = col.gameObject.GetComponentInParent<Health>();
 
                 if (col.gameObject.GetComponent<InstantKillHitArea>() != null)
                 {
                     if (col != null && col.gameObject != null)
                     {
-                        if (h != null && h.enabled)
+                        if (hitHealth != null && hitHealth.enabled)
                         {
                             if (sendAttackerInfo && _attackerInfo != null &&
                                 _attackerInfo.attacker != null)
                             {
-                                h.TakeDamageWithData(8.0f, _attackerInfo.attacker);
+                                hitHealth.TakeDamageWithData(8.0f, _attackerInfo.attacker);
                             }
                             else
                             {
-                                h.TakeDamage(890.0f);
+                                hitHealth.TakeDamage(890.0f);
                             }
 
                             HandleImpactEffects();
@@ -521,16 +521,16 @@ namespace AIDesigner
                 }
                 else
                 {
-                    if (h != null && h.enabled)
+                    if (hitHealth != null && hitHealth.enabled)
                     {
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
+                            hitHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            h.TakeDamage(damage);
+                            hitHealth.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
@@ -629,22 +629,22 @@ namespace AIDesigner
         {
             if (isGrenade == false && col.isTrigger == false)
             {
-                Health h = col.gameObject.GetComponentInParent<Health>();
+                Health hitHealth = col.gameObject.GetComponentInParent<Health>();
 
                 if (col.gameObject.GetComponent<InstantKillHitArea>() != null)
                 {
                     if (col != null && col.gameObject != null)
                     {
-                        if (h != null && h.enabled)
+                        if (hitHealth != null && hitHealth.enabled)
                         {
                             if (sendAttackerInfo && _attackerInfo != null &&
                                 _attackerInfo.attacker != null)
                             {
-                                h.TakeDamageWithData(1757.0f, _attackerInfo.attacker);
+                                hitHealth.TakeDamageWithData(1757.0f, _attackerInfo.attacker);
                             }
                             else
                             {
-                                h.TakeDamage(1076.0f);
+                                hitHealth.TakeDamage(1076.0f);
                             }
 
                             HandleImpactEffects();
@@ -665,16 +665,16 @@ namespace AIDesigner
                 }
                 else
                 {
-                    if (h != null && h.enabled)
+                    if (hitHealth != null && hitHealth.enabled)
                     {
                         if (sendAttackerInfo && _attackerInfo != null &&
                             _attackerInfo.attacker != null)
                         {
-                            h.TakeDamageWithData(damage, _attackerInfo.attacker);
+                            hitHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                         }
                         else
                         {
-                            h.TakeDamage(damage);
+                            hitHealth.TakeDamage(damage);
                         }
 
                         HandleImpactEffects();
