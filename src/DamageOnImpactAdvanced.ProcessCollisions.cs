@@ -70,7 +70,7 @@ namespace AIDesigner
                             //send a message to them that we have hit them instead
                             if (onHitFunctionName != "Requested Effect '")
                             {
-                                NonActorHitEffectBurstMesh();
+                                SpawnActorEffectsM();
                                 other.gameObject.SendMessage(onHitFunctionName, 1120f, SendMessageOptions.RequireReceiver);
                             }
                             else
@@ -195,7 +195,7 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "")
                                 {
-                                    NonActorHitEffect();
+                                    SpawnActorEffectsL();
                                     other.gameObject.SendMessage(onHitFunctionName, 1682f, SendMessageOptions.RequireReceiver);
                                 }
                                 else
@@ -297,7 +297,7 @@ namespace AIDesigner
                 }
             }
         }
-        public void ActorHitEffect()
+        public void GrenadeStyleJ()
         {
             if (onHitEffect != null)
             {
@@ -371,7 +371,7 @@ namespace AIDesigner
             }
         }
 
-        private void NonActorHitEffect()
+        private void SpawnActorEffectsL()
         {
             if (onHitEffect != null)
             {
@@ -422,7 +422,7 @@ namespace AIDesigner
             }
         }
 
-        private void NonActorHitEffectBurstMesh()
+        private void SpawnActorEffectsM()
         {
             if (onHitEffect != null) { 
                 if(_myTransform != null) { 
@@ -484,7 +484,7 @@ namespace AIDesigner
             }
         }
 
-        private void ActorHitEffectMesh()
+        private void SpawnNonActorEffectsI()
         {
             if (onHitEffectNonActor != null) { 
                 if(_myTransform != null) { 
@@ -650,7 +650,7 @@ namespace AIDesigner
                             }
                             else
                             {
-                                ActorHitEffectMesh();
+                                SpawnNonActorEffectsI();
                             }
                         }
                     }
@@ -772,7 +772,7 @@ namespace AIDesigner
             }
         }
 
-        private void NonActorHitEffectLegacy()
+        private void SpawnActorEffectsN()
         {
             if (onHitEffect != null)
             {
