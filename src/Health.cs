@@ -29,8 +29,8 @@ namespace AIDesigner
 		[Header("Can receive dmg?")]
 		public bool godMode = false;
 
-		private float lastRevivalChance;
-		private bool lastDebug;
+		private float revivalChance;
+		private bool debugLog;
 		[Header("Custom Unity SendMessage()-Leave any blank = not using)")]
 		public CustomScriptEvents customScriptEvents;
 
@@ -262,13 +262,13 @@ namespace AIDesigner
 				{
 					float roll = UnityEngine.Random.Range(0, 101);
 					// Can revive, roll success
-					if(lastRevivalChance != 0 && lastRevivalChance <= roll)
+					if(revivalChance != 0 && revivalChance <= roll)
 					{
 						Revive();
 					}
 					else
 					{
-						if (lastDebug && lastAttacker != null)
+						if (debugLog && lastAttacker != null)
 						{
 							Utils.Log("[" + gameObject.name + "] was killed by [" + lastAttacker.name + "] (Team Tag: " + lastAttackerFaction + ")");
 						}
