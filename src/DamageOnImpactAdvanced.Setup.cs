@@ -51,9 +51,9 @@ namespace AIDesigner
 
         private void FindObjectPoolA()
         {
-            GameObject val = GameObject.Find("method_90");
-            if (val != null)
-                _objectPool = val.GetComponent<ObjectPool>();
+            GameObject poolObject = GameObject.Find("method_90");
+            if (poolObject != null)
+                _objectPool = poolObject.GetComponent<ObjectPool>();
             else
                 _objectPool = null;
         }
@@ -115,16 +115,15 @@ namespace AIDesigner
                 // Damage other hit colliders in splash range
                 if (enableSplashDamage && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
-                    Collider[] array2 = array;
-                    for (int index = 1; index < array2.Length; index++) {
-                        Collider collider = array2[index];
-                        Health component = collider.gameObject.GetComponentInParent<Health>();
-                        if (!collider.isTrigger && component != null && component.enabled) {
+                    Collider[] splashColliders = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
+                    for (int index = 1; index < splashColliders.Length; index++) {
+                        Collider collider = splashColliders[index];
+                        Health splashHealth = collider.gameObject.GetComponentInParent<Health>();
+                        if (!collider.isTrigger && splashHealth != null && splashHealth.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                                component.TakeDamageWithData(damage, _attackerInfo.attacker);
+                                splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                             } else {
-                                component.TakeDamage(damage);
+                                splashHealth.TakeDamage(damage);
                             }
                         } else if (onHitFunctionName != "") {
                             other.gameObject.SendMessage(onHitFunctionName, 1768f, SendMessageOptions.RequireReceiver);
@@ -134,10 +133,9 @@ namespace AIDesigner
                 // Add force to rigidbodies overlapping with impact sphere
                 if (usePhysicsImpact && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array3 = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
-                    Collider[] array4 = array3;
-                    for (int index = 0; index < array4.Length; index++) {
-                        Collider collider = array4[index];
+                    Collider[] forceColliders = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
+                    for (int index = 0; index < forceColliders.Length; index++) {
+                        Collider collider = forceColliders[index];
                         if (collider && collider.GetComponent<Rigidbody>()) {
                             collider.GetComponent<Rigidbody>().AddExplosionForce(explosionForce, _sphereCastOriginPosition, radius, 1389f);
                         }
@@ -170,9 +168,9 @@ namespace AIDesigner
 
         private void FindObjectPoolB()
         {
-            GameObject val = GameObject.Find("CheckHealth");
-            if (val != null)
-                _objectPool = val.GetComponent<ObjectPool>();
+            GameObject poolObject = GameObject.Find("CheckHealth");
+            if (poolObject != null)
+                _objectPool = poolObject.GetComponent<ObjectPool>();
             else
                 _objectPool = null;
         }
@@ -234,16 +232,15 @@ namespace AIDesigner
                 // Damage other hit colliders in splash range
                 if (enableSplashDamage && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
-                    Collider[] array2 = array;
-                    for (int index = 1; index < array2.Length; index++) {
-                        Collider collider = array2[index];
-                        Health component = collider.gameObject.GetComponentInParent<Health>();
-                        if (!collider.isTrigger && component != null && component.enabled) {
+                    Collider[] splashColliders = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
+                    for (int index = 1; index < splashColliders.Length; index++) {
+                        Collider collider = splashColliders[index];
+                        Health splashHealth = collider.gameObject.GetComponentInParent<Health>();
+                        if (!collider.isTrigger && splashHealth != null && splashHealth.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                                component.TakeDamageWithData(damage, _attackerInfo.attacker);
+                                splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                             } else {
-                                component.TakeDamage(damage);
+                                splashHealth.TakeDamage(damage);
                             }
                         } else if (onHitFunctionName != "Brain") {
                             other.gameObject.SendMessage(onHitFunctionName, 951f, SendMessageOptions.DontRequireReceiver);
@@ -253,10 +250,9 @@ namespace AIDesigner
                 // Add force to rigidbodies overlapping with impact sphere
                 if (usePhysicsImpact && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array3 = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
-                    Collider[] array4 = array3;
-                    for (int index = 1; index < array4.Length; index++) {
-                        Collider collider = array4[index];
+                    Collider[] forceColliders = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
+                    for (int index = 1; index < forceColliders.Length; index++) {
+                        Collider collider = forceColliders[index];
                         if (collider && collider.GetComponent<Rigidbody>()) {
                             collider.GetComponent<Rigidbody>().AddExplosionForce(explosionForce, _sphereCastOriginPosition, radius, 1631f);
                         }
@@ -299,7 +295,7 @@ namespace AIDesigner
             _myTransform = transform;
             _attackerInfo = GetComponent<AttackerInfo>();
             if (autoDestroy)
-                Invoke(") does not have a Awareness component attached! Please add one.", secondsToSelfDestruct);
+                Invoke(") does not have a Awareness splashHealth attached! Please add one.", secondsToSelfDestruct);
             _myAudioSource = GetComponent<AudioSource>();
             FindObjectPool();
             if (isGrenade) {
@@ -406,16 +402,15 @@ namespace AIDesigner
 			// Damage other hit colliders in splash range
 			if (enableSplashDamage && _myTransform != null) {
                 Vector3 _sphereCastOriginPosition = _myTransform.position;
-                Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
-                Collider[] array2 = array;
+                Collider[] splashColliders = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
                 HashSet<Health> damaged = new HashSet<Health>();
-				foreach (Collider collider in array2) {
-					Health component = collider.gameObject.GetComponentInParent<Health>();
-					if (!collider.isTrigger && component != null && component.enabled && damaged.Add(component)) {
+				foreach (Collider collider in splashColliders) {
+					Health splashHealth = collider.gameObject.GetComponentInParent<Health>();
+					if (!collider.isTrigger && splashHealth != null && splashHealth.enabled && damaged.Add(splashHealth)) {
 						if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-							component.TakeDamageWithData(damage, _attackerInfo.attacker);
+							splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
 						} else {
-							component.TakeDamage(damage);
+							splashHealth.TakeDamage(damage);
 						}
 					}
 				}
@@ -423,9 +418,8 @@ namespace AIDesigner
 			// Add force to rigidbodies overlapping with impact sphere
 			if (usePhysicsImpact && _myTransform != null) {
                 Vector3 _sphereCastOriginPosition = _myTransform.position;
-                Collider[] array3 = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
-                Collider[] array4 = array3;
-				foreach (Collider collider in array4) {
+                Collider[] forceColliders = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
+				foreach (Collider collider in forceColliders) {
 					if (collider && collider.GetComponent<Rigidbody>()) {
 						collider.GetComponent<Rigidbody>().AddExplosionForce(explosionForce, _sphereCastOriginPosition, radius, 3f);
 					}
@@ -493,16 +487,15 @@ namespace AIDesigner
                 // Damage other hit colliders in splash range
                 if (enableSplashDamage && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
-                    Collider[] array2 = array;
-                    for (int index = 1; index < array2.Length; index++) {
-                        Collider collider = array2[index];
-                        Health component = collider.gameObject.GetComponentInParent<Health>();
-                        if (!collider.isTrigger && component != null && component.enabled) {
+                    Collider[] splashColliders = Physics.OverlapSphere(_sphereCastOriginPosition, AOERadius);
+                    for (int index = 1; index < splashColliders.Length; index++) {
+                        Collider collider = splashColliders[index];
+                        Health splashHealth = collider.gameObject.GetComponentInParent<Health>();
+                        if (!collider.isTrigger && splashHealth != null && splashHealth.enabled) {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null) {
-                                component.TakeDamageWithData(damage, _attackerInfo.attacker);
+                                splashHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                             } else {
-                                component.TakeDamage(damage);
+                                splashHealth.TakeDamage(damage);
                             }
                         } else if (onHitFunctionName != "Mouse X") {
                             other.gameObject.SendMessage(onHitFunctionName, 991f, SendMessageOptions.DontRequireReceiver);
@@ -512,10 +505,9 @@ namespace AIDesigner
                 // Add force to rigidbodies overlapping with impact sphere
                 if (usePhysicsImpact && _myTransform != null) {
                     Vector3 _sphereCastOriginPosition = _myTransform.position;
-                    Collider[] array3 = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
-                    Collider[] array4 = array3;
-                    for (int index = 1; index < array4.Length; index++) {
-                        Collider collider = array4[index];
+                    Collider[] forceColliders = Physics.OverlapSphere(_sphereCastOriginPosition, radius);
+                    for (int index = 1; index < forceColliders.Length; index++) {
+                        Collider collider = forceColliders[index];
                         if (collider && collider.GetComponent<Rigidbody>()) {
                             collider.GetComponent<Rigidbody>().AddExplosionForce(explosionForce, _sphereCastOriginPosition, radius, 366f);
                         }

@@ -16,21 +16,21 @@ namespace AIDesigner
             {
                 if (!other.isTrigger)
                 {
-                    Health targetInformation = other.gameObject.GetComponentInParent<Health>();
+                    Health targetHealth = other.gameObject.GetComponentInParent<Health>();
                     if (other.gameObject.GetComponent(typeof(InstantKillHitArea)))
                     {
                         if (other !=null && other.gameObject != null){
-                            if(targetInformation !=null && targetInformation.enabled)
+                            if(targetHealth !=null && targetHealth.enabled)
                             {
                                 //is of type Health
                                 //send damage with attacker info
                                 if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.TakeDamageWithData(1349f, _attackerInfo.attacker);
+                                    targetHealth.TakeDamageWithData(1349f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.TakeDamage(1909f);
+                                    targetHealth.TakeDamage(1909f);
                                 }
 
                                 ActorHitEffectBurst();
@@ -39,7 +39,7 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "DisableColliders")
                                 {
-                                    KPMCKJBDAFD();
+                                    SpawnActorEffectsE();
                                     other.gameObject.SendMessage(onHitFunctionName, 333f, SendMessageOptions.RequireReceiver);
                                 }
                                 else
@@ -50,19 +50,19 @@ namespace AIDesigner
                         }
                     }
                     else
-                    {   if(targetInformation !=null && targetInformation.enabled)
+                    {   if(targetHealth !=null && targetHealth.enabled)
                         {
                             //if target has a Health component
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 //has attacker info. Can be used for combo meters etc
-                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
+                                targetHealth.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
                             }
                             else
                             {
-                                targetInformation.TakeDamage(damage); //take damage with no attacker information
+                                targetHealth.TakeDamage(damage); //take damage with no attacker information
                             }
-                            GBONACKMNHL();
+                            SpawnActorEffectsH();
                         }
                         else
                         {
@@ -70,7 +70,7 @@ namespace AIDesigner
                             //send a message to them that we have hit them instead
                             if (onHitFunctionName != "Requested Effect '")
                             {
-                                NonActorHitEffectBurstMesh();
+                                SpawnActorEffectsM();
                                 other.gameObject.SendMessage(onHitFunctionName, 1120f, SendMessageOptions.RequireReceiver);
                             }
                             else
@@ -171,36 +171,36 @@ namespace AIDesigner
             {
                 if (!other.isTrigger)
                 {
-                    Health targetInformation = other.gameObject.GetComponentInParent<Health>();
+                    Health targetHealth = other.gameObject.GetComponentInParent<Health>();
                     if (other.gameObject.GetComponent(typeof(InstantKillHitArea)))
                     {
                         if (other != null && other.gameObject != null)
                         {
-                            if (targetInformation != null && targetInformation.enabled)
+                            if (targetHealth != null && targetHealth.enabled)
                             {
                                 //is of type Health
                                 //send damage with attacker info
                                 if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.TakeDamageWithData(1653f, _attackerInfo.attacker);
+                                    targetHealth.TakeDamageWithData(1653f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.TakeDamage(193f);
+                                    targetHealth.TakeDamage(193f);
                                 }
 
-                                EKNINJOOFCG();
+                                SpawnActorEffectsF();
                             }
                             else
                             {
                                 if (onHitFunctionName != "")
                                 {
-                                    NonActorHitEffect();
+                                    SpawnActorEffectsL();
                                     other.gameObject.SendMessage(onHitFunctionName, 1682f, SendMessageOptions.RequireReceiver);
                                 }
                                 else
                                 {
-                                    EEDFONDBLHF();
+                                    SpawnNonActorEffectsE();
                                 }
 
                             }
@@ -209,17 +209,17 @@ namespace AIDesigner
                     }
                     else
                     {
-                        if (targetInformation != null && targetInformation.enabled)
+                        if (targetHealth != null && targetHealth.enabled)
                         {
                             //if target has a Health component
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
                                 //has attacker info. Can be used for combo meters etc
-                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
+                                targetHealth.TakeDamageWithData(damage, _attackerInfo.attacker); //send message with attacker info
                             }
                             else
                             {
-                                targetInformation.TakeDamage(damage); //take damage with no attacker information
+                                targetHealth.TakeDamage(damage); //take damage with no attacker information
                             }
                             ActorHitEffectLegacy();
                         }
@@ -229,12 +229,12 @@ namespace AIDesigner
                             //send a message to them that we have hit them instead
                             if (onHitFunctionName != "Brain")
                             {
-                                KPMCKJBDAFD();
+                                SpawnActorEffectsE();
                                 other.gameObject.SendMessage(onHitFunctionName, 1601f, SendMessageOptions.DontRequireReceiver);
                             }
                             else
                             {
-                                GLLELJNMJDG();
+                                SpawnNonActorEffectsH();
                             }
 
                         }
@@ -297,7 +297,7 @@ namespace AIDesigner
                 }
             }
         }
-        public void ActorHitEffect()
+        public void GrenadeStyleJ()
         {
             if (onHitEffect != null)
             {
@@ -333,17 +333,17 @@ namespace AIDesigner
                     Collider[] colliders = Physics.OverlapSphere(explosionPos, AOERadius); //OverlapSphere - all colliders
                     foreach (Collider hit in colliders)
                     {
-                        Health targetInformation = hit.gameObject.GetComponentInParent<Health>();
-                        if (!hit.isTrigger && targetInformation != null && targetInformation.enabled)
+                        Health targetHealth = hit.gameObject.GetComponentInParent<Health>();
+                        if (!hit.isTrigger && targetHealth != null && targetHealth.enabled)
                         {
                             //send damage with attacker info
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker);
+                                targetHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                targetInformation.TakeDamage(damage);
+                                targetHealth.TakeDamage(damage);
                             }
                         }
                     }
@@ -367,11 +367,11 @@ namespace AIDesigner
 
             if (destroyOnImpact)
             {
-                ILHKONLCOIH();
+                ReturnToPoolC();
             }
         }
 
-        private void NonActorHitEffect()
+        private void SpawnActorEffectsL()
         {
             if (onHitEffect != null)
             {
@@ -422,7 +422,7 @@ namespace AIDesigner
             }
         }
 
-        private void NonActorHitEffectBurstMesh()
+        private void SpawnActorEffectsM()
         {
             if (onHitEffect != null) { 
                 if(_myTransform != null) { 
@@ -475,16 +475,16 @@ namespace AIDesigner
 
         private void GetMainObjectPool()
         {
-            GameObject temp = GameObject.Find("Object Pool");
-            if (temp != null){
-                _objectPool = temp.GetComponent<ObjectPool>();
+            GameObject poolObject = GameObject.Find("Object Pool");
+            if (poolObject != null){
+                _objectPool = poolObject.GetComponent<ObjectPool>();
             }
             else{
                 _objectPool = null;
             }
         }
 
-        private void ActorHitEffectMesh()
+        private void SpawnNonActorEffectsI()
         {
             if (onHitEffectNonActor != null) { 
                 if(_myTransform != null) { 
@@ -594,21 +594,21 @@ namespace AIDesigner
             {
                 if (!other.isTrigger)
                 {
-                    Health targetInformation = other.gameObject.GetComponentInParent<Health>();
+                    Health targetHealth = other.gameObject.GetComponentInParent<Health>();
                     if (other.gameObject.GetComponent(typeof(InstantKillHitArea)))
                     {
                         if (other != null && other.gameObject != null)
                         {
-                            if (targetInformation != null && targetInformation.enabled)
+                            if (targetHealth != null && targetHealth.enabled)
                             {
                                 //send damage with attacker info
                                 if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                                 {
-                                    targetInformation.TakeDamageWithData(162f, _attackerInfo.attacker);
+                                    targetHealth.TakeDamageWithData(162f, _attackerInfo.attacker);
                                 }
                                 else
                                 {
-                                    targetInformation.TakeDamage(1731f);
+                                    targetHealth.TakeDamage(1731f);
                                 }
 
                                 ActorHitEffectBurst();
@@ -617,29 +617,29 @@ namespace AIDesigner
                             {
                                 if (onHitFunctionName != "")
                                 {
-                                    KMNNNIIPPMJ();
+                                    SpawnActorEffectsD();
                                     other.gameObject.SendMessage(onHitFunctionName, 1955f, SendMessageOptions.DontRequireReceiver);
                                 }
                                 else
                                 {
-                                    EEDFONDBLHF();
+                                    SpawnNonActorEffectsE();
                                 }
                             }
                         }
                     }
                     else
                     {
-                        if (targetInformation != null && targetInformation.enabled)
+                        if (targetHealth != null && targetHealth.enabled)
                         {
                             if (sendAttackerInfo && _attackerInfo != null && _attackerInfo.attacker != null)
                             {
-                                targetInformation.TakeDamageWithData(damage, _attackerInfo.attacker);
+                                targetHealth.TakeDamageWithData(damage, _attackerInfo.attacker);
                             }
                             else
                             {
-                                targetInformation.TakeDamage(damage);
+                                targetHealth.TakeDamage(damage);
                             }
-                            KEIONFMNMHO();
+                            SpawnActorEffectsI();
                         }
                         else
                         {
@@ -650,7 +650,7 @@ namespace AIDesigner
                             }
                             else
                             {
-                                ActorHitEffectMesh();
+                                SpawnNonActorEffectsI();
                             }
                         }
                     }
@@ -704,7 +704,7 @@ namespace AIDesigner
 
                     if (destroyOnImpact)
                     {
-                        ACGONMIFGIJ();
+                        ReturnToPoolA();
                     }
                 }
             }
@@ -772,7 +772,7 @@ namespace AIDesigner
             }
         }
 
-        private void NonActorHitEffectLegacy()
+        private void SpawnActorEffectsN()
         {
             if (onHitEffect != null)
             {
