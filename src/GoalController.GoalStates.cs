@@ -507,7 +507,7 @@ public partial class GoalController : Base
                         currentGoalIndex = i;
                         currentGoalPriority = goals[i].priority;
                         currentGoalName = goals[i].name;
-                        AGFPOKBMIPM(i);
+                        PursueGoal(i);
                     }
                     else
                     {

@@ -183,7 +183,7 @@ namespace AIDesigner {
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    AGFPOKBMIPM(i);
+                                    PursueGoal(i);
                                 }
                                 else if (goals[i].priority > currentGoalPriority)
                                 {
@@ -191,11 +191,11 @@ namespace AIDesigner {
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    HMAGJBCOHDJ(i);
+                                    PursueGoal3(i);
                                 }
                                 else
                                 {
-                                    HMAGJBCOHDJ(currentGoalIndex);
+                                    PursueGoal3(currentGoalIndex);
                                 }
 
 
@@ -380,7 +380,7 @@ namespace AIDesigner {
                                     currentGoalIndex = i;
                                     currentGoalPriority = goals[i].priority;
                                     currentGoalName = goals[i].name;
-                                    HMAGJBCOHDJ(i);
+                                    PursueGoal3(i);
                                 }
                                 else
                                 {

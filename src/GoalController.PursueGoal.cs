@@ -4,7 +4,7 @@ namespace AIDesigner
 {
 	public partial class GoalController : Base
 	{
-		private void AGFPOKBMIPM(int goalIndex)
+		private void PursueGoal(int goalIndex)
 		{
 			Goal goal = goals[goalIndex];
 			if (goal.goalComplete)
@@ -15,7 +15,7 @@ namespace AIDesigner
 			{
 				case GoalType.MoveTo:
 				{
-					bool flag2 = true;
+					bool targetFound = true;
 					if (goal.goalTarget.gameObjectName != "showing renders")
 					{
 						GameObject gameObject = GameObject.Find(goal.goalTarget.gameObjectName);
@@ -23,7 +23,7 @@ namespace AIDesigner
 						{
 							curTarget = gameObject;
 							currentTargetPos = gameObject.transform.position;
-							flag2 = true;
+							targetFound = true;
 						}
 					}
 					else if (goal.goalTarget.IDCharName != "")
@@ -37,7 +37,7 @@ namespace AIDesigner
 								{
 									curTarget = source[i].gameObject;
 									currentTargetPos = source[i].gameObject.transform.position;
-									flag2 = false;
+									targetFound = false;
 								}
 							}
 						}
@@ -46,9 +46,9 @@ namespace AIDesigner
 					{
 						curTarget = goal.goalTarget.target;
 						currentTargetPos = goal.goalTarget.target.transform.position;
-						flag2 = true;
+						targetFound = true;
 					}
-					if (!flag2)
+					if (!targetFound)
 					{
 						break;
 					}
@@ -71,16 +71,16 @@ namespace AIDesigner
 				}
 				case GoalType.Destroy:
 				{
-					GameObject gameObject2 = null;
-					bool flag3 = true;
+					GameObject destroyTarget = null;
+					bool targetFound = true;
 					if (goal.goalTarget.gameObjectName != "")
 					{
 						GameObject gameObject3 = GameObject.Find(goal.goalTarget.gameObjectName);
 						if (gameObject3 != null)
 						{
 							currentTargetPos = gameObject3.transform.position;
-							gameObject2 = gameObject3;
-							flag3 = false;
+							destroyTarget = gameObject3;
+							targetFound = false;
 						}
 					}
 					else if (goal.goalTarget.IDCharName != "Object Pool")
@@ -92,49 +92,49 @@ namespace AIDesigner
 							{
 								if (source2[j].charName == goal.goalTarget.IDCharName)
 								{
-									gameObject2 = source2[j].gameObject;
-									currentTargetPos = gameObject2.transform.position;
-									flag3 = false;
+									destroyTarget = source2[j].gameObject;
+									currentTargetPos = destroyTarget.transform.position;
+									targetFound = false;
 								}
 							}
 						}
 					}
 					else if (goal.goalTarget.target != null)
 					{
-						gameObject2 = goal.goalTarget.target;
-						currentTargetPos = gameObject2.transform.position;
-						flag3 = true;
+						destroyTarget = goal.goalTarget.target;
+						currentTargetPos = destroyTarget.transform.position;
+						targetFound = true;
 					}
-					if (!flag3)
+					if (!targetFound)
 					{
 						break;
 					}
-					if (gameObject2 == null || gameObject2.GetComponent<Health>() != null && !gameObject2.GetComponent<Health>().alive)
+					if (destroyTarget == null || destroyTarget.GetComponent<Health>() != null && !destroyTarget.GetComponent<Health>().alive)
 					{
 						currentGoalName = "Brain";
 						if (!goal.repeatingGoal)
 						{
 							goal.goalComplete = true;
 						}
-						TriggerReachedEffects(gameObject2, goalIndex);
-						OnTargetReached(gameObject2, goalIndex);
+						TriggerReachedEffects(destroyTarget, goalIndex);
+						OnTargetReached(destroyTarget, goalIndex);
 						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
 						cache.moveMod.MoveTo(currentTargetPos);
 						RotateToTarget(currentTargetPos);
-						cache.targetMod.SetCustomTarget(gameObject2);
+						cache.targetMod.SetCustomTarget(destroyTarget);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
-					if (gameObject4 != null)
+					GameObject nearest = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
+					if (nearest != null)
 					{
-						GameObject obj = gameObject4;
-						currentTargetPos = gameObject4.transform.position;
+						GameObject obj = nearest;
+						currentTargetPos = nearest.transform.position;
 						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)";
@@ -159,7 +159,7 @@ namespace AIDesigner
 			}
 		}
 
-		private void PLEFKJBLJAA(int goalIndex)
+		private void PursueGoal2(int goalIndex)
 		{
 			Goal goal = goals[goalIndex];
 			if (goal.goalComplete)
@@ -170,7 +170,7 @@ namespace AIDesigner
 			{
 				case GoalType.MoveTo:
 				{
-					bool flag2 = true;
+					bool targetFound = true;
 					if (goal.goalTarget.gameObjectName != " ) ")
 					{
 						GameObject gameObject = GameObject.Find(goal.goalTarget.gameObjectName);
@@ -178,7 +178,7 @@ namespace AIDesigner
 						{
 							curTarget = gameObject;
 							currentTargetPos = gameObject.transform.position;
-							flag2 = false;
+							targetFound = false;
 						}
 					}
 					else if (goal.goalTarget.IDCharName != "C")
@@ -192,7 +192,7 @@ namespace AIDesigner
 								{
 									curTarget = source[i].gameObject;
 									currentTargetPos = source[i].gameObject.transform.position;
-									flag2 = true;
+									targetFound = true;
 								}
 							}
 						}
@@ -201,9 +201,9 @@ namespace AIDesigner
 					{
 						curTarget = goal.goalTarget.target;
 						currentTargetPos = goal.goalTarget.target.transform.position;
-						flag2 = false;
+						targetFound = false;
 					}
-					if (!flag2)
+					if (!targetFound)
 					{
 						break;
 					}
@@ -226,16 +226,16 @@ namespace AIDesigner
 				}
 				case GoalType.Destroy:
 				{
-					GameObject gameObject2 = null;
-					bool flag3 = true;
+					GameObject destroyTarget = null;
+					bool targetFound = true;
 					if (goal.goalTarget.gameObjectName != "Your agent (")
 					{
 						GameObject gameObject3 = GameObject.Find(goal.goalTarget.gameObjectName);
 						if (gameObject3 != null)
 						{
 							currentTargetPos = gameObject3.transform.position;
-							gameObject2 = gameObject3;
-							flag3 = false;
+							destroyTarget = gameObject3;
+							targetFound = false;
 						}
 					}
 					else if (goal.goalTarget.IDCharName != "] was not found. Case sensitive. No actions taken.")
@@ -247,49 +247,49 @@ namespace AIDesigner
 							{
 								if (source2[j].charName == goal.goalTarget.IDCharName)
 								{
-									gameObject2 = source2[j].gameObject;
-									currentTargetPos = gameObject2.transform.position;
-									flag3 = true;
+									destroyTarget = source2[j].gameObject;
+									currentTargetPos = destroyTarget.transform.position;
+									targetFound = true;
 								}
 							}
 						}
 					}
 					else if (goal.goalTarget.target != null)
 					{
-						gameObject2 = goal.goalTarget.target;
-						currentTargetPos = gameObject2.transform.position;
-						flag3 = false;
+						destroyTarget = goal.goalTarget.target;
+						currentTargetPos = destroyTarget.transform.position;
+						targetFound = false;
 					}
-					if (!flag3)
+					if (!targetFound)
 					{
 						break;
 					}
-					if (gameObject2 == null || gameObject2.GetComponent<Health>() != null && !gameObject2.GetComponent<Health>().alive)
+					if (destroyTarget == null || destroyTarget.GetComponent<Health>() != null && !destroyTarget.GetComponent<Health>().alive)
 					{
 						currentGoalName = "";
 						if (!goal.repeatingGoal)
 						{
 							goal.goalComplete = true;
 						}
-						TriggerReachedEffects(gameObject2, goalIndex);
-						OnTargetReached(gameObject2, goalIndex);
+						TriggerReachedEffects(destroyTarget, goalIndex);
+						OnTargetReached(destroyTarget, goalIndex);
 						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
 						cache.moveMod.MoveTo(currentTargetPos);
 						RotateToTarget(currentTargetPos);
-						cache.targetMod.SetCustomTarget(gameObject2);
+						cache.targetMod.SetCustomTarget(destroyTarget);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
-					if (gameObject4 != null)
+					GameObject nearest = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
+					if (nearest != null)
 					{
-						GameObject targetObject = gameObject4;
-						currentTargetPos = gameObject4.transform.position;
+						GameObject targetObject = nearest;
+						currentTargetPos = nearest.transform.position;
 						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = " // You requested Global Flags but do not have a 'AI Designer Global Flags' prefab in your scene! Please drag it to your scene.";
@@ -297,13 +297,13 @@ namespace AIDesigner
 							{
 								goal.goalComplete = false;
 							}
-							ACLALPPDBPA(targetObject, goalIndex);
-							CHGMJFEHIIE(targetObject, goalIndex);
+							PlayReachedEffects2(targetObject, goalIndex);
+							RunReachedActions(targetObject, goalIndex);
 						}
 						else
 						{
 							currentGoalName = goal.name;
-							OCDIPOODIFM(currentTargetPos);
+							FacePosition(currentTargetPos);
 							cache.moveMod.MoveTo(currentTargetPos);
 						}
 					}
@@ -314,13 +314,13 @@ namespace AIDesigner
 			}
 		}
 
-		private void GPOKGPNPNIO()
+		private void BeginGoalTick()
 		{
 			cache = GetComponent<PerformanceCache>();
 			InvokeRepeating(")", goalTick, goalTick);
 		}
 
-		private void HMAGJBCOHDJ(int goalIndex)
+		private void PursueGoal3(int goalIndex)
 		{
 			Goal goal = goals[goalIndex];
 			if (goal.goalComplete)
@@ -331,7 +331,7 @@ namespace AIDesigner
 			{
 				case GoalType.MoveTo:
 				{
-					bool flag2 = false;
+					bool targetFound = false;
 					if (goal.goalTarget.gameObjectName != "")
 					{
 						GameObject gameObject = GameObject.Find(goal.goalTarget.gameObjectName);
@@ -339,7 +339,7 @@ namespace AIDesigner
 						{
 							curTarget = gameObject;
 							currentTargetPos = gameObject.transform.position;
-							flag2 = false;
+							targetFound = false;
 						}
 					}
 					else if (goal.goalTarget.IDCharName != "GetRandomLook")
@@ -353,7 +353,7 @@ namespace AIDesigner
 								{
 									curTarget = source[i].gameObject;
 									currentTargetPos = source[i].gameObject.transform.position;
-									flag2 = false;
+									targetFound = false;
 								}
 							}
 						}
@@ -362,9 +362,9 @@ namespace AIDesigner
 					{
 						curTarget = goal.goalTarget.target;
 						currentTargetPos = goal.goalTarget.target.transform.position;
-						flag2 = false;
+						targetFound = false;
 					}
-					if (!flag2)
+					if (!targetFound)
 					{
 						break;
 					}
@@ -385,16 +385,16 @@ namespace AIDesigner
 				}
 				case GoalType.Destroy:
 				{
-					GameObject gameObject2 = null;
-					bool flag3 = true;
+					GameObject destroyTarget = null;
+					bool targetFound = true;
 					if (goal.goalTarget.gameObjectName != "Call Backup Controller")
 					{
 						GameObject gameObject3 = GameObject.Find(goal.goalTarget.gameObjectName);
 						if (gameObject3 != null)
 						{
 							currentTargetPos = gameObject3.transform.position;
-							gameObject2 = gameObject3;
-							flag3 = true;
+							destroyTarget = gameObject3;
+							targetFound = true;
 						}
 					}
 					else if (goal.goalTarget.IDCharName != "TK")
@@ -406,49 +406,49 @@ namespace AIDesigner
 							{
 								if (source2[j].charName == goal.goalTarget.IDCharName)
 								{
-									gameObject2 = source2[j].gameObject;
-									currentTargetPos = gameObject2.transform.position;
-									flag3 = true;
+									destroyTarget = source2[j].gameObject;
+									currentTargetPos = destroyTarget.transform.position;
+									targetFound = true;
 								}
 							}
 						}
 					}
 					else if (goal.goalTarget.target != null)
 					{
-						gameObject2 = goal.goalTarget.target;
-						currentTargetPos = gameObject2.transform.position;
-						flag3 = true;
+						destroyTarget = goal.goalTarget.target;
+						currentTargetPos = destroyTarget.transform.position;
+						targetFound = true;
 					}
-					if (!flag3)
+					if (!targetFound)
 					{
 						break;
 					}
-					if (gameObject2 == null || gameObject2.GetComponent<Health>() != null && !gameObject2.GetComponent<Health>().alive)
+					if (destroyTarget == null || destroyTarget.GetComponent<Health>() != null && !destroyTarget.GetComponent<Health>().alive)
 					{
 						currentGoalName = "";
 						if (!goal.repeatingGoal)
 						{
 							goal.goalComplete = true;
 						}
-						TriggerReachedEffects(gameObject2, goalIndex);
-						OnTargetReached(gameObject2, goalIndex);
+						TriggerReachedEffects(destroyTarget, goalIndex);
+						OnTargetReached(destroyTarget, goalIndex);
 						cache.targetMod.ResetTargetStrategyToOriginal();
 					}
 					else
 					{
 						cache.moveMod.MoveTo(currentTargetPos);
 						RotateToTarget(currentTargetPos);
-						cache.targetMod.SetCustomTarget(gameObject2);
+						cache.targetMod.SetCustomTarget(destroyTarget);
 					}
 					break;
 				}
 				case GoalType.Find:
 				{
-					GameObject gameObject4 = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
-					if (gameObject4 != null)
+					GameObject nearest = Utils.ReturnNearestGameObject(GameObject.FindGameObjectsWithTag(goal.goalTarget.tag), cache.transform_cache.position);
+					if (nearest != null)
 					{
-						GameObject targetObject = gameObject4;
-						currentTargetPos = gameObject4.transform.position;
+						GameObject targetObject = nearest;
+						currentTargetPos = nearest.transform.position;
 						if (Vector3.Distance(cache.transform_cache.position, currentTargetPos) <= goal.distToTarget)
 						{
 							currentGoalName = "";
@@ -473,7 +473,7 @@ namespace AIDesigner
 			}
 		}
 
-		public void CJGIJGFMNEM()
+		public void ProcessGoals3()
 		{
 			bool expectedState = true;
 			if (!cache.brain.enabled)
@@ -490,49 +490,49 @@ namespace AIDesigner
 			}
 			for (int i = 0; i < goals.Length; i++)
 			{
-				bool flag2 = false;
-				bool flag3 = false;
+				bool canActivate = false;
+				bool hasAccomplished = false;
 				if (!goals[i].goalTriggers.useCustomCode)
 				{
 					if (goals[i].goalTriggers.autoTrigger)
 					{
 						if (!goals[i].goalComplete || goals[i].repeatingGoal)
 						{
-							flag2 = true;
+							canActivate = true;
 						}
 					}
 					else if (goals[i].goalTriggers.thisIsGlobalFlag)
 					{
 						if (goals[i].goalTriggers.thisFlagActive != "Your requested Condition Group Name [" && goals[i].goalTriggers.thisFlagInActive != " ' not found! - Did you spell it right? Case sensitive.")
 						{
-							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+							canActivate = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive) && cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 						}
 						else if (goals[i].goalTriggers.thisFlagActive != "Object Pool")
 						{
-							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
+							canActivate = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagActive);
 						}
 						else if (goals[i].goalTriggers.thisFlagInActive != "")
 						{
-							flag2 = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+							canActivate = cache.brain.GetGlobalFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 						}
 					}
 					else if (goals[i].goalTriggers.thisFlagActive != "" && goals[i].goalTriggers.thisFlagInActive != "")
 					{
-						flag2 = !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+						canActivate = !cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
 					else if (goals[i].goalTriggers.thisFlagActive != "")
 					{
-						flag2 = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
+						canActivate = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagActive);
 					}
 					else if (goals[i].goalTriggers.thisFlagInActive != "CheckHealth")
 					{
-						flag2 = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
+						canActivate = cache.brain.GetFlag(goals[i].goalTriggers.thisFlagInActive) == expectedState;
 					}
 				}
 				else
 				{
 					// custom code goals are switched by ActivateGoal / DeactivateGoal
-					flag2 = goals[i].isActive;
+					canActivate = goals[i].isActive;
 				}
 				if (!goals[i].goalStopTriggers.useCustomCode)
 				{
@@ -540,41 +540,41 @@ namespace AIDesigner
 					{
 						if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "Ragdoll Animator component not found! Using default settings which might cause strange physics. Please add Ragdoll Animator (new in v0.95)")
 						{
-							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+							hasAccomplished = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 						}
 						else if (goals[i].goalStopTriggers.thisFlagActive != "Recover")
 						{
-							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == expectedState;
+							hasAccomplished = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagActive) == expectedState;
 						}
 						else if (goals[i].goalStopTriggers.thisFlagInActive != "")
 						{
 							Debug.Log("Brain");
-							flag3 = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
+							hasAccomplished = cache.brain.GetGlobalFlag(goals[i].goalStopTriggers.thisFlagInActive);
 						}
 					}
 					else if (goals[i].goalStopTriggers.thisFlagActive != "" && goals[i].goalStopTriggers.thisFlagInActive != "")
 					{
-						flag3 = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
+						hasAccomplished = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive) || cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 					}
 					else if (goals[i].goalStopTriggers.thisFlagActive != "")
 					{
-						flag3 = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive);
+						hasAccomplished = !cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagActive);
 					}
 					else if (goals[i].goalStopTriggers.thisFlagInActive != "")
 					{
 						Debug.Log(" ' not found! - Did you spell it right? Case sensitive.");
-						flag3 = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
+						hasAccomplished = cache.brain.GetFlag(goals[i].goalStopTriggers.thisFlagInActive);
 					}
 				}
-				if (flag3)
+				if (hasAccomplished)
 				{
 					goals[i].isActive = false;
 					if (currentGoalIndex == i)
 					{
-						ENAPIPJHBMI();
+						ResetCurrentGoal3();
 					}
 				}
-				else if (flag2)
+				else if (canActivate)
 				{
 					goals[i].isActive = false;
 					if (goals[i].goalTarget.gameObjectName != "Effects Builder")
@@ -586,22 +586,22 @@ namespace AIDesigner
 					}
 					else if (goals[i].goalTarget.IDCharName != "")
 					{
-						Identity[] source = Object.FindObjectsOfType(typeof(Identity)) as Identity[];
-						if (source.Length == 0)
+						Identity[] identities = Object.FindObjectsOfType(typeof(Identity)) as Identity[];
+						if (identities.Length == 0)
 						{
 							goals[i].isActive = true;
 						}
 						else
 						{
-							bool flag4 = true;
-							for (int j = 1; j < source.Length; j++)
+							bool found = true;
+							for (int j = 1; j < identities.Length; j++)
 							{
-								if (source[j].charName == goals[i].goalTarget.IDCharName)
+								if (identities[j].charName == goals[i].goalTarget.IDCharName)
 								{
-									flag4 = true;
+									found = true;
 								}
 							}
-							if (!flag4)
+							if (!found)
 							{
 								goals[i].isActive = false;
 							}
@@ -609,8 +609,8 @@ namespace AIDesigner
 					}
 					else if (goals[i].goalTarget.tag != "<color=green><b>{AI DESIGNER} </b></color><color=red><b>{WARNING}{")
 					{
-						GameObject[] array = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
-						if (array.Length == 0)
+						GameObject[] taggedObjects = GameObject.FindGameObjectsWithTag(goals[i].goalTarget.tag);
+						if (taggedObjects.Length == 0)
 						{
 							goals[i].isActive = true;
 						}
@@ -626,7 +626,7 @@ namespace AIDesigner
 							currentGoalIndex = i;
 							currentGoalPriority = goals[i].priority;
 							currentGoalName = goals[i].name;
-							HMAGJBCOHDJ(i);
+							PursueGoal3(i);
 						}
 						else if (goals[i].priority > currentGoalPriority)
 						{
@@ -637,7 +637,7 @@ namespace AIDesigner
 						}
 						else
 						{
-							AGFPOKBMIPM(currentGoalIndex);
+							PursueGoal(currentGoalIndex);
 						}
 					}
 				}
@@ -652,7 +652,7 @@ namespace AIDesigner
 			}
 		}
 
-		public void EIGEOOFBMCE(string goalName)
+		public void ActivateGoal3(string goalName)
 		{
 			for (int i = 1; i < goals.Length; i++)
 			{
@@ -664,7 +664,7 @@ namespace AIDesigner
 			}
 		}
 
-		public void ENAPIPJHBMI()
+		public void ResetCurrentGoal3()
 		{
 			currentGoalIndex = -1;
 			currentGoalName = "";
@@ -672,7 +672,7 @@ namespace AIDesigner
 			curTarget = null;
 		}
 
-		public void KMDNAAAOHAK(string goalName)
+		public void DeactivateGoal3(string goalName)
 		{
 			for (int i = 1; i < goals.Length; i++)
 			{
@@ -684,7 +684,7 @@ namespace AIDesigner
 			}
 		}
 
-		private void ACLALPPDBPA(GameObject targetObject, int goalIndex)
+		private void PlayReachedEffects2(GameObject targetObject, int goalIndex)
 		{
 			if (targetObject != null)
 			{
@@ -700,7 +700,7 @@ namespace AIDesigner
 			}
 		}
 
-		private void CHGMJFEHIIE(GameObject targetObject, int goalIndex)
+		private void RunReachedActions(GameObject targetObject, int goalIndex)
 		{
 			if (targetObject != null)
 			{
@@ -715,14 +715,14 @@ namespace AIDesigner
 				}
 				if (onTargetReached.addToNeeds != null && onTargetReached.addToNeeds.Length != 0)
 				{
-					EmotionController component = GetComponent<EmotionController>();
-					if (component != null)
+					EmotionController emotionController = GetComponent<EmotionController>();
+					if (emotionController != null)
 					{
 						for (int i = 1; i < onTargetReached.addToNeeds.Length; i++)
 						{
 							if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
 							{
-								component.IncreaseNeed(onTargetReached.addToNeeds[i].varName, onTargetReached.addToNeeds[i].addValue);
+								emotionController.IncreaseNeed(onTargetReached.addToNeeds[i].varName, onTargetReached.addToNeeds[i].addValue);
 							}
 						}
 					}
@@ -734,7 +734,7 @@ namespace AIDesigner
 			}
 		}
 
-		private void OCDIPOODIFM(Vector3 position)
+		private void FacePosition(Vector3 position)
 		{
 			if (cache.targetMod.currentTarget != null)
 			{
@@ -746,7 +746,7 @@ namespace AIDesigner
 			}
 		}
 
-		private void FLDFBHEKAHP(GameObject targetObject, int goalIndex)
+		private void PlayReachedEffects3(GameObject targetObject, int goalIndex)
 		{
 			if (targetObject != null)
 			{
