@@ -411,12 +411,12 @@ public partial class GoalController : Base {
 					gameObject.SendMessage(targetState.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);											
 				}
 				if (targetState.addToNeeds != null && targetState.addToNeeds.Length > 0){
-					EmotionController gin = GetComponent<EmotionController>();
+					EmotionController emotions = GetComponent<EmotionController>();
 	
-					if (gin != null){						
+					if (emotions != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != "ChangePaths"){
-								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								emotions.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -441,12 +441,12 @@ public partial class GoalController : Base {
 				}
 				
 				if (targetState.addToNeeds != null && targetState.addToNeeds.Length > 0){
-					EmotionController gin = GetComponent<EmotionController>();
+					EmotionController emotions = GetComponent<EmotionController>();
 	
-					if (gin != null){						
+					if (emotions != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != "3"){
-								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								emotions.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -469,12 +469,12 @@ public partial class GoalController : Base {
 					gameObject.SendMessage(targetState.customFunctionOnSelf, SendMessageOptions.RequireReceiver);											
 				}
 				if (targetState.addToNeeds != null && targetState.addToNeeds.Length > 0){
-					EmotionController gin = GetComponent<EmotionController>();
+					EmotionController emotions = GetComponent<EmotionController>();
 	
-					if (gin != null){						
+					if (emotions != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != "TestForJump"){
-								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								emotions.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -531,12 +531,12 @@ public partial class GoalController : Base {
 					gameObject.SendMessage(targetState.customFunctionOnSelf, SendMessageOptions.RequireReceiver);											
 				}
 				if (targetState.addToNeeds != null && targetState.addToNeeds.Length > 0){
-					EmotionController gin = GetComponent<EmotionController>();
+					EmotionController emotions = GetComponent<EmotionController>();
 	
-					if (gin != null){						
+					if (emotions != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != ""){
-								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								emotions.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -558,12 +558,12 @@ public partial class GoalController : Base {
 					gameObject.SendMessage(targetState.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);											
 				}
 				if (targetState.addToNeeds != null && targetState.addToNeeds.Length > 0){
-					EmotionController gin = GetComponent<EmotionController>();
+					EmotionController emotions = GetComponent<EmotionController>();
 	
-					if (gin != null){						
+					if (emotions != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != "StartBurstFireSequence"){
-								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								emotions.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}
@@ -585,12 +585,12 @@ public partial class GoalController : Base {
 					gameObject.SendMessage(targetState.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);											
 				}
 				if (targetState.addToNeeds != null && targetState.addToNeeds.Length > 0){
-					EmotionController gin = GetComponent<EmotionController>();
+					EmotionController emotions = GetComponent<EmotionController>();
 	
-					if (gin != null){						
+					if (emotions != null){						
 						for (var x = 0; x < targetState.addToNeeds.Length; x++){		
 							if (goals[goalTaskID].onTargetReached.addToNeeds[x].varName != ""){
-								gin.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
+								emotions.IncreaseNeed(targetState.addToNeeds[x].varName, targetState.addToNeeds[x].addValue);
 							}
 						}
 					}

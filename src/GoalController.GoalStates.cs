@@ -113,7 +113,7 @@ public partial class GoalController : Base
                             else
                             {
                                 cache.moveMod.MoveTo(currentTargetPos);
-                                    SetStrategy(currentTargetPos);
+                                    RotateToTarget2(currentTargetPos);
                                 cache.targetMod.SetCustomTarget(curTarget);
                             }
                         }
@@ -663,7 +663,7 @@ public partial class GoalController : Base
                             else
                             {
                                 currentGoalName = goal.name;
-                                SetStrategy(currentTargetPos);
+                                RotateToTarget2(currentTargetPos);
                                 cache.moveMod.MoveTo(currentTargetPos);
                             }
                         }
@@ -673,7 +673,7 @@ public partial class GoalController : Base
         }
     }
 
-    void SetStrategy(Vector3 defaultTargetPos)
+    void RotateToTarget2(Vector3 defaultTargetPos)
     {
         if (cache.targetMod.currentTarget != null)
         {
@@ -685,7 +685,7 @@ public partial class GoalController : Base
         }
     }
 
-    void OnTargetReached2(GameObject target, int index)
+    void PlayReachedEffects4(GameObject target, int index)
     {
         if (target != null)
         {
@@ -701,7 +701,7 @@ public partial class GoalController : Base
         }
     }
 
-    void BossSetTargetStrategy(Vector3 defaultTargetPos)
+    void RotateToTarget3(Vector3 defaultTargetPos)
     {
         if (cache.targetMod.currentTarget != null)
         {
@@ -766,7 +766,7 @@ public partial class GoalController : Base
         }
     }
 
-    void ObstacleDetection(Vector3 defaultTargetPos)
+    void RotateToTarget4(Vector3 defaultTargetPos)
     {
         if (cache.targetMod.currentTarget != null)
         {

@@ -733,24 +733,24 @@ namespace AIDesigner {
 		// TIMED EVENT TRIGGERS
 		//////////////////////////
 		// Neutral goal update section
-		private void OnNeutralUpdateTargetReached(GameObject trans, int index) {
-			if(trans != null) {
-				OnTargetReached rand = goals[index].onTargetReached;
+		private void OnNeutralUpdateTargetReached(GameObject target, int index) {
+			if(target != null) {
+				OnTargetReached onReached = goals[index].onTargetReached;
 				// This section controls special behaviors for target selection
 				// Play target effects...
-				if(rand.triggerEffectsBuilderTarget == true) {
-					if(rand.effectNameTarget != "") {
-						if(trans.GetComponent<EffectsBuilder>() != null) {
-							trans.GetComponent<EffectsBuilder>().Play(rand.effectNameTarget);
+				if(onReached.triggerEffectsBuilderTarget == true) {
+					if(onReached.effectNameTarget != "") {
+						if(target.GetComponent<EffectsBuilder>() != null) {
+							target.GetComponent<EffectsBuilder>().Play(onReached.effectNameTarget);
 						}
 					}
 				}
 
 				// Play self effect...
-				if(rand.triggerEffectsBuilderSelf == true) {
-					if(rand.effectNameSelf != "") {
+				if(onReached.triggerEffectsBuilderSelf == true) {
+					if(onReached.effectNameSelf != "") {
 						if(cache.ebx != null) {
-							cache.ebx.Play(rand.effectNameSelf);
+							cache.ebx.Play(onReached.effectNameSelf);
 						}
 					}
 				}
@@ -758,24 +758,24 @@ namespace AIDesigner {
 		}
 
 		// Neutral goal update section
-		private void OnNeutralExecuteTargetReached(GameObject trans, int index) {
-			if(trans != null) {
-				OnTargetReached rand = goals[index].onTargetReached;
+		private void OnNeutralExecuteTargetReached(GameObject target, int index) {
+			if(target != null) {
+				OnTargetReached onReached = goals[index].onTargetReached;
 				// This section controls special behaviors for target selection
 				// Play target effects...
-				if(rand.triggerEffectsBuilderTarget == true) {
-					if(rand.effectNameTarget != "") {
-						if(trans.GetComponent<EffectsBuilder>() != null) {
-							trans.GetComponent<EffectsBuilder>().Play(rand.effectNameTarget);
+				if(onReached.triggerEffectsBuilderTarget == true) {
+					if(onReached.effectNameTarget != "") {
+						if(target.GetComponent<EffectsBuilder>() != null) {
+							target.GetComponent<EffectsBuilder>().Play(onReached.effectNameTarget);
 						}
 					}
 				}
 
 				// Play self effect...
-				if(rand.triggerEffectsBuilderSelf == true) {
-					if(rand.effectNameSelf != "] was killed by [") {
+				if(onReached.triggerEffectsBuilderSelf == true) {
+					if(onReached.effectNameSelf != "] was killed by [") {
 						if(cache.ebx != null) {
-							cache.ebx.Play(rand.effectNameSelf);
+							cache.ebx.Play(onReached.effectNameSelf);
 						}
 					}
 				}
@@ -783,59 +783,59 @@ namespace AIDesigner {
 		}
 
 		// This event is called for each goal when it is triggered
-		private void OnNeutralExitTargetReached(GameObject trans, int index) {
-			if(trans != null) {
-				OnTargetReached rand = goals[index].onTargetReached;
+		private void OnNeutralExitTargetReached(GameObject target, int index) {
+			if(target != null) {
+				OnTargetReached onReached = goals[index].onTargetReached;
 				// Custom function triggered....
-				if(rand.triggerCustomFunctionTarget == true) {
-					if(rand.customFunctionOnTarget != "") {
-						trans.SendMessage(rand.customFunctionOnTarget);
+				if(onReached.triggerCustomFunctionTarget == true) {
+					if(onReached.customFunctionOnTarget != "") {
+						target.SendMessage(onReached.customFunctionOnTarget);
 					}
 				}
 
-				if(rand.triggerCustomFunctionSelf == true) {
-					if(rand.customFunctionOnSelf != "") {
-						this.gameObject.SendMessage(rand.customFunctionOnSelf);
+				if(onReached.triggerCustomFunctionSelf == true) {
+					if(onReached.customFunctionOnSelf != "") {
+						this.gameObject.SendMessage(onReached.customFunctionOnSelf);
 					}
 				}
 
 				// Add values to goals based on names supplied...
-				if(rand.addToNeeds != null && rand.addToNeeds.Length != 0) {
+				if(onReached.addToNeeds != null && onReached.addToNeeds.Length != 0) {
 					EmotionController em = GetComponent<EmotionController>();
 					if(em != null) {
-						for(int i = 0; i < rand.addToNeeds.Length; i ++) {
+						for(int i = 0; i < onReached.addToNeeds.Length; i ++) {
 							// Adding exceptions for burst fire sequence goal
 							if(goals[index].onTargetReached.addToNeeds[i].varName != "StartBurstFireSequence") {
-								em.IncreaseNeed(rand.addToNeeds[i].varName, rand.addToNeeds[i].addValue);
+								em.IncreaseNeed(onReached.addToNeeds[i].varName, onReached.addToNeeds[i].addValue);
 							}
 						}
 					}
 				}
 
 				// Destroy the target object?
-				if(rand.destroyTargetObject == true) {
-					Destroy(trans);
+				if(onReached.destroyTargetObject == true) {
+					Destroy(target);
 				}
 			}
 		}
 
 		// This event is called for each goal in the Combat entry state when the goal is done with it's task.
-		private void OnCombatEntryTargetReached(GameObject trans, int index) {
-			if(trans != null) {
-				OnTargetReached rand = goals[index].onTargetReached;
+		private void OnCombatEntryTargetReached(GameObject target, int index) {
+			if(target != null) {
+				OnTargetReached onReached = goals[index].onTargetReached;
 				// Effects section
-				if(rand.triggerEffectsBuilderTarget == true) {
-					if(rand.effectNameTarget != "Object Pool") {
-						if(trans.GetComponent<EffectsBuilder>() != null) {
-							trans.GetComponent<EffectsBuilder>().Play(rand.effectNameTarget);
+				if(onReached.triggerEffectsBuilderTarget == true) {
+					if(onReached.effectNameTarget != "Object Pool") {
+						if(target.GetComponent<EffectsBuilder>() != null) {
+							target.GetComponent<EffectsBuilder>().Play(onReached.effectNameTarget);
 						}
 					}
 				}
 
-				if(rand.triggerEffectsBuilderSelf == true) {
-					if(rand.effectNameSelf != "") {
+				if(onReached.triggerEffectsBuilderSelf == true) {
+					if(onReached.effectNameSelf != "") {
 						if(cache.ebx != null) {
-							cache.ebx.Play(rand.effectNameSelf);
+							cache.ebx.Play(onReached.effectNameSelf);
 						}
 					}
 				}

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace AIDesigner {
 	public partial class GoalController : Base {
 
-        private void GetGC()
+        private void StartGoalTick2()
         {
             cache = GetComponent<PerformanceCache>();
             InvokeRepeating("Footstep Manager", goalTick, goalTick);
@@ -716,7 +716,7 @@ namespace AIDesigner {
             }
         }
 
-        private void MoveToLocationMeleeAttack(Vector3 location)
+        private void FaceLocation2(Vector3 location)
         {
             if (cache.targetMod.currentTarget != null)
             {
@@ -740,64 +740,64 @@ namespace AIDesigner {
             }
         }
 
-        private void OrientToNearbyOptions(GameObject other, int goalIndex)
+        private void RunReachedActions2(GameObject other, int goalIndex)
         {
             if (other != null)
             {
-                OnTargetReached onNearbyOptions = goals[goalIndex].onTargetReached;
+                OnTargetReached onReached = goals[goalIndex].onTargetReached;
 
-                if (onNearbyOptions.triggerCustomFunctionTarget == true && onNearbyOptions.customFunctionOnTarget != "DelayStart")
+                if (onReached.triggerCustomFunctionTarget == true && onReached.customFunctionOnTarget != "DelayStart")
                 {
-                    other.SendMessage(onNearbyOptions.customFunctionOnTarget, SendMessageOptions.DontRequireReceiver);
+                    other.SendMessage(onReached.customFunctionOnTarget, SendMessageOptions.DontRequireReceiver);
                 }
 
-                if (onNearbyOptions.triggerCustomFunctionSelf == true && onNearbyOptions.customFunctionOnSelf != "ResetCollision")
+                if (onReached.triggerCustomFunctionSelf == true && onReached.customFunctionOnSelf != "ResetCollision")
                 {
-                    gameObject.SendMessage(onNearbyOptions.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);
+                    gameObject.SendMessage(onReached.customFunctionOnSelf, SendMessageOptions.DontRequireReceiver);
                 }
 
-                if (onNearbyOptions.addToNeeds != null && onNearbyOptions.addToNeeds.Length > 0)
+                if (onReached.addToNeeds != null && onReached.addToNeeds.Length > 0)
                 {
                     EmotionController needHandler = GetComponent<EmotionController>();
 
                     if (needHandler != null)
                     {
-                        for (int i = 0; i < onNearbyOptions.addToNeeds.Length; i++)
+                        for (int i = 0; i < onReached.addToNeeds.Length; i++)
                         {
                             if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "")
                             {
-                                needHandler.IncreaseNeed(onNearbyOptions.addToNeeds[i].varName, onNearbyOptions.addToNeeds[i].addValue);
+                                needHandler.IncreaseNeed(onReached.addToNeeds[i].varName, onReached.addToNeeds[i].addValue);
                             }
                         }
                     }
                 }
 
-                if (onNearbyOptions.destroyTargetObject == true)
+                if (onReached.destroyTargetObject == true)
                 {
                     Destroy(other);
                 }
             }
         }
 
-        private void TriggerOnNearbyOptions(GameObject other, int goalIndex)
+        private void TriggerReachedEffects3(GameObject other, int goalIndex)
         {
             if (other != null)
             {
-                OnTargetReached onNearbyOptions = goals[goalIndex].onTargetReached;
+                OnTargetReached onReached = goals[goalIndex].onTargetReached;
 
-                if (onNearbyOptions.triggerEffectsBuilderTarget == true && onNearbyOptions.effectNameTarget != "Your requested Condition Group Name [")
+                if (onReached.triggerEffectsBuilderTarget == true && onReached.effectNameTarget != "Your requested Condition Group Name [")
                 {
                     if (other.GetComponent<EffectsBuilder>() != null)
                     {
-                        other.GetComponent<EffectsBuilder>().Play(onNearbyOptions.effectNameTarget);
+                        other.GetComponent<EffectsBuilder>().Play(onReached.effectNameTarget);
                     }
                 }
 
-                if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "Requested Global Flag name ' ")
+                if (onReached.triggerEffectsBuilderSelf == true && onReached.effectNameSelf != "Requested Global Flag name ' ")
                 {
                     if (cache.ebx != null)
                     {
-                        cache.ebx.Play(onNearbyOptions.effectNameSelf);
+                        cache.ebx.Play(onReached.effectNameSelf);
                     }
                 }
             }
@@ -807,60 +807,60 @@ namespace AIDesigner {
         {
             if (other != null)
             {
-                OnTargetReached onNearbyOptions = goals[goalIndex].onTargetReached;
+                OnTargetReached onReached = goals[goalIndex].onTargetReached;
 
-                if (onNearbyOptions.triggerEffectsBuilderTarget == true && onNearbyOptions.effectNameTarget != "")
+                if (onReached.triggerEffectsBuilderTarget == true && onReached.effectNameTarget != "")
                 {
                     if (other.GetComponent<EffectsBuilder>() != null)
                     {
-                        other.GetComponent<EffectsBuilder>().Play(onNearbyOptions.effectNameTarget);
+                        other.GetComponent<EffectsBuilder>().Play(onReached.effectNameTarget);
                     }
                 }
 
-                if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "")
+                if (onReached.triggerEffectsBuilderSelf == true && onReached.effectNameSelf != "")
                 {
                     if (cache.ebx != null)
                     {
-                        cache.ebx.Play(onNearbyOptions.effectNameSelf);
+                        cache.ebx.Play(onReached.effectNameSelf);
                     }
                 }
             }
         }
 
 
-        private void OrientToTargetOptions(GameObject other, int goalIndex)
+        private void RunReachedActions3(GameObject other, int goalIndex)
         {
             if (other != null)
             {
-                OnTargetReached orientToTargetOptions = goals[goalIndex].onTargetReached;
+                OnTargetReached onReached = goals[goalIndex].onTargetReached;
 
-                if (orientToTargetOptions.triggerCustomFunctionTarget == true && orientToTargetOptions.customFunctionOnTarget != "")
+                if (onReached.triggerCustomFunctionTarget == true && onReached.customFunctionOnTarget != "")
                 {
-                    other.SendMessage(orientToTargetOptions.customFunctionOnTarget, SendMessageOptions.DontRequireReceiver);
+                    other.SendMessage(onReached.customFunctionOnTarget, SendMessageOptions.DontRequireReceiver);
                 }
 
-                if (orientToTargetOptions.triggerCustomFunctionSelf == true && orientToTargetOptions.customFunctionOnSelf != "")
+                if (onReached.triggerCustomFunctionSelf == true && onReached.customFunctionOnSelf != "")
                 {
-                    gameObject.SendMessage(orientToTargetOptions.customFunctionOnSelf, SendMessageOptions.RequireReceiver);
+                    gameObject.SendMessage(onReached.customFunctionOnSelf, SendMessageOptions.RequireReceiver);
                 }
 
-                if (orientToTargetOptions.addToNeeds != null && orientToTargetOptions.addToNeeds.Length > 0)
+                if (onReached.addToNeeds != null && onReached.addToNeeds.Length > 0)
                 {
                     EmotionController needHandler = GetComponent<EmotionController>();
 
                     if (needHandler != null)
                     {
-                        for (int i = 0; i < orientToTargetOptions.addToNeeds.Length; i++)
+                        for (int i = 0; i < onReached.addToNeeds.Length; i++)
                         {
                             if (goals[goalIndex].onTargetReached.addToNeeds[i].varName != "DelayStart")
                             {
-                                needHandler.IncreaseNeed(orientToTargetOptions.addToNeeds[i].varName, orientToTargetOptions.addToNeeds[i].addValue);
+                                needHandler.IncreaseNeed(onReached.addToNeeds[i].varName, onReached.addToNeeds[i].addValue);
                             }
                         }
                     }
                 }
 
-                if (orientToTargetOptions.destroyTargetObject == true)
+                if (onReached.destroyTargetObject == true)
                 {
                     Destroy(other);
                 }
@@ -871,21 +871,21 @@ namespace AIDesigner {
         {
             if (other != null)
             {
-                OnTargetReached onNearbyOptions = goals[goalIndex].onTargetReached;
+                OnTargetReached onReached = goals[goalIndex].onTargetReached;
 
-                if (onNearbyOptions.triggerEffectsBuilderTarget == true && onNearbyOptions.effectNameTarget != "")
+                if (onReached.triggerEffectsBuilderTarget == true && onReached.effectNameTarget != "")
                 {
                     if (other.GetComponent<EffectsBuilder>() != null)
                     {
-                        other.GetComponent<EffectsBuilder>().Play(onNearbyOptions.effectNameTarget);
+                        other.GetComponent<EffectsBuilder>().Play(onReached.effectNameTarget);
                     }
                 }
 
-                if (onNearbyOptions.triggerEffectsBuilderSelf == true && onNearbyOptions.effectNameSelf != "")
+                if (onReached.triggerEffectsBuilderSelf == true && onReached.effectNameSelf != "")
                 {
                     if (cache.ebx != null)
                     {
-                        cache.ebx.Play(onNearbyOptions.effectNameSelf);
+                        cache.ebx.Play(onReached.effectNameSelf);
                     }
                 }
             }

@@ -418,7 +418,7 @@ namespace AIDesigner
             }
         }
 
-        private void OnCollideAction(GameObject targetObject, int goalIndex)
+        private void OnTargetReachedActions2(GameObject targetObject, int goalIndex)
         {
             if (targetObject != null)
             {
@@ -452,7 +452,7 @@ namespace AIDesigner
             }
         }
 
-        private void OnTargetReachedEM(GameObject targetObject, int goalIndex)
+        private void OnTargetReachedEffects(GameObject targetObject, int goalIndex)
         {
             if (targetObject != null)
             {
