@@ -91,13 +91,13 @@ public void ProcessAllNeeds () {
 /// <summary>
 /// Adds to a need if that need exists. Range is kept between -100 and 100.
 /// </summary>
-/// <param name="actorName">Need name</param>
-/// <param name="actorValue">The value to increase it by. Negative number to reduce the need.</param>
-public void IncreaseNeed (string actorName, float actorValue) {
+/// <param name="needName">Need name</param>
+/// <param name="amount">The value to increase it by. Negative number to reduce the need.</param>
+public void IncreaseNeed (string needName, float amount) {
 		if(needs!=null && needs.Length>0){
 		for(int i = 0; i < needs.Length; i++){
-		if(needs[i].varName==actorName){
-		float newAmount=needs[i].value+actorValue;
+		if(needs[i].varName==needName){
+		float newAmount=needs[i].value+amount;
 		if(newAmount>100){newAmount=100;}
 		else if(newAmount<-100){newAmount=-100;}
 		needs[i].value=newAmount;}}}

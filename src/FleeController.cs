@@ -15,8 +15,8 @@ namespace AIDesigner
         public float fleeDistanceMultiplier = 1;
         public Vector3 GetFleePosition(Vector3 targetVector3)
         {
-            Vector3 h = (performance_cache.transform_cache.position - targetVector3);
-            return performance_cache.transform_cache.position + h * fleeDistanceMultiplier;
+            Vector3 awayFromTarget = (performance_cache.transform_cache.position - targetVector3);
+            return performance_cache.transform_cache.position + awayFromTarget * fleeDistanceMultiplier;
         }
     }
 }
