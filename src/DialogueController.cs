@@ -117,7 +117,7 @@ namespace AIDesigner
 						{
 							friend=true;
 						}
-						else if(em.personality.friendliness!=0 && em.personality.friendliness>=(float)speeches[i].minFriend && em.personality.friendliness<=(float)speeches[i].maxFriend)
+						else if(em.personality.friendliness!=0 && em.personality.friendliness>=speeches[i].minFriend && em.personality.friendliness<=speeches[i].maxFriend)
 						{
 							friend=true;
 						}
@@ -125,7 +125,7 @@ namespace AIDesigner
 						{
 							fear=true;
 						}
-						else if(em.personality.fear!=0 && em.personality.fear>=(float)speeches[i].minFear && em.personality.fear<=(float)speeches[i].maxFear)
+						else if(em.personality.fear!=0 && em.personality.fear>=speeches[i].minFear && em.personality.fear<=speeches[i].maxFear)
 						{
 							fear=true;
 						}
@@ -133,7 +133,7 @@ namespace AIDesigner
 						{
 							happy=true;
 						}
-						else if(em.personality.happiness!=0 && em.personality.happiness>=(float)speeches[i].minHappy && em.personality.happiness<=(float)speeches[i].maxHappy)
+						else if(em.personality.happiness!=0 && em.personality.happiness>=speeches[i].minHappy && em.personality.happiness<=speeches[i].maxHappy)
 						{
 							happy=true;
 						}
@@ -160,7 +160,7 @@ namespace AIDesigner
 						{
 							friendP2=true;
 						}
-						else if(friendP!=0 && friendP >= (float)speeches[i].minFriendP && friendP <= (float)speeches[i].maxFriendP)
+						else if(friendP!=0 && friendP >= speeches[i].minFriendP && friendP <= speeches[i].maxFriendP)
 						{
 							friendP2=true;
 						}
@@ -168,7 +168,7 @@ namespace AIDesigner
 						{
 							fearP2=true;
 						}
-						else if(fearP!=0 && fearP >= (float)speeches[i].minFearP && fearP <= (float)speeches[i].maxFearP)
+						else if(fearP!=0 && fearP >= speeches[i].minFearP && fearP <= speeches[i].maxFearP)
 						{
 							fearP2=true;
 						}
@@ -176,7 +176,7 @@ namespace AIDesigner
 						{
 							happyP2=true;
 						}
-						else if(happyP!=0 && happyP >= (float)speeches[i].minHappyP && happyP <= (float)speeches[i].maxHappyP)
+						else if(happyP!=0 && happyP >= speeches[i].minHappyP && happyP <= speeches[i].maxHappyP)
 						{
 							happyP2=true;
 						}
