@@ -37,7 +37,7 @@ namespace AIDesigner{
 		/// <param name='actionName'>
 		/// Action name.
 		/// </param>
-		public void ActionGoalActivateCoverSearch(string actionName){
+		public void ActivateGoal4(string actionName){
 			//iterate through each goal...
 			for(int i = 0; i < goals.Length; i++){  
 				//if the goal name matches the action name..
@@ -594,7 +594,7 @@ namespace AIDesigner{
 		/// <param name='actionName'>
 		/// The name of the goal you want to choose.
 		/// </param>
-		public void NOA_ActivateCustomGoal(string actionName){
+		public void ActivateCustomGoal(string actionName){
 			//iterate through each goal..
 			for(int i = 1; i < goals.Length; i++){ 
 				//if the selected goal name is the same as the iteration

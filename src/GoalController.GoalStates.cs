@@ -778,7 +778,7 @@ public partial class GoalController : Base
         }
     }
 
-    public void ObstacleAwareness(string goalName)
+    public void DeactivateGoal4(string goalName)
     {
         for (int i = 0; i < goals.Length; i++)
         {
