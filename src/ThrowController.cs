@@ -5,7 +5,7 @@ namespace AIDesigner
     [RequireComponent(typeof(PerformanceCache))]
      public class ThrowController : AIDesigner.Base
     {
-        PerformanceCache PC;
+        PerformanceCache cache;
 
         [Header("INVENTORY MANAGEMENT")]
         public GameObject objectToThrow;
@@ -36,7 +36,7 @@ namespace AIDesigner
         // Unity Overrides
         private void Start()
         {
-            PC = GetComponent<PerformanceCache>();
+            cache = GetComponent<PerformanceCache>();
             InvokeRepeating("OneTick", 1, 1);
         }
 
@@ -112,7 +112,7 @@ namespace AIDesigner
         }
         public void OneTick()
         {
-            if (PC.brain.canThrow)
+            if (cache.brain.canThrow)
             {
                 if (isThrowActive == false)
                 {
@@ -124,9 +124,9 @@ namespace AIDesigner
 
         private void StartEffect(string effectName)
         {
-            if (PC.ebx != null && effectName != "")
+            if (cache.ebx != null && effectName != "")
             {
-                PC.ebx.Play(effectName);
+                cache.ebx.Play(effectName);
             }
         }
     }
